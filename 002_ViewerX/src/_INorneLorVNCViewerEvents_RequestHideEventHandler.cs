@@ -1,0 +1,10 @@
+namespace ViewerX
+{
+	using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Managed handler shape for event DispId 7; hidden from COM.
+    /// </summary>
+    [ComVisible(false)]
+    public delegate void _INorneLorVNCViewerEvents_RequestHideEventHandler();
+}

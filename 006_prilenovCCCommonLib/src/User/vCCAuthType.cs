@@ -1,0 +1,12 @@
+namespace prileno.vCCCommonLib.User
+{
+	/// <summary>
+	/// DomainIntegrated is 0, so an uninitialized field of this type means domain integrated login.
+	/// </summary>
+	public enum vCCAuthType : int
+	{
+		DomainIntegrated = 0,
+		DomainUsernamePassword,
+		StandaloneUsernamePassword
+	}
+}

@@ -1,0 +1,15 @@
+using prileno.vCCAPI;
+
+namespace prileno.vCCDesktopFrontend.Controls
+{
+    /// <summary>
+    /// Lock is the zero member and so the default. Nothing is a third state besides Lock and
+    /// Unlock.
+    /// </summary>
+    public enum LockDisplayType
+    {
+        Lock,
+        Unlock,
+        Nothing
+    }
+}

@@ -1,0 +1,17 @@
+using prileno.jalraLiaCommonLib.HelperConsoleTab;
+
+namespace prileno.jalraLiaCommonLib.Interfaces
+{
+	/// <summary>
+	/// View that shows thumbnails of the open connection documents.
+	/// </summary>
+	public interface IOverviewDocument
+	{
+		void RefreshThumbnail(IConnectionDocument connDoc);
+		void RemoveThumbnail(IConnectionDocument connDoc);
+		void ChangeThumbnailSize(ThumbnailSize thumbnailSize);
+		void ChangeToolbarPosition(Params.ToolbarPosition toolbarPosition);
+
+		ThumbnailSelectedDelegate	ThumbnailSelected{get; set;}
+	}
+}

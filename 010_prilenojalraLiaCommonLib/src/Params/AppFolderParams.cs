@@ -1,0 +1,34 @@
+using System;
+using prileno.jalraLiaCommonLib.Properties;
+
+namespace prileno.jalraLiaCommonLib.Params
+{
+   public class AppFolderParams : IComparable
+   {
+      public int Id;
+      public string Name = Resources.AppFolderParams_NewFolder_Text;
+      public string Description = "";
+      public DateTime LastUpdate;
+      public bool Sorted = true;
+      public int OrderNum;
+      public string LastUpdateBy = "";
+      public bool SortAlpha;
+
+      #region IComparable Members
+
+      /// <summary>
+      /// Uses only this instance's SortAlpha, so a list with mixed flags can sort inconsistently. A
+      /// null or non-AppFolderParams argument throws.
+      /// </summary>
+      public int CompareTo(Object obj)
+      {
+         // A null Name throws here when sorting by name.
+         if (SortAlpha)
+            return Name.CompareTo(((AppFolderParams)obj).Name);
+         else
+            return OrderNum.CompareTo(((AppFolderParams)obj).OrderNum);
+      }
+
+      #endregion
+   }
+}

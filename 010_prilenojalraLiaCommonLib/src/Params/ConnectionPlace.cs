@@ -1,0 +1,10 @@
+namespace prileno.jalraLiaCommonLib.Params
+{
+    /// <summary>
+    /// Where a session is shown; stored values depend on this declaration order.
+    /// </summary>
+    public enum ConnectionPlace
+    {
+        FullScreen, SeparateWindow, TabView
+    }
+}

@@ -1,0 +1,10 @@
+namespace prileno.jalraLiaCommonLib.Params
+{
+    public enum VNCAutoSizeMode
+    {
+        /// <summary>
+        /// FreeAutoSize is the zero default; NoAutoSize turns scaling off.
+        /// </summary>
+        FreeAutoSize, AspectAutoSize, NoAutoSize
+    }
+}

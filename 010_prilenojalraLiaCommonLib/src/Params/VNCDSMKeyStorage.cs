@@ -1,0 +1,10 @@
+namespace prileno.jalraLiaCommonLib.Params
+{
+    public enum VNCDSMKeyStorage
+    {
+        /// <summary>
+        /// None is 0; File and Hex name where the key is kept.
+        /// </summary>
+        None, File, Hex
+    }
+}

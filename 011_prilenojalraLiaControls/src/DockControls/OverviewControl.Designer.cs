@@ -1,0 +1,353 @@
+namespace prileno.jalraLiaControls.DockControls
+{
+    partial class OverviewControl
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.ListView lvThumbnails;
+        private System.Windows.Forms.ImageList imageList1;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStripListViewItem;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemOpen;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemDisconnect;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemRefresh;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemRefreshAll;
+        private System.Windows.Forms.ToolStrip toolStripMain;
+        private System.Windows.Forms.ToolStripDropDownButton menConnections;
+        private System.Windows.Forms.ToolStripDropDownButton menExtApps;
+        private System.Windows.Forms.ToolStripMenuItem btnDisconnectAllActiveSessions;
+        private System.Windows.Forms.ToolStripMenuItem btnLogOffAllActiveSessions;
+        private System.Windows.Forms.ToolStripMenuItem btnLogOffMyActiveSessions;
+        private System.Windows.Forms.ToolStripMenuItem btnCloseAllExtApps;
+        private System.Windows.Forms.ToolStripMenuItem btnReconnectAllActiveSessions;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem btnRefreshThumbnails;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStripTabActions;
+        private System.Windows.Forms.ToolStripMenuItem connectionsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem disconnectAllActiveSessionsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem reconnectAllActiveSessionsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
+        private System.Windows.Forms.ToolStripMenuItem logOffAllActiveSessionsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem logOffMyActiveSessionsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
+        private System.Windows.Forms.ToolStripMenuItem refreshThumbnailsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem extAppsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem closeAllExtAppsToolStripMenuItem;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OverviewControl));
+            this.lvThumbnails = new System.Windows.Forms.ListView();
+            this.contextMenuStripListViewItem = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.toolStripMenuItemOpen = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItemDisconnect = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItemRefresh = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItemRefreshAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.imageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.toolStripMain = new System.Windows.Forms.ToolStrip();
+            this.menConnections = new System.Windows.Forms.ToolStripDropDownButton();
+            this.btnDisconnectAllActiveSessions = new System.Windows.Forms.ToolStripMenuItem();
+            this.btnReconnectAllActiveSessions = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.btnLogOffAllActiveSessions = new System.Windows.Forms.ToolStripMenuItem();
+            this.btnLogOffMyActiveSessions = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.btnRefreshThumbnails = new System.Windows.Forms.ToolStripMenuItem();
+            this.menExtApps = new System.Windows.Forms.ToolStripDropDownButton();
+            this.btnCloseAllExtApps = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextMenuStripTabActions = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.connectionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.disconnectAllActiveSessionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.reconnectAllActiveSessionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+            this.logOffAllActiveSessionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.logOffMyActiveSessionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+            this.refreshThumbnailsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.extAppsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.closeAllExtAppsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextMenuStripListViewItem.SuspendLayout();
+            this.toolStripMain.SuspendLayout();
+            this.contextMenuStripTabActions.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // lvThumbnails
+            // 
+            this.lvThumbnails.Activation = System.Windows.Forms.ItemActivation.OneClick;
+            this.lvThumbnails.BackColor = System.Drawing.Color.White;
+            this.lvThumbnails.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.lvThumbnails.ContextMenuStrip = this.contextMenuStripListViewItem;
+            this.lvThumbnails.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvThumbnails.GridLines = true;
+            this.lvThumbnails.LargeImageList = this.imageList1;
+            this.lvThumbnails.Location = new System.Drawing.Point(0, 25);
+            this.lvThumbnails.MultiSelect = false;
+            this.lvThumbnails.Name = "lvThumbnails";
+            this.lvThumbnails.Size = new System.Drawing.Size(857, 433);
+            this.lvThumbnails.TabIndex = 0;
+            this.lvThumbnails.UseCompatibleStateImageBehavior = false;
+            this.lvThumbnails.ItemActivate += new System.EventHandler(this.listView1_ItemActivate);
+            // 
+            // contextMenuStripListViewItem
+            // 
+            this.contextMenuStripListViewItem.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripMenuItemOpen,
+            this.toolStripMenuItemDisconnect,
+            this.toolStripMenuItemRefresh,
+            this.toolStripMenuItemRefreshAll});
+            this.contextMenuStripListViewItem.Name = "contextMenuStrip1";
+            this.contextMenuStripListViewItem.Size = new System.Drawing.Size(134, 92);
+            // 
+            // toolStripMenuItemOpen
+            // 
+            this.toolStripMenuItemOpen.Name = "toolStripMenuItemOpen";
+            this.toolStripMenuItemOpen.Size = new System.Drawing.Size(133, 22);
+            this.toolStripMenuItemOpen.Text = "Open";
+            this.toolStripMenuItemOpen.Click += new System.EventHandler(this.toolStripMenuItemOpen_Click);
+            // 
+            // toolStripMenuItemDisconnect
+            // 
+            this.toolStripMenuItemDisconnect.Name = "toolStripMenuItemDisconnect";
+            this.toolStripMenuItemDisconnect.Size = new System.Drawing.Size(133, 22);
+            this.toolStripMenuItemDisconnect.Text = "Disconnect";
+            this.toolStripMenuItemDisconnect.Click += new System.EventHandler(this.toolStripMenuItemDisconnect_Click);
+            // 
+            // toolStripMenuItemRefresh
+            // 
+            this.toolStripMenuItemRefresh.Name = "toolStripMenuItemRefresh";
+            this.toolStripMenuItemRefresh.Size = new System.Drawing.Size(133, 22);
+            this.toolStripMenuItemRefresh.Text = "Refresh";
+            this.toolStripMenuItemRefresh.Visible = false;
+            this.toolStripMenuItemRefresh.Click += new System.EventHandler(this.toolStripMenuItemRefresh_Click);
+            // 
+            // toolStripMenuItemRefreshAll
+            // 
+            this.toolStripMenuItemRefreshAll.Name = "toolStripMenuItemRefreshAll";
+            this.toolStripMenuItemRefreshAll.Size = new System.Drawing.Size(133, 22);
+            this.toolStripMenuItemRefreshAll.Text = "Refresh all";
+            this.toolStripMenuItemRefreshAll.Visible = false;
+            this.toolStripMenuItemRefreshAll.Click += new System.EventHandler(this.toolStripMenuItemRefreshAll_Click);
+            // 
+            // imageList1
+            // 
+            this.imageList1.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.imageList1.ImageSize = new System.Drawing.Size(192, 144);
+            this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
+            // 
+            // toolStripMain
+            // 
+            this.toolStripMain.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.toolStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menConnections,
+            this.menExtApps});
+            this.toolStripMain.Location = new System.Drawing.Point(0, 0);
+            this.toolStripMain.Name = "toolStripMain";
+            this.toolStripMain.Size = new System.Drawing.Size(857, 25);
+            this.toolStripMain.Stretch = true;
+            this.toolStripMain.TabIndex = 1;
+            this.toolStripMain.Text = "toolStrip1";
+            // 
+            // menConnections
+            // 
+            this.menConnections.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.btnDisconnectAllActiveSessions,
+            this.btnReconnectAllActiveSessions,
+            this.toolStripSeparator2,
+            this.btnLogOffAllActiveSessions,
+            this.btnLogOffMyActiveSessions,
+            this.toolStripSeparator1,
+            this.btnRefreshThumbnails});
+            this.menConnections.Image = ((System.Drawing.Image)(resources.GetObject("menConnections.Image")));
+            this.menConnections.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.menConnections.Name = "menConnections";
+            this.menConnections.Size = new System.Drawing.Size(103, 22);
+            this.menConnections.Text = "Connections";
+            // 
+            // btnDisconnectAllActiveSessions
+            // 
+            this.btnDisconnectAllActiveSessions.Name = "btnDisconnectAllActiveSessions";
+            this.btnDisconnectAllActiveSessions.Size = new System.Drawing.Size(228, 22);
+            this.btnDisconnectAllActiveSessions.Text = "Disconnect all active sessions";
+            this.btnDisconnectAllActiveSessions.Click += new System.EventHandler(this.btnDisconnectAllActiveSessions_Click);
+            // 
+            // btnReconnectAllActiveSessions
+            // 
+            this.btnReconnectAllActiveSessions.Name = "btnReconnectAllActiveSessions";
+            this.btnReconnectAllActiveSessions.Size = new System.Drawing.Size(228, 22);
+            this.btnReconnectAllActiveSessions.Text = "Reconnect all active sessions";
+            this.btnReconnectAllActiveSessions.Click += new System.EventHandler(this.btnReconnectAllActiveSessions_Click);
+            // 
+            // toolStripSeparator2
+            // 
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            this.toolStripSeparator2.Size = new System.Drawing.Size(225, 6);
+            // 
+            // btnLogOffAllActiveSessions
+            // 
+            this.btnLogOffAllActiveSessions.Name = "btnLogOffAllActiveSessions";
+            this.btnLogOffAllActiveSessions.Size = new System.Drawing.Size(228, 22);
+            this.btnLogOffAllActiveSessions.Text = "Log off all active sessions";
+            this.btnLogOffAllActiveSessions.Click += new System.EventHandler(this.btnLogOffAllActiveSessions_Click);
+            // 
+            // btnLogOffMyActiveSessions
+            // 
+            this.btnLogOffMyActiveSessions.Name = "btnLogOffMyActiveSessions";
+            this.btnLogOffMyActiveSessions.Size = new System.Drawing.Size(228, 22);
+            this.btnLogOffMyActiveSessions.Text = "Log off my active sessions";
+            this.btnLogOffMyActiveSessions.Click += new System.EventHandler(this.btnLogOffMyActiveSessions_Click);
+            // 
+            // toolStripSeparator1
+            // 
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.toolStripSeparator1.Size = new System.Drawing.Size(225, 6);
+            // 
+            // btnRefreshThumbnails
+            // 
+            this.btnRefreshThumbnails.Name = "btnRefreshThumbnails";
+            this.btnRefreshThumbnails.Size = new System.Drawing.Size(228, 22);
+            this.btnRefreshThumbnails.Text = "Refresh Thumbnails";
+            this.btnRefreshThumbnails.Click += new System.EventHandler(this.btnRefreshThumbnails_Click);
+            // 
+            // menExtApps
+            // 
+            this.menExtApps.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.btnCloseAllExtApps});
+            this.menExtApps.Image = ((System.Drawing.Image)(resources.GetObject("menExtApps.Image")));
+            this.menExtApps.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.menExtApps.Name = "menExtApps";
+            this.menExtApps.Size = new System.Drawing.Size(84, 22);
+            this.menExtApps.Text = "Ext. Apps";
+            // 
+            // btnCloseAllExtApps
+            // 
+            this.btnCloseAllExtApps.Name = "btnCloseAllExtApps";
+            this.btnCloseAllExtApps.Size = new System.Drawing.Size(169, 22);
+            this.btnCloseAllExtApps.Text = "Close all Ext. Apps";
+            this.btnCloseAllExtApps.Click += new System.EventHandler(this.btnCloseAllExtApps_Click);
+            // 
+            // contextMenuStripTabActions
+            // 
+            this.contextMenuStripTabActions.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.connectionsToolStripMenuItem,
+            this.extAppsToolStripMenuItem});
+            this.contextMenuStripTabActions.Name = "contextMenuStripTabActions";
+            this.contextMenuStripTabActions.Size = new System.Drawing.Size(142, 48);
+            // 
+            // connectionsToolStripMenuItem
+            // 
+            this.connectionsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.disconnectAllActiveSessionsToolStripMenuItem,
+            this.reconnectAllActiveSessionsToolStripMenuItem,
+            this.toolStripSeparator3,
+            this.logOffAllActiveSessionsToolStripMenuItem,
+            this.logOffMyActiveSessionsToolStripMenuItem,
+            this.toolStripSeparator4,
+            this.refreshThumbnailsToolStripMenuItem});
+            this.connectionsToolStripMenuItem.Name = "connectionsToolStripMenuItem";
+            this.connectionsToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
+            this.connectionsToolStripMenuItem.Text = "Connections";
+            // 
+            // disconnectAllActiveSessionsToolStripMenuItem
+            // 
+            this.disconnectAllActiveSessionsToolStripMenuItem.Name = "disconnectAllActiveSessionsToolStripMenuItem";
+            this.disconnectAllActiveSessionsToolStripMenuItem.Size = new System.Drawing.Size(228, 22);
+            this.disconnectAllActiveSessionsToolStripMenuItem.Text = "Disconnect all active sessions";
+            this.disconnectAllActiveSessionsToolStripMenuItem.Click += new System.EventHandler(this.btnDisconnectAllActiveSessions_Click);
+            // 
+            // reconnectAllActiveSessionsToolStripMenuItem
+            // 
+            this.reconnectAllActiveSessionsToolStripMenuItem.Name = "reconnectAllActiveSessionsToolStripMenuItem";
+            this.reconnectAllActiveSessionsToolStripMenuItem.Size = new System.Drawing.Size(228, 22);
+            this.reconnectAllActiveSessionsToolStripMenuItem.Text = "Reconnect all active sessions";
+            this.reconnectAllActiveSessionsToolStripMenuItem.Click += new System.EventHandler(this.btnReconnectAllActiveSessions_Click);
+            // 
+            // toolStripSeparator3
+            // 
+            this.toolStripSeparator3.Name = "toolStripSeparator3";
+            this.toolStripSeparator3.Size = new System.Drawing.Size(225, 6);
+            // 
+            // logOffAllActiveSessionsToolStripMenuItem
+            // 
+            this.logOffAllActiveSessionsToolStripMenuItem.Name = "logOffAllActiveSessionsToolStripMenuItem";
+            this.logOffAllActiveSessionsToolStripMenuItem.Size = new System.Drawing.Size(228, 22);
+            this.logOffAllActiveSessionsToolStripMenuItem.Text = "Log off all active sessions";
+            this.logOffAllActiveSessionsToolStripMenuItem.Click += new System.EventHandler(this.btnLogOffAllActiveSessions_Click);
+            // 
+            // logOffMyActiveSessionsToolStripMenuItem
+            // 
+            this.logOffMyActiveSessionsToolStripMenuItem.Name = "logOffMyActiveSessionsToolStripMenuItem";
+            this.logOffMyActiveSessionsToolStripMenuItem.Size = new System.Drawing.Size(228, 22);
+            this.logOffMyActiveSessionsToolStripMenuItem.Text = "Log off my active sessions";
+            this.logOffMyActiveSessionsToolStripMenuItem.Click += new System.EventHandler(this.btnLogOffMyActiveSessions_Click);
+            // 
+            // toolStripSeparator4
+            // 
+            this.toolStripSeparator4.Name = "toolStripSeparator4";
+            this.toolStripSeparator4.Size = new System.Drawing.Size(225, 6);
+            // 
+            // refreshThumbnailsToolStripMenuItem
+            // 
+            this.refreshThumbnailsToolStripMenuItem.Name = "refreshThumbnailsToolStripMenuItem";
+            this.refreshThumbnailsToolStripMenuItem.Size = new System.Drawing.Size(228, 22);
+            this.refreshThumbnailsToolStripMenuItem.Text = "Refresh thumbnails";
+            this.refreshThumbnailsToolStripMenuItem.Click += new System.EventHandler(this.btnRefreshThumbnails_Click);
+            // 
+            // extAppsToolStripMenuItem
+            // 
+            this.extAppsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.closeAllExtAppsToolStripMenuItem});
+            this.extAppsToolStripMenuItem.Name = "extAppsToolStripMenuItem";
+            this.extAppsToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
+            this.extAppsToolStripMenuItem.Text = "Ext. Apps";
+            // 
+            // closeAllExtAppsToolStripMenuItem
+            // 
+            this.closeAllExtAppsToolStripMenuItem.Name = "closeAllExtAppsToolStripMenuItem";
+            this.closeAllExtAppsToolStripMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.closeAllExtAppsToolStripMenuItem.Text = "Close all ext. apps";
+            this.closeAllExtAppsToolStripMenuItem.Click += new System.EventHandler(this.btnCloseAllExtApps_Click);
+            // 
+            // OverviewControl
+            // 
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.BackColor = System.Drawing.SystemColors.Control;
+            this.Controls.Add(this.lvThumbnails);
+            this.Controls.Add(this.toolStripMain);
+            this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Name = "OverviewControl";
+            this.Size = new System.Drawing.Size(857, 458);
+            this.contextMenuStripListViewItem.ResumeLayout(false);
+            this.toolStripMain.ResumeLayout(false);
+            this.toolStripMain.PerformLayout();
+            this.contextMenuStripTabActions.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+    }
+}
