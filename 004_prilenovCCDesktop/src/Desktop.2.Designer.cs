@@ -9,16 +9,9 @@ namespace prileno.vCCDesktop
     using TD.SandDock;
     using System.ComponentModel;
     using DevComponents.AdvTree;
-    using prileno.WinClientCommon;
     using prileno.vCCDesktopFrontend;
-    using prileno.Common;
-    using prileno.LicensePools;
-    using prileno.DataAccessServices;
     using prileno.vCCAPI;
     using prileno.vCCAPI.Common;
-    using prileno.Main;
-    using prileno.Client.ProcessManager;
-    using prileno.Client.ModuleManager;
     using DevComponents.DotNetBar.Docking;
 
     /// <summary>

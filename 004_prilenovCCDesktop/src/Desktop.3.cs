@@ -8,7 +8,6 @@ using prileno.vCCAPI;
 using prileno.vCCAPI.Common;
 using prileno.vCCCommonLib.Common;
 using prileno.vCCCommonLib.Configuration;
-using prileno.vCCCommonLib.Customized;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;

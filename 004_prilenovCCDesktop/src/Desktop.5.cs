@@ -428,7 +428,7 @@ namespace prileno.vCCDesktop
 
         private void AskForRestart()
         {
-            if (MessageBox.Show(string.Format(Configuration.GetResources.Res("Desktop.ChangeLanguage.Exit.Text"), prileno.vCCCommonLib.Configuration.GetXmlConfiguration.ApplicationName), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.AskQuestion), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            if (MessageBox.Show(string.Format(Configuration.GetResources.Res("Desktop.ChangeLanguage.Exit.Text"), prileno.vCCCommonLib.Configuration.GetXmlConfiguration.ApplicationName), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Question), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
                 // A restart only happens when closing is allowed, so the same leave checks and
                 // module vetoes apply as on a normal close.
@@ -640,7 +640,7 @@ namespace prileno.vCCDesktop
                 // warn user if he closes vCC, but jalraLia is recording!
                 if (IsvRdRecordingVideo())
                 {
-                    if (MessageBox.Show(Configuration.GetResources.ResError("MessageBox.Warning.jalraLiaVideoStillRecording.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.AskQuestion),
+                    if (MessageBox.Show(Configuration.GetResources.ResError("MessageBox.Warning.jalraLiaVideoStillRecording.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Question),
                         System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning) == DialogResult.No)
                     {
                         return false;
@@ -648,7 +648,7 @@ namespace prileno.vCCDesktop
                 }
                 if (IsvRdRenderingVideo())
                 {
-                    if (MessageBox.Show(Configuration.GetResources.ResError("MessageBox.Warning.jalraLiaVideoStillProcessing.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.AskQuestion),
+                    if (MessageBox.Show(Configuration.GetResources.ResError("MessageBox.Warning.jalraLiaVideoStillProcessing.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Question),
                         System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning) == DialogResult.No)
                     {
                         return false;
@@ -712,7 +712,7 @@ namespace prileno.vCCDesktop
             catch (Exception ex)
             {
                 vCCException.LogError(vCCExceptionType.ApplicationError, ex, vCCExceptionSource.vCC, Configuration.GetResources.ResError("Desktop.Close.Text"), ex.Message, false);
-                DialogResult quitResult = MessageBox.Show(this, Configuration.GetResources.Res("Desktop.CloseError.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.YesNo, MessageBoxIcon.Hand);
+                DialogResult quitResult = MessageBox.Show(this, Configuration.GetResources.Res("Desktop.CloseError.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.YesNo, MessageBoxIcon.Hand);
                 if (quitResult == DialogResult.Yes)
                     exitApp = true;
                 else

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Threading;
 
 using prileno.vCCAPI.Common;
-using prileno.vCCAPI.Controls;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.Resources;
 using prileno.vCCAPI.User;
@@ -27,8 +26,6 @@ using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.DotNetBar.Metro.ThemeAware;
 using DevComponents.DotNetBar.Implementations.Ribbon.Controls;
-using prileno.WinCommonLibC.Factory;
-using prileno.WinCommonLibC;
 using prileno.CommonLib.Helper;
 using prileno.vSIT2;
 using System.Security.Principal;
@@ -196,7 +193,7 @@ namespace prileno.vCCDesktop
 			// The index sets page order, settings first and transfer second.
 			dialog.AddDetailUserControl(new prileno.vCCDesktopFrontend.Controls.USB.UsbSettings(), 0);
 			dialog.AddDetailUserControl(new prileno.vCCDesktopFrontend.Controls.USB.UsbTransfer(), 1);
-			dialog.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage32FromModule(ModuleTypes.APPLICATION, "prileno.vCCResources.Icons.plug_usb.ico");
+			dialog.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage32FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.plug_usb.ico");
 			dialog.Text = prileno.vCCCommonLib.Configuration.GetResources.Res("General.Wizard.USB.Title");
 			dialog.HelpTopicId = 8916;
 			dialog.AskWhenCancelPressed = true;

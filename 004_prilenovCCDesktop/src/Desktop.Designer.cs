@@ -13,11 +13,8 @@ namespace prileno.vCCDesktop
     using prileno.vCCAPI.Security;
     using prileno.vCCCommonLib.Factory.Preferences;
     using prileno.vCCCommonLib.Common;
-    using prileno.vCCCommonLib.Factory.Module;
-    using prileno.vCCCommonLib.Factory.Database;
     using prileno.vCCCommonLib.Factory.Security;
     using prileno.vCCCommonLib.Configuration;
-    using prileno.vCCCommonLib.Session;
     using prileno.vCCCommonLib.User;
     using prileno.vCCCommonLib.ModuleAccess;
     using prileno.vCCCommonLib.Database;
@@ -109,7 +106,7 @@ namespace prileno.vCCDesktop
 
         private void buttonItemResetSettings_Click(object sender, System.EventArgs e)
         {
-            DialogResult res = MessageBox.Show(this, prileno.vCCCommonLib.Configuration.GetResources.Res("CommonPreferences.MessageBox.ResetUserLayout.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Information), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult res = MessageBox.Show(this, prileno.vCCCommonLib.Configuration.GetResources.Res("CommonPreferences.MessageBox.ResetUserLayout.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (res == DialogResult.Yes)
             {
                 ConfigDb.SaveConfigurationValue(PreferencesTypes.ExpertMode, string.Empty);

@@ -14,14 +14,9 @@ using prileno.vCCCommonLib.User;
 using prileno.vCCCommonLib.Database;
 using prileno.vCCCommonLib.Factory.Security;
 using prileno.vCCCommonLib.Factory.Preferences;
-using prileno.vCCCommonLib.Tracing;
-using prileno.vCCCommonLib.XMLDefinition;
 
-using vSIT2.vSIT.Common.Frontend.History;
-using prileno.vCC.ArchiveCompressionHandler;
 
 using prileno.vCCResources;
-using prileno.vCCPreferences;
 using prileno.vCCDesktop.Dialogs;
 
 using DevComponents.DotNetBar;
@@ -29,7 +24,7 @@ using prileno.vCCAPI;
 using prileno.vCCAPI.Common;
 using prileno.vCCAPI.User;
 using prileno.vCCDesktopFrontend.Dialogs;
-using prileno.vCCAPI.Helper.TraceLogAccessor;
+using static prileno.vCCAPI.Helper.TraceLogAccessor;
 using System.Globalization;
 using prileno.vCCCommonLib;
 using prileno.vCCDesktopFrontend.Controls;
@@ -38,7 +33,6 @@ using System.Net;
 using System.Xml.XPath;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.Resources;
-using prileno.jalraLia.Incident;
 
 namespace prileno.vCCDesktop
 {
@@ -137,7 +131,7 @@ namespace prileno.vCCDesktop
                 buttonItemTakeOffline.Enabled = false;
             }
 
-            dockableWindowNavigation.TabImage = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.earth.ico");
+            dockableWindowNavigation.TabImage = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.earth.ico");
             
             ReadResources();
             CreateToolbarIcons();
@@ -386,8 +380,8 @@ namespace prileno.vCCDesktop
             toolbarDelete.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Delete);
             buttonItemDelete.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Delete);
 
-            toolbarNew.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.AddNew);
-            buttonItemNew.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.AddNew);
+            toolbarNew.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.New);
+            buttonItemNew.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.New);
 
 
             toolbarSave.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Save);
@@ -399,8 +393,8 @@ namespace prileno.vCCDesktop
             toolbarHelp.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Help);
             buttonItemHelpHelp.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Help);
 
-            toolbarFind.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Search);
-            buttonItemFind.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Search);
+            toolbarFind.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
+            buttonItemFind.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
 
             lockImage = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Lock);
             unlockImage = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Unlock);
@@ -418,30 +412,30 @@ namespace prileno.vCCDesktop
             buttonItemExport.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Export);
             buttonItemImport.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Import);
             
-            toolbarRefreshView.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.DataRefresh);
-            buttonItemRefreshView.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.DataRefresh);
+            toolbarRefreshView.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Refresh);
+            buttonItemRefreshView.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Refresh);
 
             toolbarExpertMode.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.ExpertMode);
             buttonItemExpertMode.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.ExpertMode);
 
-            toolbarNewsAndUpdates.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.newspaper_view.ico");
+            toolbarNewsAndUpdates.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.newspaper_view.ico");
             toolbarNewsAndUpdates.CanCustomize = false;
             
-            buttonItemNewsAndUpdates.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.newspaper_view.ico");
-            buttonItemCustomModules.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.components.ico");
-            buttonItemOptions.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.preferences.ico");
-            buttonItemPermissions.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.users2.ico");
-            buttonItemChangeLog.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.scroll_information.ico");
-            buttonItemErrorLog.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.scroll_error.ico");
-            buttonItemSecurityLog.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.document_certificate.ico");
-            buttonItemOverviewLock.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.document_lock.ico");
-            buttonItemEnvironments.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.data_copy.ico");
-            buttonItemHistory.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.scroll_information.ico");
+            buttonItemNewsAndUpdates.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.newspaper_view.ico");
+            buttonItemCustomModules.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.components.ico");
+            buttonItemOptions.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.preferences.ico");
+            buttonItemPermissions.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.users2.ico");
+            buttonItemChangeLog.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.scroll_information.ico");
+            buttonItemErrorLog.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.scroll_error.ico");
+            buttonItemSecurityLog.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.document_certificate.ico");
+            buttonItemOverviewLock.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.document_lock.ico");
+            buttonItemEnvironments.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.data_copy.ico");
+            buttonItemHistory.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.scroll_information.ico");
             buttonItemInfoAbout.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.jalraLia.ico");
             buttonItemOffline.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.hard_drive_network_warning.ico");
             buttonItemTakeOffline.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.hard_drive_network_warning.ico");
-            buttonItemUSB.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.plug_usb.ico");
-            buttonItemProtectionMode.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Desktop, "prileno.vCCResources.Icons.key.ico");
+            buttonItemUSB.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.plug_usb.ico");
+            buttonItemProtectionMode.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.key.ico");
         }
 
         /// <summary>

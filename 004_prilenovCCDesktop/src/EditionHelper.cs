@@ -48,7 +48,7 @@ namespace prileno.vCCDesktop
             {
                 return "producttype=eval";
             }
-            if (ModuleAccessor.License.ProdLicType == ProductType.Free)
+            if (ModuleAccessor.License.ProdLicType == ProductType.Freeware)
             {
                 return "producttype=free";
             }

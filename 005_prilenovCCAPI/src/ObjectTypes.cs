@@ -12,6 +12,10 @@ namespace prileno.vCCAPI
         VirtualRootItem = -1,
         //Standard items
         All = 0,
+        /// <summary>
+        /// No object type: the value of a type field that is not set (0, like All).
+        /// </summary>
+        None = 0,
         //vCC
         vCC_TimeFrame = 1040,
         //vDeploy
@@ -281,9 +285,30 @@ namespace prileno.vCCAPI
         jalraLia_ExternalApplications_Root = 8503,
         jalraLia_ExternalApplicationsFolder = 8621,
         jalraLia_ExternalApplications = 8622,
+        ConfigurationRoot = 8500,
+        jalraLiaConnectionStatic = 8623,
+        ModuleFolder = 8624,
+        vRemoteDeskKey = 8625,
+        LIST_ITEM = 8626,
+        //Other object types
+        BspFarm = 9001,
+        Vcd = 9002,
+        ClientApplication = 9003,
+        ClientWorkstation = 9004,
+        ServerApplication = 9005,
+        Diagram = 9006,
+        WebDiagram = 9007,
+        WebPart = 9008,
+        WebPartProperty = 9009,
+        WebPartPagination = 9010,
+        MasterItem = 9011,
+        ObjectTypeMaster = 9012,
+        vCCModuleExampleCategory = 9013,
+        vCCModuleExample = 9014,
     }
     /// <summary>
     /// The topic type constants
     /// </summary>
-    public enum TopicTypes { None = -1, SoftwareLibrary, Infrastructure, Workspace, Templates, PackageDesigner, RemoteDesktop };
+    public enum TopicTypes { None = -1, SoftwareLibrary, Infrastructure, Workspace, Templates, PackageDesigner, RemoteDesktop,
+        AdministrationTopic, TOPIC__OBJECTS_TREES, Common, Security, SecurityLog, Services, Items, InventLog, RentalItems, Incidents, Dossier, DynTimeEnergyConst, FarmDesign };
 }

@@ -210,6 +210,22 @@ namespace prileno.vCCAPI
             Dialog_VEProtocolTasks = 9018,
             Dialog_VEProtocolEvents = 9019,
             Dialog_VEProtocolAlarms = 9020,
+            //Definitions and deployment pages of farms, servers and clients
+            Identifier = 9501,
+            MasterClientDefinition = 9502,
+            MasterServerSystemDefinition = 9503,
+            ConnectionDefinition = 9504,
+            DisplayName = 9505,
+            MasterData = 9506,
+            ServerApplication = 9507,
+            ServerConnectionMode = 9508,
+            FarmConsoleConfigurationFiles = 9509,
+            FarmConsoleRegionalSettings = 9510,
+            FarmConsolePortalsSite = 9511,
+            ServerDeployConfigurationFiles = 9512,
+            ServerDeployRegionalSettings = 9513,
+            ServerDeployPortalSite = 9514,
+            vCCModuleExample = 9515,
         }
 
         /// <summary>
@@ -218,7 +234,15 @@ namespace prileno.vCCAPI
         public enum TabPageSecurityTypes
         {
             FULL = 0,
-            READONLY = 1
+            READONLY = 1,
+            /// <summary>
+            /// The tab pages of the object type are not shown.
+            /// </summary>
+            Hide = 2,
+            /// <summary>
+            /// The rights are defined on the item itself, not taken over from its object type.
+            /// </summary>
+            RightsDefinedLocal = 3
         }
 
         /// <summary>
@@ -228,7 +252,14 @@ namespace prileno.vCCAPI
         {
             None = 0,
             OSDeployment = 1,
-            PackageDeployment = 2
+            PackageDeployment = 2,
+            /// <summary>
+            /// Extended pages that stand for a tab page type carry its number, so the two cast into
+            /// each other.
+            /// </summary>
+            Identifier = TabPageTypes.Identifier,
+            MasterClientDefinition = TabPageTypes.MasterClientDefinition,
+            MasterServerSystemDefinition = TabPageTypes.MasterServerSystemDefinition
         }
 
         /// <summary>
@@ -249,9 +280,9 @@ namespace prileno.vCCAPI
         /// </summary>
         public interface ITabPageData
         {
-            prileno.vCCAPI.Object.IDetailFormObject DetailFormObject { get; }
-            prileno.vCCAPI.TreeNode.ITreeNodeItem TreeNodeItem { get; }
-            prileno.vCCAPI.TreeNode.ITreeNodeHelper TreeNodeHelper { get; }
+            prileno.vCCAPI.IDetailFormObject DetailFormObject { get; }
+            prileno.vCCAPI.ITreeNodeItem TreeNodeItem { get; }
+            prileno.vCCAPI.ITreeNodeHelper TreeNodeHelper { get; }
             prileno.vCCAPI.TabPage.ITabPageType TabPageType { get; }
             /// <summary>
             /// Settable so a page can leave a message explaining a changed or failed validation.
@@ -265,11 +296,11 @@ namespace prileno.vCCAPI
             /// <summary>
             /// Asked before a copy under the given new parent. False should stop the copy.
             /// </summary>
-            bool AllowCopy(prileno.vCCAPI.TreeNode.ITreeNodeItem newParentTreeNodeItem);
+            bool AllowCopy(prileno.vCCAPI.ITreeNodeItem newParentTreeNodeItem);
             /// <summary>
             /// The argument is the source item that is being copied, not the new one.
             /// </summary>
-            bool TreeNodeItemCopy(prileno.vCCAPI.TreeNode.ITreeNodeItem oldTreeNodeItem);
+            bool TreeNodeItemCopy(prileno.vCCAPI.ITreeNodeItem oldTreeNodeItem);
         }
 
         public interface ITabPageCreateStructure
@@ -321,7 +352,7 @@ namespace prileno.vCCAPI
         /// </summary>
         public interface ITabPageExport
         {
-            List<prileno.vCCAPI.ImportExport.ImportExportData> ExportFeatures();
+            List<prileno.vCCAPI.TabPage.ImportExportData> ExportFeatures();
             void ExportStart(string featureName, System.Windows.Forms.UserControl featureControl);
         }
 
@@ -365,7 +396,7 @@ namespace prileno.vCCAPI
         /// </summary>
         public interface ITabPageImport
         {
-            List<prileno.vCCAPI.ImportExport.ImportExportData> ImportFeatures();
+            List<prileno.vCCAPI.TabPage.ImportExportData> ImportFeatures();
             void ImportStart(string featureName, System.Windows.Forms.UserControl featureControl);
         }
 
@@ -389,11 +420,11 @@ namespace prileno.vCCAPI
             /// <summary>
             /// Asked before a move under the given new parent.
             /// </summary>
-            bool AllowMove(prileno.vCCAPI.TreeNode.ITreeNodeItem newParentTreeNodeItem);
+            bool AllowMove(prileno.vCCAPI.ITreeNodeItem newParentTreeNodeItem);
             /// <summary>
             /// Receives the parent the item was moved away from, not the new one.
             /// </summary>
-            void ItemMoved(prileno.vCCAPI.TreeNode.ITreeNodeItem oldParentTreeNodeItem);
+            void ItemMoved(prileno.vCCAPI.ITreeNodeItem oldParentTreeNodeItem);
         }
 
         public interface ITabPageNotifyAttributeChange
@@ -423,7 +454,7 @@ namespace prileno.vCCAPI
         public interface ITabPageType
         {
             TabPageTypes Id { get; }
-            prileno.vCCAPI.Object.ObjectTypes ObjectType { get; }
+            prileno.vCCAPI.ObjectTypes ObjectType { get; }
             string Title { get; }
             string Description { get; }
             TabPageExtendedTypes ExtendedType { get; }

@@ -131,7 +131,7 @@ namespace prileno.vCCResources
             // that way.
             if ((installedVersion == string.Empty))
             {
-                return InstallValidation.Full;
+                return InstallValidation.Create;
             }
             else if ( (installedVersion == moduleVersion) ||  
                 (installedVersion == DatabaseVersions.jalraLia_Version_2011) || 
@@ -139,13 +139,13 @@ namespace prileno.vCCResources
             {
                 // The current version and these two 2011 versions are all handled as a fix rather
                 // than an upgrade.
-                return InstallValidation.Fix;
+                return InstallValidation.UpToDate;
             }
             else if ((installedVersion == DatabaseVersions.jalraLia_Version_2009) || (installedVersion == DatabaseVersions.jalraLia_Version_2010_Pre) || (installedVersion == DatabaseVersions.jalraLia_Version_2010) || (installedVersion == DatabaseVersions.jalraLia_Version_2010_R2) || (installedVersion == DatabaseVersions.jalraLia_Version_2010_R2_Patch1) || (installedVersion == DatabaseVersions.jalraLia_Version_2010_R2_Patch2) || (installedVersion == DatabaseVersions.jalraLia_Version_2010_R2_Patch3))
             {
-                return InstallValidation.Upgrade;
+                return InstallValidation.UpdateSupported;
             }
-            return InstallValidation.NewerVersionExists;
+            return InstallValidation.UpdateNotSupported;
         }
 
         /// <summary>
@@ -302,7 +302,7 @@ namespace prileno.vCCResources
         /// <seealso cref="prileno.vCCCommonLib.Factory.NodeObjectType"/>
         public List<NodeObjectType> GetDynamicNodeObjectTypes(API.TopicTypes topicType)
         {
-            if (topicType == API.TopicTypes.jalraLia)
+            if (topicType == API.TopicTypes.RemoteDesktop)
             {
                 List<NodeObjectType> types = new List<NodeObjectType>();
 
@@ -312,7 +312,7 @@ namespace prileno.vCCResources
                 // This is the root category node, and the child type below is listed under it.
                 type.RootItem = true;
                 type.CategoryName = "TEST";
-                type.TopicType = API.TopicTypes.jalraLia;
+                type.TopicType = API.TopicTypes.RemoteDesktop;
                 type.ImagePath = "prileno.vCCResources.Icons.vCC.gif";
                 types.Add(type);
 
@@ -320,7 +320,7 @@ namespace prileno.vCCResources
                 type.Category = false;
                 type.MenuTextForNewItem = "&CHILD";
                 type.ObjectType = API.ObjectTypes.vCCModuleExample;
-                type.TopicType = API.TopicTypes.jalraLia;
+                type.TopicType = API.TopicTypes.RemoteDesktop;
                 type.ImagePath = "prileno.vCCResources.Icons.clock_run.ico";
                 type.MinSize = 1;
                 type.MaxSize = 100;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using prileno.CommonLib;
-using prileno.CommonLib.Properties;
 using prileno.CommonLib.Helper;
 
 

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using prileno.jalraLiaCommonLib.Interfaces;
-using prileno.jalraLiaCommonLib.HelperRDP;
 
 namespace prileno.jalraLiaCommonLib
 {

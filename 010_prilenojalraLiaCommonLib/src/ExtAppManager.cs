@@ -62,7 +62,7 @@ namespace prileno.jalraLiaCommonLib
         {
             // Found rule that allow the desired ExtAppId
             SecurityObjectType type = 
-                ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.GetSecurityForObjectType(ObjectTypes.ExternalApps);
+                ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.GetSecurityForObjectType(ObjectTypes.jalraLia_ExternalApplications_Root);
 
             // A null rule for the object type is treated the same as a denial.
             if (type == null || type.IsDataItemAllowed(extappId, String.Empty) == false)

@@ -36,7 +36,7 @@ namespace prileno.jalraLiaCommonLib
         /// with 50. A MaxConnectedServers value stored in the registry replaces either default when
         /// the settings load.
         /// </summary>
-        static int m_MaxConnectedServers = (ModuleAccessor.License.ProdLicType == prileno.CommonLib.License.ProductType.Free) ? MAXCONNWITHFREEWARE : 50; // max connections with the free version is 3
+        static int m_MaxConnectedServers = (ModuleAccessor.License.ProdLicType == prileno.CommonLib.License.ProductType.Freeware) ? MAXCONNWITHFREEWARE : 50; // max connections with the free version is 3
 
         /// <summary>
         /// A value of 0 means no history is saved.

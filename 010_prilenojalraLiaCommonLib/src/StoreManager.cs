@@ -8,7 +8,6 @@ namespace prileno.jalraLiaCommonLib
     using System.Reflection;
     using System.Resources;
     using System.Windows.Forms;
-    using vCCAPI;
     using vCCCommonLib;
     using vCCCommonLib.Database;
     using vCCCommonLib.Factory;
@@ -802,7 +801,7 @@ namespace prileno.jalraLiaCommonLib
             // CopySubConnections; the credential and app paths leave them alone.
             m_CopyConnections = 0;
             m_CopyFolders = 0;
-            if (fromObjectType == ObjectTypes.ConnectionRoot || fromObjectType == ObjectTypes.ConnectionFolder)
+            if (fromObjectType == ObjectTypes.jalraLia_Connections_Root || fromObjectType == ObjectTypes.jalraLia_Folder)
             {
                 Hashtable credNames = new Hashtable();
                 Hashtable folderNames = new Hashtable();
@@ -822,7 +821,7 @@ namespace prileno.jalraLiaCommonLib
                 CopySubConnections(fromProvider, fromParentId, toProvider, toParentId, credIDs, appIDs, credNames, connNames, overwriteData, makePublic);
             }
 
-            else if (fromObjectType == ObjectTypes.ExternalAppRoot || fromObjectType == ObjectTypes.AppFolder)
+            else if (fromObjectType == ObjectTypes.jalraLia_ExternalApplications_Root || fromObjectType == ObjectTypes.jalraLia_Folder)
             {
                 Hashtable folderNames = new Hashtable();
                 Hashtable appNames = new Hashtable();
@@ -1062,12 +1061,12 @@ namespace prileno.jalraLiaCommonLib
         public static void SetExtendedIconsForTreeview()
         {
             List<IconParams> icons = StoreProvider.GetIcons();
-            NodeObjectTypeCollection nodes = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.Connections);
-            NodeObjectType nodeType1 = nodes.GetItem(ObjectTypes.Connection);
-            NodeObjectType nodeType5 = nodes.GetItem(ObjectTypes.ExternalApp);
-            NodeObjectType nodeType2 = nodes.GetItem(ObjectTypes.ConnectionFolder);
-            NodeObjectType nodeType3 = nodes.GetItem(ObjectTypes.AppFolder);
-            NodeObjectType nodeType4 = nodes.GetItem(ObjectTypes.CredFolder);
+            NodeObjectTypeCollection nodes = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
+            NodeObjectType nodeType1 = nodes.GetItem(ObjectTypes.jalraLia_Connection);
+            NodeObjectType nodeType5 = nodes.GetItem(ObjectTypes.jalraLia_ExternalApplications);
+            NodeObjectType nodeType2 = nodes.GetItem(ObjectTypes.jalraLia_Folder);
+            NodeObjectType nodeType3 = nodes.GetItem(ObjectTypes.jalraLia_Folder);
+            NodeObjectType nodeType4 = nodes.GetItem(ObjectTypes.jalraLia_CredentialsFolder);
             foreach (IconParams icon in icons)
             {
                 Image img16 = icon.GetImage16();

@@ -141,7 +141,7 @@ namespace prileno.jalraLiaControls
             if (newLimitInt < 1 || newLimitInt > 999)
             {
                 MessageBox.Show(this, Properties.Resources.SettingsPage_Warning_InvalidNumber_Text,
-                                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Information),
+                                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 textBoxConnLimit.Focus();
                 return false;
@@ -149,7 +149,7 @@ namespace prileno.jalraLiaControls
             else if (newLimitInt > 50 && SettingManager.MaxConnectedServers != newLimitInt)
             {
                 MessageBox.Show(this, Properties.Resources.SettingsPage_Warning_LargeConnLimit_Text,
-                                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Information),
+                                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
@@ -162,7 +162,7 @@ namespace prileno.jalraLiaControls
                 if (newLimitBoxCHInt < 1 || newLimitBoxCHInt > 999)
                 {
                     MessageBox.Show(this, Properties.Resources.SettingsPage_Warning_InvalidNumber_Text,
-                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Information),
+                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     textBoxCHOlder.Focus();
                     return false;
@@ -175,7 +175,7 @@ namespace prileno.jalraLiaControls
                 if (newLimitBoxCHInt < 1 || newLimitBoxCHInt > 999)
                 {
                     MessageBox.Show(this, Properties.Resources.SettingsPage_Warning_InvalidNumber_Text,
-                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Information),
+                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     textBoxCHMaxNum.Focus();
                     return false;

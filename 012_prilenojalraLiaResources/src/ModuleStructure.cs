@@ -24,7 +24,7 @@ using prileno.vCCAPI.Common;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.User;
 using prileno.vCCAPI.Resources;
-using prileno.vCCAPI.Resources.ResourcesAccessor;
+using static prileno.vCCAPI.Resources.ResourcesAccessor;
 
 
 using prileno.vCCCommonLib.Helper;
@@ -95,17 +95,17 @@ namespace prileno.jalraLiaResources
 			
 				// If the current role has no security entry for the private credentials menu, the
 				// shared credentials branch below is also used for this request.
-				if(objectType == ObjectTypes.CreateCredMenu) {
+				if(objectType == ObjectTypes.jalraLia_CredentialsPublic) {
 					vCCPrincipal userPrincipal = (vCCPrincipal) Thread.CurrentPrincipal;
 					SecurityRole currentRole = userPrincipal.CurrentRole;
-					SecurityObjectType secType = currentRole.GetSecurityForObjectType(ObjectTypes.CreateMyCredMenu);
+					SecurityObjectType secType = currentRole.GetSecurityForObjectType(ObjectTypes.jalraLia_CredentialsPrivate);
 					
 					if(secType == null) {
 						showMyCredentials = true;
 					}
 				}
 			
-				if(objectType == ObjectTypes.CreateMyCredMenu || showMyCredentials == true) {
+				if(objectType == ObjectTypes.jalraLia_CredentialsPrivate || showMyCredentials == true) {
 					
 					List<CredentialsParams> credentials = StoreManager.GetSubCredentialsSorted(parentItem.Id);
 				
@@ -119,7 +119,7 @@ namespace prileno.jalraLiaResources
 						item.LastUpdateBy = cred.LastUpdateBy;
 						// The type follows the Private flag, not the requested menu, so a private
 						// credential listed under the shared menu still gets the private type.
-						item.ObjectType = cred.Private ? ObjectTypes.CreateMyCredMenu : ObjectTypes.CreateCredMenu;
+						item.ObjectType = cred.Private ? ObjectTypes.jalraLia_CredentialsPrivate : ObjectTypes.jalraLia_CredentialsPublic;
 					
 						// A credential whose password could not be decrypted is still listed. It
 						// gets the yellow image, and its description is replaced by the error
@@ -135,7 +135,7 @@ namespace prileno.jalraLiaResources
 					}
 				
 				} else {
-					if(objectType == ObjectTypes.CreateConnectionMenu) {
+					if(objectType == ObjectTypes.jalraLia_Connection) {
 					
 						List<ConnectionParams> connections = StoreManager.GetSubConnectionsSorted(parentItem.Id, true);
 						
@@ -148,7 +148,7 @@ namespace prileno.jalraLiaResources
 							item.ExternalIdentifier = String.Empty;
 							item.LastUpdate = conn.LastUpdate;
 							item.LastUpdateBy = conn.LastUpdateBy;
-							item.ObjectType = ObjectTypes.CreateConnectionMenu;
+							item.ObjectType = ObjectTypes.jalraLia_Connection;
 							item.ExtendedImageId = StoreManager.GetExtendedImageId(conn.Id);
 							
 							if (!string.IsNullOrEmpty(conn.GeneralParams.IconId))
@@ -166,7 +166,7 @@ namespace prileno.jalraLiaResources
 							}
 						}
 					} else {
-						if(objectType == ObjectTypes.CreateSessionMenu) {
+						if(objectType == ObjectTypes.jalraLia_Session) {
 							List<SessionItem> sessions = SessionWatcher.Instance.GetSessions(parentItem.Id);
 							
 							foreach(SessionItem sess in sessions) {
@@ -185,14 +185,14 @@ namespace prileno.jalraLiaResources
 								item.Text = String.Format(m_ResourceManager.GetString("RemoteDesktop.Session.Text"), sess.UserName, sess.ClientName, protocol != "" ? " via " + protocol : "", m_ResourceManager.GetString(sess.SessionState == SessionState.Active ? "RemoteDesktop.Session.Active" : "RemoteDesktop.Session.Disconnected"));
 								item.Id = parentItem.Id;
 								item.ExternalIdentifier = String.Empty;
-								item.ObjectType = ObjectTypes.CreateSessionMenu;
+								item.ObjectType = ObjectTypes.jalraLia_Session;
 								item.LastUpdate = DateTime.Now;
 								item.LastUpdateBy = ConfigDb.CurrentUserName;
 								
 								data.Add(item);
 							}
 						} else {
-							if(objectType == ObjectTypes.CreateExternalAppMenu) {
+							if(objectType == ObjectTypes.jalraLia_ExternalApplications) {
 						
 								List<ExternalAppParams> apps = StoreManager.GetSubExternalAppsSorted(parentItem.Id);
 								
@@ -205,19 +205,19 @@ namespace prileno.jalraLiaResources
 									item.ExternalIdentifier = String.Empty;
 									item.LastUpdate = app.LastUpdate;
 									item.LastUpdateBy = app.LastUpdateBy;
-									item.ObjectType = ObjectTypes.CreateExternalAppMenu;
+									item.ObjectType = ObjectTypes.jalraLia_ExternalApplications;
 									item.ExtendedImageString = app.ImageId;
 									
 									data.Add(item);
 								}
 							} else {
-								if((objectType == ObjectTypes.CreateFolderMenu) || (objectType == ObjectTypes.CreateCredFolderMenu) || (objectType == ObjectTypes.CreateAppFolderMenu)) {
+								if((objectType == ObjectTypes.jalraLia_Folder) || (objectType == ObjectTypes.jalraLia_CredentialsFolder) || (objectType == ObjectTypes.jalraLia_ExternalApplicationsFolder)) {
 							
 									FolderTypes ft = FolderTypes.Standard;
-									if(objectType == ObjectTypes.CreateCredFolderMenu) {
+									if(objectType == ObjectTypes.jalraLia_CredentialsFolder) {
 										ft = FolderTypes.Credentials;
 									}
-									if(objectType == ObjectTypes.CreateAppFolderMenu) {
+									if(objectType == ObjectTypes.jalraLia_ExternalApplicationsFolder) {
 										ft = FolderTypes.ExternalApps;
 									}
 									
@@ -267,18 +267,18 @@ namespace prileno.jalraLiaResources
 			
 			StoreManager.StoreProvider.OpenConnection();
 			
-			if((objectType == ObjectTypes.CreateCredMenu) || (objectType == ObjectTypes.CreateMyCredMenu)) {
+			if((objectType == ObjectTypes.jalraLia_CredentialsPublic) || (objectType == ObjectTypes.jalraLia_CredentialsPrivate)) {
 				StoreManager.StoreProvider.DeleteCredentials(dataItemId);
 				StoreManager.DeleteExtendedImageId(dataItemId);
 				// The quick connect list is rebuilt because it can refer to the deleted
 				// credential.
 				MenuHandler.RefreshQuickConnect();
 			} else {
-				if((objectType == ObjectTypes.CreateFolderMenu) || (objectType == ObjectTypes.CreateCredFolderMenu) || (objectType == ObjectTypes.CreateAppFolderMenu)) {
+				if((objectType == ObjectTypes.jalraLia_Folder) || (objectType == ObjectTypes.jalraLia_CredentialsFolder) || (objectType == ObjectTypes.jalraLia_ExternalApplicationsFolder)) {
 					StoreManager.StoreProvider.DeleteFolder(dataItemId);
 					StoreManager.DeleteExtendedImageId(dataItemId);
 				} else {
-					if(objectType == ObjectTypes.CreateConnectionMenu) {
+					if(objectType == ObjectTypes.jalraLia_Connection) {
 						// A connection that is open in a session is not deleted. The detail text
 						// is set for the tree, and false is returned.
 						if(MenuHandler.IsConnectionOpened(dataItemId)) {
@@ -290,7 +290,7 @@ namespace prileno.jalraLiaResources
 							SessionWatcher.Instance.DeleteConnection(dataItemId);
 						}
 					} else {
-						if(objectType == ObjectTypes.CreateExternalAppMenu) {
+						if(objectType == ObjectTypes.jalraLia_ExternalApplications) {
 							StoreManager.StoreProvider.DeleteExternalApplication(dataItemId);
 						}						
 					}
@@ -309,7 +309,7 @@ namespace prileno.jalraLiaResources
 		public bool InsertDynamicDataItem(ITreeNodeItem newItem, object extensionObject, ref int newItemId, ref string newExtensionId)
 			{
 			
-			if((newItem.ObjectType == ObjectTypes.CreateCredMenu) || (newItem.ObjectType == ObjectTypes.CreateMyCredMenu)) {
+			if((newItem.ObjectType == ObjectTypes.jalraLia_CredentialsPublic) || (newItem.ObjectType == ObjectTypes.jalraLia_CredentialsPrivate)) {
 				CredentialsParams crd = (CredentialsParams) extensionObject;
 				
 				if(crd == null) {
@@ -324,7 +324,7 @@ namespace prileno.jalraLiaResources
 				StoreManager.StoreProvider.CloseConnection();
 				MenuHandler.RefreshQuickConnect();
 			} else {
-				if((newItem.ObjectType == ObjectTypes.CreateFolderMenu) || (newItem.ObjectType == ObjectTypes.CreateCredFolderMenu) || (newItem.ObjectType == ObjectTypes.CreateAppFolderMenu)) {
+				if((newItem.ObjectType == ObjectTypes.jalraLia_Folder) || (newItem.ObjectType == ObjectTypes.jalraLia_CredentialsFolder) || (newItem.ObjectType == ObjectTypes.jalraLia_ExternalApplicationsFolder)) {
 					FolderParams fpm = (FolderParams) extensionObject;
 				
 					if(fpm == null) {
@@ -334,12 +334,12 @@ namespace prileno.jalraLiaResources
 					fpm.LastUpdate = DateTime.Now;
 					fpm.LastUpdateBy = vCCUser.GetUserIdentity().FullName;
 					
-					if(newItem.ObjectType == ObjectTypes.CreateCredFolderMenu) {
+					if(newItem.ObjectType == ObjectTypes.jalraLia_CredentialsFolder) {
 						fpm.FolderType = FolderTypes.Credentials;
 					} else {
-						if(newItem.ObjectType == ObjectTypes.CreateAppFolderMenu) {
+						if(newItem.ObjectType == ObjectTypes.jalraLia_ExternalApplicationsFolder) {
 							fpm.FolderType = FolderTypes.ExternalApps;
-						} else if(newItem.ObjectType == ObjectTypes.CreateFolderMenu) {
+						} else if(newItem.ObjectType == ObjectTypes.jalraLia_Folder) {
 							fpm.FolderType = FolderTypes.Standard;
 						}
 					}
@@ -350,7 +350,7 @@ namespace prileno.jalraLiaResources
 					newItemId = StoreManager.StoreProvider.AddNewFolder(newItem.ParentId, fpm);
 					StoreManager.StoreProvider.CloseConnection();
 				} else {
-					if(newItem.ObjectType == ObjectTypes.CreateConnectionMenu) {
+					if(newItem.ObjectType == ObjectTypes.jalraLia_Connection) {
 						ConnectionParams cpm = (ConnectionParams) extensionObject;
 						
 						if(cpm == null) {
@@ -375,7 +375,7 @@ namespace prileno.jalraLiaResources
 							SessionWatcher.Instance.SetConnection(newItemId, cpm.GeneralParams.ServerName, creds != null ? creds.Domain + (creds.Domain != "" ? "\\" : "") + creds.UserName : "", creds != null ? creds.Password : null);
 						}
 					} else {
-						if(newItem.ObjectType == ObjectTypes.CreateExternalAppMenu) {
+						if(newItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications) {
 						
 							ExternalAppParams eapp = (ExternalAppParams) extensionObject;
 				
@@ -404,22 +404,22 @@ namespace prileno.jalraLiaResources
 		public int GetObjectTypeAmount(ObjectTypes objectType) {
 
 			string dbObjectType = "";
-			if((objectType == ObjectTypes.CreateCredMenu) || (objectType == ObjectTypes.CreateMyCredMenu)) {
+			if((objectType == ObjectTypes.jalraLia_CredentialsPublic) || (objectType == ObjectTypes.jalraLia_CredentialsPrivate)) {
 				dbObjectType = "Credential";
 			} else {
-				if(objectType == ObjectTypes.CreateConnectionMenu) {
+				if(objectType == ObjectTypes.jalraLia_Connection) {
 					dbObjectType = "Connection";
 				} else {
-					if(objectType == ObjectTypes.CreateFolderMenu) {
+					if(objectType == ObjectTypes.jalraLia_Folder) {
 						dbObjectType = "Folder";
 					} else {
-						if(objectType == ObjectTypes.CreateCredFolderMenu) {
+						if(objectType == ObjectTypes.jalraLia_CredentialsFolder) {
 							dbObjectType = "CredFolder";
 						} else {
-							if(objectType == ObjectTypes.CreateAppFolderMenu) {
+							if(objectType == ObjectTypes.jalraLia_ExternalApplicationsFolder) {
 								dbObjectType = "AppFolder";
 							} else {
-								if(objectType == ObjectTypes.CreateExternalAppMenu) {
+								if(objectType == ObjectTypes.jalraLia_ExternalApplications) {
 									dbObjectType = "ExternalApp";
 								}
 							}
@@ -483,12 +483,12 @@ namespace prileno.jalraLiaResources
 			// goes to the password wizard instead of any install or patch path.
 			if (installedVersion == string.Empty) // -> Pre jalraLia 2010 or newly installed
 			{
-				return InstallValidation.PasswordWizard;
+				return InstallValidation.Create;
 			}
 
 			if (installedVersion == currentVersion) // Installed version equals current version
 			{
-				return InstallValidation.NoInstallNeeded;
+				return InstallValidation.UpToDate;
 			}
 
 			// These versions are upgraded by the patch path. Any other version that is not current
@@ -503,11 +503,11 @@ namespace prileno.jalraLiaResources
 				installedVersion == DatabaseVersions.jalraLia_Version_2011_Patch1 ||
 				installedVersion == DatabaseVersions.jalraLia_Version_2011_Patch2)
 			{
-				return InstallValidation.NeedsPatchInsteadOfInstall;
+				return InstallValidation.UpdateSupported;
 			}
 
 
-			return InstallValidation.NeedsUpdate;
+			return InstallValidation.UpdateSupported;
 		}
 
 		public bool InstallModule(string connectionString, string accessUser, string installedVersion, bool silent) {
@@ -593,7 +593,7 @@ namespace prileno.jalraLiaResources
                 
                 // Both paths record the jalraLiaInstall.dll version, so the next CheckModuleVersion
                 // call sees equal versions and returns NoInstallNeeded.
-                ModulesDb.RegisterModuleVersion(ModuleTypes.Resources, versionHistory, connectionString);
+                ModulesDb.RegisterModuleVersion(ModuleTypes.jalraLia, versionHistory, connectionString);
 			return true;
 		}
 		
@@ -667,7 +667,7 @@ namespace prileno.jalraLiaResources
 			
 			List<ITreeNodeItem> items = new List<ITreeNodeItem>();
 			
-			if(type == ObjectTypes.CreateCredMenu) {
+			if(type == ObjectTypes.jalraLia_CredentialsPublic) {
 				StoreManager.StoreProvider.OpenConnection();
 				List<CredentialsParams> creds = StoreManager.StoreProvider.GetSubCredentials(-2);
 				StoreManager.StoreProvider.CloseConnection();
@@ -680,18 +680,18 @@ namespace prileno.jalraLiaResources
 						item.Id = cred.Id;
 						item.LastUpdate = cred.LastUpdate;
 						item.LastUpdateBy = cred.LastUpdateBy;
-						item.ObjectType = ObjectTypes.CreateCredMenu;
+						item.ObjectType = ObjectTypes.jalraLia_CredentialsPublic;
 						item.ExtendedImageId = (int) ModuleImageIds.Password;
 						items.Add(item);
 					}
 				}
 			} else {
-				if((type == ObjectTypes.CreateFolderMenu) || (type == ObjectTypes.CreateCredFolderMenu) || (type == ObjectTypes.CreateAppFolderMenu)) {
+				if((type == ObjectTypes.jalraLia_Folder) || (type == ObjectTypes.jalraLia_CredentialsFolder) || (type == ObjectTypes.jalraLia_ExternalApplicationsFolder)) {
 					
 					FolderTypes ft = FolderTypes.Standard;
-					if(type == ObjectTypes.CreateCredFolderMenu) {
+					if(type == ObjectTypes.jalraLia_CredentialsFolder) {
 						ft = FolderTypes.Credentials;
-					}else 	if(type == ObjectTypes.CreateAppFolderMenu) {
+					}else 	if(type == ObjectTypes.jalraLia_ExternalApplicationsFolder) {
 						ft = FolderTypes.ExternalApps;
 					}
 					
@@ -710,7 +710,7 @@ namespace prileno.jalraLiaResources
 						item.ExtendedImageId = 0;
 						items.Add(item);
 					}
-				} else if(type == ObjectTypes.CreateConnectionMenu) {
+				} else if(type == ObjectTypes.jalraLia_Connection) {
 					StoreManager.StoreProvider.OpenConnection();
 					List<ConnectionParams> connections = StoreManager.StoreProvider.GetSubConnections(-2);
 					StoreManager.StoreProvider.CloseConnection();
@@ -727,7 +727,7 @@ namespace prileno.jalraLiaResources
 						item.Id = conn.Id;
 						item.LastUpdate = conn.LastUpdate;
 						item.LastUpdateBy = conn.LastUpdateBy;
-						item.ObjectType = ObjectTypes.CreateConnectionMenu;
+						item.ObjectType = ObjectTypes.jalraLia_Connection;
 						item.ExtendedImageId = 0;
 						items.Add(item);
 					}
@@ -751,7 +751,7 @@ namespace prileno.jalraLiaResources
 			if(offline == false) {
 				StoreManager.StoreProvider.ClearCache();
 				InitializeModule();
-				DesktopAccessor.DesktopInterface.RefreshTreeView(TopicTypes.Modules);
+				DesktopAccessor.DesktopInterface.RefreshTreeView(TopicTypes.RemoteDesktop);
 			}
 		}
 		
@@ -798,7 +798,7 @@ namespace prileno.jalraLiaResources
 			    		string clearText = vSecureIT2.GetClearTextPassword(dpm.Password);
 			    		pwdClearText.Add(dpm.Id, clearText);
 					} catch(Exception) {
-						if(MessageBox.Show(String.Format(m_ResourceManager.GetString("ChangeProtectionMode.ErrorReadingCredential"), dpm.DisplayName), StandardStrings.GetString(StandardStringTypes.Warning), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No) {
+						if(MessageBox.Show(String.Format(m_ResourceManager.GetString("ChangeProtectionMode.ErrorReadingCredential"), dpm.DisplayName), StandardStrings.GetString(StandardStringTypes.MessageBoxWarningTitle), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No) {
 							return false;
 						}
 					}
@@ -833,7 +833,7 @@ namespace prileno.jalraLiaResources
 		/// the refresh.
 		/// </summary>
 		public void PreRefreshView(TopicTypes topicType) {
-			if (topicType == TopicTypes.Modules && !GetXmlConfiguration.OfflineMode) {
+			if (topicType == TopicTypes.RemoteDesktop && !GetXmlConfiguration.OfflineMode) {
 				StoreManager.ClearCache();
 		    }
 		}
@@ -859,7 +859,7 @@ namespace prileno.jalraLiaResources
 					if (up.CheckUpdateLoginUser(userNew, string.Empty, string.Empty, userNew)) {
 						up.UpdateLoginUser(userNew, id1.Domain, up1.UserSid, id1.Name, string.Empty, string.Empty, userNew);
 					} else {
-						MessageBox.Show(m_ResourceManager.GetString("ChangeLoginUser.UserAlreadyExists"), StandardStrings.GetString(StandardStringTypes.Warning), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(m_ResourceManager.GetString("ChangeLoginUser.UserAlreadyExists"), StandardStrings.GetString(StandardStringTypes.MessageBoxWarningTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						return false;
 					}
 				} else {
@@ -868,7 +868,7 @@ namespace prileno.jalraLiaResources
 					if (up.CheckUpdateLoginUser(userNew, id1.Domain, up1.UserSid, id1.Name)) {
 						up.UpdateLoginUser(userNew, string.Empty, string.Empty, up.UserFullName, id1.Domain, up1.UserSid, id1.Name);
 					} else {
-						MessageBox.Show(m_ResourceManager.GetString("ChangeLoginUser.UserAlreadyExists"), StandardStrings.GetString(StandardStringTypes.Warning), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(m_ResourceManager.GetString("ChangeLoginUser.UserAlreadyExists"), StandardStrings.GetString(StandardStringTypes.MessageBoxWarningTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						return false;
 					}
 				}

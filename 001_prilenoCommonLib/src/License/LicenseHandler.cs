@@ -9,6 +9,7 @@ using System.Text;
 
 using System.Security.Cryptography;
 using prileno.CommonLib.Helper;
+using prileno.vCCCommonLib.ModuleAccess;
 
 namespace prileno.CommonLib.License
 {

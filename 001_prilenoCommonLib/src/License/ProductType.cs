@@ -20,6 +20,22 @@ namespace prileno.CommonLib.License
 		/// <summary>
 		/// enterprise license
 		/// </summary>
-		Enterprise
+		Enterprise,
+		/// <summary>
+		/// licence of a custom module (FeaturePlant)
+		/// </summary>
+		FeaturePlant,
+		/// <summary>
+		/// basic edition, the only one that shows the items topic
+		/// </summary>
+		BASIC,
+		/// <summary>
+		/// subscription licence with customer ids for support
+		/// </summary>
+		Subscription,
+		/// <summary>
+		/// lite edition: at most 3 connections at once, at most 15 exported connections
+		/// </summary>
+		eToolsLite
 	}
 }

@@ -19,6 +19,10 @@ namespace prileno.WinCommonLib.Networking
         byte[] m_bytMacAddress;
         byte[] m_bytMagicPacketPayload;
         short m_bytPortAddr;
+        /// <summary>
+        /// How often WakeUp sends the packet; only the three-argument constructor sets more than one.
+        /// </summary>
+        int m_intSendCount = 1;
 
         public CWakeOnLan(string strMacAddress)
         {
@@ -56,6 +60,17 @@ namespace prileno.WinCommonLib.Networking
             {
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// Sends the packet intSendCount times to port 7 of ipaTarget, or as a broadcast when the
+        /// target is null (the computer name did not resolve).
+        /// </summary>
+        public CWakeOnLan(string strMacAddress, int intSendCount, IPAddress ipaTarget) : this(strMacAddress)
+        {
+            m_intSendCount = intSendCount;
+            if (ipaTarget != null)
+                m_ippMyPoint = new IPEndPoint(ipaTarget, m_bytPortAddr);
         }
 
         private byte[] CreatePayload(byte[] bytMacAddress)
@@ -123,7 +138,9 @@ namespace prileno.WinCommonLib.Networking
                 // must be set before sending to the broadcast address.
                 sckUdpClient.Connect(m_ippMyPoint);
 
-                intSentBytes = sckUdpClient.Send(m_bytMagicPacketPayload, 0, m_bytMagicPacketPayload.Length, SocketFlags.None);
+                intSentBytes = 0;
+                for (int intCount = 0; intCount < m_intSendCount; intCount++)
+                    intSentBytes += sckUdpClient.Send(m_bytMagicPacketPayload, 0, m_bytMagicPacketPayload.Length, SocketFlags.None);
 
                 return intSentBytes > 0;
             }

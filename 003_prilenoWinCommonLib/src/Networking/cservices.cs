@@ -6,6 +6,28 @@ using System.Windows.Forms;
 namespace prileno.WinCommonLib.Networking
 {
 	/// <summary>
+	/// Server, credentials and service that the CServices methods act on, with the start mode
+	/// or the new state to apply. Defaults: local computer, no credentials.
+	/// </summary>
+	public class CServiceParameters
+	{
+		public string Servername;
+		public string Username;
+		public string Password;
+		public string Servicename;
+		public CServices.ServiceStartmode Startmode;
+		public CServices.ServiceState NewServiceStatus;
+
+		public CServiceParameters()
+		{
+			Servername = string.Empty;
+			Username = string.Empty;
+			Password = string.Empty;
+			Servicename = string.Empty;
+		}
+	}
+
+	/// <summary>
 	/// Static helpers that drive Windows services through WMI (Win32_Service in root\CIMV2), either
 	/// from a CServiceParameters object or from an XML string. Every WMI or XML failure is rethrown
 	/// to the caller, except in Service_IsStarted, which reports failures as an enum value.

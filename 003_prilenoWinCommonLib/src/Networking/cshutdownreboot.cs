@@ -7,6 +7,16 @@ using prileno.CommonLib;
 namespace prileno.WinCommonLib.Networking
 {
 	/// <summary>
+	/// Action of CShutdownReboot; the numeric value is written to and read from the reboot
+	/// element, where 1 means a reboot.
+	/// </summary>
+	public enum ServerAction : byte
+	{
+		Shutdown = 0,
+		Reboot = 1
+	}
+
+	/// <summary>
 	/// Defaults: local computer, no credentials, no message, a 30-second delay and a reboot.
 	/// </summary>
 	public class CShutdownRebootParameter

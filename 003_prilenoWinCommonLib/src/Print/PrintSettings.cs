@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using prileno.WinCommonLib.ComUtils;
 
 namespace prileno.WinCommonLib.Print
 {
@@ -9,7 +8,11 @@ namespace prileno.WinCommonLib.Print
     {
         ForgetIt,
         PageAndPage,
-        WordWrap
+        WordWrap,
+        /// <summary>
+        /// A text wider than its column is printed in a smaller font on one line
+        /// </summary>
+        ScaleFont
     }
 
     /// <summary>

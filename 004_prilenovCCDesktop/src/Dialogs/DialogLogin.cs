@@ -16,7 +16,6 @@ using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Factory.Preferences;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;
-using prileno.vCCCommonLib.Service.Exceptions;
 using prileno.vCCCommonLib.User;
 
 
@@ -692,8 +691,8 @@ namespace prileno.vCCDesktop.Dialogs
 			Text = GetResources.Res("DialogLogin.Title.Text");
 			labelWelcome.Text = GetXmlConfiguration.ApplicationName;
 			checkBoxIntegrated.Text = GetResources.Res("DialogLogin.checkBoxIntegrated.Text");
-			buttonLogin.Text = vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.OK);
-			buttonCancel.Text = vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Cancel);
+			buttonLogin.Text = vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.ButtonOK);
+			buttonCancel.Text = vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.ButtonCancel);
 			labelUsername.Text = GetResources.Res("DialogLogin.labelUsername.Text");
 			labelPassword.Text = GetResources.Res("DialogLogin.labelPassword.Text");
 			labelDomain.Text = GetResources.Res("DialogLogin.labelDomain.Text");
@@ -712,7 +711,7 @@ namespace prileno.vCCDesktop.Dialogs
 			checkBoxChangePassword.Text = GetResources.Res("DialogLogin.CheckBoxChangePassword.Text");
 
 			openFileDialog.Filter = GetResources.ResX("DialogInfoAbout.ImportLicense.FileFilter");
-			pictureBox1.Image = ModuleAccessor.GetImageFromModule(ModuleTypes.Base, "prileno.vCCResources.Pics.img_logon.jpg");
+			pictureBox1.Image = ModuleAccessor.GetImageFromModule(ModuleTypes.vCC, "prileno.vCCResources.Pics.img_logon.jpg");
 		}
 
 		/// <summary>
@@ -763,7 +762,7 @@ namespace prileno.vCCDesktop.Dialogs
 							if (vSIT2.vSecureIT2.GetClearTextPassword(Convert.FromBase64String(s)) != "MyPwdCheck")
 							{
 								MessageBox.Show(this, GetResources.ResError("DialogLogin.File.WrongPassword.Text"),
-												vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Error),
+												vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle),
 												MessageBoxButtons.OK, MessageBoxIcon.Error);
 								DialogResult = DialogResult.None;
 								buttonLogin.Enabled = true;
@@ -773,7 +772,7 @@ namespace prileno.vCCDesktop.Dialogs
 						catch (Exception)
 						{
 							MessageBox.Show(this, GetResources.ResError("DialogLogin.File.WrongPassword.Text"),
-											vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Error),
+											vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle),
 											MessageBoxButtons.OK, MessageBoxIcon.Error);
 							DialogResult = DialogResult.None;
 							buttonLogin.Enabled = true;
@@ -938,7 +937,7 @@ namespace prileno.vCCDesktop.Dialogs
 							// encrypted under the new key.
 							if (pwd == string.Empty)
 							{
-								MessageBox.Show(this, GetResources.Res("DialogLogin.FirstUseUsername.Info"), vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Information),
+								MessageBox.Show(this, GetResources.Res("DialogLogin.FirstUseUsername.Info"), vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.MessageBoxInformationTitle),
 												MessageBoxButtons.OK, MessageBoxIcon.Information);
 
 								DialogChangePwd dlg = new DialogChangePwd();
@@ -975,14 +974,14 @@ namespace prileno.vCCDesktop.Dialogs
 									}
 									else
 									{
-										MessageBox.Show(this, GetResources.Res("DialogLogin.WrongPwd.Text"), vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Error),
+										MessageBox.Show(this, GetResources.Res("DialogLogin.WrongPwd.Text"), vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle),
 														MessageBoxButtons.OK, MessageBoxIcon.Error);
 										bSuccess = false;
 									}
 								}
 								catch (Exception)
 								{
-									MessageBox.Show(this, GetResources.Res("DialogLogin.WrongUserAndPwd.Text"), vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Error),
+									MessageBox.Show(this, GetResources.Res("DialogLogin.WrongUserAndPwd.Text"), vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle),
 													MessageBoxButtons.OK, MessageBoxIcon.Error);
 									bSuccess = false;
 								}
@@ -1063,7 +1062,7 @@ namespace prileno.vCCDesktop.Dialogs
 			catch (Exception ex)
 			{
 				MessageBox.Show(this, GetResources.Res("DialogLogin.ErrorOnChangePwd.File.Text") + "\r\n\r\n" + ex.Message,
-								vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Error),
+								vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle),
 								MessageBoxButtons.OK, MessageBoxIcon.Stop);
 			}
 		}
@@ -1090,7 +1089,7 @@ namespace prileno.vCCDesktop.Dialogs
 			catch (Exception ex)
 			{
 				MessageBox.Show(this, GetResources.Res("DialogLogin.ErrorOnChangePwd.File.Text") + "\r\n\r\n" + ex.Message,
-								vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Error),
+								vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle),
 								MessageBoxButtons.OK, MessageBoxIcon.Stop);
 			}
 		}
@@ -1156,7 +1155,7 @@ namespace prileno.vCCDesktop.Dialogs
 
 					if (LicenseHelper.ImportNewLicenseFromFile(openFileDialog.FileName, true))
 					{
-						MessageBox.Show(this, GetResources.Res("DialogInfoAbout.RestartApp.Text"), vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Information),
+						MessageBox.Show(this, GetResources.Res("DialogInfoAbout.RestartApp.Text"), vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.MessageBoxInformationTitle),
 										MessageBoxButtons.OK, MessageBoxIcon.Information);
 						// A successfully imported license takes effect only after the application
 						// restarts.

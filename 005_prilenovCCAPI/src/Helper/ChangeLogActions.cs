@@ -29,6 +29,9 @@ namespace prileno.vCCAPI.Helper
         Export,
         Import,
         Logoff,
-        SendMsg
+        SendMsg,
+        SavePreferences,
+        NewLicense,
+        UnlockAdministration
     }
 }

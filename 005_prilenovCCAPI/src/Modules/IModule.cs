@@ -50,7 +50,11 @@ namespace prileno.vCCAPI.Modules
         /// <summary>
         /// Kept far above the product modules so it never collides with them.
         /// </summary>
-        Custom = 99999
+        Custom = 99999,
+        /// <summary>
+        /// The web frontend module (vWM), far above the product modules like Custom.
+        /// </summary>
+        WebFrontendModuleEnum = 99998
     }
 
     /// <summary>

@@ -80,7 +80,7 @@ namespace prileno.vCCAPI.NewDialog
                 result = m_Validate(nwd, showWarningMessage, showCancelButton);
 
                 //If not ok add to list
-                if (result != ValidateResults.Ok)
+                if (result != ValidateResults.OK)
                 {
                     listResult.ValidateOK = false;
 

@@ -18,6 +18,8 @@ namespace prileno.vCCAPI.NewDialog
         /// <summary>Name already exists</summary>
         NameAlreadyExists,
         /// <summary>User has pressed on cancel</summary>
-        CanceledByUser
+        CanceledByUser,
+        /// <summary>The object type of the item is not valid</summary>
+        ObjektTypeFatalError
     }
 }

@@ -142,6 +142,18 @@ namespace prileno.vCCAPI.Resources
         /// </summary>
         DropDownListNoObjectSelected, 
         ButtonMoveUp,
-        ButtonMoveDown
+        ButtonMoveDown,
+        BetaBuildTitle,
+        ButtonSelectUser,
+        ButtonSetPassword2,
+        Delete,
+        Edit_AsterixOnNextKey,
+        MenuHelpHelp,
+        OK_AsterixOnNextKey,
+        PrilenoComputerLogTitle,
+        Question,
+        Select,
+        Success,
+        VCCSTANDARD_TITLE_ABOUT
     }
 }

@@ -3,18 +3,22 @@ using Microsoft.Win32;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Data;
-using vCCAPI;
 using prileno.vSIT;
 
 namespace prileno.vCCCommonLib.Configuration
 {
 	/// <summary>
 	/// Configuration for database, which contains the common settings.
+	/// One environment of jalraLia.config (a database or a settings file); the list of them is
+	/// sorted by name.
 	/// </summary>
-	public class ConnectionProperties
+	public class EnvironmentParams : IComparable
 	{
 		#region Laufzeit-Variablen
-		private string m_ConnectionName;
+		private string m_EnvironmentName;
+		private EnvironmentType m_Type;
+		private EnvironmentProtection m_ProtectionMode;
+		private bool m_UseForAll;
 		private bool m_UseFileMode;
 		private string m_SQLServer;
 		private string m_Database;
@@ -25,10 +29,31 @@ namespace prileno.vCCCommonLib.Configuration
 		#endregion
 		#region Properties
 		/// <summary> Der Name der Datenbankverbindung </summary>
-		public string ConnectionName
+		public string EnvironmentName
 		{
-			get{return m_ConnectionName;}
-			set{m_ConnectionName = value;}
+			get{return m_EnvironmentName;}
+			set{m_EnvironmentName = value;}
+		}
+
+		/// <summary>Database or settings file (the providerName of the entry).</summary>
+		public EnvironmentType Type
+		{
+			get{return m_Type;}
+			set{m_Type = value;}
+		}
+
+		/// <summary>How a settings file is protected.</summary>
+		public EnvironmentProtection ProtectionMode
+		{
+			get{return m_ProtectionMode;}
+			set{m_ProtectionMode = value;}
+		}
+
+		/// <summary>If true the entry is stored for all users of the machine, else for the current user.</summary>
+		public bool UseForAll
+		{
+			get{return m_UseForAll;}
+			set{m_UseForAll = value;}
 		}
 		
 		/// <summary>If true the FileMode is used.</summary>
@@ -153,6 +178,14 @@ namespace prileno.vCCCommonLib.Configuration
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Orders environments by name.
+        /// </summary>
+        public int CompareTo(object obj)
+        {
+            return string.Compare(this.EnvironmentName, ((EnvironmentParams)obj).EnvironmentName, StringComparison.CurrentCultureIgnoreCase);
         }
 
         #endregion Methods

@@ -5,8 +5,8 @@ namespace prileno.vCCCommonLib.Configuration
 		/// <summary>
 		/// Values start at 1, so a value of 0 matches no member.
 		/// </summary>
-		WindowsSID		= 1,
-		Password		= 2,
-		Standard		= 3,
+		WINDOWS_SID		= 1,
+		USER_PASSWORD	= 2,
+		STANDARD_PASSWORD	= 3,
 	}
 }

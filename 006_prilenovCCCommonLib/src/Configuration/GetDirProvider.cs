@@ -52,7 +52,7 @@ namespace prileno.vCCCommonLib.Configuration
 			}
 			// Directory and local logons connect with the current Windows credentials; the user
 			// name passed here is not used once integrated is true.
-			if (identity.vCCAuthType == vCCAuthType.ActiveDirectoryAuth || identity.LoggedOnLocal)
+			if (identity.vCCAuthType == vCCAuthType.DomainUsernamePassword || identity.LoggedOnLocal)
 			{
 				return GetDirProvider.GetProvider(forDomain, identity.Name, string.Empty, true);
 			}

@@ -110,7 +110,7 @@ namespace prileno.vCCCommonLib.Configuration
                     {
                         MessageBox.Show(null, GetResources.Res("DesktopStart.ConfigFolderWrong"),
                             prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.
-                            StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         
                         Application.Exit();
                     }
@@ -434,25 +434,25 @@ namespace prileno.vCCCommonLib.Configuration
                 param.Type = (EnvironmentType)Enum.Parse(typeof(EnvironmentType), cs.ProviderName, true);
 
             // The File variants are folded into File, with the variant kept as the protection
-            // mode; plain File is given WindowsSID.
+            // mode; plain File is given WINDOWS_SID.
             if (param.Type == EnvironmentType.FileWin)
             {
-                param.ProtectionMode = EnvironmentProtection.WindowsSID;
+                param.ProtectionMode = EnvironmentProtection.WINDOWS_SID;
                 param.Type = EnvironmentType.File;
             }
             else if (param.Type == EnvironmentType.FileStd)
             {
-                param.ProtectionMode = EnvironmentProtection.Standard;
+                param.ProtectionMode = EnvironmentProtection.STANDARD_PASSWORD;
                 param.Type = EnvironmentType.File;
             }
             else if (param.Type == EnvironmentType.FilePwd)
             {
-                param.ProtectionMode = EnvironmentProtection.Password;
+                param.ProtectionMode = EnvironmentProtection.USER_PASSWORD;
                 param.Type = EnvironmentType.File;
             }
             else if (param.Type == EnvironmentType.File)
             {
-                param.ProtectionMode = EnvironmentProtection.WindowsSID;
+                param.ProtectionMode = EnvironmentProtection.WINDOWS_SID;
             }
             return param;
         }

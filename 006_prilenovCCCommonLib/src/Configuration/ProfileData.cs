@@ -221,7 +221,7 @@ namespace prileno.vCCCommonLib.Configuration
             }
             //end time bomb
 
-            if (!(hash.ContainsKey(ProfileKeys.LCID.ToString())))
+            if (!(hash.ContainsKey(ProfileKeys.LanguageId.ToString())))
             {
                 string lcid = string.Empty;
                 try
@@ -243,14 +243,14 @@ namespace prileno.vCCCommonLib.Configuration
                     if ((lcid != "1031"))
                         lcid = "1033";
                 }
-                SetValue(hash, ProfileKeys.LCID, lcid);
+                SetValue(hash, ProfileKeys.LanguageId, lcid);
             }
 
             if (!(hash.ContainsKey(ProfileKeys.ImportExportDelimiter.ToString())))
                 SetValue(hash, ProfileKeys.ImportExportDelimiter, ";");
 
-            if (!(hash.ContainsKey(ProfileKeys.IconSize.ToString())))
-                SetValue(hash, ProfileKeys.IconSize, "0");
+            if (!(hash.ContainsKey(ProfileKeys.CommonIconSize.ToString())))
+                SetValue(hash, ProfileKeys.CommonIconSize, "0");
 
             // true.ToString() stores "True", while other defaults store "true". Both parse as
             // true.
@@ -272,8 +272,8 @@ namespace prileno.vCCCommonLib.Configuration
             if (!(hash.ContainsKey(ProfileKeys.ThumbnailSize.ToString())))
                 SetValue(hash, ProfileKeys.ThumbnailSize, "1");
 
-            if (!(hash.ContainsKey(ProfileKeys.ConfirmScreenshot.ToString())))
-                SetValue(hash, ProfileKeys.ConfirmScreenshot, "true");
+            if (!(hash.ContainsKey(ProfileKeys.ShowScreenshotVideoConfirmationDialog.ToString())))
+                SetValue(hash, ProfileKeys.ShowScreenshotVideoConfirmationDialog, "true");
 
             if (!(hash.ContainsKey(ProfileKeys.UsePuttyForSSH_Telnet.ToString())))
                 SetValue(hash, ProfileKeys.UsePuttyForSSH_Telnet, "true");

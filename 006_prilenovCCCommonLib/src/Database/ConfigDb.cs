@@ -306,7 +306,7 @@ namespace prileno.vCCCommonLib.Database
                 {
                     // Runs only once per process while CurrentVersion is still empty. An empty
                     // result is retried on the next call.
-                    CurrentVersion = ModulesDb.GetRegisteredModuleVersion(ModuleTypes.Core);
+                    CurrentVersion = ModulesDb.GetRegisteredModuleVersion(ModuleTypes.vCC);
                     if (!string.IsNullOrEmpty(CurrentVersion))
                     {
                         // Only the text before the first '.' is read, for example "6.2.1" becomes

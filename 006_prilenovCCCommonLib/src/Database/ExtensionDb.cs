@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using prileno.CommonLib.Helper;
 using prileno.vCCAPI.Common;
-using prileno.vCCAPI.Extension;
 using prileno.vCCCommonLib.Configuration;
 using prileno.CommonLib.Provider.Database;
 using DataItemId = System.Int32;

@@ -38,7 +38,10 @@ namespace prileno.vCCCommonLib.Database
 		vPDSetupAppIco						= 51,
 		vPDSetupProgramCs					= 52,
 
-		DownloadLinksZip					= 60
+		DownloadLinksZip					= 60,
+
+		BusinessSupplement					= 70,
+		InternalIcon						= 71
 	}
 	#endregion
 }

@@ -600,7 +600,7 @@ namespace prileno.vCCCommonLib.Database
                     }
                     catch (Exception e)
                     {
-                        if (MessageBox.Show(null, string.Format(prileno.vCCCommonLib.Configuration.GetResources.Res("InstallDb.ConnectionOpen.Failed"), ConnectionString), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Information), MessageBoxButtons.RetryCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+                        if (MessageBox.Show(null, string.Format(prileno.vCCCommonLib.Configuration.GetResources.Res("InstallDb.ConnectionOpen.Failed"), ConnectionString), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.RetryCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                             throw e;
                     }
                 }

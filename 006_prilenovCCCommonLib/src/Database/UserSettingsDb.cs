@@ -76,8 +76,8 @@ namespace prileno.vCCCommonLib.Database
             dbProvider.AddParameter("@UserId", DbType.String, 50, userId);
             dbProvider.ExecuteReader();
             // When no row exists the caller receives a tab page type built with
-            // ObjectTypes.NotUsed and default ids.
-            TabPageType returnValue = new TabPageType(ObjectTypes.NotUsed);
+            // ObjectTypes.None and default ids.
+            TabPageType returnValue = new TabPageType(ObjectTypes.None);
             if (dbProvider.ReadNextRow())
             {
                 returnValue.Id = (TabPageTypes)dbProvider.GetInt32FromReader("TabPageId");

@@ -4,9 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using prileno.CommonLib.NetworkLibrary.Net;
 using prileno.CommonLib.Provider.Directory;
-using prileno.CommonLib.Provider.MMC;
 using prileno.vCCAPI;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.Resources;
@@ -15,9 +13,7 @@ using prileno.vCCCommonLib.ExceptionHandler;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.ModuleAccess;
-using prileno.vCCControls.Controls;
 using prileno.WinCommonLibC.Controls;
-using prileno.WinCommonLibC.Win32;
 using Button = System.Windows.Forms.Button;
 using Timer = System.Threading.Timer;
 
@@ -96,7 +92,7 @@ namespace prileno.vCCCommonLib.Dialogs
 			//
 			// set the dialog icon
 			//
-			this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.None, "prileno.vCCResources.Icons.server_add.ico");
+			this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.server_add.ico");
 
 			m_ListViewGivenItem	= listViewAssignedItem;
 			m_displayType		= displayType;
@@ -176,10 +172,10 @@ namespace prileno.vCCCommonLib.Dialogs
 		{
 			this.Text                       = GetResources.Res("DialogUsersAndGroups.Computers.Text");
 			this.labelBowseAD.Text           = GetResources.Res("DialogUsersAndGroups.labelBowseAD.Text");
-			this.buttonAddSelected.Text     = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Button_Add);
+			this.buttonAddSelected.Text     = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonAdd);
 			this.buttonCheckName.Text       = GetResources.Res("DialogUserAndGroup.buttonCheckName.Text");
-			this.buttonOK.Text				= ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Button_OK);
-			this.buttonCancel.Text			= ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Button_Cancel);
+			this.buttonOK.Text				= ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
+			this.buttonCancel.Text			= ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
 		}
 
 		/// <summary>

@@ -5,7 +5,6 @@ using System.Data;
 
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.ModuleAccess;
-using prileno.vCCCommonLib.ControlEvents;
 using prileno.vCCCommonLib.Helper;
 
 using prileno.vCCAPI.Modules;
@@ -15,7 +14,6 @@ using prileno.WinCommonLibC.Controls;
 
 using prileno.CommonLib.Provider;
 using prileno.CommonLib.Provider.Directory;
-using prileno.CommonLib.IO.Ldap;
 
 
 namespace prileno.vCCCommonLib.Dialogs
@@ -84,7 +82,7 @@ namespace prileno.vCCCommonLib.Dialogs
         {
             InitializeComponent();
 
-            this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.CommonLibrary, "prileno.vCCResources.Icons.server_add.ico");
+            this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.server_add.ico");
             m_ListViewGivenItems = listViewAssigned;
             m_displayType = displayType;
             m_ListViewSelectedItems = new SecurityListView(GetResources.Res("DialogAuthorization.ListViewHeader.Name"), GetResources.Res("DialogAuthorization.ListViewHeader.Domain"),GetResources.Res("DialogAuthorization.ListViewHeader.Description"));
@@ -169,10 +167,10 @@ namespace prileno.vCCCommonLib.Dialogs
         {
             this.Text = GetResources.Res("DialogUsersAndGroups.Computers.Text");
             labelBowseAD.Text = GetResources.Res("DialogUsersAndGroups.labelBowseAD.Text");
-            buttonAddSelected.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Add);
+            buttonAddSelected.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonAdd);
             buttonCheckNames.Text = GetResources.Res("DialogUsersAndGroups.buttonCheckName.Text");
-            buttonOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Ok);
-            buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
+            buttonOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
+            buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
         }
 
         /// <summary>
@@ -425,7 +423,7 @@ namespace prileno.vCCCommonLib.Dialogs
             }
             else
                 MessageBox.Show(string.Format(GetResources.Res("DialogUsersAndGroups.MessageBox.ItemStillAssigned"), item.DisplayName),
-                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         private void buttonAddSelected_Click(object sender, EventArgs e)

@@ -65,20 +65,20 @@ namespace prileno.vCCCommonLib.Dialogs
 					this.btnYes.Visible = false;
 					this.btnNo.Visible = false;
 					this.btnOK.Visible = true;
-					this.btnOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.OK);
+					this.btnOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
 					break;
 				case Style.YesNo:
 					this.btnYes.Visible = true;
 					this.btnNo.Visible = true;
 					this.btnOK.Visible = false;
-					this.btnNo.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.NO);
-					this.btnYes.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.YES);
+					this.btnNo.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonNo);
+					this.btnYes.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonYes);
 					break;
 				default:
 					this.btnYes.Visible = false;
 					this.btnNo.Visible = false;
 					this.btnOK.Visible = true;
-					this.btnOK.Text= ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.OK);
+					this.btnOK.Text= ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
 					break;
 			}
 
@@ -95,7 +95,7 @@ namespace prileno.vCCCommonLib.Dialogs
             pbQuestion.Visible = false;
 
             // Formtitle setzen
-            this.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.VCCSTANDARD_TITLE);
+            this.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName);
 		
 			switch(displayMode)
 			{

@@ -39,8 +39,8 @@ namespace prileno.vCCCommonLib.Dialogs
 			// Texts are set after InitializeComponent so the localized strings replace the
 			// designer defaults.
 			labelHeader.Text = prileno.vCCCommonLib.Configuration.GetResources.Res("DialogSelectActiveDirectoryOU.LabelHeader.Text");
-			buttonOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Ok);
-			buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
+			buttonOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
+			buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
 			
 			// The helper places the directory browser in panelADBrowser and is handed buttonOK;
 			// the remaining arguments are passed as null or false.

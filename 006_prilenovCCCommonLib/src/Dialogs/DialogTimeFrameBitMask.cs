@@ -356,10 +356,10 @@ namespace prileno.vCCCommonLib.Dialogs
     {
       try
       {
-        btnCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
-        btnOk.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.OK);
-        btnActivate.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Activate);
-        btnDeactivate.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Deactivate);
+        btnCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
+        btnOk.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
+        btnActivate.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonActivate);
+        btnDeactivate.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonDeActivate);
         btnSelect.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Select);
         btnDelete.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Delete);
         gbxTimeFrame.Text = GetResources.Res("DialogTimeFrame.GroupBox.TimeFrame");
@@ -572,7 +572,7 @@ namespace prileno.vCCCommonLib.Dialogs
     {
       int selectedIndex = -1;
       int cnt = 0;
-      var searchItems = DataItemsDb.GetDataItemsByType(prileno.vCCAPI.ObjectTypes.TimeFrame);
+      var searchItems = DataItemsDb.GetDataItemsByType(prileno.vCCAPI.ObjectTypes.vCC_TimeFrame);
       comboBox.Items.Clear();
       foreach (var searchItem in searchItems)
       {

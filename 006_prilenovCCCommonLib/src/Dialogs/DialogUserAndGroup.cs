@@ -72,7 +72,7 @@ namespace prileno.vCCCommonLib.Dialogs
 			// controls.
 			InitializeComponent();
 
-			Icon				= vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule( prileno.vCCAPI.Modules.ModuleTypes.vCCCommonLib, @"prileno.vCCResources.Icons.users2.ico" );
+			Icon				= vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule( prileno.vCCAPI.Modules.ModuleTypes.vCC, @"prileno.vCCResources.Icons.users2.ico" );
 			m_ListViewGivenItem	= listViewAssignedItem;
 			m_displayType		= displayType;
 
@@ -141,10 +141,10 @@ namespace prileno.vCCCommonLib.Dialogs
 			}
 			labelBowseAD.Text = vCCCommonLib.Configuration.GetResources.Res("DialogUsersAndGroups.labelBowseAD.Text");
 			
-			buttonAddSelected.Text = vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.ADD);
+			buttonAddSelected.Text = vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.ButtonAdd);
 			buttonCheckName.Text = vCCCommonLib.Configuration.GetResources.Res("DialogUserAndGroup.buttonCheckName.Text");
-			buttonOK.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.OK);
-			buttonCancel.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.CANCEL);
+			buttonOK.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.ButtonOK);
+			buttonCancel.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.ButtonCancel);
 		}
 		#endregion
 

@@ -10,15 +10,11 @@ using prileno.vCCAPI.Resources;
 
 using prileno.CommonLib;
 using prileno.CommonLib.Provider.Directory;
-using prileno.CommonLib.Ressources;
-using prileno.CommonLib.Security;
-using prileno.CommonLib.Security.AccessType;
 
 using prileno.WinCommonLibC.Controls;
 using prileno.WinCommonLibC.Helper;
 
 using prileno.vCCCommonLib;
-using prileno.vCCCommonLib.Account;
 using prileno.vCCCommonLib.User;
 using prileno.vCCCommonLib.ExceptionHandler;
 
@@ -152,7 +148,7 @@ namespace prileno.vCCCommonLib.Dialogs
                     // The node text must stay exactly machine name plus " (local)";
                     // GetSecurityObjects compares against this string to enumerate local accounts.
                     TreeNode addedNode = m_adBrowser.AddAnotherRootNode(new DirectoryView(
-                        "", Environment.MachineName + " (local)", TreeNodeType.Server, null));
+                        "", Environment.MachineName + " (local)", TreeNodeType.COMPUTER, null));
                     m_adBrowser.TreeView.SelectedNode = addedNode;
                 }
 
@@ -160,7 +156,7 @@ namespace prileno.vCCCommonLib.Dialogs
                 foreach (DsDomainTrust trustDomain in domainTrusts)
                 {
                     DirectoryView domView = new DirectoryView("", trustDomain.DnsDomainName,
-                        TreeNodeType.DomainObject, null);
+                        TreeNodeType.DOMAIN, null);
                     TreeNode newNode = m_adBrowser.AddAnotherRootNode(domView, null);
 
                     //if current machine is connected to a domain, desired domain will
@@ -271,12 +267,12 @@ namespace prileno.vCCCommonLib.Dialogs
             DirectoryView tag = (DirectoryView)node.Tag;
 
             // Only unconnected domain nodes start a connect; loaded nodes expand normally.
-            if (tag.NodeType == TreeNodeType.DomainObject)
+            if (tag.NodeType == TreeNodeType.DOMAIN)
             {
                 //create a temporary node...
                 TreeNode replaceNode = m_adBrowser.AddAnotherRootNode(new DirectoryView(
                     String.Empty,
-                    tag.Name, TreeNodeType.LoadingObject, null), node);
+                    tag.Name, TreeNodeType.WAIT, null), node);
 
                 //...and load active directory in background
                 BackgroundWorker backWorker = new BackgroundWorker();
@@ -322,7 +318,7 @@ namespace prileno.vCCCommonLib.Dialogs
             try
             {
                 directoryProvider = Configuration.GetDirProvider.GetProvider(nodeName);
-                objWithChilds = new DirectoryView(directoryProvider.DirRoot, TreeNodeType.DomainRoot,
+                objWithChilds = new DirectoryView(directoryProvider.DirRoot, TreeNodeType.ROOT,
                     null, directoryProvider, m_searchFilter);
             }
             catch (Exception exc)
@@ -333,7 +329,7 @@ namespace prileno.vCCCommonLib.Dialogs
                     "Check domain availability, DNS configuration, user rights to browse domain");
 
                 objWithChilds = new DirectoryView("", nodeName + " (" + naString + ")",
-                    TreeNodeType.NotAvailable, null);
+                    TreeNodeType.ERROR, null);
             }
 
             if (objWithChilds != null)
@@ -384,7 +380,7 @@ namespace prileno.vCCCommonLib.Dialogs
                 if (m_multipleFoundView.Items.Count < 1)
                 {
                     MessageBox.Show(Configuration.GetResources.Res("DialogUsersAndGroups.MessageBox.NoItemsFound"),
-                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MsgBoxCaptionInfo),
+                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 else if (m_multipleFoundView.Items.Count == 1)
@@ -485,7 +481,7 @@ namespace prileno.vCCCommonLib.Dialogs
                                     // local accounts.
                                     SecurityListViewItem lvItem = new SecurityListViewItem(0,
                                         lginfo.Sid, Environment.MachineName + ".domain.local",
-                                        lginfo.Name, lginfo.Name, lginfo.Comment, String.Empty, TreeNodeType.Group);
+                                        lginfo.Name, lginfo.Name, lginfo.Comment, String.Empty, TreeNodeType.GROUP);
 
                                     listToFill.Items.Add(lvItem);
                                 }
@@ -512,7 +508,7 @@ namespace prileno.vCCCommonLib.Dialogs
                                     String subItemname = luinfo.FullName.Equals(String.Empty) ? String.Empty : " (" + luinfo.FullName + ")";
                                     SecurityListViewItem lvItem = new SecurityListViewItem(0, luinfo.Sid,
                                         Environment.MachineName + ".domain.local",
-                                        luinfo.Name, luinfo.Name + subItemname, luinfo.Comment, String.Empty, TreeNodeType.User);
+                                        luinfo.Name, luinfo.Name + subItemname, luinfo.Comment, String.Empty, TreeNodeType.USER);
 
 
                                     listToFill.Items.Add(lvItem);
@@ -529,7 +525,7 @@ namespace prileno.vCCCommonLib.Dialogs
                     }
                 }
 
-                else if (dirInfo.NodeType == TreeNodeType.DomainObject)
+                else if (dirInfo.NodeType == TreeNodeType.DOMAIN)
                 {
                     // Selecting an unconnected domain only starts its connect; the list stays
                     // empty until the node is selected again after loading.
@@ -545,7 +541,7 @@ namespace prileno.vCCCommonLib.Dialogs
                             // Each hit is read through the provider's current search object, so
                             // the do-while reads the first hit before advancing.
                             if (dirInfo.DirectoryProvider.SearchDirObject(pcSearchSample, dirInfo.NodeName,
-                                (searchFilter ? DirSearchType.StartsWith : DirSearchType.All),
+                                (searchFilter ? DirSearchType.SubTree : DirSearchType.OneLevel),
                                 "description", "distinguishedName", "Name", "canonicalName", "objectSid") > 0)
                             {
                                 do
@@ -562,7 +558,7 @@ namespace prileno.vCCCommonLib.Dialogs
                             if (m_adBrowseType != ADBrowseType.UserOnly)
                             {
                                 if (dirInfo.DirectoryProvider.SearchDirObject(groupSearchSample, dirInfo.NodeName,
-                                    (searchFilter ? DirSearchType.StartsWith : DirSearchType.All),
+                                    (searchFilter ? DirSearchType.SubTree : DirSearchType.OneLevel),
                                     "sAMAccountName", "description", "distinguishedName", "canonicalName", "objectSid") > 0)
                                 {
                                     do
@@ -577,7 +573,7 @@ namespace prileno.vCCCommonLib.Dialogs
                             if (m_adBrowseType != ADBrowseType.GroupOnly)
                             {
                                 if (dirInfo.DirectoryProvider.SearchDirObject(userSearchSample, dirInfo.NodeName,
-                                    (searchFilter ? DirSearchType.StartsWith : DirSearchType.All),
+                                    (searchFilter ? DirSearchType.SubTree : DirSearchType.OneLevel),
                                     "canonicalName", "sAMAccountName", "sn", "givenName", "distinguishedName", "mail", "userPrincipalName",
                                     "description", "objectSid") > 0)
                                 {
@@ -660,7 +656,7 @@ namespace prileno.vCCCommonLib.Dialogs
             return new SecurityListViewItem(0, prov.GetSidStringForSearchObject("objectSid"), canonicalName,
                 prov.GetStringForSearchObject("sAMAccountName"), prov.GetStringForSearchObject("sAMAccountName") + name,
                 prov.GetStringForSearchObject("description"), prov.GetStringForSearchObject("distinguishedName"),
-                prov.GetStringForSearchObject("mail"), prov.GetStringForSearchObject("userPrincipalName"), TreeNodeType.User);
+                prov.GetStringForSearchObject("mail"), prov.GetStringForSearchObject("userPrincipalName"), TreeNodeType.USER);
         }
 
         private SecurityListViewItem getNewGroupObject(DirProvider prov)
@@ -672,7 +668,7 @@ namespace prileno.vCCCommonLib.Dialogs
             return new SecurityListViewItem(0, prov.GetSidStringForSearchObject("objectSid"),
                 canonicalName, prov.GetStringForSearchObject("sAMAccountName"),
                 prov.GetStringForSearchObject("sAMAccountName"), prov.GetStringForSearchObject("description"),
-                prov.GetStringForSearchObject("distinguishedName"), TreeNodeType.Group);
+                prov.GetStringForSearchObject("distinguishedName"), TreeNodeType.GROUP);
         }
 
         private SecurityListViewItem getNewComputerObject(DirProvider prov)
@@ -684,7 +680,7 @@ namespace prileno.vCCCommonLib.Dialogs
             return new SecurityListViewItem(0, prov.GetSidStringForSearchObject("objectSid"),
                 canonicalName, prov.GetStringForSearchObject("name"),
                 prov.GetStringForSearchObject("name"), prov.GetStringForSearchObject("description"),
-                prov.GetStringForSearchObject("distinguishedName"), TreeNodeType.Server);
+                prov.GetStringForSearchObject("distinguishedName"), TreeNodeType.COMPUTER);
         }
     }
 

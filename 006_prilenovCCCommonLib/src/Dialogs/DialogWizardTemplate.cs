@@ -549,11 +549,11 @@ namespace prileno.vCCCommonLib.Dialogs
             }
             if (LastControlReached)
             {
-                buttonNext.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Text_Done);
+                buttonNext.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonFinish);
             }
             else
             {
-                buttonNext.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Text_Next);
+                buttonNext.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonNext);
             }
         }
 
@@ -593,7 +593,7 @@ namespace prileno.vCCCommonLib.Dialogs
 
             // Also finishes when the button reads Done, because SetButtons shows Done only when no
             // visible page follows.
-            if (m_ActiveControl == m_DetailControls.Count || buttonNext.Text == ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Text_Done))
+            if (m_ActiveControl == m_DetailControls.Count || buttonNext.Text == ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonFinish))
             {
                 DialogResult = DialogResult.OK;
                 Close();
@@ -613,7 +613,7 @@ namespace prileno.vCCCommonLib.Dialogs
                 m_AskWhenCancel && 
                 MessageBox.Show(
                     GetResources.Res("DialogWizard.CancelAction.Text"),
-                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.RefOji_CaptionWarning),
+                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxWarningTitle),
                     MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question) == DialogResult.No)
             {
@@ -647,8 +647,8 @@ namespace prileno.vCCCommonLib.Dialogs
         /// </summary>
         private void DialogWizardTemplate_Load(object sender, EventArgs e)
         {
-            buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.CancelAction);
-            buttonBack.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Text_Back);
+            buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
+            buttonBack.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonBack);
         }
         #endregion
 

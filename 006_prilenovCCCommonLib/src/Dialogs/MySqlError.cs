@@ -50,7 +50,7 @@ namespace prileno.vCCCommonLib.Dialogs
             labelSqlFile.Text = GetResources.Res("DialogSqlError.LabelSqlFile.Text");
             labelSqlStatement.Text = GetResources.Res("DialogSqlError.LabelSqlStatement.Text");
             labelSqlErrorMessage.Text = GetResources.Res("DialogSqlError.LabelSqlErrorMessage.Text");
-            this.buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
+            this.buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
             this.buttonIgnore.Text = GetResources.Res("DialogSqlError.ButtonIgnore.Text");
             this.buttonTryAgain.Text = GetResources.Res("DialogSqlError.ButtonRetry.Text");
         }
@@ -219,7 +219,7 @@ namespace prileno.vCCCommonLib.Dialogs
         private void buttonCancel_Click(object sender, EventArgs e)
         {
             DialogResult result = MessageBox.Show(this, GetResources.ResError("SqlError.CancelWarning.Text"),
-                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error),
+                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle),
                 MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
             // buttonCancel carries DialogResult.Cancel and is the CancelButton, so a click or
             // Escape closes the modal form on its own. Setting DialogResult back to None when the

@@ -93,8 +93,8 @@ namespace prileno.vCCCommonLib.Dialogs
 
 			try
 			{
-				buttonOk.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Ok);
-				buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
+				buttonOk.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
+				buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
 
 				buttonTestConn.Text = Configuration.GetResources.Res("UserControlConfigureDB.buttonTestConn.Text");
 
@@ -369,7 +369,7 @@ namespace prileno.vCCCommonLib.Dialogs
 				else
 				{
 					MessageBox.Show(Configuration.GetResources.ResError("UserControlDBConn.MsgBoxMessageDbConnNotOk.Text") + errorMsg, 
-						ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Error);
+						ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				this.Cursor = Cursors.Default;
 			}
@@ -567,7 +567,7 @@ namespace prileno.vCCCommonLib.Dialogs
 				(textBoxDbName.Text.Length == 0))
 			{
 				MessageBox.Show(Configuration.GetResources.ResError("UserControlDBConn.labelDbMessage2.Text"), 
-					ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 			}
 

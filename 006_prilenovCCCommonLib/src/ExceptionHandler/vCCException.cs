@@ -6,9 +6,9 @@ using System.Windows.Forms;
 
 using prileno.CommonLib.ExceptionHandler;
 using prileno.CommonLib.Provider.Database;
-using prileno.vCCAPI.Helper.TraceLogAccessor;
+using static prileno.vCCAPI.Helper.TraceLogAccessor;
 using prileno.vCCAPI.Resources;
-using prileno.vCCAPI.Resources.ResourcesAccessor;
+using static prileno.vCCAPI.Resources.ResourcesAccessor;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.User;
 
@@ -106,37 +106,37 @@ namespace prileno.vCCCommonLib.ExceptionHandler
 
 		public static void LogError(vCCExceptionType exType, Exception e, vCCExceptionSource source, string title)
 		{
-			vCCException vAEx = new vCCException(exType, e, source, title, String.Empty);
+			vCCException vAEx = new vCCException((CustomExceptionType)exType, e, source, title, String.Empty);
 			LogError(vAEx);
 		}
 
 		public static void LogError(vCCExceptionType exType, Exception e, vCCExceptionSource source, string title, bool msgBox)
 		{
-			vCCException vAEx = new vCCException(exType, e, source, title, String.Empty, msgBox);
+			vCCException vAEx = new vCCException((CustomExceptionType)exType, e, source, title, String.Empty, msgBox);
 			LogError(vAEx);
 		}
 
 		public static void LogError(vCCExceptionType exType, Exception e, vCCExceptionSource source, string title, string message)
 		{
-			vCCException vAEx = new vCCException(exType, e, source, title, message);
+			vCCException vAEx = new vCCException((CustomExceptionType)exType, e, source, title, message);
 			LogError(vAEx);
 		}
 
 		public static void LogError(vCCExceptionType exType, Exception e, vCCExceptionSource source, string title, string message, bool msgBox)
 		{
-			vCCException vAEx = new vCCException(exType, e, source, title, message, msgBox);
+			vCCException vAEx = new vCCException((CustomExceptionType)exType, e, source, title, message, msgBox);
 			LogError(vAEx);
 		}
 
 		public static void LogError(vCCExceptionType exType, vCCExceptionSource source, string title, string message)
 		{
-			vCCException vAEx = new vCCException(exType, source, title, message);
+			vCCException vAEx = new vCCException((CustomExceptionType)exType, source, title, message);
 			LogError(vAEx);
 		}
 
 		public static void LogError(vCCExceptionType exType, vCCExceptionSource source, string title, string message, bool msgBox)
 		{
-			vCCException vAEx = new vCCException(exType, source, title, message, msgBox);
+			vCCException vAEx = new vCCException((CustomExceptionType)exType, source, title, message, msgBox);
 			LogError(vAEx);
 		}
 
@@ -200,7 +200,7 @@ namespace prileno.vCCCommonLib.ExceptionHandler
 		/// </summary>
 		private static void ShowMessageBox(CustomExceptionType exType, string title, string message)
 		{
-			string msgBoxCaption = StandardStrings.GetString(StandardStringTypes.vCC);
+			string msgBoxCaption = StandardStrings.GetString(StandardStringTypes.ProductName);
 			switch(exType)
 			{
 				case CustomExceptionType.CriticalError:

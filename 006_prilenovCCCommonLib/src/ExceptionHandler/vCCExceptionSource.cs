@@ -6,8 +6,8 @@ namespace prileno.vCCCommonLib.ExceptionHandler
 	public enum vCCExceptionSource
 	{
 		/// <summary>
-		/// The values identify the module that raised an exception; they run from 0 to 29 without
-		/// gaps, and new sources go after vMSH.
+		/// The values identify the module that raised an exception; they run from 0 to 53 without
+		/// gaps, and new sources go after vRemoteDesktop.
 		/// </summary>
 		vBMAnalyse		= 0,
 		vIMBMRemoting	= 1,
@@ -38,6 +38,30 @@ namespace prileno.vCCCommonLib.ExceptionHandler
 		jalraLia = 26,
 		vVM = 27,
 		vCXS = 28,
-		vMSH = 29
+		vMSH = 29,
+		AppData = 30,
+		Application = 31,
+		ClassDialogLogin = 32,
+		Configuration = 33,
+		DatabaseManagerDialog = 34,
+		Desktop = 35,
+		EM = 36,
+		Frontend = 37,
+		FrontendApplication = 38,
+		GUI = 39,
+		General = 40,
+		LibraryOrTopic = 41,
+		Manager = 42,
+		Module = 43,
+		Preferences = 44,
+		Program = 45,
+		RemoteDesktop = 46,
+		SQL = 47,
+		Technical = 48,
+		VISIONX_DESKTOPFRONTEND = 49,
+		VMGR_INTERNAL = 50,
+		WindowComponents = 51,
+		vCCUI = 52,
+		vRemoteDesktop = 53
 	}
 }

@@ -48,7 +48,7 @@ namespace prileno.vCCCommonLib.Factory
 
 			if(ModuleAccessor.GetTopicObjectFromTopicTypes(topicType) != null)
 			{
-				TopicAssemblyType module = ModuleAccessor.GetTopicObjectFromTopicTypes(topicType).FromModule;
+				prileno.vCCAPI.Modules.ModuleTypes module = ModuleAccessor.GetTopicObjectFromTopicTypes(topicType).FromModule;
 				// Throws if the thread principal is not a vCCPrincipal, so this needs the
 				// application login to have run first.
 				SecurityRole role = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole;

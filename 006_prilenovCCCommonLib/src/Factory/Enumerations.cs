@@ -13,7 +13,12 @@ namespace prileno.vCCCommonLib.Factory
 		/// Selects how worksheets are shown.
 		/// </summary>
 		TabView				= 0,
-		DocumentView		= 1
+		DocumentView		= 1,
+		ListForm			= 2,
+		NoDetailForm		= 3,
+		OnlyOnNewCreationReadonlyOnEdit	= 4,
+		Summarizing			= 5,
+		UseTopicTemplate	= 6
 	}
 
 	/// <summary>

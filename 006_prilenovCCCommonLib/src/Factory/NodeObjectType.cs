@@ -13,7 +13,7 @@ namespace prileno.vCCCommonLib.Factory
     {
         private TopicTypes m_TopicType;
         /// <summary>
-        /// if set to ModuleTypes.BaseApplication the object will be show forever, 
+        /// if set to ModuleTypes.vCC the object will be show forever, 
         /// otherwise only if the module is active
         /// </summary>
         private ModuleTypes m_ModuleType;

@@ -7,8 +7,6 @@ using prileno.vCCAPI.Modules;
 using prileno.vCCCommonLib.ModuleAccess;
 using System.Drawing;
 using prileno.vCCCommonLib.Configuration;
-using prileno.vCCAPI.Configuration;
-using prileno.vCCAPI.Types;
 using prileno.WinCommonLibC.Helper;
 
 namespace prileno.vCCCommonLib.Factory

@@ -5,7 +5,6 @@ namespace prileno.vCCCommonLib.Factory
 	using prileno.vCCAPI.Resources;
 	using prileno.vCCCommonLib.User;
 	using prileno.CommonLib.Provider.Database;
-	using prileno.vCCCommonLib.Security;
 	using prileno.CommonLib.Provider.Directory;
 
 	/// <summary>

@@ -270,10 +270,10 @@ namespace prileno.vCCCommonLib.Factory
                         // an existing schedule.
                         ObjectDataItemName = GetNewTimeFrameName(ObjectDataItemName);
                         TimeFrameDataItem.Text = ObjectDataItemName;
-                        TimeFrameDataItem.ObjectType = ObjectTypes.TimeFrame;
+                        TimeFrameDataItem.ObjectType = ObjectTypes.vCC_TimeFrame;
                         int timeFrameDataItemID = DataItemsDb.InsertDataItem(TimeFrameDataItem);
                         
-                        ChangeLogAccessor.ChangeLog.InsertChangeLog(ObjectDataItemID, TopicTypes.DynTimeEnergyConst, ModuleTypes.vCC, ChangeLogActions.Create, "ChangeLogActions.Create.TimeFrame", TimeFrameDataItem.Text);
+                        ChangeLogAccessor.ChangeLog.InsertChangeLog(ObjectDataItemID, TopicTypes.DynTimeEnergyConst, ModuleTypes.vCC, ChangeLogActions.New, "ChangeLogActions.Create.TimeFrame", TimeFrameDataItem.Text);
                         SaveTimeFrame(timeFrameDataItemID, stype);//speichere nun die neue TimeFrame
 
                         m_TimeFrameName = ObjectDataItemName;
@@ -302,10 +302,10 @@ namespace prileno.vCCCommonLib.Factory
                         TreeNodeItem TimeFrameDataItem = new TreeNodeItem();
                         ObjectDataItemName = GetNewTimeFrameName(ObjectDataItemName);
                         TimeFrameDataItem.Text = ObjectDataItemName;
-                        TimeFrameDataItem.ObjectType = ObjectTypes.TimeFrame;
+                        TimeFrameDataItem.ObjectType = ObjectTypes.vCC_TimeFrame;
                         int timeFrameDataItemID = DataItemsDb.InsertDataItem(TimeFrameDataItem);
                         
-                        ChangeLogAccessor.ChangeLog.InsertChangeLog(ObjectDataItemID, TopicTypes.DynTimeEnergyConst, ModuleTypes.vCC, ChangeLogActions.Create, "ChangeLogActions.Create.TimeFrame", TimeFrameDataItem.Text);
+                        ChangeLogAccessor.ChangeLog.InsertChangeLog(ObjectDataItemID, TopicTypes.DynTimeEnergyConst, ModuleTypes.vCC, ChangeLogActions.New, "ChangeLogActions.Create.TimeFrame", TimeFrameDataItem.Text);
                         SaveTimeFrame(timeFrameDataItemID, stype);//speichere nun die neue TimeFrame
                         
                         m_TimeFrameName = ObjectDataItemName;
@@ -550,7 +550,7 @@ namespace prileno.vCCCommonLib.Factory
         /// </summary>
         private string GetNewTimeFrameName(string TimeFrameName)
         {
-            List<ITreeNodeItem> L = DataItemsDb.GetDataItemsByType(ObjectTypes.TimeFrame);
+            List<ITreeNodeItem> L = DataItemsDb.GetDataItemsByType(ObjectTypes.vCC_TimeFrame);
             List<string> ls = new List<string>();
 
             foreach (TreeNodeItem T in L)

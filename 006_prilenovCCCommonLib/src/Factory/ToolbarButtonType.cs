@@ -10,6 +10,7 @@ namespace prileno.vCCCommonLib.Factory
 		/// </summary>
 		Button				= 0,
 		DropDownButton		= 1,
-		CheckButton			= 2
+		CheckButton			= 2,
+		WithTopId			= 3
 	}
 }

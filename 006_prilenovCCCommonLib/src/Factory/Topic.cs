@@ -44,7 +44,7 @@ namespace prileno.vCCCommonLib.Factory
         {
             get 
             {
-                if (m_topicType == TopicTypes.Service)
+                if (m_topicType == TopicTypes.Services)
                 {
                     //difference between Access- and Accessservices...
                     int pos = m_Name.IndexOf("Access");

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
-using prileno.CommonLib.Misc;
 
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.vCCCommonLib.Database;

@@ -9,7 +9,6 @@ using prileno.vCCAPI;
 using prileno.vCCAPI.Helper;
 using prileno.vCCCommonLib.ExceptionHandler;
 using prileno.vCCCommonLib.User;
-using prileno.vCCCommonLib.Security.Task;
 
 namespace prileno.vCCCommonLib.Factory
 {
@@ -407,7 +406,7 @@ namespace prileno.vCCCommonLib.Factory
 
                 if (!typeof(ITabPageBase).IsInstanceOfType(tabPageInstance))
                 {
-                    vCCException.LogError(vCCExceptionType.Error, vCCExceptionSource.vCC, vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.ErrorOccurred), string.Format(vCCCommonLib.Configuration.GetResources.ResError("DetailFormTemplate.CreateTabPage.NoBaseInterface.Text"), pageType.ControlFullName), true);
+                    vCCException.LogError(vCCExceptionType.Error, vCCExceptionSource.vCC, vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle), string.Format(vCCCommonLib.Configuration.GetResources.ResError("DetailFormTemplate.CreateTabPage.NoBaseInterface.Text"), pageType.ControlFullName), true);
                     return;
                 }
 
@@ -494,7 +493,7 @@ namespace prileno.vCCCommonLib.Factory
 
         public Factory.Security.SecurityObjectType NewSecurityType
         {
-            get { return new Factory.Security.SecurityObjectType((int)this.ObjectType, vCCAPI.TabPage.TabPageSecurityTypes.Select); }
+            get { return new Factory.Security.SecurityObjectType((int)this.ObjectType, vCCAPI.TabPage.TabPageSecurityTypes.FULL); }
         }
 
         #region ICloneable Member

@@ -10,11 +10,12 @@ namespace prileno.vCCCommonLib.Factory
 		/// The leading zeros only pad the literals; C# has no octal literals, so 0100 is one
 		/// hundred.
 		/// </summary>
-		MenuSelection							= 0100,
+		LastSelectedMenu						= 0100,
 		TreeView								= 0200,
 		TreeViewSize							= 0300,
 		UserLoginData							= 0350,
-		ShowHintsDialog							= 0400,
+		DontShowDialogHintsStart				= 0400,
+		CD_System_OfflineMode					= 0500,
 
 		// vMM
 		vVMESXHostPageShowTemplates				= 1301,

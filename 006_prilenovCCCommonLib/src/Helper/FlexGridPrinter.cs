@@ -4,7 +4,6 @@ using prileno.vCCAPI.TabPage;
 using System;
 using System.Windows.Forms;
 using prileno.vCCAPI.Resources;
-using prileno.vCCCommonLib.Dialogs.Forms;
 using prileno.vCCCommonLib.Configuration;
 
 namespace prileno.vCCCommonLib.Helper
@@ -29,7 +28,7 @@ namespace prileno.vCCCommonLib.Helper
 			{
 				if(r.IsNode && r.Visible)
 				{
-					printLines.Add(new TabPagePrintLine(r.Node.Data.ToString(), TabPagePrintLine.LineOptions.Label));
+					printLines.Add(new TabPagePrintLine(r.Node.Data.ToString(), TabPagePrintLine.LineOptions.IsChapterLine));
 				}
 				else if(r.Index >= grid.Rows.Fixed && !r.IsNode && r.Visible)
 				{

@@ -7,7 +7,6 @@ using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Database;
 using prileno.vCCAPI;
 using prileno.vCCCommonLib.Factory;
-using prileno.vCCCommonLib.Resources;
 using prileno.vCCCommonLib.ExceptionHandler;
 using prileno.CommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;
@@ -48,7 +47,7 @@ namespace prileno.vCCCommonLib.Helper
                 vCCException.LogError(vCCExceptionType.Error, err, vCCExceptionSource.vCC, "Error import license file");
 
 				// error message
-				MessageBox.Show(GetResources.ResError("DialogInfoAbout.ImportLicenseFileError"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(GetResources.ResError("DialogInfoAbout.ImportLicenseFileError"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				// Only open and read failures reach this point, because ImportNewLicense catches
 				// its own exceptions and returns false.
 				return false;
@@ -86,7 +85,7 @@ namespace prileno.vCCCommonLib.Helper
 
             if (retval == false)
             {
-                if (MessageBox.Show(string.Format(GetResources.Res("ImportLicense.MaintenanceOver.Text"), GetResources.Res("ProductName")), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
+                if (MessageBox.Show(string.Format(GetResources.Res("ImportLicense.MaintenanceOver.Text"), GetResources.Res("ProductName")), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
                 {
                     CommonLib.Helper.StartProcess.StartUrlProcess(GetResources.Res("Menu.OrderLicense.jalraLia.Url"));
                 }
@@ -123,7 +122,7 @@ namespace prileno.vCCCommonLib.Helper
                 {
                     if ((licence.CloudShaperUsers > 0) || (licence.CloudMasterUsers > 0))
                     {
-                        MessageBox.Show(null, string.Format(GetResources.Res("License.Error.NotValidForConsoleType"), GetXmlConfiguration.ApplicationName), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Attention), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(null, string.Format(GetResources.Res("License.Error.NotValidForConsoleType"), GetXmlConfiguration.ApplicationName), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxWarningTitle), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -131,7 +130,7 @@ namespace prileno.vCCCommonLib.Helper
                 {
                     if (licence.CloudAdminUsers > 0)
                     {
-                        MessageBox.Show(null, string.Format(GetResources.Res("License.Error.NotValidForConsoleType"), GetXmlConfiguration.ApplicationName), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Attention), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(null, string.Format(GetResources.Res("License.Error.NotValidForConsoleType"), GetXmlConfiguration.ApplicationName), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxWarningTitle), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -141,7 +140,7 @@ namespace prileno.vCCCommonLib.Helper
                 // it and appends its text to the error message.
                 if (LicenseHandler.verifyLicense(licenseString) != true)
                 {
-                    throw new vCCException(CommonLib.ExceptionHandler.CustomExceptionType.CriticalException, vCCExceptionSource.vCC, "Error to verify Licensefile", "Make sure that you have not modified the original license file!");
+                    throw new vCCException(CommonLib.ExceptionHandler.CustomExceptionType.CriticalError, vCCExceptionSource.vCC, "Error to verify Licensefile", "Make sure that you have not modified the original license file!");
                 }
 
                 if (ModuleAccessor.CheckLicenseVersion(licence.Version) == false)
@@ -251,7 +250,7 @@ namespace prileno.vCCCommonLib.Helper
                 }
 
 				// simple actionlog
-                ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.Core, ChangeLogActions.NewLicense, "ChangeLogActions.DialogInfoAbout.NewLicense", changeLogMessage);
+                ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.NewLicense, "ChangeLogActions.DialogInfoAbout.NewLicense", changeLogMessage);
 
 				if (showMessages == true)
 				{
@@ -275,7 +274,7 @@ namespace prileno.vCCCommonLib.Helper
 				// message
 				if (showMessages == true)
 				{
-                    MessageBox.Show(GetResources.ResError("DialogInfoAbout.ImportLicenseFileError") + " " + err.Message, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(GetResources.ResError("DialogInfoAbout.ImportLicenseFileError") + " " + err.Message, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
                 return false;
 			}

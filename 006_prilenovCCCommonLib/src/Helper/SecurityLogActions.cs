@@ -7,7 +7,8 @@ namespace prileno.vCCCommonLib.Helper
 	public enum SecurityLogActions : int
 	{
 		Logon = 1,
-		Logout
+		Logout,
+		ApplicationStart
 	}
 	#endregion
 }

@@ -51,7 +51,7 @@ namespace prileno.vCCCommonLib.Helper
                     return "prileno.vCCResources.Icons.notebook.ico";
                 case StandardImageTypes.Export:
                     return "prileno.vCCResources.Icons.export.ico";
-                case StandardImageTypes.Export_2:
+                case StandardImageTypes.Export2:
                     return "prileno.vCCResources.Icons.export2.ico";
                 case StandardImageTypes.Import:
                     return "prileno.vCCResources.Icons.import2.ico";
@@ -69,7 +69,7 @@ namespace prileno.vCCCommonLib.Helper
                     return "prileno.vCCResources.Icons.lock_open.ico";
                 case StandardImageTypes.Printer:
                     return "prileno.vCCResources.Icons.printer2.ico";
-                case StandardImageTypes.Filter:
+                case StandardImageTypes.SetFilter:
                     return "prileno.vCCResources.Icons.funnel.ico";
                 case StandardImageTypes.Scroll:
                     return "prileno.vCCResources.Icons.scroll.ico";
@@ -108,13 +108,13 @@ namespace prileno.vCCCommonLib.Helper
                     return "prileno.vCCResources.Icons.trafficlight_red_yellow.png";
                 case StandardImageTypes.TrafficLightOff:
                     return "prileno.vCCResources.Icons.trafficlight_off.png";
-                case StandardImageTypes.ArrowDownBlue:
+                case StandardImageTypes.ArrowBlueDown:
                     return "prileno.vCCResources.Icons.arrow_down_blue.png";
-                case StandardImageTypes.ArrowUpBlue:
+                case StandardImageTypes.ArrowBlueUp:
                     return "prileno.vCCResources.Icons.arrow_up_blue.png";
-                case StandardImageTypes.ArrowRightBlue:
+                case StandardImageTypes.ArrowBlueRight:
                     return "prileno.vCCResources.Icons.arrow_right_blue.png";
-                case StandardImageTypes.ArrowLeftBlue:
+                case StandardImageTypes.ArrowBlueLeft:
                     return "prileno.vCCResources.Icons.arrow_left_blue.png";
                 case StandardImageTypes.AppIcon:
                     return "prileno.vCCResources.Icons.app.ico";
@@ -134,7 +134,7 @@ namespace prileno.vCCCommonLib.Helper
                     return "prileno.vCCResources.Icons.user2.ico";
                 case StandardImageTypes.Information:
                     return "prileno.vCCResources.Icons.information2.ico";
-                case StandardImageTypes.FolderInfo:
+                case StandardImageTypes.FolderInformation:
                     return "prileno.vCCResources.Icons.folder_information.ico";
                 case StandardImageTypes.Link:
                     return "prileno.vCCResources.Icons.link.ico";
@@ -142,7 +142,7 @@ namespace prileno.vCCCommonLib.Helper
                     return "prileno.vCCResources.Icons.cut.ico";
                 case StandardImageTypes.Paste:
                     return "prileno.vCCResources.Icons.paste.ico";
-                case StandardImageTypes.FilterOff:
+                case StandardImageTypes.DeleteFilter:
                     return "prileno.vCCResources.Icons.funnel_delete.ico";
                 case StandardImageTypes.BulletSquareBlue:
                     return "prileno.vCCResources.Icons.bullet_square_blue.ico";
@@ -204,27 +204,27 @@ namespace prileno.vCCCommonLib.Helper
         /// </summary>
         public Icon GetStandardIcon(StandardImageTypes type)
         {
-            return ModuleAccessor.GetIconFromModule(ModuleTypes.BaseApplication, GetIconPathForType(type));
+            return ModuleAccessor.GetIconFromModule(ModuleTypes.vCC, GetIconPathForType(type));
         }
 
         public Image GetStandardImage16(StandardImageTypes type)
         {
-            return ModuleAccessor.GetImage16FromModule(ModuleTypes.BaseApplication, GetIconPathForType(type));
+            return ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, GetIconPathForType(type));
         }
 
         public Image GetStandardImage24(StandardImageTypes type)
         {
-            return ModuleAccessor.GetImage24FromModule(ModuleTypes.BaseApplication, GetIconPathForType(type));
+            return ModuleAccessor.GetImage24FromModule(ModuleTypes.vCC, GetIconPathForType(type));
         }
 
         public Image GetStandardImage32(StandardImageTypes type)
         {
-            return ModuleAccessor.GetImage32FromModule(ModuleTypes.BaseApplication, GetIconPathForType(type));
+            return ModuleAccessor.GetImage32FromModule(ModuleTypes.vCC, GetIconPathForType(type));
         }
 
         public Image GetStandardImage48(StandardImageTypes type)
         {
-            return ModuleAccessor.GetImage48FromModule(ModuleTypes.BaseApplication, GetIconPathForType(type));
+            return ModuleAccessor.GetImage48FromModule(ModuleTypes.vCC, GetIconPathForType(type));
         }
     }
 }

@@ -24,32 +24,32 @@ namespace prileno.vCCCommonLib.Helper
             // case cannot be derived from the enum name and must be copied from the resource file.
             switch (type)
             {
-                case vCCAPI.Resources.StandardStringTypes.DialogTitleError :
+                case vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle :
                     {
                         itemName = "General.MessageBox.Error.Title";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.DialogTitleWarning :
+                case vCCAPI.Resources.StandardStringTypes.MessageBoxWarningTitle :
                     {
                         itemName = "General.MessageBox.Warning.Title";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.DialogTitleInformation:
+                case vCCAPI.Resources.StandardStringTypes.MessageBoxInformationTitle:
                     {
                         itemName = "General.MessageBox.Information.Title";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.DialogDataChanged:
+                case vCCAPI.Resources.StandardStringTypes.MessageBoxDataChangedText:
                     {
                         itemName = "General.MessageBox.DataChanged.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.DialogServerNotAvailable:
+                case vCCAPI.Resources.StandardStringTypes.MessageBoxServerNotAvailableText:
                     {
                         itemName = "General.MessageBox.ServerNotAvailable.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ButtonOk:
+                case vCCAPI.Resources.StandardStringTypes.ButtonOK:
                     {
                         itemName = "General.Button.OK.Text";
                         break;
@@ -171,12 +171,12 @@ namespace prileno.vCCCommonLib.Helper
                         itemName = "General.Button.Activate.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ButtonDeactivate:
+                case vCCAPI.Resources.StandardStringTypes.ButtonDeActivate:
                     {
                         itemName = "General.Button.Deactivate.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ButtonBrowse:
+                case vCCAPI.Resources.StandardStringTypes.ButtonBrowseWithDots:
                     {
                         itemName = "General.Button.Browse.Text";
                         break;
@@ -190,7 +190,7 @@ namespace prileno.vCCCommonLib.Helper
                     }
                 // The toolbar expert mode entry reads the tooltip key, while MenuExpertMode
                 // further down reads "Menu.ExpertMode.Text", so the two texts are kept apart.
-                case vCCAPI.Resources.StandardStringTypes.ToolBarExpertMode:
+                case vCCAPI.Resources.StandardStringTypes.ButtonExpertMode:
                     {
                         itemName = "Toolbar.ExpertMode.ToolTipText";
                         break;
@@ -240,100 +240,100 @@ namespace prileno.vCCCommonLib.Helper
                         itemName = "General.GroupBox.Settings.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.FlexGridHeaderParameterName:
+                case vCCAPI.Resources.StandardStringTypes.FlexGridParameterName:
                     {
                         itemName = "General.FlexGrid.ParameterName.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.FlexGridHeaderParameterValue:
+                case vCCAPI.Resources.StandardStringTypes.FlexGridParameterValue:
                     {
                         itemName = "General.FlexGrid.ParameterValue.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.FlexGridHeaderServerName:
+                case vCCAPI.Resources.StandardStringTypes.FlexGridServerName:
                     {
                         itemName = "General.FlexGrid.ServerName.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.FlexGridHeaderUserName:
+                case vCCAPI.Resources.StandardStringTypes.FlexGridUserName:
                     {
                         itemName = "General.FlexGrid.UserName.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.FlexGridHeaderPassword:
+                case vCCAPI.Resources.StandardStringTypes.FlexGridPassword:
                     {
                         itemName = "General.FlexGrid.Password.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ToolTipAdd:
+                case vCCAPI.Resources.StandardStringTypes.TooltipAdd:
                     {
                         itemName = "General.Tooltip.Add.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ToolTipRemove:
+                case vCCAPI.Resources.StandardStringTypes.TooltipRemove:
                     {
                         itemName = "General.Tooltip.Remove.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ToolTipMoveUp:
+                case vCCAPI.Resources.StandardStringTypes.TooltipMoveUp:
                     {
                         itemName = "General.Tooltip.MoveUp.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ToolTipMoveDown:
+                case vCCAPI.Resources.StandardStringTypes.TooltipMoveDown:
                     {
                         itemName = "General.Tooltip.MoveDown.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ToolTipCopy:
+                case vCCAPI.Resources.StandardStringTypes.TooltipCopy:
                     {
                         itemName = "General.Tooltip.Copy.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ToolTipCut:
+                case vCCAPI.Resources.StandardStringTypes.TooltipCut:
                     {
                         itemName = "General.Tooltip.Cut.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ToolTipPaste:
+                case vCCAPI.Resources.StandardStringTypes.TooltipPaste:
                     {
                         itemName = "General.Tooltip.Paste.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ToolTipSave:
+                case vCCAPI.Resources.StandardStringTypes.TooltipSave:
                     {
                         itemName = "General.Tooltip.Save.Text";
                         break;
                     }
                 // The "2" variants have their own keys, so each of the four drop-down items can be
                 // worded separately.
-                case vCCAPI.Resources.StandardStringTypes.ItemNoObjectAssigned:
+                case vCCAPI.Resources.StandardStringTypes.DropDownListNoObjectAssigned:
                     {
                         itemName = "General.DDLB.NoObjectAssigned.Item";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ItemAssignNoObject:
+                case vCCAPI.Resources.StandardStringTypes.DropDownListAssignNoObject:
                     {
                         itemName = "General.DDLB.AssignNoObject.Item";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ItemNoObjectAssigned2:
+                case vCCAPI.Resources.StandardStringTypes.DropDownListNoObjectAssigned2:
                     {
                         itemName = "General.DDLB.NoObjectAssigned2.Item";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ItemAssignNoObject2:
+                case vCCAPI.Resources.StandardStringTypes.DropDownListAssignNoObject2:
                     {
                         itemName = "General.DDLB.AssignNoObject2.Item";
                         break;
                     }
 
-                case vCCAPI.Resources.StandardStringTypes.ItemNoSiteAssigned:
+                case vCCAPI.Resources.StandardStringTypes.DropDownListNoSiteAssigned:
                     {
                         itemName = "General.DDLB.NoSiteAssigned.Item";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.ItemAssignNoSite:
+                case vCCAPI.Resources.StandardStringTypes.DropDownListAssignNoSite:
                     {
                         itemName = "General.DDLB.AssignNoSite.Item";
                         break;
@@ -364,17 +364,17 @@ namespace prileno.vCCCommonLib.Helper
                         itemName = "Menu.Delete.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.MenuExportNoDialog:
+                case vCCAPI.Resources.StandardStringTypes.ExportWithOutShortcut:
                     {
                         itemName = "Menu.ExportNoDialog.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.MenuImportNoDialog:
+                case vCCAPI.Resources.StandardStringTypes.ImportWithOutShortcut:
                     {
                         itemName = "Menu.ImportNoDialog.Text";
                         break;
                     }
-                case vCCAPI.Resources.StandardStringTypes.MenuPrintNoDialog:
+                case vCCAPI.Resources.StandardStringTypes.PrintWithOutShortcut:
                     {
                         itemName = "Menu.PrintNoDialog.Text";
                         break;
@@ -406,14 +406,14 @@ namespace prileno.vCCCommonLib.Helper
                     }
                 // The log analysis dialog title is taken from the log filter menu key and not from
                 // a "General.MessageBox" key.
-                case vCCAPI.Resources.StandardStringTypes.DialogAnalyseLog:
+                case vCCAPI.Resources.StandardStringTypes.MenuFilter:
                     {
                         itemName = "Menu.Log.Filter.Text";
                         break;
                     }
                 // The search button reads the log dialog's find key, so it shares its text with
                 // that dialog.
-                case vCCAPI.Resources.StandardStringTypes.ButtonSearch:
+                case vCCAPI.Resources.StandardStringTypes.ButtonFind:
                     {
                         itemName = "Button.LogDialog.Find.Text";
                         break;

@@ -18,7 +18,6 @@ using prileno.WinCommonLibC.Controls;
 
 using prileno.vCCCommonLib.ModuleAccess;
 
-using prileno.vCCCommonLib.FilterFlyout;
 using prileno.CommonLib.License;
 
 namespace prileno.vCCCommonLib.Helper
@@ -631,7 +630,7 @@ namespace prileno.vCCCommonLib.Helper
 							{
 								ExceptionHandler.vCCException.LogError(ExceptionHandler.vCCExceptionType.Error,
 									ExceptionHandler.vCCExceptionSource.vCC,
-									ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error),
+									ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle),
 									"DataItem with ObjectType '" + childNodeObjectType.ChildObjectType.ToString() + "' could not be created, because the type is invalid!");
 							}
 						}
@@ -1090,7 +1089,7 @@ namespace prileno.vCCCommonLib.Helper
 						if (parent == null)
 						{
 							// oberste ebene
-							role.SetTabPageRestrictionForObjectType(item, TabPage.TabPageSecurityTypes.RightsDefinedLocal);
+							role.SetTabPageRestrictionForObjectType(item, prileno.vCCAPI.TabPage.TabPageSecurityTypes.RightsDefinedLocal);
 						}
 						else
 						{
@@ -1107,7 +1106,7 @@ namespace prileno.vCCCommonLib.Helper
 							item = (TreeNodeItem)((object[])cNode.Tag)[0];
 							if (!role.ContainsObjectType((int)item.ObjectType))
 							{
-								role.SetTabPageRestrictionForObjectType(item, TabPage.TabPageSecurityTypes.RightsDefinedLocal);
+								role.SetTabPageRestrictionForObjectType(item, prileno.vCCAPI.TabPage.TabPageSecurityTypes.RightsDefinedLocal);
 							}
 						}
 					}

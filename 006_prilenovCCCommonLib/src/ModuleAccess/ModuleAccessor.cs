@@ -15,11 +15,11 @@ using prileno.CommonLib.License;
 using prileno.CommonLib.Helper;
 using prileno.WinCommonLibC.Helper;
 using prileno.vCCAPI;
-using prileno.vCCAPI.Helper.TraceLogAccessor;
+using static prileno.vCCAPI.Helper.TraceLogAccessor;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.NewDialog;
 using prileno.vCCAPI.Resources;
-using prileno.vCCAPI.Resources.ResourcesAccessor;
+using static prileno.vCCAPI.Resources.ResourcesAccessor;
 using prileno.vCCAPI.TabPage;
 using prileno.vCCAPI.User;
 using prileno.vCCCommonLib.Configuration;
@@ -212,7 +212,7 @@ namespace prileno.vCCCommonLib.ModuleAccess
 
             // The core check looks at allModules, so a deactivated core still counts as loaded. A
             // license without a usable core module makes the load fail.
-            if (!IsModuleLoaded(vCCAPI.Modules.ModuleTypes.vCCCore, allModules))
+            if (!IsModuleLoaded(vCCAPI.Modules.ModuleTypes.vCC, allModules))
             {
                 vCCException.LogError(vCCExceptionType.Error, vCCExceptionSource.vCC, "Could not load core module. Please verify license!", String.Empty);
                 return false;
@@ -307,7 +307,7 @@ namespace prileno.vCCCommonLib.ModuleAccess
                         {
                             MessageBox.Show(null
                                 , String.Format(GetResources.ResError("DialogCustomModules.Message.DllAccessException.Text"), licModule.DllName)
-                                , StandardStrings.GetString(StandardStringTypes.Warning), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                , StandardStrings.GetString(StandardStringTypes.MessageBoxWarningTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                         else
                         {
@@ -391,7 +391,7 @@ namespace prileno.vCCCommonLib.ModuleAccess
                                                 {
                                                     if (licModule.UniqueName == "Custom")
                                                     {
-                                                        modComplete.ModuleData.ModuleEnum = ModuleTypes.CustomModule;
+                                                        modComplete.ModuleData.ModuleEnum = ModuleTypes.Custom;
                                                         modComplete.ModuleData.IsCustomModule = true;
                                                         int customModuleId =
                                                             XmlHelper.GetInt32FromXmlChild(moduleInfo, "CustomModuleId");
@@ -1244,9 +1244,9 @@ namespace prileno.vCCCommonLib.ModuleAccess
                 else
                 {
                     img16 =
-                        GetImage16FromModule(ModuleTypes.vCCCore, "prileno.vCCResources.Icons.preferences.ico");
+                        GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.preferences.ico");
                     img24 =
-                        GetImage24FromModule(ModuleTypes.vCCCore, "prileno.vCCResources.Icons.preferences.ico");
+                        GetImage24FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.preferences.ico");
                 }
             }
 
@@ -1529,7 +1529,7 @@ namespace prileno.vCCCommonLib.ModuleAccess
                                 // otherwise the name is parsed case-insensitively.
                                 objectTypes.Add(
                                         new SecurityObjectType(Convert.ToInt32(objectTypeNode.Attributes["TypeId"].Value),
-                                        objectTypeNode.Attributes["TabpageRestriction"] == null ? (TabPageSecurityTypes)TabPageSecurityTypes.Required : (TabPageSecurityTypes)Enum.Parse(typeof(TabPageSecurityTypes), objectTypeNode.Attributes["TabpageRestriction"].Value, true)));
+                                        objectTypeNode.Attributes["TabpageRestriction"] == null ? (TabPageSecurityTypes)TabPageSecurityTypes.FULL : (TabPageSecurityTypes)Enum.Parse(typeof(TabPageSecurityTypes), objectTypeNode.Attributes["TabpageRestriction"].Value, true)));
                             }
 
                             ArrayList functions =
@@ -1667,14 +1667,14 @@ namespace prileno.vCCCommonLib.ModuleAccess
             // Counts distinct item ids across all managed tab page types. For example, items {1,2}
             // on one tab and {2,3} on another give 3.
             List<TabPageTypes> managedTabpages =
-                ModuleAccessor.GetManagedServerTabPages(ObjectTypes.ManagedServer);
+                ModuleAccessor.GetManagedServerTabPages(ObjectTypes.vBM_DataItemsServer);
             List<int> allItems =
                 new List<int>();
 
             foreach (TabPageTypes type in managedTabpages)
             {
                 List<ITreeNodeItem> items =
-                    DataItemsDb.GetDataItemsByType(ObjectTypes.ManagedServer, type);
+                    DataItemsDb.GetDataItemsByType(ObjectTypes.vBM_DataItemsServer, type);
 
                 foreach (ITreeNodeItem item in items)
                 {
@@ -1698,14 +1698,14 @@ namespace prileno.vCCCommonLib.ModuleAccess
         public static int GetManagedClientAmount()
         {
             List<TabPageTypes> managedTabpages =
-                ModuleAccessor.GetManagedServerTabPages(ObjectTypes.ManagedClient);
+                ModuleAccessor.GetManagedServerTabPages(ObjectTypes.vCM_DataItemsClient);
             List<int> allItems =
                 new List<int>();
 
             foreach (TabPageTypes type in managedTabpages)
             {
                 List<ITreeNodeItem> items =
-                    DataItemsDb.GetDataItemsByType(ObjectTypes.ManagedClient, type);
+                    DataItemsDb.GetDataItemsByType(ObjectTypes.vCM_DataItemsClient, type);
 
                 foreach (ITreeNodeItem item in items)
                 {

@@ -7,6 +7,9 @@ namespace prileno.vCCCommonLib.User
 	{
 		DomainIntegrated = 0,
 		DomainUsernamePassword,
-		StandaloneUsernamePassword
+		StandaloneUsernamePassword,
+		Web,
+		Certificate,
+		UNDEFINED = -1
 	}
 }

@@ -11,7 +11,6 @@ using System.Collections;
 using prileno.WinCommonLibC.Controls;
 using System.Windows.Forms;
 using prileno.vCCAPI.TabPage;
-using prileno.vCCCommonLib.Database.vSIT_Iso;
 
 namespace prileno.vCCCommonLib.User
 {
@@ -175,8 +174,8 @@ namespace prileno.vCCCommonLib.User
                     else
                     {
                         // create security
-                        if (sor.TabPageRestriction == TabPageSecurityTypes.Nothing)
-                            m_securityRole.GetSecurityForObjectType(sor).TabPageRestriction = TabPageSecurityTypes.Nothing;
+                        if (sor.TabPageRestriction == TabPageSecurityTypes.FULL)
+                            m_securityRole.GetSecurityForObjectType(sor).TabPageRestriction = TabPageSecurityTypes.FULL;
                     }
 
                     // create security -> Data Items

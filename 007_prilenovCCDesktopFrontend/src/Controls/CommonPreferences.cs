@@ -9,7 +9,7 @@ using prileno.vCCAPI.Helper;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.Preferences;
 using prileno.vCCAPI.Resources;
-using prileno.vCCAPI.Helper.ChangeLogAccessor;
+using static prileno.vCCAPI.Helper.ChangeLogAccessor;
 using LabelX = DevComponents.DotNetBar.LabelX;
 
 namespace prileno.vCCDesktopFrontend.Controls
@@ -404,7 +404,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 if (value < 1 || value > 1000)
                 {
                     MessageBox.Show(this, GetResources.Res("CommonPreferences.Warning.ProtocolDaysNotValid.Text"),
-                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProgramName),
+                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName),
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Exclamation);
                     textBoxDeleteErrorLogDays.Focus();
@@ -433,7 +433,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 if (value < 1 || value > 1000)
                 {
                     MessageBox.Show(this, GetResources.Res("CommonPreferences.Warning.ProtocolDaysNotValid.Text"),
-                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProgramName),
+                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName),
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Exclamation);
                     textBoxDeleteChangeLogDays.Focus();
@@ -460,7 +460,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 if (value < 1 || value > 1000)
                 {
                     MessageBox.Show(this, GetResources.Res("CommonPreferences.Warning.ProtocolDaysNotValid.Text"),
-                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProgramName),
+                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName),
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Exclamation);
                     textBoxDeleteSecurityLogDays.Focus();
@@ -480,7 +480,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteErrorLog,
                                                 checkBoxDeleteErrorLogEntires.Checked.ToString(),
                                                 PreferencesPageTypes.CommonPreferencesPage);
-                ChangeLog.InsertChangeLog(TopicTypes.NotSet, ModuleTypes.Common, ChangeLogActions.SavePreferences,
+                ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteErrorLog",
                                           (m_DeleteErrorLogEntries + "|" +
                                             checkBoxDeleteErrorLogEntires.Checked));
@@ -490,7 +490,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             {
                 ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteErrorLogDays, textBoxDeleteErrorLogDays.Text,
                                                 PreferencesPageTypes.CommonPreferencesPage);
-                ChangeLog.InsertChangeLog(TopicTypes.NotSet, ModuleTypes.Common, ChangeLogActions.SavePreferences,
+                ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteErrorLogDays",
                                           (m_DeleteErrorLogDays + "|" +
                                             textBoxDeleteErrorLogDays.Text));
@@ -501,7 +501,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteChangeLog,
                                                 checkBoxDeleteChangeLogEntires.Checked.ToString(),
                                                 PreferencesPageTypes.CommonPreferencesPage);
-                ChangeLog.InsertChangeLog(TopicTypes.NotSet, ModuleTypes.Common, ChangeLogActions.SavePreferences,
+                ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteChangeLog",
                                           (m_DeleteChangeLogEntries + "|" +
                                             checkBoxDeleteChangeLogEntires.Checked));
@@ -511,7 +511,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             {
                 ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteChangeLogDays, textBoxDeleteChangeLogDays.Text,
                                                 PreferencesPageTypes.CommonPreferencesPage);
-                ChangeLog.InsertChangeLog(TopicTypes.NotSet, ModuleTypes.Common, ChangeLogActions.SavePreferences,
+                ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteChangeLogDays",
                                           (m_DeleteChangeLogDays + "|" +
                                            textBoxDeleteChangeLogDays.Text));
@@ -522,7 +522,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 ConfigDb.SaveConfigurationValue(PreferencesTypes.ActivateSecurityLog,
                                                 checkBoxActivateSecurityLog.Checked.ToString(),
                                                 PreferencesPageTypes.CommonPreferencesPage);
-                ChangeLog.InsertChangeLog(TopicTypes.NotSet, ModuleTypes.Common, ChangeLogActions.SavePreferences,
+                ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveSecurityLogActivate",
                                           (m_ActivateSecurityLog + "|" +
                                            checkBoxActivateSecurityLog.Checked));
@@ -533,7 +533,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteSecurityLog,
                                                 checkBoxDeleteSecurityLogEntires.Checked.ToString(),
                                                 PreferencesPageTypes.CommonPreferencesPage);
-                ChangeLog.InsertChangeLog(TopicTypes.NotSet, ModuleTypes.Common, ChangeLogActions.SavePreferences,
+                ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteSecurityLog",
                                           (m_DeleteSecurityLogEntries + "|" +
                                            checkBoxDeleteSecurityLogEntires.Checked));
@@ -544,7 +544,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteSecurityLogDays,
                                                 textBoxDeleteSecurityLogDays.Text,
                                                 PreferencesPageTypes.CommonPreferencesPage);
-                ChangeLog.InsertChangeLog(TopicTypes.NotSet, ModuleTypes.Common, ChangeLogActions.SavePreferences,
+                ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteSecurityLogDays",
                                           (m_DeleteSecurityLogDays + "|" +
                                            textBoxDeleteSecurityLogDays.Text));

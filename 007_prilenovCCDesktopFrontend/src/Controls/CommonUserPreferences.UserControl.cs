@@ -4,7 +4,6 @@ using prileno.vCCAPI.Preferences;
 
 using prileno.CommonLib.Helper;
 using prileno.vCCCommonLib.Configuration;
-using prileno.vCCCommonLib.Environment;
 using DevComponents.DotNetBar;
 
 namespace prileno.vCCDesktopFrontend.Controls

@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using prileno.vCCCommonLib;
-using prileno.vCCDesktopFrontend.Configuration;
-using prileno.vWinCommonLib;
 using prileno.vCCAPI;
 using prileno.vCCAPI.TabPage;
 namespace prileno.vCCDesktopFrontend.Controls {

@@ -8,11 +8,7 @@ using System.ComponentModel;
 using prileno.vCCAPI;
 using prileno.vCCAPI.User;
 using prileno.vCCAPI.TabPage;
-using prileno.vCCAPI.Description;
 
-using prileno.CommonLib.GUI;
-using prileno.vCCCommonLib.threading;
-using prileno.vCCDesktopFrontend.Service;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.ExceptionHandler;
 using prileno.vCCCommonLib.Factory;

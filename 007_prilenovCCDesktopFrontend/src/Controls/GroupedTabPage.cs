@@ -202,7 +202,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 
     public SaveValidateResults TreeNodeItemChanged()
     {
-      return SaveValidateResults.Success;
+      return SaveValidateResults.NoChanges;
     }
 
     /// <summary>

@@ -47,7 +47,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 
         public SaveValidateResults TreeNodeItemChanged()
         {
-            return SaveValidateResults.none;
+            return SaveValidateResults.NoChanges;
         }
 
         public void TabPageLoadData()

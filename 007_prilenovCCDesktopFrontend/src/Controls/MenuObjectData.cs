@@ -2,7 +2,6 @@ using System;
 
 using prileno.vCCAPI;
 using prileno.vCCAPI.Configuration;
-using prileno.vCCAPI.API;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Security;
 using prileno.vCCCommonLib.Dialogs;

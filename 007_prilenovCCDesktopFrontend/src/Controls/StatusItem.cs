@@ -1,4 +1,3 @@
-using prileno.vCCAPI.BoundObjects;
 using prileno.vCCCommonLib.Dialogs;
 
 

@@ -5,10 +5,7 @@ using System.Windows.Forms;
 using prileno.vCCAPI.Resources;
 using prileno.vCCAPI.Modules;
 using prileno.vCCCommonLib.ModuleAccess;
-using prileno.vCCCommonLib.Keyboard;
-using prileno.vCCCommonLib.Commands;
 using prileno.vCCCommonLib.Configuration;
-using prileno.CommonLib.Diagnostics;
 
 
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using prileno.vCCAPI;
-using prileno.vCCDesktopFrontend.Properties;
 
 namespace prileno.vCCDesktopFrontend.Controls
 {

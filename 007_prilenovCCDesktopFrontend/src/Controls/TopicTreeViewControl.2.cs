@@ -97,30 +97,30 @@ namespace prileno.vCCDesktopFrontend.Controls
             {
                 if (showMessage)
                 {
-                    result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.Min.Text"), newText, nodeType.MinSize), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.VcCTitleText), buttons, MessageBoxIcon.Warning);
+                    result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.Min.Text"), newText, nodeType.MinSize), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), buttons, MessageBoxIcon.Warning);
                 }
                 if (result == DialogResult.Cancel)
                 {
-                    return ValidateResults.Canceled;
+                    return ValidateResults.CanceledByUser;
                 }
                 else
                 {
-                    return ValidateResults.MinCharError;
+                    return ValidateResults.NameToShort;
                 }
             }
             if (nodeType.MaxSize < newText.Length)
             {
                 if (showMessage)
                 {
-                    result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.Max.Text"), newText, nodeType.MaxSize), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.VcCTitleText), buttons, MessageBoxIcon.Warning);
+                    result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.Max.Text"), newText, nodeType.MaxSize), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), buttons, MessageBoxIcon.Warning);
                 }
                 if (result == DialogResult.Cancel)
                 {
-                    return ValidateResults.Canceled;
+                    return ValidateResults.CanceledByUser;
                 }
                 else
                 {
-                    return ValidateResults.MaxCharError;
+                    return ValidateResults.NameToLong;
                 }
             }
             // ForbiddenChars is matched case-sensitively against the text as typed, unlike
@@ -135,15 +135,15 @@ namespace prileno.vCCDesktopFrontend.Controls
                         forbiddenChars += chr;
                     }
 
-                    result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.ForbiddenChar.Text"), newText, forbiddenChars), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.VcCTitleText), buttons, MessageBoxIcon.Warning);
+                    result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.ForbiddenChar.Text"), newText, forbiddenChars), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), buttons, MessageBoxIcon.Warning);
                 }
                 if (result == DialogResult.Cancel)
                 {
-                    return ValidateResults.Canceled;
+                    return ValidateResults.CanceledByUser;
                 }
                 else
                 {
-                    return ValidateResults.ForbiddenCharError;
+                    return ValidateResults.IncludeForbiddenChars;
                 }
             }
             // Only the upper-cased text is searched, so RequiredChars must hold upper-case
@@ -158,15 +158,15 @@ namespace prileno.vCCDesktopFrontend.Controls
                     {
                         requiredChars += chr;
                     }
-                    result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.RequiredChar.Text"), newText, requiredChars), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.VcCTitleText), buttons, MessageBoxIcon.Warning);
+                    result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.RequiredChar.Text"), newText, requiredChars), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), buttons, MessageBoxIcon.Warning);
                 }
                 if (result == DialogResult.Cancel)
                 {
-                    return ValidateResults.Canceled;
+                    return ValidateResults.CanceledByUser;
                 }
                 else
                 {
-                    return ValidateResults.RequiredCharError;
+                    return ValidateResults.DoNotIncludeRequiredChars;
                 }
             }
 
@@ -185,7 +185,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 childs = null;
                 bool needChildScan = false;
                 bool compareWithRoot = false;
-                ObjectTypes searchType = ObjectTypes.NotSet;
+                ObjectTypes searchType = ObjectTypes.None;
                 if (runs == 1)
                 {
                     searchType = nodeType.UniqueObjectType;
@@ -211,7 +211,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                         break;
                     }
                 }
-                if (searchType > ObjectTypes.NotSet)
+                if (searchType > ObjectTypes.None)
                 {
                     bool searchFromFirstParentNode = true;
                     if (directEdit)
@@ -282,7 +282,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                         // once its own scope parent has been checked below.
                         childs = TreeNodeHelper.GetTreeNodeChildsByType(null, nodeType.ObjectType, parentFromUnique);
                     }
-                    if (needChildScan && nodeType.UniqueNameAdditionalObjectType != ObjectTypes.NotSet)
+                    if (needChildScan && nodeType.UniqueNameAdditionalObjectType != ObjectTypes.None)
                     {
                         List<ITreeNodeItem> additionalCHilds = null;
                         // Extra types sharing the name space are only read from the database, so
@@ -343,19 +343,19 @@ namespace prileno.vCCDesktopFrontend.Controls
                                     {
                                         if (dragAndDrop)
                                         {
-                                            result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.AlreadyExistOnDragDrop.Text"), newText), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.VcCTitleText), buttons, MessageBoxIcon.Warning);
+                                            result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.AlreadyExistOnDragDrop.Text"), newText), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), buttons, MessageBoxIcon.Warning);
                                         }
                                         else
                                         {
-                                            result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.AlreadyExist.Text"), newText), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.VcCTitleText), buttons, MessageBoxIcon.Warning);
+                                            result = MessageBox.Show(this, string.Format(GetResources.ResError("NodeNameValidation.AlreadyExist.Text"), newText), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), buttons, MessageBoxIcon.Warning);
                                         }
                                     }
 
                                     if (result == DialogResult.Cancel)
                                     {
-                                        return ValidateResults.Canceled;
+                                        return ValidateResults.CanceledByUser;
                                     }
-                                    return ValidateResults.NameExist;
+                                    return ValidateResults.NameAlreadyExists;
                                 }
                             }
                         }
@@ -367,7 +367,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                     runs = 3;
                 }
             } while (runs < 3);
-            return ValidateResults.Success;
+            return ValidateResults.OK;
         }
         /// <summary>
         /// Saves the name of the TreeNode
@@ -390,7 +390,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                     changedText = true;
                 }
                 // New item is renamed on direct edit with the mouse
-                if (CheckItemTextRules(item, newText, null, true, true, false) != ValidateResults.Success)
+                if (CheckItemTextRules(item, newText, null, true, true, false) != ValidateResults.OK)
                 {
                     // The rule check scopes from the last selected node because startItem is null.
                     // It has no Cancel button, so a failed rule is reported and the node text
@@ -432,12 +432,12 @@ namespace prileno.vCCDesktopFrontend.Controls
                                 // The log detail is "@@@@", the numeric object type, then old and
                                 // new name separated by "|". Type 3 renamed from "A" to "B" gives
                                 // "@@@@3|A|B".
-                                ChangeLogAccessor.ChangeLog.InsertChangeLog(item.Id, m_Topic.TopicType, ModuleTypes.NotSet, ChangeLogActions.RenameNode, "ChangeLogActions.TreeView.Rename", "@@@@" + (int)item.ObjectType + "|" + oldName + "|" + newText);
+                                ChangeLogAccessor.ChangeLog.InsertChangeLog(item.Id, m_Topic.TopicType, ModuleTypes.vCC, ChangeLogActions.Rename, "ChangeLogActions.TreeView.Rename", "@@@@" + (int)item.ObjectType + "|" + oldName + "|" + newText);
                             }
                             else
                             {
                                 // Insert change log for specified feature
-                                ChangeLogAccessor.ChangeLog.InsertChangeLog(item.Id, item.Text, (int)item.ObjectType, item.ExternalIdentifier, m_Topic.TopicType, ModuleTypes.NotSet, ChangeLogActions.RenameNode, "ChangeLogActions.TreeView.Rename", "@@@@" + (int)item.ObjectType + "|" + oldName + "|" + newText);
+                                ChangeLogAccessor.ChangeLog.InsertChangeLog(item.Id, item.Text, (int)item.ObjectType, item.ExternalIdentifier, m_Topic.TopicType, ModuleTypes.vCC, ChangeLogActions.Rename, "ChangeLogActions.TreeView.Rename", "@@@@" + (int)item.ObjectType + "|" + oldName + "|" + newText);
                             }
                         }
                         m_DetailFormTemplate.UpdateInstance(item, false);
@@ -477,7 +477,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             // chosen. Callers only proceed on true.
             if (needSave)
             {
-                DialogResult result = MessageBox.Show(string.Format(ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.VcCTreeNodeItemUnsaved), item.Text) ,ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.VcCTitleText), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
+                DialogResult result = MessageBox.Show(string.Format(ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxDataChangedText), item.Text) ,ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
 
                 if (result == DialogResult.Yes)
                 {

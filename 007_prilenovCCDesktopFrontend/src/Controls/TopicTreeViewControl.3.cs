@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using prileno.vCCAPI;
-using prileno.vCCModuleFactory.Modules;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib;
 using prileno.vCCCommonLib.Helper;
@@ -19,13 +18,8 @@ using prileno.vCCCommonLib.ExceptionHandler;
 using prileno.vCCAPI.User;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.Helper;
-using prileno.vCCAPI.DataAccess;
-using prileno.vCCAPI.CommonControls;
-using prileno.vCCAPI.Enumerations.TreeView;
-using prileno.vCCAPI.Enumerations.Common;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.vCCDesktopFrontend.Controls;
-using prileno.vCCCommonLib.Enumerations;
 
 namespace prileno.vCCDesktopFrontend.Controls
 {
@@ -627,7 +621,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 									// The last argument is "@@@@", the object type number, "|" and
 									// the text, e.g. type 5 and text "Foo" give "@@@@5|Foo".
 									ChangeLogAccessor.ChangeLog.InsertChangeLog(treeNodeItem.Text,
-										m_Topic.TopicType, ModuleTypes.vShop,
+										m_Topic.TopicType, ModuleTypes.vCC,
 										ChangeLogActions.Delete, "ChangeLogActions.TreeView.Delete",
 										string.Concat("@@@@", (int)treeNodeItem.ObjectType, "|", treeNodeItem.Text));
 								}

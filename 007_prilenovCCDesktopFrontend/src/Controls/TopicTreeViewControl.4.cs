@@ -9,21 +9,15 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
 using prileno.vCCAPI.NewDialog;
-using prileno.vCCAPI.Subscription;
 using prileno.vCCCommonLib.Security;
 
 using prileno.vCCDesktopFrontend.Forms;
-using prileno.vCCDesktopFrontend.Forms.AdminDetails;
 
 
 using prileno.vCCCommonLib.Database;
-using prileno.vCCCommonLib.TreeView;
 using prileno.vCCCommonLib.Helper;
-using prileno.vCCCommonLib.Helper.Language;
-using prileno.vCCCommonLib.Print;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Configuration;
-using prileno.vCCCommonLib.UserManagement;
 
 using prileno.vCCCommonLib.ModuleAccess;
 
@@ -31,9 +25,7 @@ using prileno.vCCCommonLib.ModuleAccess;
 using prileno.vCCCommonLib.ExceptionHandler;
 
 using prileno.vCCCommonLib.Dialogs;
-using prileno.vCCCommonLib.TabPages.TabPageCommonDetails.NewDialog;
 using prileno.vCCAPI;
-using prileno.vCCAPI.DatabaseEvents;
 
 namespace prileno.vCCDesktopFrontend.Controls
 {
@@ -58,7 +50,7 @@ namespace prileno.vCCDesktopFrontend.Controls
               {
                   NodeObjectType nodeObjectType = m_NodeObjectTypes.GetItem(node.ObjectType);
 
-                  if (node.TabPageSecurityType == prileno.vCCAPI.TabPage.TabPageSecurityTypes.ReadWrite)
+                  if (node.TabPageSecurityType == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL)
                   {
                       try
                       {
@@ -107,17 +99,17 @@ namespace prileno.vCCDesktopFrontend.Controls
                           {
                               if (node.ChildTreeNodeItems != null && node.ChildTreeNodeItems.Count > 0)
                               {
-                                  result = MessageBox.Show(this, GetResources.Res("TreeView.MessageBox.ItemDeleteWithChilds.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.StandardQuestion), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                                  result = MessageBox.Show(this, GetResources.Res("TreeView.MessageBox.ItemDeleteWithChilds.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Question), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                               }
                               else
                               {
-                                  result = MessageBox.Show(this, GetResources.Res("TreeView.MessageBox.ItemDelete.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.StandardQuestion), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                                  result = MessageBox.Show(this, GetResources.Res("TreeView.MessageBox.ItemDelete.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Question), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                               }
                           }
                           else
                           {
 
-                              result = MessageBox.Show(this, GetResources.Res("TreeView.MessageBox.MultiItemDelete.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.StandardQuestion), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                              result = MessageBox.Show(this, GetResources.Res("TreeView.MessageBox.MultiItemDelete.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Question), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
 
                               if (result == DialogResult.Yes)
                               {
@@ -317,9 +309,9 @@ namespace prileno.vCCDesktopFrontend.Controls
           int max = ModuleAccessor.License.GetMaxAmountForObjectType((int)objectType);
           // Servers and Clients use their own license fields instead of the generic per-type
           // amount.
-          if (objectType == ObjectTypes.Servers)
+          if (objectType == ObjectTypes.vBM_DataItemsServer)
               max = ModuleAccessor.License.MaxServers;
-          if (objectType == ObjectTypes.Clients)
+          if (objectType == ObjectTypes.vCM_DataItemsClient)
               max = ModuleAccessor.License.MaxClients;
 
           int maxObjects = ModuleAccessor.License.MaxObjects;
@@ -333,7 +325,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 
               NodeObjectType n = m_NodeObjectTypes.GetItem(objectType);
 
-              if (objectType == ObjectTypes.Servers)
+              if (objectType == ObjectTypes.vBM_DataItemsServer)
               {
                   current = ModuleAccessor.GetManagedServerAmount();
                   currentObj = DataItemsDb.GetObjectAmount();
@@ -357,7 +349,7 @@ namespace prileno.vCCDesktopFrontend.Controls
               if ((max != int.MaxValue && current >= max) ||
                   (maxObjects != int.MaxValue && currentObj >= maxObjects))
               {
-                  MessageBox.Show(GetResources.ResError("MessageBox.MaxObjectAmount.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.StandardQuestion), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                  MessageBox.Show(GetResources.ResError("MessageBox.MaxObjectAmount.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Question), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                   return false;
               }
           }
@@ -382,8 +374,8 @@ namespace prileno.vCCDesktopFrontend.Controls
           // Servers and Clients skip the license check in this method.
           switch (objectType)
           {
-              case ObjectTypes.Servers:
-              case ObjectTypes.Clients:
+              case ObjectTypes.vBM_DataItemsServer:
+              case ObjectTypes.vCM_DataItemsClient:
                   break;
               default:
                   if (!CheckNewTreeNodeForValidLicense(objectType))

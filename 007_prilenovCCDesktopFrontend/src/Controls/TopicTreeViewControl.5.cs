@@ -344,12 +344,12 @@ namespace prileno.vCCDesktopFrontend.Controls
 					// ExternalIdentifier.
 					if (!m_NodeObjectTypes.GetItem(newTreeNodeItem.ObjectType).DynamicDataItems)
 					{
-						prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(newTreeNodeItem.Id, m_Topic.TopicType, vCCAPI.Modules.ModuleTypes.Undefined, vCCAPI.Helper.ChangeLogActions.New, "ChangeLogActions.TreeView.New", "@@@@" + ((int)newTreeNodeItem.ObjectType).ToString() +
+						prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(newTreeNodeItem.Id, m_Topic.TopicType, vCCAPI.Modules.ModuleTypes.vCC, vCCAPI.Helper.ChangeLogActions.New, "ChangeLogActions.TreeView.New", "@@@@" + ((int)newTreeNodeItem.ObjectType).ToString() +
 							"|" + newTreeNodeItem.Text);
 					}
 					else
 					{
-						prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(newTreeNodeItem.Id, newTreeNodeItem.Text, (int)newTreeNodeItem.ObjectType, newTreeNodeItem.ExternalIdentifier, m_Topic.TopicType, vCCAPI.Modules.ModuleTypes.Undefined, vCCAPI.Helper.ChangeLogActions.New,
+						prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(newTreeNodeItem.Id, newTreeNodeItem.Text, (int)newTreeNodeItem.ObjectType, newTreeNodeItem.ExternalIdentifier, m_Topic.TopicType, vCCAPI.Modules.ModuleTypes.vCC, vCCAPI.Helper.ChangeLogActions.New,
 							"ChangeLogActions.TreeView.New", "@@@@" + ((int)newTreeNodeItem.ObjectType).ToString() +
 							"|" + newTreeNodeItem.Text);
 					}
@@ -358,12 +358,12 @@ namespace prileno.vCCDesktopFrontend.Controls
 				{
 					if (!m_NodeObjectTypes.GetItem(newTreeNodeItem.ObjectType).DynamicDataItems)
 					{
-						prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(newTreeNodeItem.Id, m_Topic.TopicType, vCCAPI.Modules.ModuleTypes.Undefined, vCCAPI.Helper.ChangeLogActions.New,
+						prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(newTreeNodeItem.Id, m_Topic.TopicType, vCCAPI.Modules.ModuleTypes.vCC, vCCAPI.Helper.ChangeLogActions.New,
 							"ChangeLogActions.TreeView.NewWithExtension", "@@@@" + ((int)newTreeNodeItem.ObjectType).ToString() + "|" + newTreeNodeItem.Text + "|" + childData.ChangeLogExtension);
 					}
 					else
 					{
-						prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(newTreeNodeItem.Id, newTreeNodeItem.Text, (int)newTreeNodeItem.ObjectType, newTreeNodeItem.ExternalIdentifier, m_Topic.TopicType, vCCAPI.Modules.ModuleTypes.Undefined, vCCAPI.Helper.ChangeLogActions.New,
+						prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(newTreeNodeItem.Id, newTreeNodeItem.Text, (int)newTreeNodeItem.ObjectType, newTreeNodeItem.ExternalIdentifier, m_Topic.TopicType, vCCAPI.Modules.ModuleTypes.vCC, vCCAPI.Helper.ChangeLogActions.New,
 							"ChangeLogActions.TreeView.NewWithExtension", "@@@@" + ((int)newTreeNodeItem.ObjectType).ToString() + "|" + newTreeNodeItem.Text + "|" + childData.ChangeLogExtension);
 					}
 				}
@@ -442,7 +442,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 					// check if DataItem exist
 					if (!DataItemsDb.DataItemExist(item.Id))
 					{
-						MessageBox.Show(this, prileno.vCCCommonLib.Configuration.GetResources.Res("TreeView.ItemNotExist.Warning.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxTitleText),
+						MessageBox.Show(this, prileno.vCCCommonLib.Configuration.GetResources.Res("TreeView.ItemNotExist.Warning.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.ProductName),
 							MessageBoxButtons.OK,
 							MessageBoxIcon.Warning);
 						// The type is reset so the next selection builds a new form. Nodes[0]
@@ -725,7 +725,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 
 				if (changed)
 				{
-					DialogResult res = MessageBox.Show(string.Format(prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxObjectSaveoptionsText), treeNodeItem.Text), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxTitleText),
+					DialogResult res = MessageBox.Show(string.Format(prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxDataChangedText), treeNodeItem.Text), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.ProductName),
 						MessageBoxButtons.YesNoCancel,
 						MessageBoxIcon.Warning);
 					// Yes returns the save result. No discards the changes and falls through to

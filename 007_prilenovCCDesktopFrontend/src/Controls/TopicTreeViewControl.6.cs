@@ -69,7 +69,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             // level disables New, Edit and Save below.
             if (((prileno.vCCCommonLib.User.vCCPrincipal)System.Threading.Thread.CurrentPrincipal).
                     CurrentRole.GetTabPageRestrictionForObjectType(treeNodeItem) ==
-                prileno.vCCAPI.TabPage.TabPageSecurityTypes.ReadWrite)
+                prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL)
             {
                 // The lock item is the item itself when its type is the lock type. Otherwise it is
                 // the ancestor returned by GetParentTreeNodeItemByType.
@@ -377,7 +377,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             // CheckForCopy
             if (parentNodeType.CanCopy &&
                 ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(treeNodeItem) ==
-                prileno.vCCAPI.TabPage.TabPageSecurityTypes.ReadWrite)
+                prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL)
             {
                 m_CurrentMenuData.MenuCopy = true;
             }
@@ -485,7 +485,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             // CheckForCopy
             if (parentNodeType.CanCopy &&
                 ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(treeNodeItem) ==
-                prileno.vCCAPI.TabPage.TabPageSecurityTypes.ReadWrite)
+                prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL)
             {
                 m_CurrentMenuData.MenuCopy = true;
             }

@@ -2,38 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using prileno.vCCAPI.DetailForm;
 using prileno.vCCAPI.Modules;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCAPI.TabPage;
 using prileno.vCCCommonLib.Security;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Database;
-using prileno.vCCAPI.Database;
 using prileno.vCCAPI;
-using prileno.CommonLib.Database;
 using prileno.vCCAPI.Resources;
 using prileno.vCCCommonLib.ExceptionHandler;
 using System.Collections;
 using prileno.vCCCommonLib.Factory.Security;
 using prileno.CommonLib.Helper;
-using prileno.CommonLib.Dialog;
-using prileno.vCCDesktopFrontend.NewDialog;
 using System.Threading;
-using prileno.vCCCommonLib.Remote;
-using prileno.vCCAPI.PlugIn.Overview;
-using prileno.vCCAPI.PlugIn.Excel;
-using CommonLib;
-using prileno.vCCAPI.PlugIn.PropertiesDialog;
 using prileno.vCCCommonLib.Configuration;
 using System.Security.Principal;
-using prileno.vCCAPI.PlugIn.RecoveryDialog;
 using prileno.vCCAPI.Helper;
-using prileno.vCCAPI.Search.Client;
-using prileno.vCCCommonLib.Factory.QueryBuilder;
-using prileno.vCCAPI.Search.ClientAPI;
-using prileno.vCCAPI.Search.Entities;
-using prileno.vCCDesktopFrontend.Controls.Dialogs;
 using DevComponents.DotNetBar;
 
 namespace prileno.vCCDesktopFrontend.Controls
@@ -272,7 +256,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 
                     // One change-log entry is written per updated item, WebPartProperty children
                     // included.
-                    ChangeLogAccessor.ChangeLog.InsertChangeLog(currentNodeItem.Id, m_Topic.TopicType, ModuleTypes.None, ChangeLogActions.ModifyTreeView, "ChangeLogActions.TreeView.ChangeSubType", "@@@@" + ((int)currentNodeItem.ObjectType) + "|" + currentNodeItem.Text);
+                    ChangeLogAccessor.ChangeLog.InsertChangeLog(currentNodeItem.Id, m_Topic.TopicType, ModuleTypes.vCC, ChangeLogActions.Change, "ChangeLogActions.TreeView.ChangeSubType", "@@@@" + ((int)currentNodeItem.ObjectType) + "|" + currentNodeItem.Text);
 
                     tempDetailFormObject = null;
                 }
@@ -698,7 +682,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                     int parentItemOverId = TreeNodeHelper.GetParentTreeNodeItemByType(objecttype.CopyOnlyInsideObjectType, currentItemOver, true).Id;
                     if (parentItemFormId != parentItemOverId)
                     {
-                        MessageBox.Show(this, string.Format(GetResources.Res("TopicTreeViewControl.CopyOnlyInsideParent.Text"), parentItemFrom.Text), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Information), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(this, string.Format(GetResources.Res("TopicTreeViewControl.CopyOnlyInsideParent.Text"), parentItemFrom.Text), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }
                 }
@@ -743,11 +727,11 @@ namespace prileno.vCCDesktopFrontend.Controls
                     // types use the overload that also records text, type and external identifier.
                     if (!objecttype.DynamicDataItems)
                     {
-                        ChangeLogAccessor.ChangeLog.InsertChangeLog(currentItemFrom.Id, m_Topic.TopicType, ModuleTypes.None, ChangeLogActions.CopyTreeView, "ChangeLogActions.TreeView.Copy2", "@@@@" + ((int)currentItemFrom.ObjectType) + "|" + currentItemFrom.Text + "|" + currentParentItemFrom.Text + "|" + currentItemOver.Text);
+                        ChangeLogAccessor.ChangeLog.InsertChangeLog(currentItemFrom.Id, m_Topic.TopicType, ModuleTypes.vCC, ChangeLogActions.Copy, "ChangeLogActions.TreeView.Copy2", "@@@@" + ((int)currentItemFrom.ObjectType) + "|" + currentItemFrom.Text + "|" + currentParentItemFrom.Text + "|" + currentItemOver.Text);
                     }
                     else
                     {
-                        ChangeLogAccessor.ChangeLog.InsertChangeLog(currentItemFrom.Id, currentItemFrom.Text, (int)currentItemFrom.ObjectType, currentItemFrom.ExternalIdentifier, m_Topic.TopicType, ModuleTypes.None, ChangeLogActions.CopyTreeView, "ChangeLogActions.TreeView.Copy2", "@@@@" + ((int)currentItemFrom.ObjectType) + "|" + currentItemFrom.Text + "|" + currentParentItemFrom.Text + "|" + currentItemOver.Text);
+                        ChangeLogAccessor.ChangeLog.InsertChangeLog(currentItemFrom.Id, currentItemFrom.Text, (int)currentItemFrom.ObjectType, currentItemFrom.ExternalIdentifier, m_Topic.TopicType, ModuleTypes.vCC, ChangeLogActions.Copy, "ChangeLogActions.TreeView.Copy2", "@@@@" + ((int)currentItemFrom.ObjectType) + "|" + currentItemFrom.Text + "|" + currentParentItemFrom.Text + "|" + currentItemOver.Text);
                     }
                                      
                 }

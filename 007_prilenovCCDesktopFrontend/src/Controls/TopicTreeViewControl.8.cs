@@ -6,10 +6,6 @@ namespace prileno.vCCDesktopFrontend.Controls
 	using prileno.vCCCommonLib.Factory;
 	using prileno.vCCCommonLib.ModuleAccess;
 	using prileno.vCCCommonLib.Helper;
-	using prileno.vCCDesktopFrontend.BaseDetailForm;
-	using prileno.vCCDesktopFrontend.Factory;
-	using prileno.vCCDesktopFrontend.Principles;
-	using prileno.vCCCommonLib.Filters;
 	using prileno.vCCCommonLib.Database;
 	using C1.Win.C1FlexGrid;
 	using System.Collections.Generic;
@@ -21,13 +17,10 @@ namespace prileno.vCCDesktopFrontend.Controls
 	using System.Xml.Serialization;
 	using prileno.vCCAPI;
 	using prileno.vCCAPI.Helper;
-	using prileno.vCCAPI.Licensing;
 	using prileno.vCCAPI.Modules;
 	using prileno.vCCAPI.NewDialog;
 	using prileno.vCCAPI.Resources;
-	using prileno.vCCAPI.Resources.ToDoDataItem;
 	using prileno.vCCAPI.TabPage;
-	using prileno.vWinCommonLib.Miscellaneous;
 	using System.Drawing.Imaging;
 
 
@@ -173,18 +166,18 @@ namespace prileno.vCCDesktopFrontend.Controls
 					// dropped.
 					if (bExtendedServerDeployment && itemFrom.ObjectType == prileno.vCCAPI.ObjectTypes.ClientWorkstation)
 					{
-						m_MoveNeedRoleLastDialogResult = System.Windows.Forms.MessageBox.Show(GetResources.Res("TopicTreeView.MoveTreeNode.NeedClientRole.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Error), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+						m_MoveNeedRoleLastDialogResult = System.Windows.Forms.MessageBox.Show(GetResources.Res("TopicTreeView.MoveTreeNode.NeedClientRole.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 						return false;
 					}
 					if (bExtendedClientDeployment && itemFrom.ObjectType == prileno.vCCAPI.ObjectTypes.ClientApplication)
 					{
-						m_MoveNeedRoleLastDialogResult = System.Windows.Forms.MessageBox.Show(GetResources.Res("TopicTreeView.MoveTreeNode.NeedServerRole.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Error), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+						m_MoveNeedRoleLastDialogResult = System.Windows.Forms.MessageBox.Show(GetResources.Res("TopicTreeView.MoveTreeNode.NeedServerRole.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 						return false;
 					}
 
 					if (bExtendedFarm)
 					{
-						m_SameTypeDifferentTemplateDialogResult = System.Windows.Forms.MessageBox.Show(GetResources.Res("TopicTreeView.MoveTreeNode.SameTypeDifferentTemplate.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Error), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+						m_SameTypeDifferentTemplateDialogResult = System.Windows.Forms.MessageBox.Show(GetResources.Res("TopicTreeView.MoveTreeNode.SameTypeDifferentTemplate.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 						return false;
 					}
 
@@ -194,7 +187,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 					if (m_MoveDeleteTabsLastDialogResult == System.Windows.Forms.DialogResult.None)
 						m_MoveDeleteTabsLastDialogResult = System.Windows.Forms.MessageBox.Show(this,
 						GetResources.Res("TopicTreeView.MoveTreeNode.DeleteRoles.Text"),
-						ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Error),
+						ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle),
 						System.Windows.Forms.MessageBoxButtons.YesNo,
 						System.Windows.Forms.MessageBoxIcon.Exclamation);
 
@@ -311,7 +304,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 					if (nodeFrom.ParentId == moveToTreeNodeItem.Id) return;
 
 					// Check for cycles
-					List<ITreeNodeItem> parentNodes = TreeNodeHelper.GetParentTreeNodes(ObjectTypes.Unknown,moveToTreeNodeItem,false);
+					List<ITreeNodeItem> parentNodes = TreeNodeHelper.GetParentTreeNodes(ObjectTypes.None,moveToTreeNodeItem,false);
 					foreach (ITreeNodeItem oITreeNodeItem in parentNodes)
 					{
 						if (oITreeNodeItem.Id == nodeFrom.Id) return;
@@ -319,7 +312,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 
 					// Items of this type may move only within their ancestor of the given type.
 					// Source and target must resolve to the same ancestor id.
-					if (nodeObjectType.MoveOnlyInsideObjectType != prileno.vCCAPI.ObjectTypes.Unknown)
+					if (nodeObjectType.MoveOnlyInsideObjectType != prileno.vCCAPI.ObjectTypes.None)
 					{
 						prileno.vCCAPI.ITreeNodeItem parentTreeNodeItemMoveFrom = prileno.vCCCommonLib.Helper.TreeNodeHelper.GetParentTreeNodeItemByType(nodeObjectType.MoveOnlyInsideObjectType, nodeFrom, true);
 						int parentTreeNodeItemMoveFromId = parentTreeNodeItemMoveFrom.Id;
@@ -329,7 +322,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 						if (parentTreeNodeItemMoveFromId != parentTreeNodeItemMoveToId)
 						{
 							System.Windows.Forms.MessageBox.Show(this, string.Format(prileno.vCCCommonLib.Configuration.GetResources.Res("TopicTreeViewControl.MoveOnlyInsideParent.Text"), parentTreeNodeItemMoveFrom.Text),
-								prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Error),
+								prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxErrorTitle),
 								System.Windows.Forms.MessageBoxButtons.OK,
 								System.Windows.Forms.MessageBoxIcon.Exclamation);
 							return;
@@ -337,7 +330,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 					}
 
 					// The last argument is true when more than one item is being moved.
-					if (CheckItemTextRules(nodeFrom, nodeFrom.Text, (prileno.vCCAPI.ITreeNodeItem)moveToTreeNodeItem.TreeNode.Tag, true, false, nodesFrom.Count > 1 ? true : false) != prileno.vCCAPI.NewDialog.ValidateResults.Ok)
+					if (CheckItemTextRules(nodeFrom, nodeFrom.Text, (prileno.vCCAPI.ITreeNodeItem)moveToTreeNodeItem.TreeNode.Tag, true, false, nodesFrom.Count > 1 ? true : false) != prileno.vCCAPI.NewDialog.ValidateResults.OK)
 					{
 						return;
 					}
@@ -394,7 +387,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 							// anything.
 							foreach (TabPageType oTabPageType in detailFormObject.TabPageTypes)
 							{
-								if (oTabPageType.ExtendedType != prileno.vCCAPI.TabPage.TabPageExtendedTypes.Unknown)
+								if (oTabPageType.ExtendedType != prileno.vCCAPI.TabPage.TabPageExtendedTypes.None)
 								{
 									bRedanditmove = true;
 								}
@@ -419,7 +412,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 								// adds. Any difference forces the dialog path.
 								foreach (TabPageType oTabPageType in arrTabPagesToCall)
 								{
-									if (oTabPageType.ExtendedType != prileno.vCCAPI.TabPage.TabPageExtendedTypes.Unknown)
+									if (oTabPageType.ExtendedType != prileno.vCCAPI.TabPage.TabPageExtendedTypes.None)
 									{
 										bool bExisttingTypeOk = false;
 										foreach (TabPageType oTabPageTypeReParent in arrListMasterTabPageTypes)
@@ -437,7 +430,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 
 								foreach (TabPageType oTabPageType in arrListMasterTabPageTypes)
 								{
-									if (oTabPageType.ExtendedType != prileno.vCCAPI.TabPage.TabPageExtendedTypes.Unknown)
+									if (oTabPageType.ExtendedType != prileno.vCCAPI.TabPage.TabPageExtendedTypes.None)
 									{
 										bool bExisttingTypeOk = false;
 										foreach (TabPageType oTabPageTypeReParent in arrTabPagesToCall)
@@ -754,8 +747,8 @@ namespace prileno.vCCDesktopFrontend.Controls
 							// "@@@@5|Web01|Farm A|Farm B".
 							prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(nodeFrom.Id,
 								m_Topic.TopicType,
-								prileno.vCCAPI.Modules.ModuleTypes.Unknown,
-								prileno.vCCAPI.Helper.ChangeLogActions.MoveTreeViewItem,
+								prileno.vCCAPI.Modules.ModuleTypes.vCC,
+								prileno.vCCAPI.Helper.ChangeLogActions.Move,
 								"ChangeLogActions.TreeView.Move2", "@@@@" + ((int)nodeFrom.ObjectType).ToString() + "|" + nodeFrom.Text + "|" + moveFromTreeNodeItem.Text + "|" + moveToTreeNodeItem.Text);
 						}
 						else
@@ -765,8 +758,8 @@ namespace prileno.vCCDesktopFrontend.Controls
 								(int)nodeFrom.ObjectType,
 								nodeFrom.ExternalIdentifier,
 								m_Topic.TopicType,
-								prileno.vCCAPI.Modules.ModuleTypes.Unknown,
-								prileno.vCCAPI.Helper.ChangeLogActions.MoveTreeViewItem,
+								prileno.vCCAPI.Modules.ModuleTypes.vCC,
+								prileno.vCCAPI.Helper.ChangeLogActions.Move,
 								"ChangeLogActions.TreeView.Move2", "@@@@" + ((int)nodeFrom.ObjectType).ToString() + "|" + nodeFrom.Text + "|" + moveFromTreeNodeItem.Text + "|" + moveToTreeNodeItem.Text);
 						}
 					}

@@ -94,7 +94,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                     // The source may only move within its own ancestor of the given type. Both
                     // nodes must resolve to an ancestor with the same Id, otherwise the drop is
                     // refused.
-                    if (NodeSelectedType.MoveOnlyInsideObjectType != ObjectTypes.NotDefined)
+                    if (NodeSelectedType.MoveOnlyInsideObjectType != ObjectTypes.None)
                     {
                         int Parent_ID_1 = prileno.vCCCommonLib.Helper.TreeNodeHelper
                             .GetParentTreeNodeItemByType(NodeSelectedType.MoveOnlyInsideObjectType, 

@@ -9,9 +9,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using prileno.vCCAPI;
-using prileno.vCCAPI.Localization;
-using prileno.vCCAPI.LockingManagement;
-using prileno.vCCAPI.Meters;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.NewDialog;
 using prileno.vCCAPI.Resources;
@@ -20,29 +17,15 @@ using prileno.vCCAPI.User;
 using prileno.vCCCommonLib;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Database;
-using prileno.vCCCommonLib.Eventing;
 using prileno.vCCCommonLib.ExceptionHandler;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Factory.Security;
 using prileno.vCCCommonLib.Helper;
-using prileno.vCCCommonLib.Locking;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.vCCCommonLib.Security;
 using prileno.vCCCommonLib.User;
-using prileno.vCCCommonLib.Extensions;
-using prileno.vCCCommonLib.Eventing.EventArgs;
-using prileno.vCCCommonLib.Enums.BaseRule;
-using prileno.vCCCommonLib.BOs;
-using prileno.vCCCommonLib.SearchMechanism;
-using prileno.vCCCommonLib.EWSIHandling;
-using prileno.vCCCommonLib.MultiLanguageSupport;
 using prileno.vCCCommonLib.Dialogs;
-using prileno.WinCommonLibC.Enum;
-using prileno.WinCommonLibC.Dialogs;
 using prileno.WinCommonLibC.Helper;
-using prileno.vCCDesktopFrontend.Wait;
-using prileno.vCCCommonLib.WebServices.Roles.elems;
-using prileno.vCCCommonLib.WebServices.Roles;
 
 namespace prileno.vCCDesktopFrontend.Controls
 {
@@ -352,7 +335,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             this.toolStripMenuItemImport.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Import);
             // The history icon comes from the workflow module by resource name, not from the
             // standard images.
-            this.toolStripMenuItemHistory.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCCWorkflow, "prileno.vCCResources.Icons.scroll_information.ico");
+            this.toolStripMenuItemHistory.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.scroll_information.ico");
         }
 
         /// <summary>

@@ -6,20 +6,11 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 
-using prileno.vCCAPI.Groups;
-using prileno.vCCAPI.Groups.GroupTree;
-using prileno.vCCAPI.SQLObjects;
 using prileno.vCCAPI.Modules;
-using prileno.vCCAPI.Collections.Reference;
-using prileno.vCCAPI.SQLIdTable;
-using prileno.vCCAPI.Collections.Data;
-using prileno.vCCAPI.Collections.ImageProfile;
 using prileno.vCCAPI;
 using prileno.vCCAPI.Resources;
-using prileno.vCCCommonLib.Connection.Database;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.vCCCommonLib.Configuration;
-using prileno.vCCCommonLib.Userrights;
 using prileno.vCCCommonLib.Helper;
 using prileno.CommonLib.Helper;
 
@@ -50,9 +41,9 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
       #region Set Resource Strings
       //  common
-      buttonBrowseDll.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Browse);
-      buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
-      buttonOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Ok);
+      buttonBrowseDll.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonBrowseWithDots);
+      buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
+      buttonOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
 
       //  specific
       this.labelDllName.Text = vCCCommonLib.Configuration.GetResources.Res("DialogAddCustomModule.Label.DllName.Text");
@@ -126,7 +117,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
         if (downloadFile.DirectoryName != System.IO.Directory.GetCurrentDirectory())
         {
-          MessageBox.Show(this, vCCCommonLib.Configuration.GetResources.ResError("DialogCustomModules.Message.WrongDirectory.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Information), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+          MessageBox.Show(this, vCCCommonLib.Configuration.GetResources.ResError("DialogCustomModules.Message.WrongDirectory.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
           return;
         }
 
@@ -143,7 +134,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             )
           )
           {
-            MessageBox.Show(this, vCCCommonLib.Configuration.GetResources.ResError("DialogCustomModules.Message.NovCCDll.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Information), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(this, vCCCommonLib.Configuration.GetResources.ResError("DialogCustomModules.Message.NovCCDll.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;            
           }
           
@@ -178,7 +169,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
         if (!m_validm_Modules)
         {
-          MessageBox.Show(this, vCCCommonLib.Configuration.GetResources.ResError("DialogCustomModules.Message.NovCCDll.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Information), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+          MessageBox.Show(this, vCCCommonLib.Configuration.GetResources.ResError("DialogCustomModules.Message.NovCCDll.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
           return;
         }
         

@@ -70,7 +70,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 		public DialogAuthorization()
 		{
 			InitializeComponent();
-			Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCCDesktop, "prileno.vCCResources.Icons.users2.ico");
+			Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.users2.ico");
 			splitButtonAdd.SplitMenuStrip = contextMenuStrip1;
 			userFromActiveDirectoryToolStripMenuItem.Text = GetResources.Res("DialogAuthorization.ContextMenu.AddADAccount.Text");
 			localUserAccountToolStripMenuItem.Text = GetResources.Res("DialogAuthorization.ContextMenu.AddLocalAccount.Text");
@@ -207,8 +207,8 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 		private void LocalizeForm()
 		{
 			Text = GetResources.Res("DialogAuthorization.Text");
-			buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
-			buttonOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.OK);
+			buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
+			buttonOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
 			buttonApply.Text = GetResources.Res("Apply.Button.Text");
 
 			tabPagePredefined.Text =GetResources.Res("DialogAuthorization.tabPagePredefined.Text");
@@ -221,8 +221,8 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			labelDescriptionUserDefined.Text =GetResources.Res("DialogAuthorization.labelDescription.Text");
 
 			labelAssignedUserGroups.Text=GetResources.Res("DialogAuthorization.labelAssignedUserGroups.Text");
-			splitButtonAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Add);
-			buttonRemove.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Remove);			
+			splitButtonAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonAdd);
+			buttonRemove.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonRemove);			
 		}
 
 		/// <summary>
@@ -647,8 +647,8 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			{
 				// The role is deleted in the database before the change-log entry is written.
 				SecurityDb.DeleteRole(m_CurrentRole.RoleId);
-				ChangeLogAccessor.ChangeLog.InsertChangeLog(m_CurrentRole.RoleName,TopicTypes.Security,ModuleTypes.vCCDesktop,
-					ChangeLogActions.DialogSecDeleteRole,"ChangeLogActions.DialogSecurity.DeleteRole",m_CurrentRole.RoleName+" (id: "+m_CurrentRole.RoleId +")"); 
+				ChangeLogAccessor.ChangeLog.InsertChangeLog(m_CurrentRole.RoleName,TopicTypes.Security,ModuleTypes.vCC,
+					ChangeLogActions.Delete,"ChangeLogActions.DialogSecurity.DeleteRole",m_CurrentRole.RoleName+" (id: "+m_CurrentRole.RoleId +")"); 
 				// Clearing the flag drops any pending assignment edits for the deleted role. It
 				// also keeps the reselection below from raising the save prompt.
 				buttonApply.Enabled=false;
@@ -882,7 +882,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 						// Items already assigned trigger a warning for each duplicate, unlike the
 						// local-account and user-name paths, which skip duplicates silently.
 						MessageBox.Show(string.Format(GetResources.Res("DialogUsersAndGroups.MessageBox.ItemStillAssigned"),item.DisplayName),
-							ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Application),MessageBoxButtons.OK,MessageBoxIcon.Warning);
+							ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName),MessageBoxButtons.OK,MessageBoxIcon.Warning);
                     }
 				}
 			}
@@ -1006,8 +1006,8 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 				// Logged detail is "role|new|old", with names joined by " ; ". For role R changed
 				// from X to X and Y, the detail is "R|X ; Y|X". An empty side leaves an empty
 				// segment.
-				ChangeLogAccessor.ChangeLog.InsertChangeLog(m_CurrentRole.RoleName,TopicTypes.Security,ModuleTypes.vCCDesktop, 
-					ChangeLogActions.DialogSecChangeAssignment,"ChangeLogActions.DialogAuthorization.ChangeAssignments",
+				ChangeLogAccessor.ChangeLog.InsertChangeLog(m_CurrentRole.RoleName,TopicTypes.Security,ModuleTypes.vCC, 
+					ChangeLogActions.Assign,"ChangeLogActions.DialogAuthorization.ChangeAssignments",
 					m_CurrentRole.RoleName+"|"+newAssignmentsLog+"|"+oldAssignmentsLog);
 				buttonApply.Enabled=false;
 			}
@@ -1032,8 +1032,8 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			// An enabled Apply means the current role has unsaved assignment edits.
 			if (buttonApply.Enabled)
 			{
-				DialogResult result = MessageBox.Show(string.Format(ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ApplyChanges),this.Text),
-					ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Application),MessageBoxButtons.YesNoCancel,MessageBoxIcon.Warning);
+				DialogResult result = MessageBox.Show(string.Format(ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxDataChangedText),this.Text),
+					ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName),MessageBoxButtons.YesNoCancel,MessageBoxIcon.Warning);
 
 				if (result==DialogResult.Yes)
 				{
@@ -1091,7 +1091,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 				if (accountInfo == null)
 				{
 					MessageBox.Show(this,GetResources.Res("DialogAuthorization.WrongFormat.LocalAccountInfo.Text"),
-						ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error),
+						ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle),
 						MessageBoxButtons.OK,
 						MessageBoxIcon.Hand);
 					return;

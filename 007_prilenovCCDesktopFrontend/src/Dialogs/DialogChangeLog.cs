@@ -192,7 +192,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             this.HelpRequested += new System.Windows.Forms.HelpEventHandler(DialogChangeLog_HelpRequested);
 
             // set window icon
-            this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.Default, "prileno.vCCResources.Icons.scroll_information.ico");
+            this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.scroll_information.ico");
 
             // resources
             LoadResources();
@@ -290,7 +290,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			this.dataGridViewX1.Columns["ResourceText"].HeaderText = GetResources.Res("DialogChangeLog.FlexGrid.ResourceId.Caption");
 			this.dataGridViewX1.Columns["Workstation"].HeaderText = GetResources.Res("DialogChangeLog.FlexGrid.Workstation.Caption");
             this.dataGridViewX1.Columns["InsertDate"].HeaderText = GetResources.Res("General.FlexGrid.InsertDate.Caption");
-            this.dataGridViewX1.Columns["Username"].HeaderText = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.UserName);
+            this.dataGridViewX1.Columns["Username"].HeaderText = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.FlexGridUserName);
 
 			modulesList = new List<ListOfValues>();
 			List<IModuleComplete> modules = ModuleAccessor.AllModules;
@@ -341,7 +341,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 				// branches.
 				findInFlexGrid.AddFilterColumnList(1, GetResources.Res("DialogChangeLog.FlexGrid.ActionType.Caption"), "ActionType", actionsList);
 				findInFlexGrid.AddFilterColumnText(2, GetResources.Res("DialogChangeLog.FlexGrid.Workstation.Caption"), "Workstation");
-				findInFlexGrid.AddFilterColumnText(3, prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.UserName), "Username");
+				findInFlexGrid.AddFilterColumnText(3, prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.FlexGridUserName), "Username");
 				findInFlexGrid.AddFilterColumnDate(4, GetResources.Res("General.FlexGrid.InsertDate.Caption"), "InsertDate");
 			}
 			else
@@ -351,7 +351,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 				findInFlexGrid.AddFilterColumnList(3, GetResources.Res("DialogChangeLog.FlexGrid.ThemeId.Caption"), "ThemeType", topicsList);
 				findInFlexGrid.AddFilterColumnList(4, GetResources.Res("DialogChangeLog.FlexGrid.ActionType.Caption"), "ActionType", actionsList);
 				findInFlexGrid.AddFilterColumnText(5, GetResources.Res("DialogChangeLog.FlexGrid.Workstation.Caption"), "Workstation");
-				findInFlexGrid.AddFilterColumnText(6, prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.UserName), "Username");
+				findInFlexGrid.AddFilterColumnText(6, prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.FlexGridUserName), "Username");
 				findInFlexGrid.AddFilterColumnDate(7, GetResources.Res("General.FlexGrid.InsertDate.Caption"), "InsertDate");
 			}
 
@@ -624,7 +624,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
         {
             try
             {
-                DialogResult result = MessageBox.Show(this, GetResources.Res("ChangeLog.MessageBox.LogDelete.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Attention), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                DialogResult result = MessageBox.Show(this, GetResources.Res("ChangeLog.MessageBox.LogDelete.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxWarningTitle), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                 // YesNo allows only Yes or No, so everything except No goes on to delete.
                 if (result == DialogResult.No)
                 {
@@ -649,11 +649,11 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 // as a general clear.
                 if (m_DataItemId > 0)
                 {
-                    ChangeLogAccessor.ChangeLog.InsertChangeLog(m_DataItemId, TopicTypes.Unknown, ModuleTypes.Default, ChangeLogActions.Delete, "ChangeLogActions.ChangeLog.DeleteDataItem", m_DataItemText);
+                    ChangeLogAccessor.ChangeLog.InsertChangeLog(m_DataItemId, TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.Delete, "ChangeLogActions.ChangeLog.DeleteDataItem", m_DataItemText);
                 }
                 else
                 {
-                    ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.Unknown, ModuleTypes.Default, ChangeLogActions.Delete, "ChangeLogActions.ChangeLog.DeleteAll", "");
+                    ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.Delete, "ChangeLogActions.ChangeLog.DeleteAll", "");
                 }
 
                 // Reloads so the list shows what remains, including the entry just written.
@@ -689,7 +689,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 line += GetResources.Res("DialogChangeLog.FlexGrid.ActionType.Caption") + columnSplitChar;
                 line += GetResources.Res("DialogChangeLog.FlexGrid.ResourceId.Caption") + columnSplitChar;
                 line += GetResources.Res("DialogChangeLog.FlexGrid.Workstation.Caption") + columnSplitChar;
-                line += ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.UserName) + columnSplitChar;
+                line += ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.FlexGridUserName) + columnSplitChar;
                 line += GetResources.Res("General.FlexGrid.InsertDate.Caption");
                 lines.Add(line);
 
@@ -740,7 +740,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			string resource_id = GetResources.Res("DialogChangeLog.FlexGrid.ResourceId.Caption");
             string work_station = GetResources.Res("DialogChangeLog.FlexGrid.Workstation.Caption");
             string insertDate = GetResources.Res("General.FlexGrid.InsertDate.Caption");
-            string userName = ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.UserName);
+            string userName = ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.FlexGridUserName);
 
             try
             {

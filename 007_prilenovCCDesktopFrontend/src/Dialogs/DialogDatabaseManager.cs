@@ -497,12 +497,12 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 if (GetXmlConfiguration.RemoteDesktop)
                 {
                     MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.NoConnectionsAvailableRD.Text"), 
-                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 else
                 {
                     MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.NoConnectionsAvailable.Text"), 
-                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.splitButtonAdd_Click(null, null);
                 }
 
@@ -555,10 +555,10 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             this.labelActiveEnvironmentPrefix.Text = GetResources.Res("DialogDatabaseManager.ActiveConnection.Text");
             this.groupBoxExistingEnvironments.Text = GetResources.Res("DialogDatabaseManager.AvailableConnections.Text");
             this.splitButtonAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.OK_AsterixOnNextKey);
-            this.buttonRemove.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Remove);
+            this.buttonRemove.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonRemove);
             this.buttonEdit.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Edit_AsterixOnNextKey);
             this.buttonConnect.Text = GetResources.Res("DialogDatabaseManager.Button.Connect.Text");
-            this.buttonClose.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Close);
+            this.buttonClose.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonClose);
 
             this.Text = GetResources.Res("DialogDatabaseManager.jalraLia.Title.Text"); 
             this.labelActiveConnection.Text = GetXmlConfiguration.ActiveConnectionName;         
@@ -567,9 +567,9 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
             // "&" is stripped from menu texts so that mnemonic markers in the shared strings do
             // not show.
-            this.addToolStripMenuItem.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Add).Replace("&", string.Empty);
-            this.editToolStripMenuItem.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Edit).Replace("&", string.Empty);
-            this.removeToolStripMenuItem.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Remove).Replace("&", string.Empty);
+            this.addToolStripMenuItem.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonAdd).Replace("&", string.Empty);
+            this.editToolStripMenuItem.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonEdit).Replace("&", string.Empty);
+            this.removeToolStripMenuItem.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonRemove).Replace("&", string.Empty);
             this.connectToolStripMenuItem.Text = GetResources.Res("DialogDatabaseManager.Button.Connect.Text").Replace("&", string.Empty);
             this.copyToClibboardToolStripMenuItem.Text = GetResources.Res("DialogDatabaseManager.Menu.CopyToClipboard.Text").Replace("&", string.Empty);
             this.toolStripMenuItemCreateShortcut.Text = GetResources.Res("DialogDatabaseManager.Menu.CreateShortcut.Text").Replace("&", string.Empty);
@@ -1036,7 +1036,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             }
             catch (Exception)
             {
-                MessageBox.Show(null, "Application could not be started.", ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(null, "Application could not be started.", ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
@@ -1259,12 +1259,12 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                         {
                             InstallValidation val = ((IModuleInstall)mc.ModuleData.ModuleOriginal).CheckModuleVersion(modVer);
 
-                            if (val == InstallValidation.NotAvailable)
+                            if (val == InstallValidation.Create)
                             {
                                 updateNeeded = true;
                                 mv.Status = ModuleVersion.ModuleStatus.NotAvailable;
                             }
-                            else if (val == InstallValidation.UpdateAvailable)
+                            else if (val == InstallValidation.UpdateSupported)
                             {
                                 updateNeeded = true;
                                 mv.Status = ModuleVersion.ModuleStatus.UpdateAvailable;
@@ -1331,7 +1331,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 if (updateNeeded)
                 {
                     DialogResult result = MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.AskForUpdate.Text"),
-                            ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                            ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                     if (result == DialogResult.No)
                     {
@@ -1378,14 +1378,14 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 if (String.IsNullOrEmpty(conInfo))
                 {
                     MessageBox.Show(this, GetResources.ResError("DialogDatabaseManager.NoValidDatabase.Text"),
-                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 else
                 {
 
                     DialogResult result = MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.AskForUpdate.Text"),
-                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                     if (result == DialogResult.No)
                     {
@@ -1916,7 +1916,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                                 GetResources.ResError("DialogDatabaseManager.ErrorWritingConfigFile") + Environment.NewLine + Environment.NewLine + ex.Message , false);
 
                             DialogResult result = MessageBox.Show(this, GetResources.ResError("DialogDatabaseManager.ErrorWritingConfigFile"),
-                                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
+                                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
 
                             if (result == DialogResult.Retry)
                             {
@@ -2034,7 +2034,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                             Environment.NewLine + Environment.NewLine + ex.Message, false);
 
                         DialogResult result = MessageBox.Show(this, GetResources.ResError("DialogDatabaseManager.ErrorWritingConfigFile"),
-                            ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
+                            ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
 
                         if (result == DialogResult.Retry)
                         {

@@ -5,12 +5,10 @@ using System.Windows.Forms;
 using prileno.vCCAPI; 
 using prileno.vCCAPI.Configuration; 
 using prileno.vCCAPI.Modules; 
-using prileno.vCCAPI.Modules.ClientModules; 
 using prileno.vCCAPI.Resources; 
 using prileno.vCCCommonLib.Configuration; 
 using prileno.vCCCommonLib.Factory; 
 using prileno.vCCCommonLib.ModuleAccess; 
-using prileno.vCCCommonLib.Update; 
 using prileno.vCCCommonLib;
 using System.IO;
 
@@ -37,14 +35,14 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			this.Text = prileno.vCCCommonLib.Configuration.GetResources.Res("DialogEula.Title.Text");
 
 			//// Translations
-			this.buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
+			this.buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
 
 			// Text
 			if (Thread.CurrentThread.CurrentUICulture.LCID == 1031)
 			{
 				// LCID 1031 is German (Germany). Every other UI culture, including other German
 				// locales, gets the English text.
-				IModuleComplete license = ModuleAccessor.GetModule(ModuleTypes.License);
+				IModuleComplete license = ModuleAccessor.GetModule(ModuleTypes.jalraLia);
 				// The RTF is embedded in the licence module's DLL, so that file must be loadable
 				// by its configured name.
 				Assembly assembly = Assembly.LoadFrom(license.ModuleData.LicenseModule.DllName);
@@ -55,7 +53,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			}
 			else
 			{
-				IModuleComplete license = ModuleAccessor.GetModule(ModuleTypes.License);
+				IModuleComplete license = ModuleAccessor.GetModule(ModuleTypes.jalraLia);
 				Assembly assembly = Assembly.LoadFrom(license.ModuleData.LicenseModule.DllName);
 				Stream myStream = assembly.GetManifestResourceStream("prileno.jalraLiaResources.Eula.License_Agreement_EN.rtf");
 				this.richTextBoxEula.LoadFile(myStream, RichTextBoxStreamType.RichText);

@@ -94,10 +94,10 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             //HelpTopics
             this.HelpRequested += new HelpEventHandler(DialogErrorLog_HelpRequested);
 
-            this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.Global, "prileno.vCCResources.Icons.scroll_error.ico");
+            this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.scroll_error.ico");
             imageListErrorType.Images.Add(prileno.vCCAPI.Resources.ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Error));
             imageListErrorType.Images.Add(prileno.vCCAPI.Resources.ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Warning));
-            imageListErrorType.Images.Add(prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(ModuleTypes.Global, "prileno.vCCResources.Icons.information2.ico"));
+            imageListErrorType.Images.Add(prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.information2.ico"));
 
 
             LoadResources();
@@ -214,7 +214,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             this.dataGridViewX1.Columns["ErrorTypeImage"].HeaderText = GetResources.Res("DialogErrorLog.FlexGrid.ErrorTypeId.Caption");
             this.dataGridViewX1.Columns["ErrorCategory"].HeaderText = GetResources.Res("DialogErrorLog.FlexGrid.ErrorCategory.Caption");
             this.dataGridViewX1.Columns["Title"].HeaderText = GetResources.Res("DialogErrorLog.FlexGrid.Title.Caption");
-            this.dataGridViewX1.Columns["UserName"].HeaderText = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.UserName);
+            this.dataGridViewX1.Columns["UserName"].HeaderText = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.FlexGridUserName);
             this.dataGridViewX1.Columns["Computer"].HeaderText = GetResources.Res("DialogErrorLog.FlexGrid.ServerName.Caption");
             this.dataGridViewX1.Columns["InsertDate"].HeaderText = GetResources.Res("General.FlexGrid.InsertDate.Caption");
             this.dataGridViewX1.Columns["LastUpdateBy"].HeaderText = GetResources.Res("General.FlexGrid.LastUpdateBy.Caption");
@@ -229,7 +229,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             findInFlexGrid.AddFilterColumnList(2, GetResources.Res("DialogErrorLog.FlexGrid.ErrorTypeId.Caption"), "ErrorTypeId", errorTypeList);
             findInFlexGrid.AddFilterColumnText(3, GetResources.Res("DialogErrorLog.FlexGrid.ErrorCategory.Caption"), "ErrorCategory");
             findInFlexGrid.AddFilterColumnText(4, GetResources.Res("DialogErrorLog.FlexGrid.Title.Caption"), "Title");
-            findInFlexGrid.AddFilterColumnText(5, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.UserName), "UserName");
+            findInFlexGrid.AddFilterColumnText(5, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.FlexGridUserName), "UserName");
             findInFlexGrid.AddFilterColumnText(6, GetResources.Res("DialogErrorLog.FlexGrid.ServerName.Caption"), "ServerName");
             findInFlexGrid.AddFilterColumnText(7, GetResources.Res("DialogErrorLog.FlexGrid.MoreDetails.Caption"), "Details");
             findInFlexGrid.AddFilterColumnText(8, GetResources.Res("DialogErrorLog.FlexGrid.StackTrace.Caption"), "ExceptionStack");
@@ -400,7 +400,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 line += GetResources.Res("DialogErrorLog.FlexGrid.ErrorTypeId.Caption") + SEP;
                 line += GetResources.Res("DialogErrorLog.FlexGrid.ErrorCategory.Caption") + SEP;
                 line += GetResources.Res("DialogErrorLog.FlexGrid.Title.Caption") + SEP;
-                line += ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.UserName) + SEP;
+                line += ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.FlexGridUserName) + SEP;
                 line += GetResources.Res("DialogErrorLog.FlexGrid.ServerName.Caption") + SEP;
                 line += "Details" + SEP;
                 lines.Add(line);
@@ -440,7 +440,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             string erType = GetResources.Res("DialogErrorLog.FlexGrid.ErrorTypeId.Caption");
             string erCat = GetResources.Res("DialogErrorLog.FlexGrid.ErrorCategory.Caption");
             string title = GetResources.Res("DialogErrorLog.FlexGrid.Title.Caption");
-            string userName = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.UserName);
+            string userName = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.FlexGridUserName);
             string servName = GetResources.Res("DialogErrorLog.FlexGrid.ServerName.Caption");
             string insrtDate = GetResources.Res("General.FlexGrid.InsertDate.Caption");
 
@@ -486,7 +486,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             {
 
 
-                if (MessageBox.Show(this, Configuration.GetResources.Res("ErrorLog.MessageBox.LogDelete.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageHeader),
+                if (MessageBox.Show(this, Configuration.GetResources.Res("ErrorLog.MessageBox.LogDelete.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName),
                      MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
                 {
                     return;
@@ -501,7 +501,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 {
                     LogsDb.DeleteHistoryLogs(LogsDb.LogTypes.ErrorLog, 0, 0, string.Empty);
                 }
-                ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.Global, ChangeLogActions.Delete, "ChangeLogActions.ErrorLog.DeleteAll", string.Empty);
+                ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.Delete, "ChangeLogActions.ErrorLog.DeleteAll", string.Empty);
 
                 textBoxDetails.Text = "";
                 LoadData();

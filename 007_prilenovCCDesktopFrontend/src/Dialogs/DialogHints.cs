@@ -39,14 +39,14 @@ namespace prileno.vCCDesktopFrontend.Dialogs
       {
          InitializeComponent();
 
-         this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.AppResources,
+         this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCC,
                                              "prileno.vCCResources.Icons.lightbulb_on.ico");
 
-         this.pictureBox1.Image = ModuleAccessor.GetImage48FromModule(ModuleTypes.AppResources,
+         this.pictureBox1.Image = ModuleAccessor.GetImage48FromModule(ModuleTypes.vCC,
                                                            "prileno.vCCResources.Icons.lightbulb_on.ico");
 
          this.Text = GetResources.Res("DialogHints.Title");
-         this.buttonClose.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.STDSTR_BUTTON_CLOSE);
+         this.buttonClose.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonClose);
          this.buttonNext.Text = GetResources.Res("DialogHints.Button.ShowNext");
          this.checkBoxShowAgain.Text = GetResources.Res("DialogHints.CheckBox.ShowAgain");
          this.labelDoYouKnow.Text = GetResources.Res("DialogHints.Label.DoYouKnow");

@@ -9,7 +9,6 @@ using prileno.vCCAPI.Resources;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.CommonLib.License;
-using prileno.vCCCommonLib.License;
 
 #endregion // Using directives
 
@@ -66,7 +65,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
         {
             InitializeComponent();
 
-            this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.Invalid, "prileno.vCCResources.Icons.id_card_information.ico");
+            this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.id_card_information.ico");
             
             m_ContractDetails = ModuleAccessor.License.ContractDetails;
             labelSLConcurrentUsersCount.Text = vSLUsers.ToString();
@@ -109,7 +108,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             labelGeneral.Text = GetResources.Res("DialogLicenseInfoDetails.General.Label");
             labelDetails.Text = GetResources.Res("DialogLicenseInfoDetails.DetailHeader.Label");
             this.Text = GetResources.Res("DialogLicenseInfoDetails.Title.Text");
-            buttonClose.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Close);
+            buttonClose.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonClose);
         }
 
         public void ShowTheDialog()
@@ -120,7 +119,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             if (ModuleAccessor.License.ContractDetails == null)
             {
                 MessageBox.Show(this, GetResources.Res("DialogLicenseInfoDetails.NoContractData.Text"),
-                                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Information),
+                                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Asterisk);
                 this.Close();

@@ -9,26 +9,19 @@ using System.Windows.Forms;
 
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
-using vit.AdvancedDotNET.ElementsCommonLib;
-using vit.Xml;
 using prileno.vCCAPI;
 using prileno.vCCAPI.Helper;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.Resources;
-using prileno.vCCAPI.UndoRedo;
 using prileno.vCCAPI.User;
-using prileno.vCCAPI.Validation;
-using prileno.vCCAPI.Variants;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Factory.Security;
-using prileno.vCCCommonLib.MetricOptimization;
 using prileno.vCCCommonLib.Database;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.vCCCommonLib.User;
 using prileno.CommonLib.Helper;
-using prileno.CommonLib.vCCError;
 
 namespace prileno.vCCDesktopFrontend.Dialogs
 {
@@ -192,12 +185,12 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
 		private void UpdateUICulture()
 		{
-			this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCCDesktopFrontend, "prileno.vCCResources.Icons.document_lock.ico");
+			this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.document_lock.ico");
 			this.Text = GetResources.Res("DialogLockAdministration.Title.Text");
 			this.groupBoxTitle.Text = GetResources.Res("DialogLockAdministration.GroupBox.Text");
 
 			this.buttonRemove.Text = GetResources.Res("DialogLockAdministration.Button.Release.Text");
-			this.buttonClose.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Close);
+			this.buttonClose.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonClose);
 
 			// Keep this order: index 0 must be the user image and index 1 the item image, because
 			// node kinds are told apart by ImageIndex.
@@ -333,7 +326,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 						string objName = ((TreeNodeItem)node.Tag).Text;
                         // The detail field holds the item name, the lock owner and the releasing
                         // user's full name, separated by '|'.
-                        ChangeLogAccessor.ChangeLog.InsertChangeLog(objId, TopicTypes.Unknow, ModuleTypes.vCCDesktopFrontend, ChangeLogActions.UnlockAdministration, "ChangeLogActions.LockAdministration.UnlockDataItem", objName + "|" + user + "|" + vCCUser.GetUserIdentity().FullName);
+                        ChangeLogAccessor.ChangeLog.InsertChangeLog(objId, TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.UnlockAdministration, "ChangeLogActions.LockAdministration.UnlockDataItem", objName + "|" + user + "|" + vCCUser.GetUserIdentity().FullName);
 					}
 					
 					// Reloading shows the database state after the release and disables Remove
@@ -357,7 +350,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 				string user = treeView1.SelectedNode.Parent.Text;
 				string objName = ((TreeNodeItem)treeView1.SelectedNode.Tag).Text;
 				LockDb.UnlockItem(id, (int)((TreeNodeItem)treeView1.SelectedNode.Tag).ObjectType);
-                ChangeLogAccessor.ChangeLog.InsertChangeLog(id, TopicTypes.Unknow, ModuleTypes.vCCDesktopFrontend, ChangeLogActions.UnlockAdministration, "ChangeLogActions.LockAdministration.UnlockDataItem", objName + "|" + user + "|" + vCCUser.GetUserIdentity().FullName);
+                ChangeLogAccessor.ChangeLog.InsertChangeLog(id, TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.UnlockAdministration, "ChangeLogActions.LockAdministration.UnlockDataItem", objName + "|" + user + "|" + vCCUser.GetUserIdentity().FullName);
 				LoadLockedItems();
 			}
 			else 

@@ -147,7 +147,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
 		private void LocalizeForm()
 		{
-			base.Icon = ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.vCCDesktopFrontend, "prileno.vCCResources.Icons.shield_red.ico");
+			base.Icon = ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.vCC, "prileno.vCCResources.Icons.shield_red.ico");
 			base.Text = GetResources.Res("DialogSecurity.Text");
 			tabPageItemSecurity.Text = GetResources.Res("DialogSecurity.tabPageItemSecurity.Text");
 			tabPageModuleSecurity.Text = GetResources.Res("DialogSecurity.tabPageModuleSecurity.Text");
@@ -157,8 +157,8 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			radioButtonReadOnly.Text = GetResources.Res("DialogSecurity.radioButtonReadOnly.Text");
 			labelSelectAllowedItems.Text = GetResources.Res("DialogSecurity.labelSelectAllowedItems.Text");
 			labelEditAdministration.Text = GetResources.Res("DialogSecurity.labelEditAdministration.Text");
-			buttonOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.OK);
-			buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
+			buttonOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
+			buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
 		}
 
 		private void CreatePermissionForItemsTabPage()
@@ -750,7 +750,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			TreeNodeItem objectType = (TreeNodeItem)((object[])CurrentTreeView.SelectedNode.Tag)[0];
 			// Full access maps to Normal and anything else to SuppressEditing. The value is then
 			// pushed to every checked descendant, and unchecked branches are left alone.
-			m_CurrentRole.SetTabPageRestrictionForObjectType(objectType, radioButtonFullAccess.Checked ? prileno.vCCAPI.TabPage.TabPageSecurityTypes.Normal : prileno.vCCAPI.TabPage.TabPageSecurityTypes.SuppressEditing);
+			m_CurrentRole.SetTabPageRestrictionForObjectType(objectType, radioButtonFullAccess.Checked ? prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL : prileno.vCCAPI.TabPage.TabPageSecurityTypes.READONLY);
 			foreach (TreeNode node in CurrentTreeView.SelectedNode.Nodes)
 			{
 				SetChildSecurityRestriction(node, m_CurrentRole.GetTabPageRestrictionForObjectType(objectType));
@@ -915,10 +915,10 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			{
 				switch (m_CurrentRole.GetTabPageRestrictionForObjectType((TreeNodeItem)((object[])node.Tag)[0]))
 				{
-				case prileno.vCCAPI.TabPage.TabPageSecurityTypes.Normal:
+				case prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL:
 					radioButtonFullAccess.Checked = true;
 					break;
-				case prileno.vCCAPI.TabPage.TabPageSecurityTypes.SuppressEditing:
+				case prileno.vCCAPI.TabPage.TabPageSecurityTypes.READONLY:
 					radioButtonReadOnly.Checked = true;
 					break;
 				// A restriction other than Normal or SuppressEditing is shown as read-only.
@@ -993,7 +993,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			{
 				// A new role takes the id returned by the insert.
 				m_CurrentRole.RoleId = prileno.vCCCommonLib.Database.SecurityDb.InsertNewSecurityRole(m_CurrentRole);
-				ChangeLogAccessor.ChangeLog.InsertChangeLog(m_CurrentRole.RoleName, TopicTypes.None, prileno.vCCAPI.Modules.ModuleTypes.vCCDesktopFrontend, ChangeLogActions.New, "ChangeLogActions.DialogSecurity.NewRole", m_CurrentRole.ToString());
+				ChangeLogAccessor.ChangeLog.InsertChangeLog(m_CurrentRole.RoleName, TopicTypes.None, prileno.vCCAPI.Modules.ModuleTypes.vCC, ChangeLogActions.New, "ChangeLogActions.DialogSecurity.NewRole", m_CurrentRole.ToString());
 			}
 			else
 			{
@@ -1003,7 +1003,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 				if (!singleRole.Equals(m_CurrentRole))
 				{
 					prileno.vCCCommonLib.Database.SecurityDb.UpdateSecurityRole(m_CurrentRole);
-					ChangeLogAccessor.ChangeLog.InsertChangeLog(m_CurrentRole.RoleName, TopicTypes.None, prileno.vCCAPI.Modules.ModuleTypes.vCCDesktopFrontend, ChangeLogActions.Modified, "ChangeLogActions.DialogSecurity.UpdateRole", m_CurrentRole.RoleName + "|" + m_CurrentRole.ToString() + "|" + singleRole.ToString());
+					ChangeLogAccessor.ChangeLog.InsertChangeLog(m_CurrentRole.RoleName, TopicTypes.None, prileno.vCCAPI.Modules.ModuleTypes.vCC, ChangeLogActions.Change, "ChangeLogActions.DialogSecurity.UpdateRole", m_CurrentRole.RoleName + "|" + m_CurrentRole.ToString() + "|" + singleRole.ToString());
 				}
 			}
 		}
@@ -1030,7 +1030,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			// keeps the dialog open.
 			if ((m_CurrentRole.IsNewRole && textBoxRoleName.Text.Length > 0) || (!m_CurrentRole.IsNewRole && !securityRole.Equals(m_CurrentRole)))
 			{
-				switch (MessageBox.Show(string.Format(ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.SaveChangesWarning), Text), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Information), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation))
+				switch (MessageBox.Show(string.Format(ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxDataChangedText), Text), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation))
 				{
 				case DialogResult.Yes:
 					base.DialogResult = DialogResult.OK;

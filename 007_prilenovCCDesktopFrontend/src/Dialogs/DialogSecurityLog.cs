@@ -502,7 +502,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
             dataGridViewX1.ShowCellToolTips = false;
 
-            this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCore, "prileno.vCCResources.Icons.document_certificate.ico");
+            this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.document_certificate.ico");
             // LoadResources must run before FillFilterComboBox, because it builds actionList and
             // successfulList, which the filter lists reuse.
             this.LoadResources();
@@ -532,10 +532,10 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             this.buttonItemHelpHelp.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Help);
             this.buttonItemHelpHelp2.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Help);
 
-            this.buttonItemFilter.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Search);
-            this.buttonItemFilter2.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Search);
+            this.buttonItemFilter.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
+            this.buttonItemFilter2.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
 
-            this.buttonItemConnectedUsers.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCore, "prileno.vCCResources.Icons.user_monitor.ico");
+            this.buttonItemConnectedUsers.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.user_monitor.ico");
 
             //Enable/Disable items...
             buttonItemDeleteAll.Enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.Delete.ToString());
@@ -600,7 +600,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
             //Grid headers
             this.dataGridViewX1.Columns["Id"].HeaderText = GetResources.Res("DialogLog.FlexGrid.Id.Caption");
-            this.dataGridViewX1.Columns["Username"].HeaderText = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.User);
+            this.dataGridViewX1.Columns["Username"].HeaderText = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.FlexGridUserName);
             this.dataGridViewX1.Columns["ActionType"].HeaderText = GetResources.Res("DialogSecurityLog.FlexGrid.ActionType.Caption");
             this.dataGridViewX1.Columns["Successfull"].HeaderText = GetResources.Res("DialogSecurityLog.FlexGrid.Successfull.Caption");
             this.dataGridViewX1.Columns["InsertDate"].HeaderText = GetResources.Res("General.FlexGrid.InsertDate.Caption");
@@ -640,7 +640,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             // column name. For example, the computer filter uses Computer while the grid binds
             // Computername.
             this.findInFlexGrid.AddFilterColumnText(1, GetResources.Res("DialogLog.FlexGrid.Id.Caption"), "Id");
-            this.findInFlexGrid.AddFilterColumnText(2, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.User), "Username");
+            this.findInFlexGrid.AddFilterColumnText(2, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.FlexGridUserName), "Username");
             this.findInFlexGrid.AddFilterColumnText(3, GetResources.Res("General.FlexGrid.Computer.Caption"), "Computer");
             this.findInFlexGrid.AddFilterColumnList(4, GetResources.Res("DialogSecurityLog.FlexGrid.ActionType.Caption"), "ActionType", this.actionList);
             this.findInFlexGrid.AddFilterColumnList(5, GetResources.Res("DialogSecurityLog.FlexGrid.Successfull.Caption"), "Successfull", this.successfulList);
@@ -810,7 +810,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 System.Windows.Forms.DialogResult result;
 
                 result = System.Windows.Forms.MessageBox.Show(this, GetResources.Res("SecurityLog.MessageBox.LogDelete.Text"),
-                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Warning),
+                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxWarningTitle),
                     System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning);
 
                 // The box offers only Yes and No, so any answer other than No goes on to delete.
@@ -831,8 +831,8 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
                 // The change-log entry is written only after the delete call returns without
                 // throwing. A failure skips it and goes to the error handler.
-                ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.SecurityLog, ModuleTypes.vCore,
-                    ChangeLogActions.DeleteAll, "ChangeLogActions.SecurityLog.DeleteAll", "");
+                ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.SecurityLog, ModuleTypes.vCC,
+                    ChangeLogActions.Delete, "ChangeLogActions.SecurityLog.DeleteAll", "");
 
                 // The grid is reloaded so deleted rows disappear and the button states follow the
                 // new contents.
@@ -868,7 +868,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             List<prileno.vCCAPI.TabPage.TabPagePrintLine> lineList = new List<prileno.vCCAPI.TabPage.TabPagePrintLine>();
 
             //Business grid captions
-            string caption1 = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.User);
+            string caption1 = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.FlexGridUserName);
             string caption2 = GetResources.Res("DialogSecurityLog.FlexGrid.ActionType.Caption");
             string caption3 = GetResources.Res("DialogSecurityLog.FlexGrid.Successfull.Caption");
             string captionInsert = GetResources.Res("General.FlexGrid.InsertDate.Caption");

@@ -12,7 +12,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
         public DialogUserAccounts()
         {
             InitializeComponent();
-            buttonClose.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.TextCancel);
+            buttonClose.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
             this.Text = GetResources.Res("DialogUserAccounts.Title");
             this.labelXInfo.Text = GetResources.Res("DialogUserAccounts.Info.Text");
             this.buttonResetPassword.Text = GetResources.Res("DialogUserAccounts.Button.ResetPassword");
@@ -66,7 +66,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             // MultiSelect is off, so that item is the only one.
             if (System.Windows.Forms.MessageBox.Show(
                 string.Format(GetResources.Res("DialogUserAccounts.MsgBox.ResetPwd"), this.listViewExUsers.SelectedItems[0].SubItems[0].Text),
-                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.CaptionWarning),
+                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxWarningTitle),
                 MessageBoxButtons.YesNo,
                 MessageBoxIcon.Warning) ==
                 System.Windows.Forms.DialogResult.Yes)

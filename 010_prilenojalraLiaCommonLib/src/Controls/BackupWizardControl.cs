@@ -224,7 +224,7 @@ namespace prileno.jalraLiaCommonLib.Controls
         /// </summary>
         private void SelectStandardFile_Load(object sender, EventArgs e)
         {
-            buttonBrowse.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Action_Browse);
+            buttonBrowse.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonBrowseWithDots);
             checkBoxOverwrite.Text = GetResources.Res("DialogImportExport.CheckBox.Overwrite.Text");
             checkBoxMakePublic.Text = jalraLiaCommonLib.Properties.Resources.DialogBackupRestore_CheckBox_MakePublic_Text;
 

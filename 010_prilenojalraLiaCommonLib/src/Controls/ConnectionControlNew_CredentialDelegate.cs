@@ -1,4 +1,3 @@
-using prileno.jalraLiaCommonLib.Displays;
 using prileno.jalraLiaCommonLib.Params;
 
 namespace prileno.jalraLiaCommonLib.Controls

@@ -35,13 +35,13 @@ namespace prileno.jalraLiaCommonLib.Controls
             InitializeComponent();
             LoadResources();
             
-            NodeObjectTypeCollection externalAppObjectTypes = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.TOPIC_EXTERNALAPP);
-            int imageIndex = externalAppObjectTypes.GetItem(ObjectTypes.OBJECTTYPE_EXTAPP).ImageIndex;
+            NodeObjectTypeCollection externalAppObjectTypes = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
+            int imageIndex = externalAppObjectTypes.GetItem(ObjectTypes.jalraLia_ExternalApplications).ImageIndex;
             // The None node goes first and has no ITreeNodeItem tag, so the double-click handler
             // recognizes it by its text.
             treeView1.Nodes.Add(new TreeNode(Resources.ComboBox_None_Text, imageIndex, imageIndex));
 
-            TreeNode appRootNode = treeNodeHelper.GetTreeNodeCopyFromInternalTree(0,ObjectTypes.OBJECTTYPE_EXTAPP_FOLDER);
+            TreeNode appRootNode = treeNodeHelper.GetTreeNodeCopyFromInternalTree(0,ObjectTypes.jalraLia_ExternalApplications_Root);
             if (appRootNode != null)
             {
                 appTreeNodes = appRootNode.Nodes;
@@ -93,7 +93,7 @@ namespace prileno.jalraLiaCommonLib.Controls
                 ITreeNodeItem item = (ITreeNodeItem)treeView1.SelectedNode.Tag;
                 // Only application entries are accepted; other nodes leave the drop-down open and
                 // the selection unchanged.
-                if (item.ObjectType == ObjectTypes.OBJECTTYPE_EXTAPP_ENTRY)
+                if (item.ObjectType == ObjectTypes.jalraLia_ExternalApplications)
                 {
                     winTextBox1.TextBoxArea.Text = item.Text;
                     winTextBox1.DroppedDown = false;
@@ -120,7 +120,7 @@ namespace prileno.jalraLiaCommonLib.Controls
             // Without a store provider the group box keeps its designer caption.
             if (StoreManager.StoreProvider != null)
             {
-                groupBoxSettings.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.S_PROPERTIES);
+                groupBoxSettings.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MenuProperties);
             }
             this.labelPort.Text = Resources.ConnectionExtAppProperties_LabelPort_Text;
             this.labelExternalApp.Text = Resources.ConnectionExtAppProperties_LabelExtApp_Text;

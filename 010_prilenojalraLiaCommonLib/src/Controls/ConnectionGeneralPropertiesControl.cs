@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;
-using prileno.jalraLiaCommonLib.Cache;
 using prileno.jalraLiaCommonLib.Helper;
 using prileno.jalraLiaCommonLib.Properties;
 using prileno.WinCommonLibC.ImageComboBox;
@@ -87,9 +86,9 @@ namespace prileno.jalraLiaCommonLib.Controls
 
         private void FillAppLists()
         {
-            NodeObjectTypeCollection appAllCon = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.URL);
+            NodeObjectTypeCollection appAllCon = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
 
-            int appImgInd = appAllCon.GetItem(ObjectTypes.ExtAppTopic).ImageIndex;
+            int appImgInd = appAllCon.GetItem(ObjectTypes.jalraLia_ExternalApplications_Root).ImageIndex;
 
             treeView1.Nodes.Clear();
             // The "None" node has no ITreeNodeItem tag. The double-click handlers recognise it by
@@ -98,7 +97,7 @@ namespace prileno.jalraLiaCommonLib.Controls
          
             // Each tree gets its own copy, because a node already shown in one TreeView cannot be
             // added to another.
-            TreeNode node = m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.ExtAppTopic);
+            TreeNode node = m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_ExternalApplications_Root);
 
             if (node != null)
             {
@@ -122,7 +121,7 @@ namespace prileno.jalraLiaCommonLib.Controls
             treeView2.Nodes.Add(new TreeNode(Resources.ComboBox_None_Text, appImgInd, appImgInd));
 
             // A second copy for treeView2, for the same reason as treeView1.
-            TreeNode postNode = m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.ExtAppTopic);
+            TreeNode postNode = m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_ExternalApplications_Root);
 
             if (postNode != null)
             {
@@ -164,7 +163,7 @@ namespace prileno.jalraLiaCommonLib.Controls
             if (treeView1.SelectedNode.Tag is prileno.vCCAPI.ITreeNodeItem)
             {
                 prileno.vCCAPI.ITreeNodeItem item = (prileno.vCCAPI.ITreeNodeItem)treeView1.SelectedNode.Tag;
-                if (item.ObjectType == prileno.vCCAPI.ObjectTypes.ExtApp)
+                if (item.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
                 {
                     winTextBox1.TextBoxArea.Text = item.Text;
                     winTextBox1.DroppedDown = false;
@@ -220,7 +219,7 @@ namespace prileno.jalraLiaCommonLib.Controls
             if (treeView2.SelectedNode.Tag is prileno.vCCAPI.ITreeNodeItem)
             {
                 prileno.vCCAPI.ITreeNodeItem item = (prileno.vCCAPI.ITreeNodeItem)treeView2.SelectedNode.Tag;
-                if (item.ObjectType == prileno.vCCAPI.ObjectTypes.ExtApp)
+                if (item.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
                 {
                     winTextBox2.TextBoxArea.Text = item.Text;
                     winTextBox2.DroppedDown = false;
@@ -287,7 +286,7 @@ namespace prileno.jalraLiaCommonLib.Controls
             ImageList imageList = new ImageList();
             imageList.ColorDepth = ColorDepth.Depth32Bit;
             imageList.ImageSize = new Size(16, 16);
-            imageList.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.RemoteDesktopSupport, "prileno.jalraLiaResources.Icons.server.ico"));
+            imageList.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server.ico"));
 
             // Image 0 is the server icon added above. It serves the "Default" entry.
             ImageComboBoxItem record = new ImageComboBoxItem(0, "Default", 0);

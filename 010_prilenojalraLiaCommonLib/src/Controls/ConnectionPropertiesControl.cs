@@ -64,9 +64,9 @@ namespace prileno.jalraLiaCommonLib.Controls
         {
             // Several pages take this helper in their constructors, so it must be created before
             // CreateConfigPages.
-            m_TreeNodeHelper = new TreeNodeHelper(TopicTypes.jalraLiaConnections);
+            m_TreeNodeHelper = new TreeNodeHelper(TopicTypes.RemoteDesktop);
             m_TreeNodeHelper.InitializeTreeForCopy(
-                new System.Collections.Generic.List<ObjectTypes>() { ObjectTypes.jalraLiaConnection, ObjectTypes.jalraLiaConnectionStatic }
+                new System.Collections.Generic.List<ObjectTypes>() { ObjectTypes.jalraLia_Connections_Root, ObjectTypes.jalraLiaConnectionStatic }
             );
 
             // The tree nodes exist only after InitializeComponent, so LoadResources must follow
@@ -132,14 +132,14 @@ namespace prileno.jalraLiaCommonLib.Controls
             nodeRootExtApp.Text = Properties.Resources.ConnectionProperties_TabPageExtApp_Text;
             nodeExtAppConnection.Text = Properties.Resources.ConnectionProperties_TabPageConnection_Text;
 
-            nodeRootGeneral.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaCommonLib, "prileno.jalraLiaResources.Icons.server.ico");
-            nodeRootCreds.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaCommonLib, "prileno.jalraLiaResources.Icons.id_card2.ico");
-            nodeRootRdp.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaCommonLib, "prileno.jalraLiaResources.Icons.rdp.ico");
-            nodeRootIca.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaCommonLib, "prileno.jalraLiaResources.Icons.ica.ico");
-            nodeRootVnc.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaCommonLib, "prileno.jalraLiaResources.Icons.vnc.ico");
-            nodeRootSsh.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaCommonLib, "prileno.jalraLiaResources.Icons.ssh.ico");
-            nodeRootTelnet.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaCommonLib, "prileno.jalraLiaResources.Icons.telnet.ico");
-            nodeRootExtApp.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaCommonLib, "prileno.jalraLiaResources.Icons.application.ico");
+            nodeRootGeneral.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server.ico");
+            nodeRootCreds.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.id_card2.ico");
+            nodeRootRdp.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.rdp.ico");
+            nodeRootIca.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.ica.ico");
+            nodeRootVnc.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.vnc.ico");
+            nodeRootSsh.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.ssh.ico");
+            nodeRootTelnet.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.telnet.ico");
+            nodeRootExtApp.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.application.ico");
         }
 
         /// <summary>

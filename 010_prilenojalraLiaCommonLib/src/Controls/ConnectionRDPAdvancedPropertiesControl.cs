@@ -384,9 +384,9 @@ namespace prileno.jalraLiaCommonLib.Controls
 		private void FillCredLists()
 		{
 			NodeObjectTypeCollection coll = 
-			ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.Credential);
+			ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
 
-			int imgIdx = coll.GetItem(ObjectTypes.Credential).ImageIndex;
+			int imgIdx = coll.GetItem(ObjectTypes.jalraLia_Credentials_Root).ImageIndex;
 
 			treeView1.Nodes.Clear();
 
@@ -394,7 +394,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 			treeView1.Nodes.Add(new TreeNode( jalraLiaCommonLib.Properties.Resources.ComboBox_None_Text, imgIdx, imgIdx));
 			treeView1.Nodes.Add(new TreeNode( jalraLiaCommonLib.Properties.Resources.Connection_TSGateway_ShareCreds_Text, imgIdx, imgIdx));
 		
-			TreeNode parentNode = m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.Credential);
+			TreeNode parentNode = m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Credentials_Root);
 			if (parentNode != null)
 			{
 				// Kept so SelectItemInTreeView can look up ids among the same nodes that were

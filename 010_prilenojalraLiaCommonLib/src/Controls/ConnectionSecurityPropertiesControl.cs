@@ -66,8 +66,8 @@ namespace prileno.jalraLiaCommonLib.Controls
 
     private void FillCredLists()
     {
-      NodeObjectTypeCollection nodeObjTypeCol = ModuleAccessor.GetNodeObjectTypeCollection( TopicTypes.Device );
-      int imageIndex = nodeObjTypeCol.GetItem( ObjectTypes.CredentialObject ).ImageIndex;
+      NodeObjectTypeCollection nodeObjTypeCol = ModuleAccessor.GetNodeObjectTypeCollection( TopicTypes.RemoteDesktop );
+      int imageIndex = nodeObjTypeCol.GetItem( ObjectTypes.jalraLia_Credentials_Root ).ImageIndex;
 
       // default credentials
 
@@ -76,7 +76,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 
       // The tree is fetched again at 439 rather than shared, because private logins are stripped
       // from this collection for the shared default list.
-      TreeNode virtualTopicNode = m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree( 0, ObjectTypes.CredentialObject );
+      TreeNode virtualTopicNode = m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree( 0, ObjectTypes.jalraLia_Credentials_Root );
       
 
       if( virtualTopicNode != null )
@@ -106,7 +106,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 
       treeView2.Nodes.Clear();
       treeView2.Nodes.Add( new TreeNode( Resources.ComboBox_None_Text, imageIndex, imageIndex ) );
-      virtualTopicNode = m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree( 0, ObjectTypes.CredentialObject );
+      virtualTopicNode = m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree( 0, ObjectTypes.jalraLia_Credentials_Root );
 
       if( virtualTopicNode != null )
       {
@@ -140,7 +140,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 
       foreach( TreeNode node in nodes )
       {
-        if( node.Tag is ITreeNodeItem && ((ITreeNodeItem)node.Tag).ObjectType == ObjectTypes.UserSpecificCredentialObject )
+        if( node.Tag is ITreeNodeItem && ((ITreeNodeItem)node.Tag).ObjectType == ObjectTypes.jalraLia_CredentialsPrivate )
         {
           remove.Add( node );
         }
@@ -180,7 +180,7 @@ namespace prileno.jalraLiaCommonLib.Controls
       {
         ITreeNodeItem item = (ITreeNodeItem)treeView1.SelectedNode.Tag;
 
-        if ( item.ObjectType == ObjectTypes.Credential )
+        if ( item.ObjectType == ObjectTypes.jalraLia_Credentials_Root )
         {
           winTextBox1.TextBoxArea.Text = item.Text;
           winTextBox1.DroppedDown = false;
@@ -240,12 +240,12 @@ namespace prileno.jalraLiaCommonLib.Controls
 
         // Personal selection accepts both shared and private logins, and records which kind was
         // picked so the Edit rights can be checked.
-        if ( item.ObjectType == ObjectTypes.Credential || item.ObjectType == ObjectTypes.UserSpecificCredentialObject )
+        if ( item.ObjectType == ObjectTypes.jalraLia_Credentials_Root || item.ObjectType == ObjectTypes.jalraLia_CredentialsPrivate )
         {
           winTextBox2.TextBoxArea.Text = item.Text;
           winTextBox2.DroppedDown = false;
           m_SelectedIdPersonal = item.Id;
-          m_SelectedPersonalPrivate = item.ObjectType == ObjectTypes.UserSpecificCredentialObject;
+          m_SelectedPersonalPrivate = item.ObjectType == ObjectTypes.jalraLia_CredentialsPrivate;
           SetCredButtons();
         }
       }
@@ -283,7 +283,7 @@ namespace prileno.jalraLiaCommonLib.Controls
         winTextBox2.TextBoxArea.Text = treeNode.Text;
         treeView2.SelectedNode = treeNode;
         m_SelectedIdPersonal = ((ITreeNodeItem)treeNode.Tag).Id;
-        m_SelectedPersonalPrivate = ((ITreeNodeItem)treeNode.Tag).ObjectType == ObjectTypes.UserSpecificCredentialObject;
+        m_SelectedPersonalPrivate = ((ITreeNodeItem)treeNode.Tag).ObjectType == ObjectTypes.jalraLia_CredentialsPrivate;
         SetCredButtons();
       }
     }
@@ -298,11 +298,11 @@ namespace prileno.jalraLiaCommonLib.Controls
       {
         if ( m_SelectedPersonalPrivate )
         {
-          this.m_bEdit.Enabled = ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.UserSpecificCredentialObject ) == TabPage.TabPageSecurityTypes.FullSecurity;
+          this.m_bEdit.Enabled = ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.jalraLia_CredentialsPrivate ) == TabPage.TabPageSecurityTypes.FULL;
         }
         else
         {
-          this.m_bEdit.Enabled = ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.Credential ) == TabPage.TabPageSecurityTypes.FullSecurity;
+          this.m_bEdit.Enabled = ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.jalraLia_Credentials_Root ) == TabPage.TabPageSecurityTypes.FULL;
         }
       }
       else
@@ -439,7 +439,7 @@ namespace prileno.jalraLiaCommonLib.Controls
           m_SelectedIdPersonal = newID;
           {
             // The internal tree is rebuilt so the new login appears when the lists are refilled.
-            m_TreeNodeHelper.InitializeTreeForCopy( new List<ObjectTypes> { ObjectTypes.CredentialObject, ObjectTypes.PrivateCredentialObject } );
+            m_TreeNodeHelper.InitializeTreeForCopy( new List<ObjectTypes> { ObjectTypes.jalraLia_Credentials_Root, ObjectTypes.jalraLia_CredentialsPrivate } );
           }
           FillCredLists();
         }
@@ -509,7 +509,7 @@ namespace prileno.jalraLiaCommonLib.Controls
         winTextBox1.Enabled = false;
         // New follows the shared login right. Edit is set here too, but SetCredButtons below has
         // the final say on it.
-        if ( ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.Credential ) == TabPage.TabPageSecurityTypes.FullSecurity )
+        if ( ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.jalraLia_Credentials_Root ) == TabPage.TabPageSecurityTypes.FULL )
         {
           this.m_bNew.Enabled = true;
           this.m_bEdit.Enabled = true;

@@ -48,16 +48,16 @@ namespace prileno.jalraLiaCommonLib.Controls
 		// will load the cred member lists from the trees
 		private void FillCredLists()
 		{
-			NodeObjectTypeCollection typeCol = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.vRemoteDesk);
+			NodeObjectTypeCollection typeCol = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
 			// The container image is reused for the "None" entry and for the copied credential
 			// nodes.
-			int imageIndex = typeCol.GetItem(ObjectTypes.jalraLiaCredentialContainer).ImageIndex;
+			int imageIndex = typeCol.GetItem(ObjectTypes.jalraLia_Credentials_Root).ImageIndex;
 			this.treeView1.Nodes.Clear();
 			// The "None" entry has no ITreeNodeItem tag. The double-click handler recognises it by
 			// its text alone.
 			this.treeView1.Nodes.Add(new TreeNode(Resources.ComboBox_None_Text,imageIndex,imageIndex));
 
-			TreeNode copyOfInternalNode = this.m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLiaCredentialContainer);
+			TreeNode copyOfInternalNode = this.m_TreeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Credentials_Root);
 			if(copyOfInternalNode != null)
 			{
 				this.credTreeNodes = copyOfInternalNode.Nodes;
@@ -110,7 +110,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 				ITreeNodeItem selNodeItem = (ITreeNodeItem)this.treeView1.SelectedNode.Tag;
 				// Only credential and key items close the drop-down. Clicking a container node
 				// leaves it open with nothing selected.
-				if (selNodeItem.ObjectType == ObjectTypes.vRemoteDeskCredential
+				if (selNodeItem.ObjectType == ObjectTypes.jalraLia_CredentialsPublic
 					|| selNodeItem.ObjectType == ObjectTypes.vRemoteDeskKey)
 				{
 					//set and close

@@ -136,7 +136,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 		{
 			// Folder nodes in the credential trees can't be selected; only credential entries can.
 			if (e.Node != null && e.Node.Tag is ITreeNodeItem
-				&& ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.IntLnkIcaSrvFolder)
+				&& ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.jalraLia_Folder)
 			{
 				e.Cancel = true;
 			}
@@ -155,12 +155,12 @@ namespace prileno.jalraLiaCommonLib.Controls
 			// Get the internal tree nodes for the comboTree nodes
 			//
 			NodeObjectTypeCollection vCCObjektTypeCollection =
-				ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.vCCRDTopic);
+				ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
 			int foldImgForComboBox =
-				vCCObjektTypeCollection.GetItem(ObjectTypes.IcaSrvFolder).ImageIndex;
+				vCCObjektTypeCollection.GetItem(ObjectTypes.jalraLia_Connections_Root).ImageIndex;
 
-			TreeNodeHelper node = new TreeNodeHelper(TopicTypes.vCCRDTopic);
-			node.InitializeTreeForCopy(new List<ObjectTypes>() { ObjectTypes.IcaSrvFolder });
+			TreeNodeHelper node = new TreeNodeHelper(TopicTypes.RemoteDesktop);
+			node.InitializeTreeForCopy(new List<ObjectTypes>() { ObjectTypes.jalraLia_Connections_Root });
 
 			// The stored id is read before Clear and written back after it. SelectItemInComboTree
 			// below then reselects the same credential in the rebuilt list.
@@ -177,7 +177,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 			comboItemDefaultCred.Tag = new TreeNodeItem();
 			comboTreeDefaultCreds.Nodes.Add(comboItemDefaultCred);
 
-			System.Windows.Forms.TreeNode treeRootDefault = node.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.IcaSrvFolder);
+			System.Windows.Forms.TreeNode treeRootDefault = node.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Connections_Root);
 			if (treeRootDefault != null)
 			{
 				credTreeNodesDefault = treeRootDefault.Nodes;
@@ -203,7 +203,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 
 			// Fetched again instead of reusing treeRootDefault, whose nodes have had their private
 			// credentials removed. The personal list keeps them.
-			System.Windows.Forms.TreeNode treeRoot = node.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.IcaSrvFolder);
+			System.Windows.Forms.TreeNode treeRoot = node.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Connections_Root);
 			if (treeRoot != null)
 			{
 				credTreeNodesPersonal = treeRoot.Nodes;
@@ -225,7 +225,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 			foreach (System.Windows.Forms.TreeNode treeNode in nodes)
 			{
 				if (treeNode.Tag is ITreeNodeItem
-					&& ((ITreeNodeItem)treeNode.Tag).ObjectType == ObjectTypes.IntLnkIcaSrvPrivate)
+					&& ((ITreeNodeItem)treeNode.Tag).ObjectType == ObjectTypes.jalraLia_Connection)
 				{
 					toRemove.Add(treeNode);
 				}
@@ -260,12 +260,12 @@ namespace prileno.jalraLiaCommonLib.Controls
 				if (m_SelectedPersonalPrivate)
 				{
 					m_bEdit.Enabled =
-						((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.IntLnkIcaSrvPrivate) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.WithReadAndWriteAccess;
+						((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.jalraLia_Connection) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL;
 				}
 				else
 				{
 					m_bEdit.Enabled =
-						((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.intLnkIcaSrv) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.WithReadAndWriteAccess;
+						((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.jalraLia_Connection) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL;
 				}
 			}
 			else
@@ -344,7 +344,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 		private void LoadResources()
 		{
 			pbTitleIcon.Image = ModuleAccessor.GetImage16FromModule(
-				Modules.ModuleTypes.jalraLiaResources,
+				Modules.ModuleTypes.jalraLia,
 				"prileno.jalraLiaResources.Icons.folder.ico");
 			lblTitle.Text = Resources.FolderDialog_Title_Text;
 			labelGeneral.Text = Resources.FolderProperties_LabelGeneral;
@@ -467,8 +467,8 @@ namespace prileno.jalraLiaCommonLib.Controls
 				comboBoxExImage.Items.Clear();
 				ImagesForTypeHelper.GetImageListForType(
 					comboBoxExImage,
-					ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.vCCRDTopic),
-					ObjectTypes.IntLnkFolder);
+					ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop),
+					ObjectTypes.jalraLia_Folder);
 				m_FolderParams = (FolderParams)value;
 				m_tbName.Text = m_FolderParams.Name;
 				m_tbDescription.Text = m_FolderParams.Description;
@@ -667,7 +667,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 				// New and Edit need write access to intLnkIcaSrv. SetCredButtons below may still
 				// disable Edit.
 				if (((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(
-					ObjectTypes.intLnkIcaSrv) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.WithReadAndWriteAccess)
+					ObjectTypes.jalraLia_Connection) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL)
 				{
 					m_bNew.Enabled = true;
 					m_bEdit.Enabled = true;

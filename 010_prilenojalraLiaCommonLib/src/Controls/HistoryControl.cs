@@ -14,8 +14,6 @@ using prileno.jalraLiaCommonLib.Properties;
 
 namespace prileno.jalraLiaCommonLib.Controls
 {
-    public delegate void HistoryControlSelChangedDelegate();
-
     /// <summary>
     /// This panel lists connect and disconnect history, filtered by connection name, server name
     /// and a day range. It raises OnSelChanged when the selected row changes.

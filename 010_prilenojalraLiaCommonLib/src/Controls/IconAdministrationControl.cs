@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using prileno.jalraLiaCommonLib.Params;
 using prileno.jalraLiaCommonLib.Helper;
-using prileno.jalraLiaCommonLib.Common;
 using prileno.vCCAPI.Resources;
 
 
@@ -24,7 +23,7 @@ namespace prileno.jalraLiaCommonLib.Controls
         {
             InitializeComponent();
 
-            this.toolStripButtonAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.AddEllipsis);
+            this.toolStripButtonAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonAddWithDots);
             this.toolStripButtonDelete.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Delete);
 
             this.toolStripButtonAdd.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.New);
@@ -110,7 +109,7 @@ namespace prileno.jalraLiaCommonLib.Controls
                 }
                 catch (Exception)
                 {
-                    MessageBox.Show(this, Properties.Resources.IconAdminstration_Invalid_Color, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this, Properties.Resources.IconAdminstration_Invalid_Color, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             else if (e.Col == this.c1FlexGridIcons.Cols["BgColor2"].SafeIndex)
@@ -128,7 +127,7 @@ namespace prileno.jalraLiaCommonLib.Controls
                 }
                 catch (Exception)
                 {
-                    MessageBox.Show(this, Properties.Resources.IconAdminstration_Invalid_Color, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this, Properties.Resources.IconAdminstration_Invalid_Color, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
              }
             else if (e.Col == this.c1FlexGridIcons.Cols["FontFullName16"].SafeIndex)
@@ -168,7 +167,7 @@ namespace prileno.jalraLiaCommonLib.Controls
                 }
                 catch (Exception)
                 {
-                    MessageBox.Show(this, Properties.Resources.IconAdminstration_Invalid_Color, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this, Properties.Resources.IconAdminstration_Invalid_Color, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 

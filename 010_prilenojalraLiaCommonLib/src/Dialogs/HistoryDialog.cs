@@ -20,7 +20,7 @@ namespace prileno.jalraLiaCommonLib.Dialogs
         {
             InitializeComponent();
 
-            Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.RDProvider, "prileno.jalraLiaResources.Icons.history.ico");
+            Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.history.ico");
 
             LoadResources();
 
@@ -50,7 +50,7 @@ namespace prileno.jalraLiaCommonLib.Dialogs
             m_bGoto.Text = Properties.Resources.HistoryDialog_Goto_Text;
             m_bConnect.Text = Properties.Resources.HistoryDialog_Connect_Text;
             m_bExport.Text = jalraLiaCommonLib.Properties.Resources.HistoryDialog_Export_Text;
-            m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Action_Cancel);
+            m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
             m_bClear.Text = Properties.Resources.HistoryDialog_Clear_Text;
         }
 

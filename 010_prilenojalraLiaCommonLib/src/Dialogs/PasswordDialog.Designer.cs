@@ -30,7 +30,7 @@ namespace prileno.jalraLiaCommonLib.Dialogs
 		public PasswordDialog(bool bConfirm)
 		{
 			InitializeComponent();
-			this.Icon = ModuleAccessor.GetIconFromModule(vCCAPI.Modules.ModuleTypes.CommonLib, "prileno.vCCResources.Icons.lock.ico");
+			this.Icon = ModuleAccessor.GetIconFromModule(vCCAPI.Modules.ModuleTypes.vCC, "prileno.vCCResources.Icons.lock.ico");
 			LoadResources();
 			this.m_Confirm = bConfirm;
 
@@ -50,7 +50,7 @@ namespace prileno.jalraLiaCommonLib.Dialogs
 			this.Text = Properties.Resources.PasswordDialog_Title_Text;
 			labelPassword.Text = Properties.Resources.PasswordDialog_LabelPassword_Text;
 			labelRepPassword.Text = Properties.Resources.PasswordDialog_LabelRepPassword_Text;
-			m_bCancel.Text = vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Cancel);
+			m_bCancel.Text = vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.ButtonCancel);
 		}
 
 		#endregion

@@ -43,8 +43,8 @@ namespace prileno.jalraLiaCommonLib.Dialogs
             labelMessageTitle.Text = Properties.Resources.SendMessageDialog_LabelMessageTitle_Text;
             labelMessage.Text = Properties.Resources.SendMessageDialog_LabelMessage_Text;
 
-            m_bOK.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.OK);
-            m_bCancel.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Cancel);
+            m_bOK.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.ButtonOK);
+            m_bCancel.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.ButtonCancel);
         }
 
         /// <summary>

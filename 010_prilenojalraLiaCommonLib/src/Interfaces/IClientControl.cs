@@ -4,8 +4,6 @@ using prileno.vCCCommonLib.Configuration;
 
 using prileno.jalraLiaCommonLib.Params;
 using prileno.jalraLiaCommonLib.Helper;
-using prileno.jalraLiaCommonLib.HelperRDP;
-using prileno.jalraLiaCommonLib.HelperICA;
 
 namespace prileno.jalraLiaCommonLib.Interfaces
 {

@@ -1,4 +1,3 @@
-using prileno.jalraLiaCommonLib.HelperConsoleTab;
 
 namespace prileno.jalraLiaCommonLib.Interfaces
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using prileno.jalraLiaCommonLib.ProgressDialog;
 using Microsoft.Win32;
 using System.Reflection;
 using System.Collections;

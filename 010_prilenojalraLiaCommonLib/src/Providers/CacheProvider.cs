@@ -347,16 +347,16 @@ namespace prileno.jalraLiaCommonLib.Providers
 		{
 			// Sub-folder types are mapped to their container type, so one branch below serves
 			// both.
-			if (parentType == vCCAPI.ObjectTypes.AppFolder)
-				parentType = vCCAPI.ObjectTypes.ConnectionsFolder;
-			else if (parentType == vCCAPI.ObjectTypes.CredFolder)
-				parentType = vCCAPI.ObjectTypes.CredentialsFolder;
-			else if (parentType == vCCAPI.ObjectTypes.ExternalAppFolder)
-				parentType = vCCAPI.ObjectTypes.ExternalAppsFolder;
+			if (parentType == vCCAPI.ObjectTypes.jalraLia_Folder)
+				parentType = vCCAPI.ObjectTypes.jalraLia_Connections_Root;
+			else if (parentType == vCCAPI.ObjectTypes.jalraLia_CredentialsFolder)
+				parentType = vCCAPI.ObjectTypes.jalraLia_Credentials_Root;
+			else if (parentType == vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder)
+				parentType = vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root;
 
 			// At most one item branch runs. A null list returns before the child folders are
 			// reached.
-			if (parentType == vCCAPI.ObjectTypes.CredentialsFolder)
+			if (parentType == vCCAPI.ObjectTypes.jalraLia_Credentials_Root)
 			{
 				List<CredentialsParams> credList = GetCredentialListFromCache(parentId);
 				if (credList == null)
@@ -367,7 +367,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 					SetCredentialsInCache(cp);
 				}
 			}
-			else if (parentType == vCCAPI.ObjectTypes.ConnectionsFolder)
+			else if (parentType == vCCAPI.ObjectTypes.jalraLia_Connections_Root)
 			{
 				List<ConnectionParams> connList = GetConnectionListFromCache(parentId);
 				if (connList == null)
@@ -378,7 +378,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 					SetConnectionInCache(cp);
 				}
 			}
-			else if (parentType == vCCAPI.ObjectTypes.ExternalAppsFolder)
+			else if (parentType == vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root)
 			{
 				List<ExternalAppParams> appList = GetExternalAppListFromCache(parentId);
 				if (appList == null)
@@ -393,15 +393,15 @@ namespace prileno.jalraLiaCommonLib.Providers
 				// This block runs for every parent type. For a type matching none of the three,
 				// folList stays null and the method returns.
 				List<FolderParams> folList = null;
-				if (parentType == vCCAPI.ObjectTypes.ConnectionsFolder)
+				if (parentType == vCCAPI.ObjectTypes.jalraLia_Connections_Root)
 				{
 					folList = GetFolderListFromCache(parentId, FolderTypes.ConnectionFolder);
 				}
-				else if (parentType == vCCAPI.ObjectTypes.CredentialsFolder)
+				else if (parentType == vCCAPI.ObjectTypes.jalraLia_Credentials_Root)
 				{
 					folList = GetFolderListFromCache(parentId, FolderTypes.CredFolder);
 				}
-				else if (parentType == vCCAPI.ObjectTypes.ExternalAppsFolder)
+				else if (parentType == vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root)
 				{
 					folList = GetFolderListFromCache(parentId, FolderTypes.AppFolder);
 				}
@@ -493,7 +493,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 		{
 			// The type checks are separate ifs. Types not listed, such as AppFolder or CredFolder,
 			// and items not in the cache, are ignored without notice.
-			if (itemType == vCCAPI.ObjectTypes.Connection)
+			if (itemType == vCCAPI.ObjectTypes.jalraLia_Connection)
 			{
 				ConnectionParams cp = GetConnectionFromCache(itemId);
 				if (cp != null)
@@ -503,7 +503,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 					SetConnectionInCache(cp);
 				}
 			}
-			if (itemType == vCCAPI.ObjectTypes.StoredCredentials || itemType == vCCAPI.ObjectTypes.GlobalCredentials)
+			if (itemType == vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate || itemType == vCCAPI.ObjectTypes.jalraLia_CredentialsPublic)
 			{
 				CredentialsParams cp = GetCredentialsFromCache(itemId);
 				if (cp != null)
@@ -513,7 +513,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 					SetCredentialsInCache(cp);
 				}
 			}
-			if (itemType == vCCAPI.ObjectTypes.ExternalApp)
+			if (itemType == vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
 			{
 				ExternalAppParams cp = GetExternalAppFromCache(itemId);
 				if (cp != null)
@@ -523,7 +523,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 					SetExternalAppInCache(cp);
 				}
 			}
-			if (itemType == vCCAPI.ObjectTypes.ConnectionsFolder || itemType == vCCAPI.ObjectTypes.ExternalAppsFolder || itemType == vCCAPI.ObjectTypes.CredentialsFolder)
+			if (itemType == vCCAPI.ObjectTypes.jalraLia_Connections_Root || itemType == vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root || itemType == vCCAPI.ObjectTypes.jalraLia_Credentials_Root)
 			{
 				FolderParams cp = GetFolderFromCache(itemId);
 				if (cp != null)
@@ -545,7 +545,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 		{
 			// The same type rules as MoveItem apply. Only the order number changes and the parent
 			// is kept.
-			if (itemType == vCCAPI.ObjectTypes.Connection)
+			if (itemType == vCCAPI.ObjectTypes.jalraLia_Connection)
 			{
 				ConnectionParams cp = GetConnectionFromCache(itemId);
 				if (cp != null)
@@ -554,7 +554,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 					SetConnectionInCache(cp);
 				}
 			}
-			if (itemType == vCCAPI.ObjectTypes.StoredCredentials || itemType == vCCAPI.ObjectTypes.GlobalCredentials)
+			if (itemType == vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate || itemType == vCCAPI.ObjectTypes.jalraLia_CredentialsPublic)
 			{
 				CredentialsParams cp = GetCredentialsFromCache(itemId);
 				if (cp != null)
@@ -563,7 +563,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 					SetCredentialsInCache(cp);
 				}
 			}
-			if (itemType == vCCAPI.ObjectTypes.ExternalApp)
+			if (itemType == vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
 			{
 				ExternalAppParams cp = GetExternalAppFromCache(itemId);
 				if (cp != null)
@@ -572,7 +572,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 					SetExternalAppInCache(cp);
 				}
 			}
-			if (itemType == vCCAPI.ObjectTypes.ConnectionsFolder || itemType == vCCAPI.ObjectTypes.ExternalAppsFolder || itemType == vCCAPI.ObjectTypes.CredentialsFolder)
+			if (itemType == vCCAPI.ObjectTypes.jalraLia_Connections_Root || itemType == vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root || itemType == vCCAPI.ObjectTypes.jalraLia_Credentials_Root)
 			{
 				FolderParams cp = GetFolderFromCache(itemId);
 				if (cp != null)

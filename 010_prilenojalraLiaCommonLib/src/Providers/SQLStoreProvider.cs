@@ -1534,7 +1534,7 @@ namespace prileno.jalraLiaCommonLib.Providers
         folderParams.ParentId = 0;
         // This is a database write made while reading. It runs during GetFolder and during
         // whole-tree loads.
-        MoveItem(folderParams.Id, 0, ObjectTypes.VRemoteObject);
+        MoveItem(folderParams.Id, 0, ObjectTypes.jalraLia_Folder);
       }
 
       return folderParams;

@@ -314,7 +314,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 			if (!exportImport && showUpgradeWarning)
 			{
 				if (MessageBox.Show(string.Format(Properties.Resources.UpgradeSettingsFile_Question, m_SettingFilePath),
-					ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ApplicationName), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
+					ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
 				{
 					ProfileData.SetValue(ProfileKeys.jalraLia_SettingFile, string.Empty);
 					DesktopAccessor.DesktopInterface.SaveCurrentConnection = false;
@@ -2156,7 +2156,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 			// every connection refused after that returns -1 without being added.
 			if (m_ExportImport)
 			{
-                if (ModuleAccessor.License.ProdLicType == ProductType.Free || ModuleAccessor.License.EvalLicense)
+                if (ModuleAccessor.License.ProdLicType == ProductType.Freeware || ModuleAccessor.License.EvalLicense)
 				{
 					// The count is taken from the IndexTable, so the default connection with id -1
 					// is not included, because it has no index entry.
@@ -2680,7 +2680,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 				{
 					MessageHandler.ShowMessage(string.Format(Properties.Resources.MessageBox_FolderPointToItself, tmpParams.Name, tmpParams.Id), MessageTypes.Error, string.Empty, true);
 					tmpParams.ParentId = 0;
-					MoveItem(tmpParams.Id, 0, ObjectTypes.Folder);
+					MoveItem(tmpParams.Id, 0, ObjectTypes.jalraLia_Folder);
 				}
 				else
 				{
@@ -3520,7 +3520,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 		{
 			if (m_ExportImport)
 			{
-                if (ModuleAccessor.License.ProdLicType == ProductType.Free || ModuleAccessor.License.EvalLicense)
+                if (ModuleAccessor.License.ProdLicType == ProductType.Freeware || ModuleAccessor.License.EvalLicense)
 				{
 					if (m_XmlDoc.DocumentElement["IndexTable"].SelectNodes("Item[@Type=\"ExternalApp\"]").Count >= 15)
 					{

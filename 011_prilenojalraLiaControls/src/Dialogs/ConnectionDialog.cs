@@ -18,7 +18,7 @@ using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Controls;
 using prileno.jalraLiaCommonLib.Params;
 using prileno.jalraLiaCommonLib.Providers;
-using prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General.Connection;
+using static prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General.Connection;
 using prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials;
 using prileno.jalraLiaControls.Properties;
 using prileno.jalraLiaControls.TabPages;
@@ -99,9 +99,9 @@ namespace prileno.jalraLiaControls.Dialogs
         private void InternalConstruct(ConnectionParams connParams, bool bModify, int parentFolderId)
         {
             //for Topic tree operations (Paste...)
-            m_TreeNodeHelper = new TreeNodeHelper(TopicTypes.Connection);
+            m_TreeNodeHelper = new TreeNodeHelper(TopicTypes.RemoteDesktop);
             m_TreeNodeHelper.InitializeTreeForCopy(
-                new System.Collections.Generic.List<ObjectTypes> {ObjectTypes.DataFolder, 
+                new System.Collections.Generic.List<ObjectTypes> {ObjectTypes.jalraLia_Connections_Root, 
                                                                   ObjectTypes.ModuleFolder});
 
             // Controls are created here; the event wiring below needs them.
@@ -158,7 +158,7 @@ namespace prileno.jalraLiaControls.Dialogs
             // Re-evaluated for every loaded entry, since browsing can reach items with different
             // security types.
             if (m_CurrentTreeNodeItem != null && 
-                m_CurrentTreeNodeItem.TabPageSecurityType == prileno.vCCAPI.TabPage.TabPageSecurityTypes.ReadOnly)
+                m_CurrentTreeNodeItem.TabPageSecurityType == prileno.vCCAPI.TabPage.TabPageSecurityTypes.READONLY)
             {
                 m_connectionPropertiesControl.ReadOnly = true;
             }
@@ -268,14 +268,14 @@ namespace prileno.jalraLiaControls.Dialogs
         private void LoadResources()
         {
             this.Text = Resources.ConnectionDialog_Title_Text;
-            m_bOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.sOK);
-            m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.sCancel);
+            m_bOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
+            m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
             checkBoxSaveWithoutConfirm.Text = Resources.PropertiesDialog_SaveWithoutConfirm_CheckBox;
             // The navigation buttons show arrow icons only.
             buttonNext.Text = string.Empty;
             buttonPrevious.Text = string.Empty;
-            buttonNext.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.RemoteDesktopPlus, @"prileno.jalraLiaResources.Icons.arrow_right_blue.ico");
-            buttonPrevious.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.RemoteDesktopPlus, @"prileno.jalraLiaResources.Icons.arrow_left_blue.ico");
+            buttonNext.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, @"prileno.jalraLiaResources.Icons.arrow_right_blue.ico");
+            buttonPrevious.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, @"prileno.jalraLiaResources.Icons.arrow_left_blue.ico");
 
         }
 
@@ -379,14 +379,14 @@ namespace prileno.jalraLiaControls.Dialogs
             m_NewData.NewExtensionObject = connParams;
             //Only to have a ObjectType like the dropped objects for the validation.
             //It later will be changed to the real object type:
-            m_NewData.ObjectType = (m_NodeObjectType != null) ? m_NodeObjectType.ObjectType : ObjectTypes.Connection;
+            m_NewData.ObjectType = (m_NodeObjectType != null) ? m_NodeObjectType.ObjectType : ObjectTypes.jalraLia_Connection;
             
 
             // Set before Validate so the validator can see which tree item is being edited.
             MenuHandler.ValidationItem = this.m_CurrentTreeNodeItem;
             // No constructor sets ValidateNewData; the caller must assign it before any validation
             // runs, or this call throws.
-            if (this.ValidateNewData.Validate(m_NewData) != ValidateResults.NoError)
+            if (this.ValidateNewData.Validate(m_NewData) != ValidateResults.OK)
             {
                 return false;
             }
@@ -424,7 +424,7 @@ namespace prileno.jalraLiaControls.Dialogs
             // For a read-only entry only the credential placement is written, and only if the
             // current role may write credentials; otherwise nothing is stored and the change log
             // stays empty.
-            if (m_CurrentTreeNodeItem != null && m_CurrentTreeNodeItem.TabPageSecurityType == prileno.vCCAPI.TabPage.TabPageSecurityTypes.ReadOnly)
+            if (m_CurrentTreeNodeItem != null && m_CurrentTreeNodeItem.TabPageSecurityType == prileno.vCCAPI.TabPage.TabPageSecurityTypes.READONLY)
             {
                 // Requires the thread principal to be a vCCPrincipal; with any other principal the
                 // cast yields null.
@@ -511,8 +511,8 @@ namespace prileno.jalraLiaControls.Dialogs
             {
                 // Detail text is the connection id, a "|" and the field dump, e.g. "42|" followed
                 // by lines such as "ConnectionName = 'srv01'" under each section heading.
-                ChangeLogAccessor.ChangeLog.InsertChangeLog(connParams.GeneralParams.ConnectionName, TopicTypes.Connection,
-                                    ModuleTypes.RemoteDesktopPlus, ChangeLogActions.Update, "ChangeLogActions_Connection_Update",
+                ChangeLogAccessor.ChangeLog.InsertChangeLog(connParams.GeneralParams.ConnectionName, TopicTypes.RemoteDesktop,
+                                    ModuleTypes.jalraLia, ChangeLogActions.Change, "ChangeLogActions_Connection_Update",
                                     connParams.Id + "|" + changeLogText.ToString());
             }
             //update Image when iconId changed

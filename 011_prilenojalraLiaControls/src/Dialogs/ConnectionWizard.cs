@@ -7,7 +7,6 @@ using prileno.vCCCommonLib.Dialogs;
 using System.Drawing;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.jalraLiaControls.Properties;
-using prileno.jalraLiaControls.TreeNodes;
 
 namespace prileno.jalraLiaControls.Dialogs
 {
@@ -113,7 +112,7 @@ namespace prileno.jalraLiaControls.Dialogs
             // given.
             wizard.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 
-            wizard.Image = ModuleAccessor.GetImage32FromModule(ModuleTypes.vRemoteDesk, "prileno.jalraLiaResources.Icons.server.ico");
+            wizard.Image = ModuleAccessor.GetImage32FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server.ico");
 
             // When CSVImp is set, the manual entry pages are never created, so Page1 and Page3
             // stay null. Callers must check them before use.

@@ -40,7 +40,7 @@ namespace prileno.jalraLiaControls.Dialogs
             rbItem.Text = Properties.Resources.ConnectionWizardPage1_RadioButtonItem_Text;
             rbImportAD.Text = Properties.Resources.ConnectionWizardPage1_RadioButtonImportAD_Text;
             lblCSVFile.Text = Properties.Resources.ConnectionWizardPage1_LabelCSVFile_Text;
-            cmdSelectCSV.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Button_Browse);
+            cmdSelectCSV.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonBrowseWithDots);
             cbSuffix.Text = Properties.Resources.ConnectionWizardPage1_CheckBoxSuffix_Text;
         }
 

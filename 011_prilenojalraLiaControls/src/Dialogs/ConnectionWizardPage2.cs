@@ -81,7 +81,7 @@ namespace prileno.jalraLiaControls.Dialogs
 				m_ConnectionWizard.NewData = new NewDialogData();
 				m_ConnectionWizard.NewData.NewText = newParams.GeneralParams.ConnectionName;
 				m_ConnectionWizard.NewData.NewExtensionObject = newParams;
-                m_ConnectionWizard.NewData.ObjectType = prileno.vCCAPI.ObjectTypes.Connection;
+                m_ConnectionWizard.NewData.ObjectType = prileno.vCCAPI.ObjectTypes.jalraLia_Connection;
 
 				return (m_ConnectionWizard.ValidateNewData.Validate(m_ConnectionWizard.NewData) == prileno.vCCAPI.NewDialog.ValidateResults.OK);
 			}

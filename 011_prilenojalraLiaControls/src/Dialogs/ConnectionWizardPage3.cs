@@ -5,7 +5,7 @@ using prileno.vCCAPI.Resources;
 using prileno.vCCAPI.Wizard;
 using prileno.vCCCommonLib.Dialogs;
 using prileno.jalraLiaCommonLib;
-using prileno.jalraLiaCommonLib.StoreManager;
+using static prileno.jalraLiaCommonLib.StoreManager;
 using prileno.jalraLiaControls.Properties;
 using prileno.jalraLiaControls.TabPages;
 using prileno.jalraLiaCommonLib.Params;
@@ -389,7 +389,7 @@ namespace prileno.jalraLiaControls.Dialogs
         private void LoadResources()
         {
             //Load the remove button and the error text
-            cmdDelete.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.strDelete);
+            cmdDelete.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Delete);
 
             m_ErrorTexts.Add(prileno.jalraLiaControls.Properties.Resources.ConnectionWizardPage3_Error_TooManyField_Text);
             m_ErrorTexts.Add(prileno.jalraLiaControls.Properties.Resources.ConnectionWizardPage3_Error_InvalidConnName_Text);
@@ -548,12 +548,12 @@ namespace prileno.jalraLiaControls.Dialogs
                                     // A refused folder stops this path, so its deeper segments are
                                     // not created. Connections in that folder then find no id
                                     // below and count as errors.
-                                    if (!MenuHandler.OnBeforeNewItemCreated(ObjectTypes.IDLF_FOLDER, folderName, parentId))
+                                    if (!MenuHandler.OnBeforeNewItemCreated(ObjectTypes.jalraLia_Folder, folderName, parentId))
                                         break;
                                 }
                                 else
                                 {
-                                    if (!MenuHandler.OnBeforeNewItemCreated(ObjectTypes.IDLF_FOLDER, folderName, m_ConnectionWizard.CurrentTreeNodeItem))
+                                    if (!MenuHandler.OnBeforeNewItemCreated(ObjectTypes.jalraLia_Folder, folderName, m_ConnectionWizard.CurrentTreeNodeItem))
                                         break;
                                 }
 
@@ -646,11 +646,11 @@ namespace prileno.jalraLiaControls.Dialogs
                         if (connectionFolderId != null)
                         {
                             connectionParentId = (int)connectionFolderId;
-                            bItemCreated = MenuHandler.OnBeforeNewItemCreated(ObjectTypes.IDLF_SERVER, cParams.GeneralParams.ConnectionName, connectionParentId);
+                            bItemCreated = MenuHandler.OnBeforeNewItemCreated(ObjectTypes.jalraLia_Connection, cParams.GeneralParams.ConnectionName, connectionParentId);
                         }
                     }
                     else
-                        bItemCreated = MenuHandler.OnBeforeNewItemCreated(ObjectTypes.IDLF_SERVER, cParams.GeneralParams.ConnectionName, m_ConnectionWizard.CurrentTreeNodeItem);
+                        bItemCreated = MenuHandler.OnBeforeNewItemCreated(ObjectTypes.jalraLia_Connection, cParams.GeneralParams.ConnectionName, m_ConnectionWizard.CurrentTreeNodeItem);
 
                     if (bItemCreated)
                     {

@@ -45,8 +45,8 @@ namespace prileno.jalraLiaControls.Dialogs
 
         private void LoadResources()
         {
-            cmdAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Button_Add);
-            cmdDelete.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Button_Remove);
+            cmdAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonAdd);
+            cmdDelete.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonRemove);
 
             checkBoxNoWarning.Text = Resources.ConnectionWizard_NoWarningWhenDuplicate_CheckBox;
         }
@@ -104,7 +104,7 @@ namespace prileno.jalraLiaControls.Dialogs
                     data.NewText = cp.GeneralParams.ConnectionName;
                     data.NewDescription = item.Description;
                     data.NewExtensionObject = cp;
-                    data.ObjectType = ObjectTypes.Connection;
+                    data.ObjectType = ObjectTypes.jalraLia_Connection;
 
                     m_ConnectionWizard.NewDialogDataList.Add(data);
                 }

@@ -17,7 +17,7 @@ namespace prileno.jalraLiaControls.Dialogs
     using prileno.jalraLiaCommonLib;
     using prileno.jalraLiaCommonLib.Controls;
     using prileno.jalraLiaCommonLib.Params;
-    using prileno.jalraLiaCommonLib.StoreManager;
+    using static prileno.jalraLiaCommonLib.StoreManager;
     using prileno.jalraLiaControls.Properties;
     using prileno.jalraLiaControls.TabPages;
     using prileno.vCCAPI;
@@ -220,7 +220,7 @@ namespace prileno.jalraLiaControls.Dialogs
             this.buttonPrevious.Enabled = true;
             this.buttonNext.Enabled = true;
             // Only existing items on a read-only tab are locked. New items are always editable.
-            if (((m_CurrentTreeNodeItem != null) && (!m_CreateItem)) && (m_CurrentTreeNodeItem.TabPageSecurityType == vCCAPI.TabPage.TabPageSecurityTypes.ReadOnly))
+            if (((m_CurrentTreeNodeItem != null) && (!m_CreateItem)) && (m_CurrentTreeNodeItem.TabPageSecurityType == vCCAPI.TabPage.TabPageSecurityTypes.READONLY))
             {
                 this.m_credentialsPropertiesControl.ReadOnly = true;
             }
@@ -379,8 +379,8 @@ namespace prileno.jalraLiaControls.Dialogs
             this.buttonPrevious.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.arrow_left_blue.ico");
 
             // Buttons
-            this.m_bOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.OK);
-            this.m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
+            this.m_bOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
+            this.m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
             return;
         }
         #endregion
@@ -570,9 +570,9 @@ namespace prileno.jalraLiaControls.Dialogs
             // comment. The last argument looks like "12|" followed by the lines above. The
             // password is not part of the logged text.
             ChangeLogAccessor.ChangeLog.InsertChangeLog(this.m_OldParams.DisplayName,
-                                                        TopicTypes.jalraLia_Credentials,
+                                                        TopicTypes.RemoteDesktop,
                                                         ModuleTypes.jalraLia,
-                                                        ChangeLogActions.Update,
+                                                        ChangeLogActions.Change,
                                                         "ChangeLogActions_Credentials_Update",
                                                         this.m_CurrentTreeNodeItem.Id + "|" + comment);
 

@@ -108,7 +108,7 @@ namespace prileno.jalraLiaControls.Dialogs
     {
       InitializeComponent();
 
-      this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.RemoteDiagnostics, "prileno.jalraLiaResources.Icons.templates.ico");
+      this.Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.templates.ico");
 
       this.HelpButtonClicked += new CancelEventHandler( this.DefaultConnectionDialog_HelpButtonClicked );
 			this.HelpRequested += new HelpEventHandler(this.DefaultConnectionDialog_HelpRequested);
@@ -145,8 +145,8 @@ namespace prileno.jalraLiaControls.Dialogs
     private void LoadResources()
     {
       Text = Resources.DefaultConnectionDialog_Title_Text;
-      m_bOK.Text = ResourcesAccessor.StandardStrings.GetString( StandardStringTypes.OK );
-      m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString( StandardStringTypes.Cancel );
+      m_bOK.Text = ResourcesAccessor.StandardStrings.GetString( StandardStringTypes.ButtonOK );
+      m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString( StandardStringTypes.ButtonCancel );
     }
     #endregion Sonstiges (InternalConstruct, Help, LoadResources)
 
@@ -211,7 +211,7 @@ namespace prileno.jalraLiaControls.Dialogs
       {
         logBuilder.AppendLine( fieldInfo.Name + " = '" + fieldInfo.GetValue( connParams.TelnetParams ).ToString() + "'" );
       }
-      ChangeLogAccessor.ChangeLog.InsertChangeLog( TopicTypes.Global, ModuleTypes.RemoteDiagnostics, ChangeLogActions.Updated, "ChangeLogActions_DefaultConnection_Update", logBuilder.ToString() );
+      ChangeLogAccessor.ChangeLog.InsertChangeLog( TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Change, "ChangeLogActions_DefaultConnection_Update", logBuilder.ToString() );
       #endregion Changelog
 
       DialogResult = DialogResult.OK;

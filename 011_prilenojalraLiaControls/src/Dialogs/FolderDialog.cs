@@ -201,7 +201,7 @@ namespace prileno.jalraLiaControls.Dialogs
 
             InternalConstruct(folderParams, rootFolder, parentFolderId);
 
-            if (this.m_CurrentTreeNodeItem.TabPageSecurityType == vCCAPI.TabPage.TabPageSecurityTypes.ReadOnly)
+            if (this.m_CurrentTreeNodeItem.TabPageSecurityType == vCCAPI.TabPage.TabPageSecurityTypes.READONLY)
             { this.m_folderPropertiesControl.ReadOnly = true; }
         }
 
@@ -284,7 +284,7 @@ namespace prileno.jalraLiaControls.Dialogs
             buttonNext.Enabled = true;
 
             //Make ReadOnly for System Tables
-            if (m_CurrentTreeNodeItem != null && m_CreateItem == false && m_CurrentTreeNodeItem.TabPageSecurityType == vCCAPI.TabPage.TabPageSecurityTypes.ReadOnly)
+            if (m_CurrentTreeNodeItem != null && m_CreateItem == false && m_CurrentTreeNodeItem.TabPageSecurityType == vCCAPI.TabPage.TabPageSecurityTypes.READONLY)
             { this.m_folderPropertiesControl.ReadOnly = true; }
             else
             { this.m_folderPropertiesControl.ReadOnly = false; }
@@ -368,11 +368,11 @@ namespace prileno.jalraLiaControls.Dialogs
             buttonNext.Text = string.Empty;
             buttonPrevious.Text = string.Empty;
 
-            buttonNext.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Connections, "prileno.jalraLiaResources.Icons.arrow_right_blue.ico");
-            buttonPrevious.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.Connections, "prileno.jalraLiaResources.Icons.arrow_left_blue.ico");
+            buttonNext.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.arrow_right_blue.ico");
+            buttonPrevious.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.arrow_left_blue.ico");
 
-            this.m_bOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Button_OK);
-            this.m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Button_Cancel);
+            this.m_bOK.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonOK);
+            this.m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
         }
         #endregion
 
@@ -452,12 +452,12 @@ namespace prileno.jalraLiaControls.Dialogs
             m_NewData.NewText = folderParams.Name;
             m_NewData.NewDescription = folderParams.Description;
             m_NewData.NewExtensionObject = folderParams;
-            m_NewData.ObjectType = this.m_NodeObjectType != null ? m_NodeObjectType.ObjectType : ObjectTypes.FolderRoot;
+            m_NewData.ObjectType = this.m_NodeObjectType != null ? m_NodeObjectType.ObjectType : ObjectTypes.jalraLia_Folder;
 
             // The item being validated is handed to MenuHandler before the validator runs.
             MenuHandler.ValidationItem = this.m_CurrentTreeNodeItem;
 
-            if (this.ValidateNewData.Validate(m_NewData) == ValidateResults.Ok)
+            if (this.ValidateNewData.Validate(m_NewData) == ValidateResults.OK)
             { return true; }
             else
             { return false; }
@@ -482,7 +482,7 @@ namespace prileno.jalraLiaControls.Dialogs
 
             ///Save Data (without icon!)
             string newValues = string.Empty;
-            if (this.m_CurrentTreeNodeItem != null && this.m_CurrentTreeNodeItem.TabPageSecurityType == vCCAPI.TabPage.TabPageSecurityTypes.ReadOnly)
+            if (this.m_CurrentTreeNodeItem != null && this.m_CurrentTreeNodeItem.TabPageSecurityType == vCCAPI.TabPage.TabPageSecurityTypes.READONLY)
             {
                 // The current principal must be a vCCPrincipal, or this cast throws.
                 if (((prileno.vCCCommonLib.User.vCCPrincipal)(System.Threading.Thread.CurrentPrincipal)).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.ReadOnlySystemTopics.ToString()))
@@ -512,8 +512,8 @@ namespace prileno.jalraLiaControls.Dialogs
             // written.
             if (!String.IsNullOrEmpty(newValues))
             {
-                ChangeLogAccessor.ChangeLog.InsertChangeLog(m_OldParams.Name, TopicTypes.FolderRoot, ModuleTypes.Connections,
-                                                ChangeLogActions.UpdateInNode, "ChangeLogActions_Folder_Update",
+                ChangeLogAccessor.ChangeLog.InsertChangeLog(m_OldParams.Name, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia,
+                                                ChangeLogActions.Change, "ChangeLogActions_Folder_Update",
                                                 this.m_CurrentTreeNodeItem.Id.ToString() + "|" +
                                                 newValues);
             }

@@ -3,9 +3,9 @@ using System.Windows.Forms;
 
 using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Params;
-using prileno.jalraLiaCommonLib.StoreManager;
+using static prileno.jalraLiaCommonLib.StoreManager;
 
-using prileno.jalraLiaControls.TabPages.MenuHandler;
+using static prileno.jalraLiaControls.TabPages.MenuHandler;
 
 namespace prileno.jalraLiaControls.Dialogs
 {

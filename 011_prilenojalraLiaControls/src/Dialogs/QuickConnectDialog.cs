@@ -12,7 +12,7 @@ using prileno.vCCAPI.NewDialog;
 
 using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Credentials;
-using prileno.jalraLiaCommonLib.StoreManager;
+using static prileno.jalraLiaCommonLib.StoreManager;
 using prileno.jalraLiaCommonLib.Params;
 
 namespace prileno.jalraLiaControls.Dialogs
@@ -41,18 +41,18 @@ namespace prileno.jalraLiaControls.Dialogs
             LoadResources();
 
             m_cbProtocol.SelectedIndex = 0;
-            TreeNodeHelper helperTreeNode = new TreeNodeHelper(TopicTypes.Configuration);
-            helperTreeNode.InitializeTreeForCopy(new List<ObjectTypes>(new ObjectTypes[] { ObjectTypes.LDCredentials }));
+            TreeNodeHelper helperTreeNode = new TreeNodeHelper(TopicTypes.RemoteDesktop);
+            helperTreeNode.InitializeTreeForCopy(new List<ObjectTypes>(new ObjectTypes[] { ObjectTypes.jalraLia_Credentials_Root }));
 
             // The None entry has no tag, so the double-click handler recognises it by its text and
             // maps it to id 0.
             treeView1.Nodes.Add(new TreeNode(Properties.Resources.ComboBox_None_Text, -1, -1));
-            credTreeNodes = helperTreeNode.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.LDCredentials).Nodes;
+            credTreeNodes = helperTreeNode.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Credentials_Root).Nodes;
             foreach (TreeNode node in credTreeNodes)
             {
                 treeView1.Nodes.Add(node);
             }
-            treeView1.ImageList = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.Configuration).Images;
+            treeView1.ImageList = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop).Images;
             treeView1.ExpandAll();
             treeView1.KeyDown += new KeyEventHandler(treeView1_KeyDown);
             treeView1.DoubleClick += new EventHandler(treeView1_DoubleClick);
@@ -101,7 +101,7 @@ namespace prileno.jalraLiaControls.Dialogs
                 ITreeNodeItem itn = (ITreeNodeItem)treeView1.SelectedNode.Tag;
                 // Only credential nodes are taken; any other node leaves the current selection
                 // unchanged.
-                if(itn.ObjectType == ObjectTypes.LDSerialCredentials || itn.ObjectType == ObjectTypes.LDUserCredentials)
+                if(itn.ObjectType == ObjectTypes.jalraLia_CredentialsPublic || itn.ObjectType == ObjectTypes.jalraLia_CredentialsPrivate)
                 {
                     winTextBoxCreds.TextBoxArea.Text = itn.Text;
                     winTextBoxCreds.DroppedDown = false;
@@ -155,7 +155,7 @@ namespace prileno.jalraLiaControls.Dialogs
             imageList1.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.id_card.ico"));
 
             m_bConnect.Text = Properties.Resources.QuickConnectDialog_ButtonConnect_Text;
-            m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
+            m_bCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
         }
 
         private void m_bConnect_Click(object sender, EventArgs e)
@@ -343,7 +343,7 @@ namespace prileno.jalraLiaControls.Dialogs
         private static ValidateResults ShowProperties_PreValidateNewData(NewDialogData data, bool showWarningMessage, bool showCancelButton)
         {
             // Always accepts, so ConnectionDialog does no extra pre-validation here.
-            return ValidateResults.Valid;
+            return ValidateResults.OK;
         }
 
         private void m_chkAdvancedSettings_CheckedChanged(object sender, EventArgs e)

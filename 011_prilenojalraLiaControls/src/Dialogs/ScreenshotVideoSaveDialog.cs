@@ -271,7 +271,7 @@ namespace prileno.jalraLiaControls.Dialogs
                 // the screenshot texts, icon or menu item.
                 if (m_isVideo)
                 {
-                    Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaResources, "prileno.jalraLiaResources.Icons.movie_view.ico");
+                    Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.movie_view.ico");
                     this.ShowInTaskbar = true;
                     this.MinimizeBox = true;
                     checkBoxXDontShowThisAgain.Visible = false;
@@ -386,7 +386,7 @@ namespace prileno.jalraLiaControls.Dialogs
         private void LoadResources()
         {
             Text = Resources.ProductName;
-            Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaResources, "prileno.jalraLiaResources.Icons.camera2.ico");
+            Icon = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.camera2.ico");
             labelXTheScreenshotHasBeenSaved.Text = Resources.ScreenshotDialog_TheScreenshotHasBeenSaved_Text;
             checkBoxXDontShowThisAgain.Text = Resources.ScreenshotDialog_DontShowThisAgain_Text;
 
@@ -395,8 +395,8 @@ namespace prileno.jalraLiaControls.Dialogs
             buttonItemOpenScreenshot.Text = Resources.ScreenshotDialog_OpenScreenshot_Text;
             buttonItemOpenFolder.Text = Resources.ScreenshotDialog_OpenFolder_Text;
 
-            reflectionImageCam.Image = ModuleAccessor.GetImage48FromModule(ModuleTypes.jalraLiaResources, "prileno.jalraLiaResources.Icons.information.ico");
-            pictureBoxLoading.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaResources, "prileno.jalraLiaResources.Pics.Loading.gif");
+            reflectionImageCam.Image = ModuleAccessor.GetImage48FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.information.ico");
+            pictureBoxLoading.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Pics.Loading.gif");
         }
 
         private void labelXScreenshotPath_Click(object sender, EventArgs e)

@@ -23,7 +23,7 @@ namespace prileno.jalraLiaControls.DockControls
     using prileno.jalraLiaCommonLib.Helper;
     using prileno.jalraLiaCommonLib.Interfaces;
     using prileno.jalraLiaCommonLib.Params;
-    using prileno.jalraLiaCommonLib.StoreManager;
+    using static prileno.jalraLiaCommonLib.StoreManager;
     using prileno.jalraLiaControls.Properties;
     using prileno.jalraLiaControls.TabPages;
     using prileno.WinCommonLibC.MonitorOrderer;
@@ -84,13 +84,13 @@ namespace prileno.jalraLiaControls.DockControls
             // among the stored icons; if none matches, the default icon is used.
             if (connectionParams.GeneralParams.IconId == "3")
             {
-                m_DockControl.TabImage = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.http.ico");
-                m_Icon = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.http.ico");
+                m_DockControl.TabImage = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.http.ico");
+                m_Icon = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.http.ico");
             }
             else if (connectionParams.GeneralParams.IconId == "4")
             {
-                m_DockControl.TabImage = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.help2.ico");
-                m_Icon = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.help2.ico");
+                m_DockControl.TabImage = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.help2.ico");
+                m_Icon = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.help2.ico");
             }
             else
             {
@@ -122,8 +122,8 @@ namespace prileno.jalraLiaControls.DockControls
                 }
                 else
                 {
-                    m_DockControl.TabImage = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.server_to_client.ico");
-                    m_Icon = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.server_to_client.ico");
+                    m_DockControl.TabImage = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server_to_client.ico");
+                    m_Icon = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server_to_client.ico");
                 }
             }
             
@@ -265,54 +265,54 @@ namespace prileno.jalraLiaControls.DockControls
 
         private void LoadResources() {
             ///// Images
-            btnDisconnect.Image =  prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.navigate_cross.ico").ToBitmap();
+            btnDisconnect.Image =  prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.navigate_cross.ico").ToBitmap();
             disconnectToolStripMenuItem.Image = btnDisconnect.Image;
-            btnReconnect.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.replace2.ico").ToBitmap();
+            btnReconnect.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.replace2.ico").ToBitmap();
             reconnectToolStripMenuItem.Image = btnReconnect.Image;
-            btnFullscreen.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.window.ico").ToBitmap();
+            btnFullscreen.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.window.ico").ToBitmap();
             fullscreenToolStripMenuItem.Image = btnFullscreen.Image;
-			btnSpan.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.window_split_hor.ico");
+			btnSpan.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.window_split_hor.ico");
 			spanAcrossAllMonitorsToolStripMenuItem.Image = btnSpan.Image;
-			btnScreenshot.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.camera2.ico");
+			btnScreenshot.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.camera2.ico");
 			screenshotToolStripMenuItem.Image = btnScreenshot.Image;
-            btnProperties.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.preferences.ico").ToBitmap();
+            btnProperties.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.preferences.ico").ToBitmap();
             propertiesToolStripMenuItem.Image = btnProperties.Image;
-            menAdministration.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.user_monitor.ico");
+            menAdministration.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.user_monitor.ico");
 			administrationToolStripMenuItem.Image = menAdministration.Image;
 			
-            menRdp.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.rdp.ico");
+            menRdp.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.rdp.ico");
 			rDPToolStripMenuItem.Image = menRdp.Image;
 			
-            menIca.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.ica.ico");
+            menIca.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.ica.ico");
 			iCAToolStripMenuItem.Image = menIca.Image;
 			
-            menVnc.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.vnc.ico");
+            menVnc.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.vnc.ico");
 			vNCToolStripMenuItem.Image = menVnc.Image;
 
-			hTTPToolStripMenuItem.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.http.ico");
-			btnHttpBack.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.nav_left_blue.ico");
+			hTTPToolStripMenuItem.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.http.ico");
+			btnHttpBack.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.nav_left_blue.ico");
 			backToolStripMenuItem.Image = btnHttpBack.Image;
-            btnHttpForward.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.nav_right_blue.ico");
+            btnHttpForward.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.nav_right_blue.ico");
             forwardToolStripMenuItem.Image = btnHttpForward.Image;
-            btnHttpHome.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.home.ico");
+            btnHttpHome.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.home.ico");
             homeToolStripMenuItem.Image = btnHttpHome.Image;
-            btnHttpRefresh.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.refresh.ico");
+            btnHttpRefresh.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.refresh.ico");
 			refreshToolStripMenuItem.Image = btnHttpRefresh.Image;
 
-			menVncAutoSizeMode.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.window_view.ico");
+			menVncAutoSizeMode.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.window_view.ico");
 			autoSizeModeToolStripMenuItem.Image = menVncAutoSizeMode.Image;
 			
-            btnVncSendCtrlAltDel.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.keyboard_key.ico");
+            btnVncSendCtrlAltDel.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.keyboard_key.ico");
 			sendCtrlAltDelToolStripMenuItem.Image = btnVncSendCtrlAltDel.Image;
 			btnVncSendCtrlEsc.Image = btnVncSendCtrlAltDel.Image;
             sendCtrlEscToolStripMenuItem.Image = btnVncSendCtrlAltDel.Image;
-            btnVncOpenChat.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.user_message.ico");
+            btnVncOpenChat.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.user_message.ico");
 			openChatToolStripMenuItem.Image = btnVncOpenChat.Image;
-            btnVncOpenFileTransfer.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.server_client_exchange.ico");
+            btnVncOpenFileTransfer.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server_client_exchange.ico");
 			openFileTransferToolStripMenuItem.Image = btnVncOpenFileTransfer.Image;
-            btnVncRefreshScreen.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.refresh.ico");
+            btnVncRefreshScreen.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.refresh.ico");
 			refreshToolStripMenuItem.Image = btnVncRefreshScreen.Image;
-            btnVncSwitchMonitor.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.window_next.ico");
+            btnVncSwitchMonitor.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.window_next.ico");
             switchMonitorToolStripMenuItem.Image = btnVncSwitchMonitor.Image;
 
 			/////// Text
@@ -399,12 +399,12 @@ namespace prileno.jalraLiaControls.DockControls
         {
             if (!stopRecord)
             {
-                btnRecord.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.record_inactive.ico");
+                btnRecord.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.record_inactive.ico");
                 btnRecord.Text = Properties.Resources.Connection_MenuExtension_StartRecordVideo;
             }
             else
             {
-                btnRecord.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.record_active.ico");
+                btnRecord.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.record_active.ico");
                 btnRecord.Text = Properties.Resources.Connection_MenuExtension_StopRecordVideo;
             }
 
@@ -460,7 +460,7 @@ namespace prileno.jalraLiaControls.DockControls
 		{
 			if (m_ConnectionParams.Id < 0)
 			{
-                btnProperties.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.server_add.ico").ToBitmap();
+                btnProperties.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server_add.ico").ToBitmap();
                 btnProperties.Text = Properties.Resources.Connection_MenuExtension_AddQCToConnections;
                 propertiesToolStripMenuItem.Image = btnProperties.Image;
                 propertiesToolStripMenuItem.Text = btnProperties.Text;
@@ -486,7 +486,7 @@ namespace prileno.jalraLiaControls.DockControls
                 // This assumes the thread principal is a vCCPrincipal; any other principal makes
                 // the cast throw.
                 prileno.vCCCommonLib.User.vCCPrincipal vCCPrincipal = ((prileno.vCCCommonLib.User.vCCPrincipal)System.Threading.Thread.CurrentPrincipal);
-                if (vCCPrincipal.CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.Connection) == TabPageSecurityTypes.Hide)
+                if (vCCPrincipal.CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.jalraLia_Connection) == TabPageSecurityTypes.Hide)
                 {
                     btnProperties.Enabled = false;
                     propertiesToolStripMenuItem.Enabled = false;
@@ -494,7 +494,7 @@ namespace prileno.jalraLiaControls.DockControls
 			}
 			else
 			{
-                btnProperties.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.preferences.ico").ToBitmap();
+                btnProperties.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetIconFromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.preferences.ico").ToBitmap();
                 btnProperties.Text = Properties.Resources.Connection_MenuExtension_Properties;
                 propertiesToolStripMenuItem.Image = btnProperties.Image;
                 propertiesToolStripMenuItem.Text = btnProperties.Text;
@@ -767,14 +767,14 @@ namespace prileno.jalraLiaControls.DockControls
 				sSHTelnetToolStripMenuItem.Visible = true;
 				if (ConnectionParams.ConnProtocol == ConnectionProtocol.SSH)
 				{
-					menSshTelnet.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.ssh.ico");
+					menSshTelnet.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.ssh.ico");
 					sSHTelnetToolStripMenuItem.Image = menSshTelnet.Image;
 					menSshTelnet.Text = "SSH";
 					sSHTelnetToolStripMenuItem.Text = "SSH";
 				}
 				else if (ConnectionParams.ConnProtocol == ConnectionProtocol.Telnet)
 				{
-					menSshTelnet.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalralia, "prileno.jalraLiaResources.Icons.telnet.ico");
+					menSshTelnet.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.telnet.ico");
 					sSHTelnetToolStripMenuItem.Image = menSshTelnet.Image;
 					menSshTelnet.Text = "Telnet";
 					sSHTelnetToolStripMenuItem.Text = "Telnet";
@@ -1915,7 +1915,7 @@ namespace prileno.jalraLiaControls.DockControls
 				{
 					selectedItem = ((ITreeNodeItem)selectedNode.Tag);
 					
-					if ((int)selectedItem.ObjectType == (int)ObjectTypes.ConnectionFolder || (int)selectedItem.ObjectType == (int)ObjectTypes.ConnectionRootFolder)
+					if ((int)selectedItem.ObjectType == (int)ObjectTypes.jalraLia_Folder || (int)selectedItem.ObjectType == (int)ObjectTypes.jalraLia_Connections_Root)
 					{
 						parentId = selectedItem.Id;
 					}
@@ -1926,7 +1926,7 @@ namespace prileno.jalraLiaControls.DockControls
 					}
 				}
 
-				if (MenuHandler.OnBeforeNewItemCreated(ObjectTypes.Connection, m_ConnectionParams.GeneralParams.ConnectionName, selectedItem, true))
+				if (MenuHandler.OnBeforeNewItemCreated(ObjectTypes.jalraLia_Connection, m_ConnectionParams.GeneralParams.ConnectionName, selectedItem, true))
 				{
 					// A clone is stored, so this tab keeps its negative Id and stays a quick
 					// connection after it is saved.

@@ -10,13 +10,13 @@ using System.Windows.Forms;
 
 using prileno.CommonLib.Helper;
 using prileno.vCCAPI;
-using prileno.vCCAPI.Common.DesktopAccessor;
+using static prileno.vCCAPI.Common.DesktopAccessor;
 using prileno.vCCAPI.Resources;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.jalraLiaControls.TabPages;
-using prileno.jalraLiaControls.TabPages.MenuHandler;
+using static prileno.jalraLiaControls.TabPages.MenuHandler;
 
 #endregion
 
@@ -353,7 +353,7 @@ namespace prileno.jalraLiaControls.DockControls
 
       // Must be loaded before any search, because TreeViewItemInFindItem reads the type text and
       // image from this collection.
-      m_NodeTypes = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.Desktop);
+      m_NodeTypes = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
 
       LoadResources();
 
@@ -463,11 +463,11 @@ namespace prileno.jalraLiaControls.DockControls
         buttonItemGoto.Visible = true;
 
         List<ToolStripMenuItem> list = null;
-        if (item.TreeNodeItem.ObjectType == ObjectTypes.DesktopConnection)
+        if (item.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connection)
         {
           list = m_Connection.GetToolStripItemsForConnection(item.TreeNodeItem);
         }
-        if (item.ObjectType == ObjectTypes.DesktopExtApp)
+        if (item.ObjectType == ObjectTypes.jalraLia_ExternalApplications)
         {
           list = m_Connection.GetToolStripItemsForExtApp(item.TreeNodeItem);
         }
@@ -481,9 +481,9 @@ namespace prileno.jalraLiaControls.DockControls
 
         // Goto and Properties are offered for items only, not for folders or the root nodes of
         // external applications and credentials.
-        if (item.TreeNodeItem.ObjectType != ObjectTypes.DesktopFolder &&
-            item.TreeNodeItem.ObjectType != ObjectTypes.DesktopExternalApps &&
-            item.TreeNodeItem.ObjectType != ObjectTypes.DesktopCredentialsRoot)
+        if (item.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Folder &&
+            item.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_ExternalApplications_Root &&
+            item.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Credentials_Root)
         {
           //Add Seperator
           if (contextMenuStrip1.Items.Count > 0)
@@ -498,7 +498,7 @@ namespace prileno.jalraLiaControls.DockControls
 
         // item.ObjectType and item.TreeNodeItem.ObjectType hold the same value, because
         // TreeViewItemInFindItem copies one into the other.
-        if (item.ObjectType == ObjectTypes.DesktopExtApp)
+        if (item.ObjectType == ObjectTypes.jalraLia_ExternalApplications)
         {
           buttonItemStart.Visible = true;
         }
@@ -507,7 +507,7 @@ namespace prileno.jalraLiaControls.DockControls
           buttonItemStart.Visible = false;
         }
 
-        if (item.ObjectType == ObjectTypes.DesktopConnection)
+        if (item.ObjectType == ObjectTypes.jalraLia_Connection)
         {
           buttonItemConnect.Visible = true;
         }
@@ -531,11 +531,11 @@ namespace prileno.jalraLiaControls.DockControls
         foreach (DataGridViewRow gridRow in dataGridViewX1.SelectedRows)
         {
           FindItem item = (FindItem)gridRow.DataBoundItem;
-          if (item.ObjectType != ObjectTypes.DesktopExtApp)
+          if (item.ObjectType != ObjectTypes.jalraLia_ExternalApplications)
           {
             multiExtApp = false;
           }
-          if (item.ObjectType != ObjectTypes.DesktopConnection)
+          if (item.ObjectType != ObjectTypes.jalraLia_Connection)
           {
             multiConnection = false;
           }
@@ -599,9 +599,9 @@ namespace prileno.jalraLiaControls.DockControls
       this.comboBoxItem1.DisplayMember = "Text";
       List<ListOfValues> listItems = new List<ListOfValues>();
       listItems.Add(new ListOfValues(0, Properties.Resources.DialogFind_Type_All));
-      listItems.Add(new ListOfValues((int)ObjectTypes.DesktopConnections, res.GetString("RemoteDesktop.Connections.Text")));
-      listItems.Add(new ListOfValues((int)ObjectTypes.DesktopExternalApps, res.GetString("RemoteDesktop.ExternalApps.Text")));
-      listItems.Add(new ListOfValues((int)ObjectTypes.DesktopCredentialsRoot, res.GetString("RemoteDesktop.Credentials.Text")));
+      listItems.Add(new ListOfValues((int)ObjectTypes.jalraLia_Connections_Root, res.GetString("RemoteDesktop.Connections.Text")));
+      listItems.Add(new ListOfValues((int)ObjectTypes.jalraLia_ExternalApplications_Root, res.GetString("RemoteDesktop.ExternalApps.Text")));
+      listItems.Add(new ListOfValues((int)ObjectTypes.jalraLia_Credentials_Root, res.GetString("RemoteDesktop.Credentials.Text")));
       listItems.Sort();
       this.comboBoxItem1.Items.AddRange(listItems.ToArray());
       // The SelectedIndex values refer to positions after the Sort above, not to the Id values.
@@ -790,15 +790,15 @@ namespace prileno.jalraLiaControls.DockControls
         if (node.Tag is TreeNodeItem)
         {
           TreeNodeItem tni = (TreeNodeItem)node.Tag;
-          if (tni.ObjectType == ObjectTypes.DesktopConnections)
+          if (tni.ObjectType == ObjectTypes.jalraLia_Connections_Root)
           {
             tniConnections = tni;
           }
-          else if (tni.ObjectType == ObjectTypes.DesktopCredentialsRoot)
+          else if (tni.ObjectType == ObjectTypes.jalraLia_Credentials_Root)
           {
             tniCredentials = tni;
           }
-          else if (tni.ObjectType == ObjectTypes.DesktopExternalApps)
+          else if (tni.ObjectType == ObjectTypes.jalraLia_ExternalApplications_Root)
           {
             tniExtApps = tni;
           }
@@ -809,7 +809,7 @@ namespace prileno.jalraLiaControls.DockControls
       List<FindItem> findItems = new List<FindItem>();
 
       //Only Credentials
-      if (((ListOfValues)comboBoxItem1.SelectedItem).Id == (int)ObjectTypes.DesktopCredentialsRoot
+      if (((ListOfValues)comboBoxItem1.SelectedItem).Id == (int)ObjectTypes.jalraLia_Credentials_Root
         || ((ListOfValues)comboBoxItem1.SelectedItem).Id == 0)
       {
         if (tniCredentials != null)
@@ -828,7 +828,7 @@ namespace prileno.jalraLiaControls.DockControls
       }
 
       //Only Connections
-      if (((ListOfValues)comboBoxItem1.SelectedItem).Id == (int)ObjectTypes.DesktopConnections
+      if (((ListOfValues)comboBoxItem1.SelectedItem).Id == (int)ObjectTypes.jalraLia_Connections_Root
         || ((ListOfValues)comboBoxItem1.SelectedItem).Id == 0)
       {
         if (tniConnections != null)
@@ -847,7 +847,7 @@ namespace prileno.jalraLiaControls.DockControls
       }
 
       //Only ExtApps
-      if (((ListOfValues)comboBoxItem1.SelectedItem).Id == (int)ObjectTypes.DesktopExternalApps
+      if (((ListOfValues)comboBoxItem1.SelectedItem).Id == (int)ObjectTypes.jalraLia_ExternalApplications_Root
         || ((ListOfValues)comboBoxItem1.SelectedItem).Id == 0)
       {
         if (tniExtApps != null)
@@ -943,11 +943,11 @@ namespace prileno.jalraLiaControls.DockControls
 
       if (item != null)
       {
-        if (item.ObjectType == ObjectTypes.DesktopExtApp)
+        if (item.ObjectType == ObjectTypes.jalraLia_ExternalApplications)
         {
           MenuHandler.ExtAppManager.Start(item.Id, -1, false);
         }
-        else if (item.ObjectType == ObjectTypes.DesktopConnection)
+        else if (item.ObjectType == ObjectTypes.jalraLia_Connection)
         {
           MenuHandler.ConnectionManager.Connect(item.Id);
         }

@@ -18,7 +18,7 @@ using prileno.vCCCommonLib.User;
 using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Params;
 using prileno.jalraLiaControls.Properties;
-using prileno.jalraLiaControls.TabPages.MenuHandler;
+using static prileno.jalraLiaControls.TabPages.MenuHandler;
 
 namespace prileno.jalraLiaControls.DockControls
 {
@@ -150,20 +150,20 @@ namespace prileno.jalraLiaControls.DockControls
       #region set icons
 
       buttonItemDelete.Image =
-        ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.imgDelete);
+        ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Delete);
       buttonItemConnect.Image =
-        ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaControls,
+        ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia,
           "prileno.jalraLiaResources.Icons.server_to_client.ico");
       buttonItemExport.Image =
-        ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.imgExport);
+        ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Export);
       buttonItemFind.Image =
-        ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.imgFind);
+        ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
       buttonItemGoto.Image =
         ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.arrow_right_blue.png");
       buttonItemPrint.Image =
-        ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.imgPrint);
+        ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Print);
       buttonItemRefresh.Image =
-        ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.imgRefresh);
+        ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Refresh);
 
       #endregion
 

@@ -94,10 +94,10 @@ namespace prileno.jalraLiaControls.DockControls
             refreshThumbnailsToolStripMenuItem.Text = Resources.OverviewDocument_ContextMenu_RefreshThumbnails;
 
             //Images
-            menConnections.Image = ModuleAccessor.GetIconFromModule(ModuleTypes.VirtualRD, "prileno.jalraLiaResources.Icons.server_small.ico").ToBitmap();
+            menConnections.Image = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server_small.ico").ToBitmap();
             // The toolbar button and the tab menu item share one Bitmap instance.
             connectionsToolStripMenuItem.Image = menConnections.Image;
-            menExtApps.Image = ModuleAccessor.GetIconFromModule(ModuleTypes.VirtualRD, "prileno.jalraLiaResources.Icons.application_small.ico").ToBitmap();
+            menExtApps.Image = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.application_small.ico").ToBitmap();
             extAppsToolStripMenuItem.Image = menExtApps.Image;
         }
 

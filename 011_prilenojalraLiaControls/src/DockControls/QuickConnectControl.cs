@@ -13,11 +13,9 @@ using DevComponents.AdvTree;
 
 using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Params;
-using prileno.jalraLiaCommonLib.StoreManager;
+using static prileno.jalraLiaCommonLib.StoreManager;
 using prileno.jalraLiaCommonLib.Interfaces;
 
-using prileno.jalraLiaControls.Controls;
-using prileno.jalraLiaControls.Controls.RadialMenu;
 using prileno.jalraLiaControls.Dialogs;
 using prileno.jalraLiaControls.Properties;
 using prileno.jalraLiaControls.TabPages;
@@ -32,9 +30,6 @@ using prileno.vCCCommonLib.ModuleAccess;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Factory.Preferences;
 
-using prileno.jalraLiaControls.Helper;
-using prileno.jalraLiaControls.UiElements.ButtonBars;
-using prileno.vCCCommonLib.Factory.DefaultElements;
 
 namespace prileno.jalraLiaControls.DockControls
 {
@@ -80,7 +75,7 @@ namespace prileno.jalraLiaControls.DockControls
 
       // This must be set before LoadData, because InitializeTree reads the credential image index
       // from m_NodeTypes.
-      m_NodeTypes = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.ActiveAuthentication);
+      m_NodeTypes = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
 
       // The handlers are wired before LoadData, so selecting the first history entry also applies
       // its protocol, credential and display.
@@ -191,22 +186,22 @@ namespace prileno.jalraLiaControls.DockControls
 
     private void InitializeTree()
     {
-      TreeNodeHelper internalTree = new TreeNodeHelper(TopicTypes.ActiveAuthentication);
+      TreeNodeHelper internalTree = new TreeNodeHelper(TopicTypes.RemoteDesktop);
 
       // INFO: initialize tree
       List<ObjectTypes> validObjects = new List<ObjectTypes>();
-      validObjects.Add(ObjectTypes.Credential);
+      validObjects.Add(ObjectTypes.jalraLia_Credentials_Root);
       internalTree.InitializeTreeForCopy(validObjects);
 
-      this.credTreeNodes = internalTree.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.Credential).Nodes;
+      this.credTreeNodes = internalTree.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Credentials_Root).Nodes;
 
       // The None node is always added first, so index 0 means that no credential is used.
       DevComponents.AdvTree.Node noneNode = new DevComponents.AdvTree.Node();
       noneNode.Text = Resources.ComboBox_None_Text;
-      noneNode.ImageIndex = m_NodeTypes.GetItem(ObjectTypes.Credential).ImageIndex;
+      noneNode.ImageIndex = m_NodeTypes.GetItem(ObjectTypes.jalraLia_Credentials_Root).ImageIndex;
       comboBoxCredentials.Nodes.Clear();
       comboBoxCredentials.Nodes.Add(noneNode);
-      comboBoxCredentials.ImageList = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.ActiveAuthentication).Images;
+      comboBoxCredentials.ImageList = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop).Images;
 
       // INFO: insert CredNodes to tree dropdown
       credNodes = DotNetBarTreeNodeHelper.ConvertFromTreeNodeCollection(this.credTreeNodes);
@@ -683,12 +678,12 @@ namespace prileno.jalraLiaControls.DockControls
       
       // The order of these items must follow the ConnectionProtocol values, because the selected
       // index is cast straight to that enum and back.
-      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_RDP, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaProtocol, "prileno.jalraLiaResources.Icons.rdp.ico")));
-      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_ICA, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaProtocol, "prileno.jalraLiaResources.Icons.ica.ico")));
-      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_VNC, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaProtocol, "prileno.jalraLiaResources.Icons.vnc.ico")));
-      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_SSH, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaProtocol, "prileno.jalraLiaResources.Icons.ssh.ico")));
-      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_Telnet, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaProtocol, "prileno.jalraLiaResources.Icons.telnet.ico")));
-      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_Http, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaProtocol, "prileno.jalraLiaResources.Icons.http.ico")));
+      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_RDP, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.rdp.ico")));
+      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_ICA, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.ica.ico")));
+      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_VNC, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.vnc.ico")));
+      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_SSH, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.ssh.ico")));
+      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_Telnet, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.telnet.ico")));
+      comboBoxProtocol.Items.Add(new ComboItem(Resources.ConnectionProperties_ProtocolText_Http, ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.http.ico")));
 
       // The order must follow the ConnectionPlace values, because the selected index is cast to
       // ConnectionPlace when connecting.
@@ -696,8 +691,8 @@ namespace prileno.jalraLiaControls.DockControls
       comboBoxDisplay.Items.Add(new ComboItem(Resources.QuickConnect_Display_Window));
       comboBoxDisplay.Items.Add(new ComboItem(Resources.QuickConnect_Display_TabView));
       
-      imageListCreds.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaProtocol, "prileno.jalraLiaResources.Icons.id_card2.ico"));
-      imageListCreds.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaProtocol, "prileno.jalraLiaResources.Icons.id_card.ico"));
+      imageListCreds.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.id_card2.ico"));
+      imageListCreds.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.id_card.ico"));
 
     }
 
@@ -1029,7 +1024,7 @@ namespace prileno.jalraLiaControls.DockControls
     private static ValidateResults ShowProperties_PreValidateNewData(NewDialogData data,
       bool showWarningMessage, bool showCancelButton)
     {
-      return ValidateResults.Ok;
+      return ValidateResults.OK;
     }
   }
 }

@@ -21,7 +21,7 @@ using prileno.vCCAPI;
 using prileno.vCCAPI.Resources;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.Helper;
-using prileno.vCCAPI.Helper.ChangeLogAccessor;
+using static prileno.vCCAPI.Helper.ChangeLogAccessor;
 using prileno.vCCAPI.User;
 using prileno.jalraLiaControls.Properties;
 using prileno.WinCommonLib.Print;
@@ -92,13 +92,13 @@ namespace prileno.jalraLiaControls.DockControls
 				this.buttonItemDeleteEntry.Text = Resources.ServerLog_DeleteEntry_Button;
 				// The ampersand mnemonic is removed because toolbar items show it as a literal
 				// character.
-				this.buttonItemExport.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Export).Replace("&", "");
-				this.buttonItemPrint.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Print).Replace("&", "");
+				this.buttonItemExport.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonExport).Replace("&", "");
+				this.buttonItemPrint.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonPrint).Replace("&", "");
 				this.buttonItemDeleteLog.Text = Resources.ServerLog_DeleteHistory_Button; 
 
 				this.labelItemComputer.Text = Resources.ServerLog_FromServer_Label;
 				this.buttonXSave.Text = Resources.ServerLog_Save_Button;
-				this.buttonXCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
+				this.buttonXCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
 
 				this.labelItemComputer.Enabled = false;
 
@@ -312,7 +312,7 @@ namespace prileno.jalraLiaControls.DockControls
 				// Id 0 stands for the whole log of this server rather than one entry, so every
 				// entry stored for m_ServerId is removed.
 				provider.DeleteServerLog(m_ServerId, 0);
-				ChangeLog.InsertChangeLog(m_ServerId, this.textBoxItem1.Text, (int)LanguageTextTypes.MobileDevices, string.Empty, TopicTypes.SQLStore, ModuleTypes.MobileDevices, ChangeLogActions.Delete, "ChangeLogActions_Logbook_DeleteAll", this.textBoxItem1.Text);
+				ChangeLog.InsertChangeLog(m_ServerId, this.textBoxItem1.Text, (int)LanguageTextTypes.MobileDevices, string.Empty, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Delete, "ChangeLogActions_Logbook_DeleteAll", this.textBoxItem1.Text);
 				LoadLogData();
 			}
 		}
@@ -390,7 +390,7 @@ namespace prileno.jalraLiaControls.DockControls
 				SQLStoreProvider provider = new SQLStoreProvider();
 				provider.DeleteServerLog(m_ServerId, iLogId);
 				// The change history records the server name and the deleted LogId joined by "|".
-				ChangeLog.InsertChangeLog(m_ServerId, this.textBoxItem1.Text, (int)LanguageTextTypes.MobileDevices, string.Empty, TopicTypes.SQLStore, ModuleTypes.MobileDevices, ChangeLogActions.Delete, "ChangeLogActions_Logbook_DeleteEntry", this.textBoxItem1.Text + "|" + iLogId.ToString());
+				ChangeLog.InsertChangeLog(m_ServerId, this.textBoxItem1.Text, (int)LanguageTextTypes.MobileDevices, string.Empty, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Delete, "ChangeLogActions_Logbook_DeleteEntry", this.textBoxItem1.Text + "|" + iLogId.ToString());
 				LoadLogData();
 			}
 		}		
@@ -409,7 +409,7 @@ namespace prileno.jalraLiaControls.DockControls
 			// whoever created it.
 			provider.SaveServerLogEntry(m_ServerId, m_IdToSave, vCCUser.GetUserIdentity().FullName, this.textBoxServerLogDetails.Text);
 			this.textBoxServerLogDetails.Text = string.Empty;
-			ChangeLog.InsertChangeLog(m_ServerId, this.textBoxItem1.Text, (int)LanguageTextTypes.MobileDevices, string.Empty, TopicTypes.SQLStore, ModuleTypes.MobileDevices, ChangeLogActions.Add, "ChangeLogActions_Logbook_Add", this.textBoxItem1.Text);
+			ChangeLog.InsertChangeLog(m_ServerId, this.textBoxItem1.Text, (int)LanguageTextTypes.MobileDevices, string.Empty, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.New, "ChangeLogActions_Logbook_Add", this.textBoxItem1.Text);
 			// Called with null arguments only to close the edit panel and re-enable the grid and
 			// buttons; the handler ignores both.
 			buttonXCancel_Click(null, null);

@@ -121,9 +121,9 @@ namespace prileno.jalraLiaControls.SettingsTabs
     /// </summary>
     private void LoadResources()
     {
-      buttonItemAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.AddButton);
-      buttonItemDelete.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.DeleteButton);
-      buttonItemEdit.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Edit);
+      buttonItemAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonAdd);
+      buttonItemDelete.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Delete);
+      buttonItemEdit.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonEdit);
 
       buttonItemAdd.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Add);
       buttonItemDelete.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Delete);

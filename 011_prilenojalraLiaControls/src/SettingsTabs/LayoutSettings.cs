@@ -5,7 +5,6 @@ using prileno.CommonLib.Helper;
 using prileno.CommonLib.Logging;
 using prileno.vCCAPI.Preferences;
 using prileno.vCCCommonLib.Configuration;
-using prileno.vCCCommonLib.Resources;
 using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Params;
 using prileno.jalraLiaControls.Properties;

@@ -6,10 +6,7 @@ using prileno.CommonLib.Logging;
 using prileno.vCCCommonLib;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Helper;
-using prileno.vCCAPI.Logging;
-using prileno.vCCCommonLib.Modules;
 using prileno.vCCAPI.Preferences;
-using prileno.vWinCommonLib;
 using prileno.jalraLiaControls.Properties;
 
 namespace prileno.jalraLiaControls.SettingsTabs

@@ -101,7 +101,7 @@ namespace prileno.jalraLiaControls.SettingsTabs {
                 if (m_ActivateAuthentication != checkBoxUseAuthorization.Checked) {
                     ConfigDb.SaveConfigurationValue(PreferencesTypes.vCCActivateAuthentication, checkBoxUseAuthorization.Checked.ToString(), PreferencesPageTypes.General);
                     // The logged value is "old|new", for example "False|True".
-                    prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.Undefined, ModuleTypes.None, ChangeLogActions.Edit, "ChangeLogActions.Preferences.ActivateAuthorization", m_ActivateAuthentication + "|" + checkBoxUseAuthorization.Checked);
+                    prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.jalraLia, ChangeLogActions.Change, "ChangeLogActions.Preferences.ActivateAuthorization", m_ActivateAuthentication + "|" + checkBoxUseAuthorization.Checked);
                     // The super administrator is only set up when authorization is switched on,
                     // not when it is switched off.
                     if (checkBoxUseAuthorization.Checked) {
@@ -121,11 +121,11 @@ namespace prileno.jalraLiaControls.SettingsTabs {
                 }
                 if (m_AllowLocalAccounts != checkBoxAllowLocalAccounts.Checked) {
                     ConfigDb.SaveConfigurationValue(PreferencesTypes.AuthorizationAllowLocalUsers, checkBoxAllowLocalAccounts.Checked.ToString(), PreferencesPageTypes.General);
-                    prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.Undefined, ModuleTypes.None, ChangeLogActions.Edit, "ChangeLogActions.Preferences.AllowLocalAccounts", m_AllowLocalAccounts + "|" + checkBoxAllowLocalAccounts.Checked);
+                    prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.jalraLia, ChangeLogActions.Change, "ChangeLogActions.Preferences.AllowLocalAccounts", m_AllowLocalAccounts + "|" + checkBoxAllowLocalAccounts.Checked);
                 }
                 if (m_AllowParsePublicPwd != checkBoxParsePublicPwd.Checked) {
                     ConfigDb.SaveConfigurationValue(PreferencesTypes.AuthorizationParsePublicPwd, checkBoxParsePublicPwd.Checked.ToString(), PreferencesPageTypes.General);
-                    prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.Undefined, ModuleTypes.vecBase, ChangeLogActions.Edit, "ChangeLogActions.Permissions.ParsePublicPasswords", m_AllowParsePublicPwd + "|" + checkBoxParsePublicPwd.Checked);
+                    prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.jalraLia, ChangeLogActions.Change, "ChangeLogActions.Permissions.ParsePublicPasswords", m_AllowParsePublicPwd + "|" + checkBoxParsePublicPwd.Checked);
                 }
             }
             // Always true, including when nothing was saved.

@@ -123,20 +123,20 @@ namespace prileno.jalraLiaControls.TabPages
 			m_CachedImages = new ImageList();
 			m_CachedImages.ImageSize = new Size(16, 16);
 			m_CachedImages.ColorDepth = ColorDepth.Depth32Bit;
-            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.window.ico").ToBitmap());
-            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.rdp.ico"));
-            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.ica.ico"));
-            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.vnc.ico"));
-            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.ssh.ico"));
-            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.telnet.ico"));
-            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.http.ico"));
-            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.application.ico"));
-            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.navigate_cross.ico").ToBitmap());
-            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.replace2.ico").ToBitmap());
-            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.user_monitor.ico").ToBitmap());
-            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.id_card2.ico").ToBitmap());
-            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.id_card.ico").ToBitmap());
-            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.folder.ico").ToBitmap());
+            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.window.ico").ToBitmap());
+            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.rdp.ico"));
+            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.ica.ico"));
+            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.vnc.ico"));
+            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.ssh.ico"));
+            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.telnet.ico"));
+            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.http.ico"));
+            m_CachedImages.Images.Add(ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.application.ico"));
+            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.navigate_cross.ico").ToBitmap());
+            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.replace2.ico").ToBitmap());
+            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.user_monitor.ico").ToBitmap());
+            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.id_card2.ico").ToBitmap());
+            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.id_card.ico").ToBitmap());
+            m_CachedImages.Images.Add(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.folder.ico").ToBitmap());
         }
 
         /// <summary>
@@ -497,13 +497,13 @@ namespace prileno.jalraLiaControls.TabPages
 			// step, or the tree and the store disagree after a reload.
 			try
 			{
-				if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionLeaf ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppLeaf ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialLeaf ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.PrivCredLeaf ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionFolder ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialFolder ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppFolder
+				if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
 				)
 				{
 					// Set while nodes are removed and reinserted. The finally block always clears
@@ -588,13 +588,13 @@ namespace prileno.jalraLiaControls.TabPages
 		{
 			try
 			{
-				if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionLeaf ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppLeaf ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialLeaf ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.PrivCredLeaf ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionFolder ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialFolder ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppFolder
+				if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
+					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
 				)
 				{
 					TabPageData.DetailFormObject.TreeViewControl.MoveNodesActive = true;
@@ -926,7 +926,7 @@ namespace prileno.jalraLiaControls.TabPages
         {
             // Only credential folders are checked. Every other type is always reported deletable
             // here.
-            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.CredentialFolder)
+            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_CredentialsFolder)
             {
 				// check folder for private cred of another user
 				bool isDeletable = CheckFolderForOtherPrivateCreds(m_TabPageData.TreeNodeItem.Id);
@@ -952,8 +952,8 @@ namespace prileno.jalraLiaControls.TabPages
 			// Stays false for types not handled below and when the stored record is missing. The
 			// rename is then reported as failed.
 			Boolean res = false;
-            if (m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.CredentialLeaf ||
-                m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.PrivCredLeaf)
+            if (m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_CredentialsPublic ||
+                m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_CredentialsPrivate)
 			{
 				StoreProvider.OpenConnection();
 				// Read, change the name and write back whole, so every other stored field is kept.
@@ -970,9 +970,9 @@ namespace prileno.jalraLiaControls.TabPages
 				}
 			}
             else if (
-                m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ConnectionFolder || 
-                m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ExtAppFolder||
-                m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.CredentialFolder
+                m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Folder || 
+                m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplicationsFolder||
+                m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_CredentialsFolder
             )
 			{
 				StoreProvider.OpenConnection();
@@ -988,7 +988,7 @@ namespace prileno.jalraLiaControls.TabPages
 					res = true;
 				}
 			}
-			else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionLeaf)
+			else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection)
 			{
 				StoreProvider.OpenConnection();
 				ConnectionParams connectionParams = StoreProvider.GetConnection(m_TabPageData.TreeNodeItem.Id);
@@ -1005,7 +1005,7 @@ namespace prileno.jalraLiaControls.TabPages
 					res = true;
 				}
 			}
-			else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppLeaf)
+			else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
 			{
 				StoreProvider.OpenConnection();
 				ExternalAppParams extAppParams = StoreProvider.GetExternalApplication(m_TabPageData.TreeNodeItem.Id);
@@ -1082,7 +1082,7 @@ namespace prileno.jalraLiaControls.TabPages
 		/// </summary>
 		public SaveValidateResults TreeNodeItemChanged()
 		{
-			return SaveValidateResults.Valid;
+			return SaveValidateResults.NoChanges;
 		}
 		#endregion
 
@@ -1115,14 +1115,14 @@ namespace prileno.jalraLiaControls.TabPages
 		public void TabPageShow()
 		{
             // Session leaves do not switch the connection view. Their Id is not a connection Id.
-            if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType != ObjectTypes.SessionLeaf &&
+            if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Session &&
                 ProfileData.GetValueAsBoolean(ProfileKeys.ConnectShowsCorrespondingViews))
             {
                 m_ConnectionManager.Select(TabPageData.TreeNodeItem.Id);
             }
 
             // refresh serverlog here
-            if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ConnectionLeaf)
+            if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connection)
             {
                 m_ConnectionUserControl.RefreshServerLogDocument(TabPageData.TreeNodeItem.Id, TabPageData.TreeNodeItem.Text);
             }
@@ -1223,7 +1223,7 @@ namespace prileno.jalraLiaControls.TabPages
             ((TreeNodeItem)TabPageData.TreeNodeItem).ExtendedImageId = ((TreeNodeItem)oldTreeNodeItem).ExtendedImageId;
             ((TreeNodeItem)TabPageData.TreeNodeItem).ExtendedImageString = ((TreeNodeItem)oldTreeNodeItem).ExtendedImageString;
 
-            if ((prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionLeaf)
+            if ((prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection)
             {
                 StoreProvider.OpenConnection();
                 ConnectionParams connectionParams = StoreProvider.GetConnection(oldTreeNodeItem.Id);
@@ -1261,8 +1261,8 @@ namespace prileno.jalraLiaControls.TabPages
                 }
             }
             else
-                if ((prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialLeaf ||
-                    (prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.PrivCredLeaf)
+                if ((prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+                    (prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate)
                 {
                     StoreProvider.OpenConnection();
                     CredentialsParams credentialsParams = StoreProvider.GetCredentials(oldTreeNodeItem.Id);
@@ -1283,7 +1283,7 @@ namespace prileno.jalraLiaControls.TabPages
 					MenuHandler.RefreshQuickConnect();
                 }
                 else
-                    if ((prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppLeaf)
+                    if ((prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
                     {
                         StoreProvider.OpenConnection();
                         ExternalAppParams extAppParams = StoreProvider.GetExternalApplication(oldTreeNodeItem.Id);
@@ -1314,13 +1314,13 @@ namespace prileno.jalraLiaControls.TabPages
 		public Boolean AllowMove(ITreeNodeItem newParentTreeNodeItem)
 		{
 			// this is no cut & paste but drag and drop a node in a topictreeview to another folder
-            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionLeaf ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionFolder ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppFolder ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppLeaf ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialFolder ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialLeaf ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.PrivCredLeaf
+            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection ||
+                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
+                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder ||
+                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications ||
+                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
+                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate
             )
 			{
                 StoreProvider.OpenConnection();
@@ -1328,15 +1328,15 @@ namespace prileno.jalraLiaControls.TabPages
 				StoreProvider.CloseConnection();
 			}
 
-            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialLeaf ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.PrivCredLeaf)
+            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate)
 			{
 				MenuHandler.RefreshQuickConnect(); // refresh the credentials list
             }
 
             // After a move, inherited credentials can change with the new parent folder, so the
             // session watcher account is recomputed.
-            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ConnectionLeaf)
+            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connection)
             {
                 // set username for getting session data
                 StoreProvider.OpenConnection();
@@ -1836,7 +1836,7 @@ namespace prileno.jalraLiaControls.TabPages
 				ToolStripMenuItem item = null;
 				FolderParams parentFolderParams = null;
 				// Ids at or below 0 and sessions have no parent folder record to load.
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != ObjectTypes.SessionLeaf &&
+				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Session &&
 					m_TabPageData.TreeNodeItem.Id > 0)
 				{
 					// determine some folder params that are needed for context menu
@@ -1845,12 +1845,12 @@ namespace prileno.jalraLiaControls.TabPages
 					StoreProvider.CloseConnection();
 				}
                 FolderParams curFolderParams = null;
-                if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionRoot ||
-                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionFolder ||
-                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialRoot ||
-                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialFolder ||
-                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppRoot ||
-                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppFolder
+                if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connections_Root ||
+                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
+                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root ||
+                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
+                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root ||
+                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
                 )
 				{
 					StoreProvider.OpenConnection();
@@ -1859,15 +1859,15 @@ namespace prileno.jalraLiaControls.TabPages
 				}
 
                 // context menu for connections
-                if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionLeaf)
+                if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection)
                 {
                     // nearly everything in this menu is from GetToolStripItemsForConnection
                     GetToolStripForConnection(m_TabPageData.TreeNodeItem);
                 }
 
 				// connection folder
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionRoot ||
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ConnectionFolder)
+				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connections_Root ||
+					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder)
 				{
                     if (!ProfileData.GetValueAsBoolean(ProfileKeys.HideConnectAll) &&
                         ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.CONNECT.ToString()))
@@ -1927,10 +1927,10 @@ namespace prileno.jalraLiaControls.TabPages
 				}
 
 				// credential and extension folder
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialRoot ||
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialFolder ||
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppRoot ||
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppFolder
+				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root ||
+					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
+					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root ||
+					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
 				)
 				{
 					// Sort Alpha
@@ -1944,16 +1944,16 @@ namespace prileno.jalraLiaControls.TabPages
 				}
 
 				// Eigenschaften
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != ObjectTypes.SessionLeaf &&
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.ExtAppRoot &&
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.CredentialRoot
+				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Session &&
+					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root &&
+					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root
 				)
 				{
 					m_MenuItems.Add(GetToolStripItemForProperties());
 				}
 	
 				// session
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.SessionLeaf)
+				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Session)
 				{
 					// abmelden
 					item = new ToolStripMenuItem();
@@ -1974,16 +1974,16 @@ namespace prileno.jalraLiaControls.TabPages
 				}
 
 				// external application
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppLeaf)
+				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
 				{
 					GetToolStripForExtApp(m_TabPageData.TreeNodeItem);
                 }
 
 				// is this a leaf or folder
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.ConnectionRoot &&
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.CredentialRoot &&
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.ExtAppRoot &&
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.SessionLeaf)
+				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Connections_Root &&
+					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root &&
+					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root &&
+					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Session)
 				{
 					TreeNodeItem _treeNodeItem = ((TreeNodeItem)m_TabPageData.TreeNodeItem);
 					// Move Up
@@ -2033,12 +2033,12 @@ namespace prileno.jalraLiaControls.TabPages
             // A disabled menu returns only the root item, so no credential tree is loaded.
             if (!enabled) return item;
 
-            prileno.vCCCommonLib.Helper.TreeNodeHelper th = new prileno.vCCCommonLib.Helper.TreeNodeHelper(prileno.vCCAPI.TopicTypes.jalraLia);
-            th.InitializeTreeForCopy(prileno.vCCAPI.ObjectTypes.CredentialRoot);
+            prileno.vCCCommonLib.Helper.TreeNodeHelper th = new prileno.vCCCommonLib.Helper.TreeNodeHelper(prileno.vCCAPI.TopicTypes.RemoteDesktop);
+            th.InitializeTreeForCopy(prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root);
             // -2 is passed as the node id together with the CredentialRoot type to get a copy of
             // the whole credential tree.
-            TreeNode treeViewNode = th.GetTreeNodeCopyFromInternalTree(-2, prileno.vCCAPI.ObjectTypes.CredentialRoot);
-            prileno.vCCCommonLib.Factory.NodeObjectTypeCollection colNodeObjTypes = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetNodeObjectTypeCollection(prileno.vCCAPI.TopicTypes.jalraLia);
+            TreeNode treeViewNode = th.GetTreeNodeCopyFromInternalTree(-2, prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root);
+            prileno.vCCCommonLib.Factory.NodeObjectTypeCollection colNodeObjTypes = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetNodeObjectTypeCollection(prileno.vCCAPI.TopicTypes.RemoteDesktop);
             CreateCredsContextMenu(treeViewNode.Nodes, item, colNodeObjTypes, extApp);
 
             return item;
@@ -2063,8 +2063,8 @@ namespace prileno.jalraLiaControls.TabPages
 
 				// Only credential leaves are clickable. Folders become submenus filled by the
 				// recursive call below.
-				if ((prileno.vCCAPI.ObjectTypes)treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.PrivCredLeaf ||
-                    (prileno.vCCAPI.ObjectTypes)treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialLeaf)
+				if ((prileno.vCCAPI.ObjectTypes)treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate ||
+                    (prileno.vCCAPI.ObjectTypes)treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic)
 				{
 					if (extApp == false)
 					{
@@ -2094,13 +2094,13 @@ namespace prileno.jalraLiaControls.TabPages
         {
             ToolStripMenuItem item = new ToolStripMenuItem();
             item.Text = Resources.Connection_MenuExtension_ExtApps;
-            item.Image = ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLiaController, "prileno.jalraLiaResources.Icons.application_network.ico");
+            item.Image = ModuleAccessor.GetImage16FromModule(prileno.vCCAPI.Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.application_network.ico");
             item.DropDownOpening += new EventHandler(item_DropDownOpening);
 
-            prileno.vCCCommonLib.Helper.TreeNodeHelper th = new prileno.vCCCommonLib.Helper.TreeNodeHelper(prileno.vCCAPI.TopicTypes.jalraLia);
-            th.InitializeTreeForCopy(prileno.vCCAPI.ObjectTypes.ExtAppRoot);
-            TreeNode treeViewNode = th.GetTreeNodeCopyFromInternalTree(-2, prileno.vCCAPI.ObjectTypes.ExtAppRoot);
-            prileno.vCCCommonLib.Factory.NodeObjectTypeCollection colNodeObjTypes = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetNodeObjectTypeCollection(prileno.vCCAPI.TopicTypes.jalraLia);
+            prileno.vCCCommonLib.Helper.TreeNodeHelper th = new prileno.vCCCommonLib.Helper.TreeNodeHelper(prileno.vCCAPI.TopicTypes.RemoteDesktop);
+            th.InitializeTreeForCopy(prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root);
+            TreeNode treeViewNode = th.GetTreeNodeCopyFromInternalTree(-2, prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root);
+            prileno.vCCCommonLib.Factory.NodeObjectTypeCollection colNodeObjTypes = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetNodeObjectTypeCollection(prileno.vCCAPI.TopicTypes.RemoteDesktop);
             CreateExtAppContextMenu(treeViewNode.Nodes, item, colNodeObjTypes);
 
             return item;
@@ -2123,7 +2123,7 @@ namespace prileno.jalraLiaControls.TabPages
 
                 // Only application leaves get a click handler. Their int Tag is the app Id used by
                 // ExtAppStartOnConn.
-                if ((prileno.vCCAPI.ObjectTypes)treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.ExtAppLeaf)
+                if ((prileno.vCCAPI.ObjectTypes)treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
                 {
                     _item.Click += new EventHandler(ExtAppStartOnConn);
                 }
@@ -2174,14 +2174,14 @@ namespace prileno.jalraLiaControls.TabPages
 			featureList[2].Enabled = false;
 			// Connection export only applies from a connection root or folder, and app export only
 			// from an app root or folder.
-			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ConnectionRoot ||
-				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ConnectionFolder)
+			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connections_Root ||
+				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Folder)
 			{
 				featureList[0].Enabled = true;
 				featureList[1].Enabled = true;
 			}
-			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ExtAppRoot ||
-				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ExtAppFolder)
+			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications_Root ||
+				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplicationsFolder)
 			{
 				featureList[2].Enabled = true;
 			}
@@ -2300,14 +2300,14 @@ namespace prileno.jalraLiaControls.TabPages
 			featureList[0].Enabled = false;
 			featureList[1].Enabled = false;
 			featureList[2].Enabled = false;
-			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ConnectionRoot ||
-				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ConnectionFolder)
+			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connections_Root ||
+				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Folder)
 			{
 				featureList[0].Enabled = true;
 				featureList[1].Enabled = true;
 			}
-			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ExtAppRoot ||
-				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ExtAppFolder)
+			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications_Root ||
+				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplicationsFolder)
 			{
 				featureList[2].Enabled = true;
 			}
@@ -2385,7 +2385,7 @@ namespace prileno.jalraLiaControls.TabPages
 
         public void DoubleClick()
         {
-            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ConnectionLeaf)
+            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connection)
             {
                 // The double-click on a connection follows the same NoAccordingOptions rule as the
                 // context menu connect entry.
@@ -2397,12 +2397,12 @@ namespace prileno.jalraLiaControls.TabPages
                     MenuHandler.OnConnectToServer(new List<prileno.vCCAPI.ITreeNodeItem>() { m_TabPageData.TreeNodeItem }, m_ConnectionOptions);
                 }
             }
-            else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.ExtAppLeaf)
+            else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications)
             {
                 MenuHandler.OnStartExtApp(new List<prileno.vCCAPI.ITreeNodeItem>() { m_TabPageData.TreeNodeItem }, false, -1);
             }
-            else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.CredentialLeaf ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.PrivCredLeaf)
+            else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate)
             {
                 MenuHandler.OnShowProperties(m_TabPageData.TreeNodeItem, GetRelatedTreeNodeItemsForProperties(m_TabPageData.TreeNodeItem), -1);
             }
@@ -2473,7 +2473,7 @@ namespace prileno.jalraLiaControls.TabPages
         /// </summary>
 		public Boolean ExportButtonEnabled()
 		{
-			if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.SessionLeaf)
+			if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Session)
 				return false;
 			return true;
 		}
@@ -2483,7 +2483,7 @@ namespace prileno.jalraLiaControls.TabPages
         /// </summary>
 		public Boolean ImportButtonEnabled()
 		{
-			if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.SessionLeaf)
+			if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Session)
 				return false;
 			return true;
 		}

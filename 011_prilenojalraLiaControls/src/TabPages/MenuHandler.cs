@@ -14,7 +14,7 @@ using System.Net;
 
 using prileno.CommonLib.Helper;
 using prileno.vCCAPI;
-using prileno.vCCAPI.Common.DesktopAccessor;
+using static prileno.vCCAPI.Common.DesktopAccessor;
 using prileno.vCCAPI.Helper;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.NewDialog;
@@ -384,9 +384,9 @@ namespace prileno.jalraLiaControls.TabPages
         {
             ITreeNodeItem menuTreeNode = (ITreeNodeItem)m_TopicTreeViewControl.GetSelectedTreeNode().Tag;
 
-            if ((int)menuTreeNode.ObjectType == (int)ObjectTypes.CATEGFOLDER || (int)menuTreeNode.ObjectType == (int)ObjectTypes.CONNECTIONFOLDER)
+            if ((int)menuTreeNode.ObjectType == (int)ObjectTypes.jalraLia_Connections_Root || (int)menuTreeNode.ObjectType == (int)ObjectTypes.jalraLia_Folder)
             {
-                List<ITreeNodeItem> connItems = TreeNodeHelper.GetTreeNodeChildsByType(null, ObjectTypes.CONNECTION, (TreeNodeItem)menuTreeNode);
+                List<ITreeNodeItem> connItems = TreeNodeHelper.GetTreeNodeChildsByType(null, ObjectTypes.jalraLia_Connection, (TreeNodeItem)menuTreeNode);
 
                 // The confirmation is asked only when there is at least one connection. Answering
                 // No cancels the whole run before any connection is touched.
@@ -447,7 +447,7 @@ namespace prileno.jalraLiaControls.TabPages
         {
             ITreeNodeItem menuTreeNode = (ITreeNodeItem)m_TopicTreeViewControl.GetSelectedTreeNode().Tag;
 
-            if ((int)menuTreeNode.ObjectType == (int)ObjectTypes.CONNECTIONFOLDER || (int)menuTreeNode.ObjectType == (int)ObjectTypes.CATEGFOLDER || (int)menuTreeNode.ObjectType == (int)ObjectTypes.CREDENTIALFOLDER || (int)menuTreeNode.ObjectType == (int)ObjectTypes.CREDENTIALPUBLICFOLDER || (int)menuTreeNode.ObjectType == (int)ObjectTypes.EXTERNALAPPSPUBLICFOLDER || (int)menuTreeNode.ObjectType == (int)ObjectTypes.EXTERNALAPPSFOLDER)
+            if ((int)menuTreeNode.ObjectType == (int)ObjectTypes.jalraLia_Folder || (int)menuTreeNode.ObjectType == (int)ObjectTypes.jalraLia_Connections_Root || (int)menuTreeNode.ObjectType == (int)ObjectTypes.jalraLia_CredentialsFolder || (int)menuTreeNode.ObjectType == (int)ObjectTypes.jalraLia_Credentials_Root || (int)menuTreeNode.ObjectType == (int)ObjectTypes.jalraLia_ExternalApplications_Root || (int)menuTreeNode.ObjectType == (int)ObjectTypes.jalraLia_ExternalApplicationsFolder)
             {
                 StoreManager.StoreProvider.OpenConnection();
                 FolderParams param = StoreManager.StoreProvider.GetFolder(menuTreeNode.Id);
@@ -500,7 +500,7 @@ namespace prileno.jalraLiaControls.TabPages
             // feedback and without a change-log entry.
             if (result == SPResult.Success)
             {
-                ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.Configuration, ModuleTypes.RemoteDesktopManager, ChangeLogActions.Backup, "ChangeLogActions_Backup", DateTime.Now.ToString("G"));
+                ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Backup, "ChangeLogActions_Backup", DateTime.Now.ToString("G"));
                 MessageHandler.ShowMessage(Resources.MessageBox_Backup_BackupOK, MessageTypes.Info);
             }
             else if (result == SPResult.Error)
@@ -523,7 +523,7 @@ namespace prileno.jalraLiaControls.TabPages
 
             if (result == SPResult.Success)
             {
-                ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.Configuration, ModuleTypes.RemoteDesktopManager, ChangeLogActions.Export, "ChangeLogActions_Export", DateTime.Now.ToString("G"));
+                ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Export, "ChangeLogActions_Export", DateTime.Now.ToString("G"));
                 MessageHandler.ShowMessage(Resources.MessageBox_Backup_BackupOK, MessageTypes.Info);
             }
             else if (result == SPResult.Error)
@@ -577,9 +577,9 @@ namespace prileno.jalraLiaControls.TabPages
                     // read globals after successful restored backup
                     ConnectionParams.Initialize(StoreManager.StoreProvider);
 
-                    DesktopInterface.RefreshTreeView(TopicTypes.Configuration);
+                    DesktopInterface.RefreshTreeView(TopicTypes.RemoteDesktop);
 
-                    ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.Configuration, ModuleTypes.RemoteDesktopManager, ChangeLogActions.Restore, "ChangeLogActions_Restore", DateTime.Now.ToString("G"));
+                    ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Restore, "ChangeLogActions_Restore", DateTime.Now.ToString("G"));
                     MessageHandler.ShowMessage(Resources.MessageBox_Restore_RestoreOK, MessageTypes.Info);
                     break;
                 }
@@ -619,7 +619,7 @@ namespace prileno.jalraLiaControls.TabPages
 
             string connapps = string.Empty;
 
-            if ((int)node.ObjectType == (int)ObjectTypes.EXTERNALAPPSPUBLICFOLDER || (int)node.ObjectType == (int)ObjectTypes.EXTERNALAPPSFOLDER)
+            if ((int)node.ObjectType == (int)ObjectTypes.jalraLia_ExternalApplications_Root || (int)node.ObjectType == (int)ObjectTypes.jalraLia_ExternalApplicationsFolder)
             {
                 connapps = Resources.ImportExport_ExtApps;
             }
@@ -638,7 +638,7 @@ namespace prileno.jalraLiaControls.TabPages
                 {
                     // Only the target node's subtree is refreshed after a successful import.
                     m_TopicTreeViewControl.RefreshTree(node);
-                    ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.Configuration, ModuleTypes.RemoteDesktopManager, ChangeLogActions.Import, "ChangeLogActions_Import", DateTime.Now.ToString("G"));
+                    ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Import, "ChangeLogActions_Import", DateTime.Now.ToString("G"));
                     MessageHandler.ShowMessage(String.Format(Resources.MessageBox_Import_ImportOK, connapps), MessageTypes.Info);
                     break;
                 }
@@ -693,7 +693,7 @@ namespace prileno.jalraLiaControls.TabPages
                 // Lite licenses export at most 15 rows. Once the count reaches 15, this call
                 // returns before writing more or visiting its subfolders. Callers higher up
                 // continue their loops, but each one hits the same check immediately.
-                if (ModuleAccessor.License.ProdLicType == prileno.CommonLib.License.ProductType.Lite && expConnCount >= 15)
+                if (ModuleAccessor.License.ProdLicType == prileno.CommonLib.License.ProductType.eToolsLite && expConnCount >= 15)
                 {
                     if (!m_Only15ConnShown)
                     {
@@ -820,7 +820,7 @@ namespace prileno.jalraLiaControls.TabPages
                 // message, even if the export stopped early at the Lite limit.
                 using (TextWriter csvwriter = new StreamWriter(filename, false, Encoding.Default))
                 {
-                    if (((ObjectTypes)node.ObjectType) == ObjectTypes.CONNECTION)
+                    if (((ObjectTypes)node.ObjectType) == ObjectTypes.jalraLia_Connection)
                     {
                         DoCSVExport(node.Id, csvwriter, delimiter);
                     }
@@ -943,7 +943,7 @@ namespace prileno.jalraLiaControls.TabPages
                 currTreeNodeItem = m_TopicTreeViewControl.GetTreeNodeItem(itemId);
             }
 
-            if ((int)currTreeNodeItem.ObjectType == (int)ObjectTypes.CREDENTIAL || (int)currTreeNodeItem.ObjectType == (int)ObjectTypes.CREDENTIALPUBLIC)
+            if ((int)currTreeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_CredentialsPrivate || (int)currTreeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_CredentialsPublic)
             {
                 CredentialsDialog dialog = new CredentialsDialog(currTreeNodeItem, idList);
                 dialog.ValidateNewData = new ValidateNewData(ShowProperties_PreValidateNewData);
@@ -951,17 +951,17 @@ namespace prileno.jalraLiaControls.TabPages
 
                 dialog.StartDialog();
             }
-            else if ((int)currTreeNodeItem.ObjectType == (int)ObjectTypes.CONNECTIONFOLDER || (int)currTreeNodeItem.ObjectType == (int)ObjectTypes.CATEGFOLDER)
+            else if ((int)currTreeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_Folder || (int)currTreeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_Connections_Root)
             {
                 // Category folders get -1 as their parent. Connection folders keep their tree
                 // parent.
-                FolderDialog dialog = new FolderDialog((currTreeNodeItem.ObjectType == ObjectTypes.CATEGFOLDER), ((currTreeNodeItem.ObjectType == ObjectTypes.CATEGFOLDER) ? -1 : currTreeNodeItem.ParentId), currTreeNodeItem, idList);
+                FolderDialog dialog = new FolderDialog((currTreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connections_Root), ((currTreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connections_Root) ? -1 : currTreeNodeItem.ParentId), currTreeNodeItem, idList);
                 dialog.TopicTreeView = m_TopicTreeViewControl;
                 dialog.ValidateNewData = new ValidateNewData(ShowProperties_PreValidateNewData);
 
                 dialog.StartDialog();
             }
-            else if ((int)currTreeNodeItem.ObjectType == (int)ObjectTypes.CONNECTION)
+            else if ((int)currTreeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_Connection)
             {
                 ConnectionDialog dialog = new ConnectionDialog(currTreeNodeItem.ParentId, currTreeNodeItem, idList);
                 dialog.TopicTreeView = m_TopicTreeViewControl;
@@ -969,16 +969,16 @@ namespace prileno.jalraLiaControls.TabPages
 
                 dialog.StartDialog();
             }
-            else if ((int)currTreeNodeItem.ObjectType == (int)ObjectTypes.CREDENTIALFOLDER || (int)currTreeNodeItem.ObjectType == (int)ObjectTypes.CREDENTIALPUBLICFOLDER || (int)currTreeNodeItem.ObjectType == (int)ObjectTypes.EXTERNALAPPSFOLDER || (int)currTreeNodeItem.ObjectType == (int)ObjectTypes.EXTERNALAPPSPUBLICFOLDER)
+            else if ((int)currTreeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_CredentialsFolder || (int)currTreeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_Credentials_Root || (int)currTreeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_ExternalApplicationsFolder || (int)currTreeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_ExternalApplications_Root)
             {
                 // Both public folder types open the dialog in public mode.
-                CredFolderDialog dialog = new CredFolderDialog(((currTreeNodeItem.ObjectType == ObjectTypes.CREDENTIALPUBLICFOLDER || currTreeNodeItem.ObjectType == ObjectTypes.EXTERNALAPPSPUBLICFOLDER)), currTreeNodeItem, idList);
+                CredFolderDialog dialog = new CredFolderDialog(((currTreeNodeItem.ObjectType == ObjectTypes.jalraLia_Credentials_Root || currTreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications_Root)), currTreeNodeItem, idList);
                 dialog.TopicTreeView = m_TopicTreeViewControl;
                 dialog.ValidateNewData = new ValidateNewData(ShowProperties_PreValidateNewData);
 
                 dialog.StartDialog();
             }
-            else if ((int)currTreeNodeItem.ObjectType == (int)ObjectTypes.EXTERNALAPPS)
+            else if ((int)currTreeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_ExternalApplications)
             {
                 ExternalAppsDialog dialog = new ExternalAppsDialog(currTreeNodeItem, idList);
                 dialog.ValidateNewData = new ValidateNewData(ShowProperties_PreValidateNewData);
@@ -1139,7 +1139,7 @@ namespace prileno.jalraLiaControls.TabPages
                         StoreManager.SetExtendedImageId(connItem.Id, 2);
                     }
 
-                    ChangeLogAccessor.ChangeLog.InsertChangeLog(connItem.ItemName, TopicTypes.Configuration, ModuleTypes.RemoteDesktopManager, restart ? ChangeLogActions.RestartServer : ChangeLogActions.ShutdownServer, restart ? "ChangeLogActions_Reboot" : "ChangeLogActions_Shutdown", connItem.ItemName + "|" + DateTime.Now.ToString("G"));
+                    ChangeLogAccessor.ChangeLog.InsertChangeLog(connItem.ItemName, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, restart ? ChangeLogActions.Restart : ChangeLogActions.ShutDown, restart ? "ChangeLogActions_Reboot" : "ChangeLogActions_Shutdown", connItem.ItemName + "|" + DateTime.Now.ToString("G"));
                 }
 
                 // The operations start only after every item has been disconnected and logged.
@@ -1391,7 +1391,7 @@ namespace prileno.jalraLiaControls.TabPages
                     {
                         if (prileno.WinCommonLibC.Networking.WakeOnLan.SendWakeOnLan(connParam.GeneralParams.MACAddress))
                         {
-                            ChangeLogAccessor.ChangeLog.InsertChangeLog(connParam.GeneralParams.ConnectionName, TopicTypes.Configuration, ModuleTypes.RemoteDesktopManager, ChangeLogActions.WakeOnLan, "ChangeLogActions_WakeOnLan", connParam.GeneralParams.ConnectionName + "|" + DateTime.Now.ToString("G"));
+                            ChangeLogAccessor.ChangeLog.InsertChangeLog(connParam.GeneralParams.ConnectionName, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.WakeOnLan, "ChangeLogActions_WakeOnLan", connParam.GeneralParams.ConnectionName + "|" + DateTime.Now.ToString("G"));
                         }
                         else
                         {
@@ -1408,7 +1408,7 @@ namespace prileno.jalraLiaControls.TabPages
 
                         cWOL.WakeUp();
 
-                        ChangeLogAccessor.ChangeLog.InsertChangeLog(connParam.GeneralParams.ConnectionName, TopicTypes.Configuration, ModuleTypes.RemoteDesktopManager, ChangeLogActions.WakeOnLan, "ChangeLogActions_WakeOnLan", connParam.GeneralParams.ConnectionName + "|" + DateTime.Now.ToString("G"));
+                        ChangeLogAccessor.ChangeLog.InsertChangeLog(connParam.GeneralParams.ConnectionName, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.WakeOnLan, "ChangeLogActions_WakeOnLan", connParam.GeneralParams.ConnectionName + "|" + DateTime.Now.ToString("G"));
                     }
                 }
             }
@@ -1493,7 +1493,7 @@ namespace prileno.jalraLiaControls.TabPages
                 foreach (TreeNode node in m_TopicTreeViewControl.GetSelectedTreeNodes())
                 {
                     ITreeNodeItem item = (ITreeNodeItem)node.Tag;
-                    if ((int)item.ObjectType == (int)ObjectTypes.SESSION)
+                    if ((int)item.ObjectType == (int)ObjectTypes.jalraLia_Session)
                     {
                         int connId = item.ParentId;
                         List<SessionItem> sessions = SessionWatcher.Instance.GetSessions(connId);
@@ -1623,11 +1623,11 @@ namespace prileno.jalraLiaControls.TabPages
             {
                 if (sendMsg)
                 {
-                    ChangeLogAccessor.ChangeLog.InsertChangeLog(connItem.ItemName, TopicTypes.Configuration, ModuleTypes.RemoteDesktopManager, ChangeLogActions.SendMessage, "ChangeLogActions_SendMsg2", connItem.UserName + "|" + connItem.ItemName);
+                    ChangeLogAccessor.ChangeLog.InsertChangeLog(connItem.ItemName, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.SendMsg, "ChangeLogActions_SendMsg2", connItem.UserName + "|" + connItem.ItemName);
                 }
                 else
                 {
-                    ChangeLogAccessor.ChangeLog.InsertChangeLog(connItem.ItemName, TopicTypes.Configuration, ModuleTypes.RemoteDesktopManager, ChangeLogActions.LogOff, "ChangeLogActions_Logoff2", connItem.UserName + "|" + connItem.ItemName);
+                    ChangeLogAccessor.ChangeLog.InsertChangeLog(connItem.ItemName, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Logoff, "ChangeLogActions_Logoff2", connItem.UserName + "|" + connItem.ItemName);
                 }
             }
 
@@ -1662,7 +1662,7 @@ namespace prileno.jalraLiaControls.TabPages
         {
             TreeNode node = m_TopicTreeViewControl.GetSelectedTreeNode();
             ITreeNodeItem item = (ITreeNodeItem)node.Tag;
-            if ((int)item.ObjectType == (int)ObjectTypes.SESSION)
+            if ((int)item.ObjectType == (int)ObjectTypes.jalraLia_Session)
             {
                 int connId = item.ParentId;
                 List<SessionItem> sessions = SessionWatcher.Instance.GetSessions(connId);
@@ -1863,7 +1863,7 @@ namespace prileno.jalraLiaControls.TabPages
             TreeNodeItem newItem = new TreeNodeItem();
             newItem.ObjectType = objectType;
 
-            return (m_TopicTreeViewControl.CheckItemTextRules(newItem, newText, parentItem, showMessage, false, false) == ValidateResults.Valid);
+            return (m_TopicTreeViewControl.CheckItemTextRules(newItem, newText, parentItem, showMessage, false, false) == ValidateResults.OK);
         }
 
         public static bool OnBeforeNewItemCreated(ObjectTypes objectType, String newText, int parentItemId)
@@ -1878,7 +1878,7 @@ namespace prileno.jalraLiaControls.TabPages
 
             ITreeNodeItem parentItem = m_TopicTreeViewControl.GetTreeNodeItem(parentItemId);
 
-            return (m_TopicTreeViewControl.CheckItemTextRules(newItem, newText, parentItem, showMessage, false, false) == ValidateResults.Valid);
+            return (m_TopicTreeViewControl.CheckItemTextRules(newItem, newText, parentItem, showMessage, false, false) == ValidateResults.OK);
         }
 
         #endregion
@@ -1971,7 +1971,7 @@ namespace prileno.jalraLiaControls.TabPages
         /// </summary>
         private DevComponents.DotNetBar.ButtonItem CreateButtonItemForNode(TreeNode node)
         {
-            if ((int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.CONNECTIONFOLDER || (int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.CATEGFOLDER)
+            if ((int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.jalraLia_Folder || (int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.jalraLia_Connections_Root)
             {
                 DevComponents.DotNetBar.ButtonItem buttonItem = new DevComponents.DotNetBar.ButtonItem(node.Text);
                 buttonItem.Image = m_TreeImages.Images[GetIndexOfImage((TreeNodeItem)node.Tag, nodeTypeFolder)];
@@ -1981,7 +1981,7 @@ namespace prileno.jalraLiaControls.TabPages
 
                 return buttonItem;
             }
-            else if ((int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.CONNECTION)
+            else if ((int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.jalraLia_Connection)
             {
                 DevComponents.DotNetBar.ButtonItem buttonItem = new DevComponents.DotNetBar.ButtonItem(node.Text);
                 buttonItem.Image = m_TreeImages.Images[GetIndexOfImage((TreeNodeItem)node.Tag, nodeTypeConnection)];
@@ -2007,7 +2007,7 @@ namespace prileno.jalraLiaControls.TabPages
                 // Only connection folders and connections are added, so a null from
                 // CreateButtonItemForNode never reaches SubItems. Category folders below this
                 // level are not shown.
-                if ((int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.CONNECTIONFOLDER || (int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.CONNECTION)
+                if ((int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.jalraLia_Folder || (int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.jalraLia_Connection)
                 {
                     item.SubItems.Add(CreateButtonItemForNode(node));
                 }
@@ -2030,12 +2030,12 @@ namespace prileno.jalraLiaControls.TabPages
 
             if (m_FolderImage == null)
             {
-                m_FolderImage = ModuleAccessor.GetImage16FromModule(ModuleTypes.RemoteDesktopManager, "prileno.jalraLiaResources.Icons.folder.ico");
+                m_FolderImage = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.folder.ico");
             }
 
             if (m_ConnectionImage == null)
             {
-                m_ConnectionImage = ModuleAccessor.GetImage16FromModule(ModuleTypes.RemoteDesktopManager, "prileno.jalraLiaResources.Icons.server.ico");
+                m_ConnectionImage = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server.ico");
             }
 
             //
@@ -2049,12 +2049,12 @@ namespace prileno.jalraLiaControls.TabPages
                 m_TreeImages.ColorDepth = ColorDepth.Depth24Bit;
             }
 
-            NodeObjectTypeCollection nodeCol = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.Configuration);
+            NodeObjectTypeCollection nodeCol = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
             // The image list of the node type collection is used, so the image indexes match what
             // GetIndexOfImage returns for these node types.
             m_TreeImages = nodeCol.Images;
-            nodeTypeFolder = nodeCol.GetItem(ObjectTypes.CONNECTIONFOLDER);
-            nodeTypeConnection = nodeCol.GetItem(ObjectTypes.CONNECTION);
+            nodeTypeFolder = nodeCol.GetItem(ObjectTypes.jalraLia_Folder);
+            nodeTypeConnection = nodeCol.GetItem(ObjectTypes.jalraLia_Connection);
 
             // Clean up the offline connection list (in case the TVW did not finish)
             item.SubItems.Clear();
@@ -2062,7 +2062,7 @@ namespace prileno.jalraLiaControls.TabPages
             // first entry in QuickConnect are alwasys all connections, and is not visible in TVW
             foreach (TreeNode node in m_TopicTreeViewControl.RootItems)
             {
-                if ((int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.CATEGFOLDER)
+                if ((int)((ITreeNodeItem)node.Tag).ObjectType == (int)ObjectTypes.jalraLia_Connections_Root)
                 {
                     foreach (TreeNode nodeChild in node.Nodes)
                     {
@@ -2124,7 +2124,7 @@ namespace prileno.jalraLiaControls.TabPages
         {
             foreach (ITreeNodeItem treeNodeItem in treeNodeItems)
             {
-                if ((int)treeNodeItem.ObjectType == (int)ObjectTypes.EXTERNALAPPS)
+                if ((int)treeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_ExternalApplications)
                 {
                     // The connection id is 0 here, and credId is passed as given.
                     m_ExtAppManager.Start(treeNodeItem.Id, 0, credId, noArgs);
@@ -2139,7 +2139,7 @@ namespace prileno.jalraLiaControls.TabPages
             {
                 foreach (ITreeNodeItem treeNodeItem in treeNodeItems)
                 {
-                    if ((int)treeNodeItem.ObjectType == (int)ObjectTypes.CONNECTION)
+                    if ((int)treeNodeItem.ObjectType == (int)ObjectTypes.jalraLia_Connection)
                     {
                         // The selected app is started against each connection, with no credential
                         // override (-1).
@@ -2160,7 +2160,7 @@ namespace prileno.jalraLiaControls.TabPages
                 foreach (TreeNode node in m_TopicTreeViewControl.GetSelectedTreeNodes())
                 {
                     ITreeNodeItem item = (ITreeNodeItem)node.Tag;
-                    if ((int)item.ObjectType == (int)ObjectTypes.CONNECTION)
+                    if ((int)item.ObjectType == (int)ObjectTypes.jalraLia_Connection)
                     {
                         StoreManager.StoreProvider.OpenConnection();
                         ConnectionParams connParams = StoreManager.StoreProvider.GetConnection(item.Id);

@@ -23,7 +23,7 @@ namespace prileno.jalraLiaControls.TabPages
         {
             InitializeComponent();
             
-            this.Icon = new Icon(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaManager,
+            this.Icon = new Icon(ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia,
                 "prileno.jalraLiaResources.Icons.plasma_tv.ico"), new Size(16, 16));            
             this.LoadResources();
 
@@ -103,9 +103,9 @@ namespace prileno.jalraLiaControls.TabPages
             btnReconnectAllActiveSessions.Text = Properties.Resources.OverviewDocument_ContextMenu_ReconnectAllActiveSessions;
             btnRefreshThumbnails.Text = Properties.Resources.OverviewDocument_ContextMenu_RefreshThumbnails;
             //ico
-            this.menConnections.Image = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaManager,
+            this.menConnections.Image = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia,
                 "prileno.jalraLiaResources.Icons.server_small.ico").ToBitmap();
-            this.menExtApps.Image = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLiaManager,
+            this.menExtApps.Image = ModuleAccessor.GetIconFromModule(ModuleTypes.jalraLia,
                                                                      "prileno.jalraLiaResources.Icons.application_small.ico").ToBitmap();
         }
 

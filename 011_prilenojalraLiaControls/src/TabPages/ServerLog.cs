@@ -7,9 +7,9 @@ namespace prileno.jalraLiaControls.TabPages
     using System.Windows.Forms;
     using WeifenLuo.WinFormsUI.Docking;
     using prileno.vCCAPI;
-    using prileno.vCCAPI.Common.DesktopAccessor;
+    using static prileno.vCCAPI.Common.DesktopAccessor;
     using prileno.vCCAPI.Helper;
-    using prileno.vCCAPI.Helper.ChangeLogAccessor;
+    using static prileno.vCCAPI.Helper.ChangeLogAccessor;
     using prileno.vCCAPI.Modules;
     using prileno.vCCAPI.Resources;
     using prileno.vCCAPI.User;
@@ -252,12 +252,12 @@ namespace prileno.jalraLiaControls.TabPages
             this.toolStripButtonNewEntry.Text = Resources.ServerLog_NewEntry_Button;
             // Removes the access-key marker from the shared string before it is shown as toolbar
             // text.
-            this.toolStripButtonExport.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ExportButton).Replace("&", "");
-            this.toolStripButtonPrint.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.PrintButton).Replace("&", "");
+            this.toolStripButtonExport.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonExport).Replace("&", "");
+            this.toolStripButtonPrint.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonPrint).Replace("&", "");
             this.toolStripButtonDelete.Text = Resources.ServerLog_DeleteHistory_Button;
             this.toolStripLabelFromServer.Text = Resources.ServerLog_FromServer_Label;
-            this.buttonAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Add);
-            this.buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Cancel);
+            this.buttonAdd.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonAdd);
+            this.buttonCancel.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonCancel);
 
             // Subscribed only after SelectedIndex is set above, so that initial assignment does
             // not raise the handler.
@@ -612,7 +612,7 @@ namespace prileno.jalraLiaControls.TabPages
             logData.AddNewServerLogEntry(m_ServerId, vCCUser.GetUserIdentity().FullName, textBoxServerLogDetails.Text);
             textBoxServerLogDetails.Text = string.Empty;
             // Records the addition in the audit log under the current server id and name.
-            ChangeLog.InsertChangeLog(m_ServerId, toolStripTextBoxServerName.Text, 8602, string.Empty, TopicTypes.Server, ModuleTypes.jalraLia, ChangeLogActions.ModifyFeature, "ChangeLogActions_Logbook_Add", toolStripTextBoxServerName.Text);
+            ChangeLog.InsertChangeLog(m_ServerId, toolStripTextBoxServerName.Text, 8602, string.Empty, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Change, "ChangeLogActions_Logbook_Add", toolStripTextBoxServerName.Text);
             // Unchecking New entry hides the input panel through CheckedChanged.
             this.buttonCancel_Click(null, null);
             // Reload shows the new entry and re-enables export, print and delete.
@@ -632,7 +632,7 @@ namespace prileno.jalraLiaControls.TabPages
                 SQLStoreProvider logData = new SQLStoreProvider();
                 // Removes every entry of the current server.
                 logData.DeleteServerLog(m_ServerId);
-                ChangeLog.InsertChangeLog(this.m_ServerId, toolStripTextBoxServerName.Text, 8602, string.Empty, TopicTypes.Server, ModuleTypes.jalraLia, ChangeLogActions.Deleted, "ChangeLogActions_Logbook_DeleteAll", toolStripTextBoxServerName.Text);
+                ChangeLog.InsertChangeLog(this.m_ServerId, toolStripTextBoxServerName.Text, 8602, string.Empty, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Delete, "ChangeLogActions_Logbook_DeleteAll", toolStripTextBoxServerName.Text);
                 // After the reload the list is empty and export, print and delete are disabled
                 // again.
                 LoadLogData();

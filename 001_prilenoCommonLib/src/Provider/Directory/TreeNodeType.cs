@@ -14,6 +14,10 @@ namespace prileno.CommonLib.Provider.Directory
 		ERROR,
 		PREWAIT,
 		WAIT,
-		DUMMY
+		DUMMY,
+		/// <summary>
+		/// an account whose kind is not known
+		/// </summary>
+		Unknown
 	}
 }

@@ -390,7 +390,7 @@ namespace prileno.vCCCommonLib.Controls.ImportExport
 
 		private void SelectStandardFile_Load(object sender, EventArgs e)
 		{
-			buttonBrowse.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.BrowseInZeichen);
+			buttonBrowse.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonBrowseWithDots);
 			checkBoxOverwrite.Text = GetResources.Res("DialogImportExport.CheckBox.Overwrite.Text");
 			checkBoxCompare.Text = GetResources.Res("DialogImportExport.CheckBox.Oppose.Text");
 		}

@@ -5,10 +5,8 @@ using System.Xml;
 using System.IO;
 using prileno.vCCCommonLib.Database;
 using prileno.vCCCommonLib.Dialogs;
-using prileno.vSIT.Classes;
 using System.Windows.Forms;
 using prileno.vCCCommonLib.Configuration;
-using prileno.vCCCommonLib.LogonData;
 using prileno.vCCCommonLib.ExceptionHandler;
 using System.Reflection;
 using Microsoft.Win32;
@@ -81,8 +79,8 @@ namespace prileno.vCCCommonLib.Factory.Preferences {
         }
 
         /// <summary>
-        /// The key is the enum member's name, so PreferencesTypes.ProtectionMode looks up
-        /// "ProtectionMode". A missing key and a stored null both give String.Empty. A non-string
+        /// The key is the enum member's name, so PreferencesTypes.EnvironmentProtection looks up
+        /// "EnvironmentProtection". A missing key and a stored null both give String.Empty. A non-string
         /// value makes the cast throw, which is logged when logError is set and also gives
         /// String.Empty.
         /// </summary>
@@ -323,7 +321,7 @@ namespace prileno.vCCCommonLib.Factory.Preferences {
             XmlNode preferences = xmlDoc.DocumentElement["Preferences"];
             if (preferences == null) {
                 preferences = xmlDoc.DocumentElement.AppendChild(xmlDoc.CreateElement("Preferences"));
-                AddValueToConfigs(xmlDoc, preferences, PreferencesTypes.ProtectionMode.ToString(), protectionMode.ToString(), true);
+                AddValueToConfigs(xmlDoc, preferences, PreferencesTypes.EnvironmentProtection.ToString(), protectionMode.ToString(), true);
 
             }
 

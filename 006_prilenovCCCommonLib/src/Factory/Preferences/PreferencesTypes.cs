@@ -8,7 +8,7 @@ namespace prileno.vCCCommonLib.Factory.Preferences
 		// Basic Settings
 		CoreLicense							= 0,
 		/// <summary>
-		/// The stored IDs run 0 to 59 without gaps, so new members go after FactoryFoundation = 59.
+		/// The stored IDs run 0 to 76 without gaps, so new members go after WOLExtSendCount = 76.
 		/// </summary>
 		CoreDeleteErrorLogEntries			= 1,
 		CoreDeleteErrorLogDays				= 2,
@@ -20,9 +20,9 @@ namespace prileno.vCCCommonLib.Factory.Preferences
 		CoreAllowLocalAccounts				= 8,
 
 		// Advanced Settings
-		NavigationPane						= 9,
+		LayoutDefinitionNavigationPane		= 9,
 		DockingLayout						= 10,
-		DotNetBarManager					= 11,
+		LayoutDefinitionControlPanel		= 11,
 
 		//Remoting
 		RemotingHttpPort					= 12,
@@ -86,7 +86,7 @@ namespace prileno.vCCCommonLib.Factory.Preferences
 		jalraLia_ActivateAuthentication			= 41,
 		jalraLia_AllowParsePublicPwd				= 42,
 		jalraLia_LogConsoleUserInConnectionHistory=43,
-		jalraLia_Icons							= 44,
+		Application_CustomIcons				= 44,
 		jalraLia_DeleteDuplicateItemsAD			= 45,
 		jalraLia_DockingLayout					= 46,
 		jalraLia_ConnectionHistoryDeleteDays		= 47,
@@ -101,9 +101,27 @@ namespace prileno.vCCCommonLib.Factory.Preferences
 		ConnectionStates					= 55,
 
 		UPConfig							= 56,
-		ProtectionMode						= 57,
-		ProtectionInfo						= 58,
+		EnvironmentProtection				= 57,
+		FileModePassword					= 58,
 
-		FactoryFoundation					= 59
+		FactoryFoundation					= 59,
+
+		AllowExportOfGlobalCredentials		= 60,
+		Administrator_HideUserName			= 61,
+		ApplicationSettingPath				= 62,
+		ConnectionWizard_NoWarningWhenDuplicate = 63,
+		ConsoleMessaging_ShowMessagingButtons = 64,
+		CopyLocalAccountToClipboard			= 65,
+		HealthCheckActive					= 66,
+		LogApplicationStartStop				= 67,
+		LogCitrixRoleMembership				= 68,
+		LogSecurityLogon					= 69,
+		Security_AllowUsersManageLogs		= 70,
+		ShowErrorAndChangeLog				= 71,
+		ShowSettingsAndLogs					= 72,
+		UseConfigTableLastmodValue			= 73,
+		UserAuthenticationType				= 74,
+		vCCClientUser						= 75,
+		WOLExtSendCount						= 76
 	}
 }

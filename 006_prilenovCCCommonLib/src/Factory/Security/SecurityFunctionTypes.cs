@@ -19,11 +19,17 @@ namespace prileno.vCCCommonLib.Factory.Security
 
 		/// <summary>
 		/// Stated explicitly, but it equals the implicit successor of OverviewEditExclusiveReader
-		/// (8), so the run 0..11 has no gap.
+		/// (8), so the run 0..17 has no gap.
 		/// </summary>
 		LogReaderError = 9,
 		LogReaderChange,
 		LogReaderSecurity,
+		USBLog,
+		DocumentLockAdministration,
+		AddItemToMessageBoard,
+		RemoveItemFromMessageBoard,
+		ExportImportRelevanceEntryForms,
+		ExportReleaseForms,
 
 		InstallationStartStop = 101,
 		InstallationParameter,
@@ -77,7 +83,7 @@ namespace prileno.vCCCommonLib.Factory.Security
 		jalraLiaLogbookDeleteEntries,
 		/// <summary>
 		/// Set out of order: DeleteEntries is 809, EditEntries 811 and HistoryDelete 810.
-		/// PortableVerson then restarts at 812, and the members after it take 813 to 815.
+		/// PortableVerson then restarts at 812, and the members after it take 813 to 818.
 		/// </summary>
 		jalraLiaLogbookEditEntries = 811,
 		jalraLiaConnectionHistoryDelete = 810,
@@ -85,5 +91,8 @@ namespace prileno.vCCCommonLib.Factory.Security
 		jalraLiaConnectionDefaultCredAdmin,
 		jalraLiaExportAndImport,
 		jalraLiaConnectAll,
+		MainWindowInRead,
+		ReadOnlySystemTopics,
+		RemoteDesktopCredentialsMayUseDefaultCredentialInMonitoring,
 	}
 }

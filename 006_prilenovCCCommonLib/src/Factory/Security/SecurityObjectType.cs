@@ -16,7 +16,7 @@ namespace prileno.vCCCommonLib.Factory.Security
     {
         #region Members
 
-        public const TabPageSecurityTypes Default_TabPageRestriction = TabPageSecurityTypes.CanEditData;
+        public const TabPageSecurityTypes Default_TabPageRestriction = TabPageSecurityTypes.FULL;
         private int m_TypeId;
         private TabPageSecurityTypes m_TabPageRestriction;
 

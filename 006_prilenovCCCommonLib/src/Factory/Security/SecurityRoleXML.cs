@@ -162,7 +162,7 @@ namespace prileno.vCCCommonLib.Factory.Security
 			{
 				// The count of 3 keeps the ';' between the item groups inside the third part.
 				tempSec = s.Split(Seperator, 3);
-				secObject = new SecurityObjectType(Convert.ToInt32(tempSec[0]), (TabPage.TabPageSecurityTypes)Convert.ToInt32(tempSec[1]));
+				secObject = new SecurityObjectType(Convert.ToInt32(tempSec[0]), (prileno.vCCAPI.TabPage.TabPageSecurityTypes)Convert.ToInt32(tempSec[1]));
 				// A length of 2 or less means "{}", which leaves the type with no data items.
 				if(tempSec[2].Length > 2)
 				{
@@ -211,6 +211,7 @@ namespace prileno.vCCCommonLib.Factory.Security
 				if(tempSec[1].Length > 2)
 				{
 					functionEntries = tempSec[1].Substring(1, tempSec[1].Length - 2).Split(Seperator);
+					secFun.ChildFunctions = new ArrayList();
 					foreach(string r in functionEntries)
 					{
 						secFun.ChildFunctions.Add(new SecurityFunction(r, string.Empty));

@@ -8,7 +8,6 @@ using prileno.WinCommonLib.Controls;
 using prileno.vCCAPI.Wizard;
 using prileno.vCCCommonLib.Dialogs;
 using prileno.CommonLib.Provider.Database;
-using prileno.WinCommonLib.Logging;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCAPI.Resources;
 using System.IO;
@@ -355,7 +354,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                         MessageBox.Show(
                     this,
                     GetResources.Res("DialogDatabaseManager.AccessDatabase.UserSaNotAllowed.Text"),
-                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info),
+                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
 
@@ -368,7 +367,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                         MessageBox.Show(
                            this,
                            GetResources.Res("DialogDatabaseManager.AccessDatabase.UserPwdNoWhitespaceAllowed.Text"),
-                               ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info),
+                               ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                                MessageBoxButtons.OK,
                                MessageBoxIcon.Warning);
 
@@ -403,7 +402,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                             MessageBox.Show(
                             this,
                             GetResources.Res("DialogDatabaseManager.AccessDatabase.DatabaseConnectError.Text") + "\r\n\r\n" + ex.Message,
-                                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info),
+                                ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Warning);
 
@@ -445,7 +444,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                                 MessageBox.Show(
                                 this,
                                 GetResources.Res("DialogDatabaseManager.AccessDatabase.NoAccessForDb.Text"),
-                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info),
+                                    ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Warning);
                             }
@@ -469,7 +468,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                                     MessageBox.Show(
                                         this,
                                         GetResources.Res("DialogDatabaseManager.AccessDatabase.UserPwdNotCorrect.Text"),
-                                            ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info),
+                                            ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Warning);
 
@@ -481,7 +480,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                                 MessageBox.Show(
                                     this,
                                     GetResources.Res("DialogDatabaseManager.AccessDatabase.UserPwdNotCorrect.Text"),
-                                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info),
+                                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Warning);
 
@@ -539,14 +538,14 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                 {
                     MessageBox.Show(
 								GetResources.ResError("UserControlDBConn.MsgBoxMessageDbConnOk.Text"),
-                                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Info), //Information
+                                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle), //Information
                                         MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
                 {
                     MessageBox.Show(
 									GetResources.ResError("UserControlDBConn.MsgBoxMessageDbConnNotOk.Text") + msg,
-                                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), //Fehler
+                                        ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), //Fehler
                                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 

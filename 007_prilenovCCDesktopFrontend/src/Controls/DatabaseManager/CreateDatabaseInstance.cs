@@ -128,7 +128,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
             labelPassword.Text = GetResources.Res("DialogCreateDatabase.AccessDatabase.Password.Text");
             labelSpecifyLicense.Text = GetResources.Res("DialogCreateDatabase.SelectFeature.SpecifyLicense.Text");
             labelConfirmPasword.Text = GetResources.Res("DialogCreateDatabase.AccessDatabase.ConfirmPassword.Text");
-            buttonBrowseForLicense.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Browse);
+            buttonBrowseForLicense.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonBrowseWithDots);
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                 // has already run, so the typed values are stored even when the page refuses here.
                 if ((textBoxDatabaseServer.Text.Contains("localhost")) || (textBoxDatabaseServer.Text.Contains("(local)")) || (textBoxDatabaseServer.Text.Contains("127.0.0.1")))
                 {
-                    MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.CreateDatabase.NoLocalhost.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Caption), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.CreateDatabase.NoLocalhost.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
 
@@ -244,7 +244,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                                 // continues.
                                 if (!dbNotExisting)
                                 {
-                                    res = MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.CreateDatabase.DatabaseExist.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Caption), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                                    res = MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.CreateDatabase.DatabaseExist.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                                 }
                                 if (res == DialogResult.No)
                                 {
@@ -259,7 +259,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                         catch (Exception)
                         {
 
-                            MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.CreateDatabase.UserNoCreatePermission.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Caption), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.CreateDatabase.UserNoCreatePermission.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return false;
                         }
                     }
@@ -275,7 +275,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                         }
                         catch (Exception ex)
                         {
-                            MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.CreateDatabase.DatabaseNotExist.Text") + Environment.NewLine + Environment.NewLine + ex.Message, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Caption), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this, GetResources.Res("DialogDatabaseManager.CreateDatabase.DatabaseNotExist.Text") + Environment.NewLine + Environment.NewLine + ex.Message, ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return false;
                         }
 

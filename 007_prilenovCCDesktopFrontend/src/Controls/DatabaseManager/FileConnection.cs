@@ -293,7 +293,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 				//Protection information from file not from server.
 				if(fi.Exists == true)
 				{
-					DialogResult result = System.Windows.Forms.MessageBox.Show(this,GetResources.Res("DialogCreateFile.CreateFileExists"),prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Information),MessageBoxButtons.YesNo,MessageBoxIcon.Warning);
+					DialogResult result = System.Windows.Forms.MessageBox.Show(this,GetResources.Res("DialogCreateFile.CreateFileExists"),prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),MessageBoxButtons.YesNo,MessageBoxIcon.Warning);
 					// Answering No keeps the wizard on this page.
 					if(result == DialogResult.No)
 					{
@@ -363,7 +363,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 				}
 				catch(Exception)
 				{
-					System.Windows.Forms.MessageBox.Show(this,GetResources.ResError("DialogDatabaseManager.ErrorTryWritingConfigFile"),prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Information),MessageBoxButtons.OK,MessageBoxIcon.Error);
+					System.Windows.Forms.MessageBox.Show(this,GetResources.ResError("DialogDatabaseManager.ErrorTryWritingConfigFile"),prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),MessageBoxButtons.OK,MessageBoxIcon.Error);
 					m_DatabaseManagerData.AccessConnectionProperties.UseForAll = false;
 				}
 			
@@ -407,7 +407,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 			labelConnectionName.Text = GetResources.Res("DialogCreateDatabase.AccessDatabase.ConnectionName.Text");
 			labelFileLocation.Text = GetResources.Res("DialogCreateDatabase.File.Location.Text");
 			checkBoxStandardUserProfile.Text = GetResources.Res("DialogCreateFile.UseStandardPath.Text");
-			buttonBrowse.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Browse);
+			buttonBrowse.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonBrowseWithDots);
 		}
 		/// <summary>
 		/// OverwritePrompt is off because an existing file is confirmed in ValidateDetails instead.

@@ -54,7 +54,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 			labelConnectionName.Text = GetResources.Res("DialogCreateDatabase.AccessDatabase.ConnectionName.Text");
 			checkBoxConnect.Text = GetResources.Res("DialogCreateDatabase.File.Connect.Text");
 
-			buttonSetPassword.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.ChangePasswordButtonText);
+			buttonSetPassword.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.ButtonSetPassword);
 			checkBoxConnect.Checked = true;
 			labelProtectionMode.Text = GetResources.Res("DialogCreateFile.LabelProtectMode.Text");
 			comboBoxProtectionMode.Items.Clear();
@@ -365,7 +365,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 				}
 				catch (Exception)
 				{
-					MessageBox.Show(this, GetResources.ResError("DialogDatabaseManager.ErrorTryWritingConfigFile"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.Warning), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(this, GetResources.ResError("DialogDatabaseManager.ErrorTryWritingConfigFile"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxWarningTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					m_DatabaseManagerData.AccessConnectionProperties.UseForAll = false;
 				}
 			}

@@ -256,7 +256,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                     if (licenseIsValidForvCC == false)
                     {
                         MessageBox.Show(null, String.Format(prileno.vCCCommonLib.Configuration.GetResources.Res("License.Error.NotValidForConsoleType"), prileno.vCCCommonLib.Configuration.GetXmlConfiguration.ApplicationName),
-                            prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.ProgramName),
+                            prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.ProductName),
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
@@ -267,7 +267,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                     if (dt > licClass.ExpireDate)
                     {
                         MessageBox.Show(null, prileno.vCCCommonLib.Configuration.GetResources.Res("DialogImportExport.SelectFeature.LicenseExpired.Text"),
-                            prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.AppName),
+                            prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.ProductName),
                             MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
@@ -276,7 +276,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                     if (!prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.CheckLicenseVersion(licClass.Version) && !silent)
                     {
                         MessageBox.Show(null, prileno.vCCCommonLib.Configuration.GetResources.Res("DialogImportExport.SelectFeature.LicenseVersionIncorrect.Text"),
-                            prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.AppName),
+                            prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.ProductName),
                             MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
@@ -323,7 +323,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                 if ((radioButtonCreateExpress.Checked == true) && (IsSqlExpressInstalled()))
                 {
                     MessageBox.Show(this, prileno.vCCCommonLib.Configuration.GetResources.Res("SelectAction.SqlExpress.AlreadyInstalled.Text"),
-                        prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.AppName),
+                        prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.ProductName),
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
@@ -361,7 +361,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
             this.radioButtonCreateExpress.Text = prileno.vCCCommonLib.Configuration.GetResources.Res("DialogCreateDatabase.SelectFeature.CreateWithExpress.Text");
             this.radioButtonOfflineConfiguration.Text = prileno.vCCCommonLib.Configuration.GetResources.Res("DialogCreateDatabase.SelectFeature.WorkOffline.Text");
             this.labelSpecifyLicense.Text = prileno.vCCCommonLib.Configuration.GetResources.Res("DialogCreateDatabase.SelectFeature.SpecifyLicense.Text");
-            this.buttonBrowseForLicense.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.Browse);
+            this.buttonBrowseForLicense.Text = prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(vCCAPI.Resources.StandardStringTypes.ButtonBrowseWithDots);
             this.checkBoxEvalLicense.Text = prileno.vCCCommonLib.Configuration.GetResources.Res("DialogCreateDatabase.SelectFeature.UseEvalKey.Text");
             this.checkBoxConnectAfterAdd.Text = prileno.vCCCommonLib.Configuration.GetResources.Res("DialogCreateDatabase.SelectFeature.ConnectDirectly.Text");
         }

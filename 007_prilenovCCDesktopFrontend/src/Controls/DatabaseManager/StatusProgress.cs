@@ -15,10 +15,8 @@ using prileno.vCCAPI.Resources;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Database;
 using prileno.vCCCommonLib.Helper;
-using prileno.CommonLib.Versioning;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Dialogs;
-using prileno.vCCCommonLib.Resources;
 using prileno.CommonLib.License;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.vCCDesktopFrontend.Controls.DatabaseManager;
@@ -579,7 +577,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 			// for this activation.
 			if (!ModuleAccessor.LoadModules(out license,m_DatabaseManagerData.LicenseText, active, all, true))
 			{
-				MessageBox.Show(this,GetResources.Res("DialogDatabaseManager.ModulesNotAvailable.CancelInstallation.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Errors),MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(this,GetResources.Res("DialogDatabaseManager.ModulesNotAvailable.CancelInstallation.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle),MessageBoxButtons.OK, MessageBoxIcon.Error);
 				m_Successfull			= false;
 				return;
 			}

@@ -21,7 +21,7 @@ namespace prileno.vCCDesktopFrontend.Controls.USB
 
             this.checkBoxCopyProgramFiles.Text = GetResources.Res("USBWizard.CopyProgramFiles.Text");
             this.labelDestinationDir.Text = GetResources.Res("USBWizard.DestinationDir.Text");
-            this.buttonBrowseDestinationDir.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Browse);
+            this.buttonBrowseDestinationDir.Text = ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ButtonBrowseWithDots);
 
             if (GetXmlConfiguration.FileMode)
             {
@@ -101,7 +101,7 @@ namespace prileno.vCCDesktopFrontend.Controls.USB
                 }
                 catch (Exception)
                 {
-                    MessageBox.Show(GetResources.Res("USBWizard.DestinationDirNotExist.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(GetResources.Res("USBWizard.DestinationDirNotExist.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
             }
@@ -111,7 +111,7 @@ namespace prileno.vCCDesktopFrontend.Controls.USB
             // as a prefix. The check is case-sensitive.
             if (di.FullName.IndexOf(Application.StartupPath) >= 0)
             {
-                MessageBox.Show(GetResources.Res("USBWizard.PathRelativeToStartup.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Error), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(GetResources.Res("USBWizard.PathRelativeToStartup.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using prileno.vCCAPI.Forms.Dialogs;
 using prileno.vCCAPI.Resources;
 using prileno.vCCAPI.Wizard;
 using prileno.vCCCommonLib;
@@ -262,7 +261,7 @@ namespace prileno.vCCDesktopFrontend.Controls.USB
             }
             else
             {
-                pictureBoxStatus.Image = ResourcesAccessor.StandardImages.GetStandardImage32(StandardImageTypes.cancel);
+                pictureBoxStatus.Image = ResourcesAccessor.StandardImages.GetStandardImage32(StandardImageTypes.Cancel);
                 labelStatus.Text = GetResources.Res("Error.CopyUsbVersion.Text");
 
                 vCCException.LogError(vCCExceptionType.Information, exceptionOnCopy,

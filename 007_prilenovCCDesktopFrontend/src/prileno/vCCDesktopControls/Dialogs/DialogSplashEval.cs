@@ -138,7 +138,7 @@ namespace prileno.vCCDesktopControls.Dialogs
                     if (LicenseHelper.ImportNewLicenseFromFile(fileSelect.FileName, true))
                     {
                         MessageBox.Show(this, prileno.vCCCommonLib.Configuration.GetResources.Res("DialogInfoAbout.RestartApp.Text")
-                                   , prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.Notification)
+                                   , prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle)
                                    , MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                         // Retry tells the caller a new license is in place and the application

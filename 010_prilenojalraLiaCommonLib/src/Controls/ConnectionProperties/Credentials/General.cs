@@ -87,7 +87,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
             // not allowed to select directory
             if (e.Node != null && e.Node.Tag is ITreeNodeItem)
             {
-                if (((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.CredentialDirectory)
+                if (((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.jalraLia_CredentialsFolder)
                 {
                     e.Cancel = true;
                 }
@@ -123,10 +123,10 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
         private void FillCredLists()
         {
             // Default Credentials
-            int imgIndex = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.vCenterCockpit).GetItem(ObjectTypes.Credential).ImageIndex;
+            int imgIndex = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop).GetItem(ObjectTypes.jalraLia_Credentials_Root).ImageIndex;
 
-            TreeNodeHelper th = new TreeNodeHelper(TopicTypes.vCenterCockpit);
-            th.InitializeTreeForCopy(new List<ObjectTypes> { ObjectTypes.Credential });
+            TreeNodeHelper th = new TreeNodeHelper(TopicTypes.RemoteDesktop);
+            th.InitializeTreeForCopy(new List<ObjectTypes> { ObjectTypes.jalraLia_Credentials_Root });
 
             // save internal state
             int curValue = m_Params.DefaultCredId;
@@ -136,7 +136,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
             // restore 
             m_Params.DefaultCredId = curValue;            
 
-            comboTreeDefaultCreds.ImageList = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.vCenterCockpit).Images;
+            comboTreeDefaultCreds.ImageList = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop).Images;
 
             // add empty node
             Node nd = new Node(Resources.ComboBox_None_Text);
@@ -147,7 +147,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
             comboTreeDefaultCreds.Nodes.Add(nd);
 
             // add nodes
-            System.Windows.Forms.TreeNode tn = th.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.Credential);            
+            System.Windows.Forms.TreeNode tn = th.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Credentials_Root);            
             NodeCollection nodes;
             if (tn != null)
             {
@@ -173,7 +173,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
             // restore
             m_Params.CredentialsId = curValue;
 
-            comboTreePersonalCreds.ImageList = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.vCenterCockpit).Images;
+            comboTreePersonalCreds.ImageList = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop).Images;
 
             // add empty node
             Node nd2 = new Node(Resources.ComboBox_None_Text);
@@ -182,7 +182,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
             comboTreePersonalCreds.Nodes.Add(nd2);
 
             // add nodes
-            System.Windows.Forms.TreeNode tn2 = th.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.Credential);            
+            System.Windows.Forms.TreeNode tn2 = th.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Credentials_Root);            
             if (tn2 != null)
             {
                 credTreeNodesPersonal = tn2.Nodes;
@@ -209,7 +209,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
             List<System.Windows.Forms.TreeNode> remove = new List<System.Windows.Forms.TreeNode>();
             foreach (System.Windows.Forms.TreeNode nd in nodes)
             {
-                if (nd.Tag is ITreeNodeItem && ((ITreeNodeItem)nd.Tag).ObjectType == ObjectTypes.PrivateCredentialItem)
+                if (nd.Tag is ITreeNodeItem && ((ITreeNodeItem)nd.Tag).ObjectType == ObjectTypes.jalraLia_CredentialsPrivate)
                 {
                     remove.Add(nd);
                     continue;
@@ -241,11 +241,11 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
             {
                 if (m_SelectedPersonalPrivate)
                 {
-                    btnEdit.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.PrivateCredentialItem) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.AvailableForAssignment;
+                    btnEdit.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.jalraLia_CredentialsPrivate) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL;
                 }
                 else
                 {
-                    btnEdit.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.CredentialItem) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.AvailableForAssignment;
+                    btnEdit.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.jalraLia_CredentialsPublic) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL;
                 }
             }
             else
@@ -397,7 +397,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
                     // credential.
                     m_Params.CredentialsId = newCredId;
                     // that's easier, assume new credentials!
-                    m_TreeNodeHelper.InitializeTreeForCopy(new List<ObjectTypes>{ObjectTypes.Credential,ObjectTypes.PrivateCredential});
+                    m_TreeNodeHelper.InitializeTreeForCopy(new List<ObjectTypes>{ObjectTypes.jalraLia_Credentials_Root,ObjectTypes.jalraLia_CredentialsPrivate});
                     FillCredLists();
                 }
             }
@@ -463,7 +463,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
                 comboTreeDefaultCreds.Enabled = false;
 
                 // personal credentials (of any role available)
-                if (((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.CredentialItem) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.AvailableForAssignment)
+                if (((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.jalraLia_CredentialsPublic) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL)
                 {
                     btnNew.Enabled = true;
                     btnEdit.Enabled = true;

@@ -93,7 +93,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
         private void comboTree_SelectionChanging(object sender, AdvTreeNodeCancelEventArgs e)
         {
             // Blocks selection of the MetaRdp node that heads the copied tree.
-            if (e.Node != null && e.Node.Tag is ITreeNodeItem && ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.MetaRdp)
+            if (e.Node != null && e.Node.Tag is ITreeNodeItem && ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.jalraLia_Connections_Root)
                 e.Cancel = true;
         }
 
@@ -235,7 +235,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
                 // the entries originally at positions 1 and 2, and they throw if the list has
                 // fewer than three items.
                 comboBoxExImage.Items.Clear();
-                ImagesForTypeHelper.GetImageListForType(comboBoxExImage, ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.jalraLia), ObjectTypes.Connection);
+                ImagesForTypeHelper.GetImageListForType(comboBoxExImage, ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop), ObjectTypes.jalraLia_Connection);
                 comboBoxExImage.Items.RemoveAt(1);
                 comboBoxExImage.Items.RemoveAt(1);
 
@@ -279,13 +279,13 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
         /// </summary>
         private void FillAppLists()
         {
-            NodeObjectTypeCollection ntc = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.jalraLia);
-            int imageIndexExtAppModule = ntc.GetItem(ObjectTypes.ModuleExtApp).ImageIndex;
+            NodeObjectTypeCollection ntc = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
+            int imageIndexExtAppModule = ntc.GetItem(ObjectTypes.jalraLia_ExternalApplications_Root).ImageIndex;
 
             // Init the TreeNodeHelper and build the treenodes from vCC
-            TreeNodeHelper treeNodeHelper = new TreeNodeHelper(TopicTypes.jalraLia);
+            TreeNodeHelper treeNodeHelper = new TreeNodeHelper(TopicTypes.RemoteDesktop);
             // Only external application modules are copied into the tree.
-            treeNodeHelper.InitializeTreeForCopy(new List<ObjectTypes>() { ObjectTypes.ModuleExtApp });
+            treeNodeHelper.InitializeTreeForCopy(new List<ObjectTypes>() { ObjectTypes.jalraLia_ExternalApplications_Root });
 
 
             // PreExtApp
@@ -300,7 +300,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
             comboTreePreExtApp.Nodes.Add(noneNode);
 
             // If the copy returns null, only the None entry is offered.
-            System.Windows.Forms.TreeNode rootNodeExtAppPre = treeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.ModuleExtApp);
+            System.Windows.Forms.TreeNode rootNodeExtAppPre = treeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_ExternalApplications_Root);
             if (rootNodeExtAppPre != null)
             {
                 preAppTreeNodes = rootNodeExtAppPre.Nodes;
@@ -326,7 +326,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
             comboTreePostExtApp.Nodes.Add(noneNodePost);
 
             // The post list gets its own copy rather than reusing the nodes added to the pre list.
-            System.Windows.Forms.TreeNode rootNodeExtAppPost = treeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.ModuleExtApp);
+            System.Windows.Forms.TreeNode rootNodeExtAppPost = treeNodeHelper.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_ExternalApplications_Root);
             if (rootNodeExtAppPost != null)
             {
                 postAppTreeNodes = rootNodeExtAppPost.Nodes;

@@ -39,7 +39,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.RDP
             {
                 // Nodes tagged as jalraLiaCredential items cannot be chosen. The "none" entry, the
                 // shared entry and all other nodes stay selectable.
-                if (e.Node.Tag is ITreeNodeItem && ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.jalraLiaCredential)
+                if (e.Node.Tag is ITreeNodeItem && ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.jalraLia_CredentialsPublic)
                 {
                     e.Cancel = true;
                 }
@@ -169,11 +169,11 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.RDP
 
         private void FillCredLists()
         {
-            NodeObjectTypeCollection objectTypes = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.Topic_CONNECTIONS);
-            int credImageIndex = objectTypes.GetItem(ObjectTypes.ConnectionCredential).ImageIndex;
+            NodeObjectTypeCollection objectTypes = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
+            int credImageIndex = objectTypes.GetItem(ObjectTypes.jalraLia_Credentials_Root).ImageIndex;
 
-            TreeNodeHelper credTreeLoader = new TreeNodeHelper(TopicTypes.Topic_CONNECTIONS);
-            credTreeLoader.InitializeTreeForCopy(new List<ObjectTypes>() { ObjectTypes.ConnectionCredential });
+            TreeNodeHelper credTreeLoader = new TreeNodeHelper(TopicTypes.RemoteDesktop);
+            credTreeLoader.InitializeTreeForCopy(new List<ObjectTypes>() { ObjectTypes.jalraLia_Credentials_Root });
 
             // Cleared first so a refill does not duplicate entries.
             comboTreeCredentials.Nodes.Clear();
@@ -195,7 +195,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.RDP
 
 
             // If there is no credential root, the list holds only the two fixed entries.
-            TreeNode credNodeRoot = credTreeLoader.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.ConnectionCredential);
+            TreeNode credNodeRoot = credTreeLoader.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Credentials_Root);
             if (credNodeRoot != null)
             {
                 credTreeNodes = credNodeRoot.Nodes;

@@ -3,12 +3,9 @@ using System.Web;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using DevComponents.DotNetBar;
-using prileno.vCCCommonLib.Trace;
 using prileno.vCCCommonLib;
 using prileno.vCCCommonLib.Configuration;
 using prileno.jalraLiaCommonLib.Params;
-using prileno.jalraLiaCommonLib.Common;
-using prileno.jalraLiaCommonLib.Access;
 using System.ComponentModel;
 
 

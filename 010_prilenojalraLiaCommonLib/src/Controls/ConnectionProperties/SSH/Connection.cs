@@ -6,8 +6,6 @@ using System.Diagnostics;
 using Microsoft.Win32;
 using prileno.vCCCommonLib.Configuration;
 using prileno.jalraLiaCommonLib.Params;
-using prileno.jalraLiaCommonLib.Common;
-using prileno.jalraLiaCommonLib.Access;
 
 
 namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.SSH

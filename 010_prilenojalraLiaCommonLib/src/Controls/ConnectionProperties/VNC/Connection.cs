@@ -479,7 +479,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.VNC
         {
             // Folder nodes are cancelled, so the selection can only be a credential node or the
             // None entry. Params reads the Id from the selected node's Tag.
-            if (e.Node != null && e.Node.Tag is ITreeNodeItem && ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.CredentialFolder)
+            if (e.Node != null && e.Node.Tag is ITreeNodeItem && ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.jalraLia_CredentialsFolder)
             {
                 e.Cancel = true;
             }
@@ -559,11 +559,11 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.VNC
 
         private void FillCredLists()
         {
-            NodeObjectTypeCollection credObjTypeCol = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.Credentials);
-            int iCredentialPicture = credObjTypeCol.GetItem(ObjectTypes.Credential).ImageIndex;
-            TreeNodeHelper credHelper = new TreeNodeHelper(TopicTypes.Credentials);
+            NodeObjectTypeCollection credObjTypeCol = ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
+            int iCredentialPicture = credObjTypeCol.GetItem(ObjectTypes.jalraLia_Credentials_Root).ImageIndex;
+            TreeNodeHelper credHelper = new TreeNodeHelper(TopicTypes.RemoteDesktop);
 
-            credHelper.InitializeTreeForCopy(new List<ObjectTypes>() { ObjectTypes.Credential });
+            credHelper.InitializeTreeForCopy(new List<ObjectTypes>() { ObjectTypes.jalraLia_Credentials_Root });
 
             comboTreeCredentials.Nodes.Clear();
             comboTreeCredentials.ImageList = credObjTypeCol.Images;
@@ -574,7 +574,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.VNC
             item.Tag = new TreeNodeItem();
             comboTreeCredentials.Nodes.Add(item);           
 
-            var credsNode = credHelper.GetTreeNodeCopyFromInternalTree(0,ObjectTypes.Credential);
+            var credsNode = credHelper.GetTreeNodeCopyFromInternalTree(0,ObjectTypes.jalraLia_Credentials_Root);
             // When no credential tree is returned, the list holds only the None entry.
             if (credsNode != null)
             {
