@@ -294,7 +294,7 @@ namespace prileno.vCCDesktop
             {
                try
               {
-                TimeBomb tb = LicenseHandler.GetTimeBombInfoFromLicense(GetPreferences.GetValueAsString(PreferencesTypes.License));
+                TimeBomb tb = LicenseHandler.GetTimeBombInfoFromLicense(GetPreferences.GetValueAsString(PreferencesTypes.CoreLicense));
                 if (tb == null)
                 {
                   throw new ApplicationException("Timebomb error!");
@@ -324,7 +324,7 @@ namespace prileno.vCCDesktop
                   // The last logon is stored as database time, not local time, so the next check
                   // compares values from the same clock.
                   tb.SetLastLogonDate(dbDateTime.Ticks);
-                  ConfigDb.UpdateLicense(LicenseHandler.SetTimeBombInfoToLicense(GetPreferences.GetValueAsString(PreferencesTypes.License), tb), false);
+                  ConfigDb.UpdateLicense(LicenseHandler.SetTimeBombInfoToLicense(GetPreferences.GetValueAsString(PreferencesTypes.CoreLicense), tb), false);
                   // The license was just written back, so preferences are reloaded to pick up the
                   // updated value.
                   GetPreferences.LoadConfigurationFromDatabase();
@@ -347,7 +347,7 @@ namespace prileno.vCCDesktop
 
           // This reads the time bomb again whatever state the license checks left, and timeBomb is
           // dereferenced below when the license is an evaluation license.
-          TimeBomb timeBomb = LicenseHandler.GetTimeBombInfoFromLicense(GetPreferences.GetValueAsString(PreferencesTypes.License));
+          TimeBomb timeBomb = LicenseHandler.GetTimeBombInfoFromLicense(GetPreferences.GetValueAsString(PreferencesTypes.CoreLicense));
 
           DateTime currentDatabaseDateTime = ConfigDb.GetCurrentDBDate();
 
@@ -414,7 +414,7 @@ namespace prileno.vCCDesktop
 
         // Pass-through is taken from the profile. A command-line value overrides it only if it
         // parses as a boolean, and file mode overrides both from the authentication type.
-        bool passThrough = ProfileData.GetValueAsBoolean(ProfileKeys.Passthrough);
+        bool passThrough = ProfileData.GetValueAsBoolean(ProfileKeys.PassThroughAuthentication);
 
         if (!String.IsNullOrEmpty(cmdLine.PassThrough))
         {
@@ -533,7 +533,7 @@ namespace prileno.vCCDesktop
               us.UserSetting5 = System.DateTime.Now;
 
               UserSettingsDb.SaveUserSettings(vCCUser.GetUserIdentity().FullName,
-                UserSettingTypes.UserApplicationSetting, us);
+                UserSettingTypes.UserLoginData, us);
             }
 
             if (GetPreferences.GetValueAsBoolean(PreferencesTypes.LogApplicationStartStop, false))
@@ -662,7 +662,7 @@ namespace prileno.vCCDesktop
     private static bool IsUserAlreadyLoggedOn()
     {
       UserSetting us = UserSettingsDb.GetUserSettings(vCCUser.GetUserIdentity().FullName,
-        UserSettingTypes.UserApplicationSetting);
+        UserSettingTypes.UserLoginData);
       // With no stored session record the user is treated as not logged on.
       if (us.UserSettingExists == false) return false;
 

@@ -144,7 +144,7 @@ namespace prileno.vCCDesktop
     {
       // The stored integer is cast without a range check; any value other than the two sizes
       // leaves both size buttons unchecked.
-      m_IconSize = (IconSize)ProfileData.GetValueAsInt32(ProfileKeys.IconSize);
+      m_IconSize = (IconSize)ProfileData.GetValueAsInt32(ProfileKeys.CommonIconSize);
       switch (m_IconSize)
       {
         case IconSize.Size16x16:
@@ -246,7 +246,7 @@ namespace prileno.vCCDesktop
               _ToolbarItem.Image = ModuleAccessor.GetImage16FromModule(item.FromModule, item.IconPath);
               _ToolbarItem.Tag = item;
 
-              if (item.ButtonType == ToolbarButtonType.ButtonItem)
+              if (item.ButtonType == ToolbarButtonType.DropDownButton)
               {
                 ((PopupItem)_ToolbarItem).PopupOpen += new DevComponents.DotNetBar.DotNetBarManager.PopupOpenEventHandler(adminItem_PopupOpen);
 

@@ -321,7 +321,7 @@ namespace prileno.vCCDesktop
         private void HideStatusBar()
         {
             // Status Bar
-            if (ProfileData.GetValueAsBoolean(ProfileKeys.ShowStatusBarHidden, false))
+            if (ProfileData.GetValueAsBoolean(ProfileKeys.HideStatusBar, false))
             {
                 barStatus.Visible = false;
             }

@@ -449,7 +449,7 @@ namespace prileno.vCCDesktop
             {
                 // The language is saved to the profile before the restart prompt, so it takes
                 // effect on the next start even if the user declines.
-                ProfileData.SetValue(ProfileKeys.Language, allCultures[cultureIndex].LCID);
+                ProfileData.SetValue(ProfileKeys.LanguageId, allCultures[cultureIndex].LCID);
                 AskForRestart();
             }
         }
@@ -553,9 +553,9 @@ namespace prileno.vCCDesktop
             }
 
             // Save the name of the current connection, to connect to it automatically during next start, if setting "save last connection" is enabled
-            if (m_SaveCurrentConnection && ProfileData.GetValueAsString(ProfileKeys.LastOpenConnection) != GetXmlConfiguration.ActiveConnectionName)
+            if (m_SaveCurrentConnection && ProfileData.GetValueAsString(ProfileKeys.CurrentConnection) != GetXmlConfiguration.ActiveConnectionName)
             {
-                ProfileData.SetValue(ProfileKeys.LastOpenConnection, GetXmlConfiguration.ActiveConnectionName);
+                ProfileData.SetValue(ProfileKeys.CurrentConnection, GetXmlConfiguration.ActiveConnectionName);
             }
             
             WindowResizer.SetWindowPropertiesToProfile(DesktopAccessor.DesktopInterface.DesktopWindow);
@@ -690,8 +690,8 @@ namespace prileno.vCCDesktop
                     // save navigationpane to DB
                     if (SaveLayoutData)
                     {
-                        ConfigDb.SaveConfigurationValue(Preferences.PreferencesTypes.LayoutDefinitionNavigationPane, navigationPane1.LayoutDefinition, Preferences.PreferencesPageTypes.UserInterface);
-                        ConfigDb.SaveConfigurationValue(Preferences.PreferencesTypes.LayoutDefinitionControlPanel, dotNetBarManager1.LayoutDefinition, Preferences.PreferencesPageTypes.UserInterface);
+                        ConfigDb.SaveConfigurationValue(Preferences.PreferencesTypes.LayoutDefinitionNavigationPane, navigationPane1.LayoutDefinition, Preferences.PreferencesPageTypes.User);
+                        ConfigDb.SaveConfigurationValue(Preferences.PreferencesTypes.LayoutDefinitionControlPanel, dotNetBarManager1.LayoutDefinition, Preferences.PreferencesPageTypes.User);
                     }
 
                     // ask the modules if exiting may be done
@@ -704,7 +704,7 @@ namespace prileno.vCCDesktop
                     // write security log entry if health check is active
                     if (!GetXmlConfiguration.FileMode && Preferences.GetPreferences.GetValueAsBoolean(Preferences.PreferencesTypes.HealthCheckActive, false))
                     {
-                        LogsDb.InsertSecurityLog(vCCUser.GetUserIdentity().FullName, SecurityLogActions.DesktopClosed, true);
+                        LogsDb.InsertSecurityLog(vCCUser.GetUserIdentity().FullName, SecurityLogActions.Logout, true);
                     }
                 }
 
@@ -728,7 +728,7 @@ namespace prileno.vCCDesktop
         /// </summary>
         private void ExpertModeChanged(bool status)
         {
-            ProfileData.SetValue(ProfileKeys.ExpertSwitch, status);
+            ProfileData.SetValue(ProfileKeys.ExpertModeActive, status);
             toolbarExpertMode.Checked = status;
             this.buttonItemExpertMode.Checked = status;
 

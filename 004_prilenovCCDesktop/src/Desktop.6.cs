@@ -228,7 +228,7 @@ namespace prileno.vCCDesktop
 		/// </summary>
 		void ChangeProtectionMode(EnvironmentProtection val)
 		{
-			EnvironmentProtection oldval = (EnvironmentProtection) GetPreferences.GetValueAsInt32( PreferencesTypes.CD_System_Environment_Mode, (int) EnvironmentProtection.WINDOWS_SID);
+			EnvironmentProtection oldval = (EnvironmentProtection) GetPreferences.GetValueAsInt32( PreferencesTypes.EnvironmentProtection, (int) EnvironmentProtection.WINDOWS_SID);
 
 			if (oldval != val)
 			{
@@ -273,8 +273,8 @@ namespace prileno.vCCDesktop
 						// Mode and password are saved only after re-initialisation succeeded. An
 						// exception before this point leaves both stored entries as they were. The
 						// enum is stored as its integer value in text.
-						ConfigDb.SaveConfigurationValue(PreferencesTypes.CD_System_Environment_Mode, Convert.ToInt32( val).ToString());
-						ConfigDb.SaveConfigurationValue(PreferencesTypes.CD_System_Environment_Password, savePwd);
+						ConfigDb.SaveConfigurationValue(PreferencesTypes.EnvironmentProtection, Convert.ToInt32( val).ToString());
+						ConfigDb.SaveConfigurationValue(PreferencesTypes.FileModePassword, savePwd);
 
 						this.RestartApplication();
 					}
@@ -297,7 +297,7 @@ namespace prileno.vCCDesktop
 
 			// A missing preference counts as WINDOWS_SID, as in ChangeProtectionMode. Any stored
 			// value outside the three known modes leaves all three buttons unchecked.
-			EnvironmentProtection prot = (EnvironmentProtection) GetPreferences.GetValueAsInt32( PreferencesTypes.CD_System_Environment_Mode, (int) EnvironmentProtection.WINDOWS_SID);
+			EnvironmentProtection prot = (EnvironmentProtection) GetPreferences.GetValueAsInt32( PreferencesTypes.EnvironmentProtection, (int) EnvironmentProtection.WINDOWS_SID);
 			
 			if (prot == EnvironmentProtection.WINDOWS_SID)
 			{
@@ -323,7 +323,7 @@ namespace prileno.vCCDesktop
 
 			// Every auth type other than VCC_SPECIFIC, including UNDEFINED, shows as Windows
 			// account.
-			if (((vCCIdentity)vCCUser.GetUserIdentity()).vCCAuthType == prileno.vCCCommonLib.User.vCCAuthType.VCC_SPECIFIC)
+			if (((vCCIdentity)vCCUser.GetUserIdentity()).vCCAuthType == prileno.vCCCommonLib.User.vCCAuthType.StandaloneUsernamePassword)
 				this.buttonItemLoginUsernamePwd.Checked = true;
 			else
 				this.buttonItemLoginWindowsAccount.Checked = true;
@@ -331,12 +331,12 @@ namespace prileno.vCCDesktop
 
 		private void buttonItemLoginWindowsAccount_Click(object sender, System.EventArgs e)
 		{
-			this.ChangeLoginMethod( prileno.vCCCommonLib.User.vCCAuthType.WINDOWS_AUTH);
+			this.ChangeLoginMethod( prileno.vCCCommonLib.User.vCCAuthType.DomainIntegrated);
 		}
 
 		private void buttonItemLoginUsernamePwd_Click(object sender, System.EventArgs e)
 		{
-			this.ChangeLoginMethod( prileno.vCCCommonLib.User.vCCAuthType.VCC_SPECIFIC);
+			this.ChangeLoginMethod( prileno.vCCCommonLib.User.vCCAuthType.StandaloneUsernamePassword);
 		}
 
 		/// <summary>
@@ -350,7 +350,7 @@ namespace prileno.vCCDesktop
 			prileno.vCCCommonLib.User.vCCAuthType oldval = ((vCCIdentity)vCCUser.GetUserIdentity()).vCCAuthType;
 			
 			if (oldval == prileno.vCCCommonLib.User.vCCAuthType.UNDEFINED)
-				oldval = prileno.vCCCommonLib.User.vCCAuthType.WINDOWS_AUTH;
+				oldval = prileno.vCCCommonLib.User.vCCAuthType.DomainIntegrated;
 
 			if (val != oldval)
 			{
@@ -363,7 +363,7 @@ namespace prileno.vCCDesktop
 						if (!ModuleAccessor.ChangeLoginPwdBefore())
 							return;
 
-						if (val == vCCAuthType.WINDOWS_AUTH)
+						if (val == vCCAuthType.DomainIntegrated)
 						{
 							prileno.vCCDesktop.Dialogs.DialogChangeLoginUser dlg = new prileno.vCCDesktop.Dialogs.DialogChangeLoginUser(val);
 							if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
@@ -456,7 +456,7 @@ namespace prileno.vCCDesktop
 									// application restarts.
 									imp.Impersonate();
 
-									ident = new vCCIdentity( prileno.vCCCommonLib.User.vCCAuthType.WINDOWS_AUTH, true, user, domain, dlg.textBoxPassword.Text);
+									ident = new vCCIdentity( prileno.vCCCommonLib.User.vCCAuthType.DomainIntegrated, true, user, domain, dlg.textBoxPassword.Text);
 									newPrincipal = new vCCPrincipal( ident);
 
 									prileno.vSIT2.vSecureIT2.Initialize();
@@ -485,9 +485,9 @@ namespace prileno.vCCDesktop
 
 							// Windows login saves an empty string for the stored user entry.
 							// Username and password login saves the encoded user name instead.
-							ConfigDb.SaveConfigurationValue(PreferencesTypes.CD_System_Environment_User, string.Empty, PreferencesPageTypes.SystemProtection);
+							ConfigDb.SaveConfigurationValue(PreferencesTypes.vCCClientUser, string.Empty, PreferencesPageTypes.User);
 						}
-						else if (val == vCCAuthType.VCC_SPECIFIC)
+						else if (val == vCCAuthType.StandaloneUsernamePassword)
 						{
 							prileno.vCCDesktop.Dialogs.DialogChangeLoginUser dlg = new prileno.vCCDesktop.Dialogs.DialogChangeLoginUser(val);
 							if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
@@ -508,7 +508,7 @@ namespace prileno.vCCDesktop
 							vSecureIT2.InitializeWithUserPwd(dlg.Username, dlg.Password);
 
 							savePwd = Convert.ToBase64String(vSecureIT2.SetClearTextPassword( dlg.Username));
-							ConfigDb.SaveConfigurationValue(PreferencesTypes.CD_System_Environment_User, savePwd, PreferencesPageTypes.SystemProtection);
+							ConfigDb.SaveConfigurationValue(PreferencesTypes.vCCClientUser, savePwd, PreferencesPageTypes.User);
 						}
 
 						ModuleAccessor.ChangeLoginPwdAfter();

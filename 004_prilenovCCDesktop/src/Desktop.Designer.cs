@@ -109,8 +109,8 @@ namespace prileno.vCCDesktop
             DialogResult res = MessageBox.Show(this, prileno.vCCCommonLib.Configuration.GetResources.Res("CommonPreferences.MessageBox.ResetUserLayout.Text"), prileno.vCCAPI.Resources.ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (res == DialogResult.Yes)
             {
-                ConfigDb.SaveConfigurationValue(PreferencesTypes.ExpertMode, string.Empty);
-                ConfigDb.SaveConfigurationValue(PreferencesTypes.UserLayout, string.Empty);
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.LayoutDefinitionNavigationPane, string.Empty);
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.LayoutDefinitionControlPanel, string.Empty);
                 SaveLayoutData = false;
                 RestartApplication();
             }
@@ -427,7 +427,7 @@ namespace prileno.vCCDesktop
 		{
 			if (GetPreferences.GetValueAsBoolean(PreferencesTypes.ShowSettingsAndLogs))
 			{
-				if (!((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.ConfigSecurityLog.ToString()))
+				if (!((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.SecurityAdmin.ToString()))
 				{
 					this.buttonItemPermissions.Enabled = false;
 				}
@@ -443,7 +443,7 @@ namespace prileno.vCCDesktop
 
 			if (GetPreferences.GetValueAsBoolean(PreferencesTypes.ShowErrorAndChangeLog, false))
 			{
-				if (((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.SecurityLog.ToString()))
+				if (((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.LogReaderSecurity.ToString()))
 				{
 					this.buttonItemSecurityLog.Enabled = true;
 				}

@@ -175,7 +175,7 @@ namespace prileno.vCCDesktop
 
             // Role checks here can only disable items. They never re-enable an item that was
             // already turned off earlier.
-            if (!vprincipal.CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ManageEnvironments.ToString()))
+            if (!vprincipal.CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.DatabaseManagerAdmin.ToString()))
             {
                 buttonItemEnvironments.Enabled = false;
             }
@@ -187,22 +187,22 @@ namespace prileno.vCCDesktop
 
             // Desktop_Load may have enabled Permissions through the Security_AllowUsersManageLogs
             // preference. A role without the Security function still disables it here.
-            if (!vprincipal.CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.Security.ToString()))
+            if (!vprincipal.CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.SecurityAdmin.ToString()))
             {
                 buttonItemPermissions.Enabled = false;
             }
 
-            if (!vprincipal.CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ErrorLog.ToString()))
+            if (!vprincipal.CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.LogReaderError.ToString()))
             {
                 buttonItemErrorLog.Enabled = false;
             }
 
-            if (!vprincipal.CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ChangeLog.ToString()))
+            if (!vprincipal.CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.LogReaderChange.ToString()))
             {
                 buttonItemChangeLog.Enabled = false;
             }
 
-            if (!vprincipal.CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.SecurityLog.ToString()))
+            if (!vprincipal.CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.LogReaderSecurity.ToString()))
             {
                 buttonItemSecurityLog.Enabled = false;
             }
@@ -245,7 +245,7 @@ namespace prileno.vCCDesktop
         {
             // The news check runs only when it is enabled in the profile. It runs on its own
             // worker so the web request does not block the window.
-            if (ProfileData.GetValueAsBoolean(ProfileKeys.NewsUpdate_CheckForUpdate))
+            if (ProfileData.GetValueAsBoolean(ProfileKeys.CheckForNewsOnStartup))
             {
                 BackgroundWorker updateCheckBgw = new BackgroundWorker();
                 updateCheckBgw.DoWork += updateCheckBgw_DoWork;
@@ -349,21 +349,21 @@ namespace prileno.vCCDesktop
                 // Each cleanup runs only when its preference is explicitly true, and the default
                 // is false. The day count is stored as a string. If it is not numeric, Convert
                 // throws, and any remaining cleanups are skipped.
-                if (GetPreferences.GetValueAsBoolean(PreferencesTypes.historycleanup_deleteErrorLogs, false))
+                if (GetPreferences.GetValueAsBoolean(PreferencesTypes.CoreDeleteErrorLogEntries, false))
                 {
-                    int deleteOlderThanDays = Convert.ToInt32(GetPreferences.GetValueAsString(PreferencesTypes.historycleanup_deleteDaysErrorLogs));
+                    int deleteOlderThanDays = Convert.ToInt32(GetPreferences.GetValueAsString(PreferencesTypes.CoreDeleteErrorLogDays));
                     LogsDb.DeleteHistoryLogs(LogsDb.LogTypes.ErrorLog, deleteOlderThanDays, 0, string.Empty);
                 }
 
-                if (GetPreferences.GetValueAsBoolean(PreferencesTypes.historycleanup_deleteChangeLogs, false))
+                if (GetPreferences.GetValueAsBoolean(PreferencesTypes.CoreDeleteChangeLogEntries, false))
                 {
-                    int deleteOlderThanDays = Convert.ToInt32(GetPreferences.GetValueAsString(PreferencesTypes.historycleanup_deleteDaysChangeLogs));
+                    int deleteOlderThanDays = Convert.ToInt32(GetPreferences.GetValueAsString(PreferencesTypes.CoreDeleteChangeLogDays));
                     LogsDb.DeleteHistoryLogs(LogsDb.LogTypes.ChangeLog, deleteOlderThanDays, 0, string.Empty);
                 }
 
-                if (GetPreferences.GetValueAsBoolean(PreferencesTypes.historycleanup_deleteSecurityLogs, false))
+                if (GetPreferences.GetValueAsBoolean(PreferencesTypes.CoreDeleteSecurityLogEntries, false))
                 {
-                    int deleteOlderThanDays = Convert.ToInt32(GetPreferences.GetValueAsString(PreferencesTypes.historycleanup_deleteDaysSecurityLogs));
+                    int deleteOlderThanDays = Convert.ToInt32(GetPreferences.GetValueAsString(PreferencesTypes.CoreDeleteSecurityLogDays));
                     LogsDb.DeleteHistoryLogs(LogsDb.LogTypes.SecurityLog, deleteOlderThanDays, 0, string.Empty);
                 }
             }
@@ -590,7 +590,7 @@ namespace prileno.vCCDesktop
                     string colorLayoutFile = string.Empty;
                     try
                     {
-                        colorLayoutFile = GetPreferences.GetValueAsString(PreferencesTypes.navigationpane_layoutfile);
+                        colorLayoutFile = GetPreferences.GetValueAsString(PreferencesTypes.LayoutDefinitionNavigationPane);
                         if (string.IsNullOrEmpty(colorLayoutFile))
                         {
                             // A fixed navigation bar height of 240 is used when no saved layout
@@ -611,7 +611,7 @@ namespace prileno.vCCDesktop
                     try
                     {
                         // read color layout file settings
-                        colorLayoutFile = GetPreferences.GetValueAsString(PreferencesTypes.toolbar_layoutfile);
+                        colorLayoutFile = GetPreferences.GetValueAsString(PreferencesTypes.LayoutDefinitionControlPanel);
                         // A toolbar layout is applied only when one is saved. Otherwise the
                         // designer layout stays in place.
                         if (!string.IsNullOrEmpty(colorLayoutFile))

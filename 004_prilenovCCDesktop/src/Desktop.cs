@@ -45,7 +45,7 @@ namespace prileno.vCCDesktop
     private DialogSecurityLog m_SecurityDialog = null;
     private DialogFind m_FindDialog = null;
     // Common
-    private IconSize m_IconSize = IconSize.IconSmall;
+    private IconSize m_IconSize = IconSize.Size16x16;
     private Image lockImage;
     private Image unlockImage;
     private TopicCollection m_TopicCollection = null;
@@ -191,7 +191,7 @@ namespace prileno.vCCDesktop
       // the designer set. A missing profile entry falls back to Office2010Blue.
       try {
         // set current style from profile
-        eStyle style = (eStyle)Enum.Parse(typeof(eStyle), ProfileData.GetValueAsString(ProfileKeys.Vista_Design, eStyle.Office2010Blue.ToString()));
+        eStyle style = (eStyle)Enum.Parse(typeof(eStyle), ProfileData.GetValueAsString(ProfileKeys.ColorStyle, eStyle.Office2010Blue.ToString()));
         DevComponents.DotNetBar.StyleManager.ChangeStyle(style, Color.Empty);
       } catch (Exception) {
       }

@@ -255,10 +255,10 @@ namespace prileno.vCCResources
             //Set the default values for the vICM settings
             ConfigDb.SaveConfigurationValue(connectionString, vCCCommonLib.Factory.Preferences.PreferencesTypes.UseConfigTableLastmodValue, "false");
             // Convert and Install new files for ICM Supplement functionality
-            FilesDb.SaveFile(GetDbProvider.GetProvider(connectionString), FileTypes.CSS, "default.css", FilesDb.ReadEmbeddedResource(asssembly, "prileno.vCCInstall.Files.default.css"));
-            FilesDb.SaveFile(GetDbProvider.GetProvider(connectionString), FileTypes.CSSPrint, "defaultprint.css", FilesDb.ReadEmbeddedResource(asssembly, "prileno.vCCInstall.Files.defaultprint.css"));
-            FilesDb.SaveFile(GetDbProvider.GetProvider(connectionString), FileTypes.XSL, "default.xsl", FilesDb.ReadEmbeddedResource(asssembly, "prileno.vCCInstall.Files.default.xsl"));
-            FilesDb.SaveFile(GetDbProvider.GetProvider(connectionString), FileTypes.BusinessSupplement, "vSIT.dll", FilesDb.ReadEmbeddedResource(asssembly, "prileno.vCCInstall.Files.vSIT.dll"));
+            FilesDb.SaveFile(GetDbProvider.GetProvider(connectionString), FileTypes.DefaultCss, "default.css", FilesDb.ReadEmbeddedResource(asssembly, "prileno.vCCInstall.Files.default.css"));
+            FilesDb.SaveFile(GetDbProvider.GetProvider(connectionString), FileTypes.DefaultPrintCss, "defaultprint.css", FilesDb.ReadEmbeddedResource(asssembly, "prileno.vCCInstall.Files.defaultprint.css"));
+            FilesDb.SaveFile(GetDbProvider.GetProvider(connectionString), FileTypes.DefaultXsl, "default.xsl", FilesDb.ReadEmbeddedResource(asssembly, "prileno.vCCInstall.Files.default.xsl"));
+            FilesDb.SaveFile(GetDbProvider.GetProvider(connectionString), FileTypes.vSitDll, "vSIT.dll", FilesDb.ReadEmbeddedResource(asssembly, "prileno.vCCInstall.Files.vSIT.dll"));
 
             //Finally register the new version in the db
             ModulesDb.RegisterModuleVersion(ModuleTypes.jalraLia, moduleVersion, connectionString);

@@ -8,7 +8,14 @@ namespace prileno.jalraLiaCommonLib
 		Information,
 		Warning,
 		Error,
-		Question
+		Question,
+		/// <summary>
+		/// Other names used by callers: Info for Information, Details for an error shown with its
+		/// details, YesNoQuestion for Question.
+		/// </summary>
+		Info = Information,
+		Details = Error,
+		YesNoQuestion = Question
 	}
 
 	public enum SCPResult
@@ -35,7 +42,13 @@ namespace prileno.jalraLiaCommonLib
 		OK = 0,
 		Error = 1,
 		WaitTimeOut = 2,
-		Cancel = 3
+		Cancel = 3,
+		/// <summary>
+		/// Names used by the callers of ShutdownManager.
+		/// </summary>
+		Success = OK,
+		Failed = Error,
+		WaitTimeout = WaitTimeOut
 	}
 
 	public enum SessionState

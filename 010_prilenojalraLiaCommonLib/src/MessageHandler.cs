@@ -60,7 +60,7 @@ namespace prileno.jalraLiaCommonLib
 			{
 				// With messages enabled, the message view is tried first and a message box is used
 				// only if that call throws.
-				bool enableMessages = prileno.vCCCommonLib.Configuration.ProfileData.GetValueAsBoolean(prileno.vCCCommonLib.Configuration.ProfileKeys.EnableMessages);
+				bool enableMessages = prileno.vCCCommonLib.Configuration.ProfileData.GetValueAsBoolean(prileno.vCCCommonLib.Configuration.ProfileKeys.UseMessagesWindow);
 				bool showMessageBox = false;
 
 				if (enableMessages)

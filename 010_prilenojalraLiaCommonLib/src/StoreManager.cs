@@ -168,13 +168,13 @@ namespace prileno.jalraLiaCommonLib
         /// </summary>
         public static void AdjustConnectionHistorySize()
         {
-            if (GetPreferences.GetValueAsInt32(PreferencesTypes.KeepConnHistDays) != 0 || GetPreferences.GetValueAsInt32(PreferencesTypes.KeepConnHistEntries) != 0)
+            if (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays) != 0 || GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteEntries) != 0)
             {
-                int noEntries = GetPreferences.GetValueAsInt32(PreferencesTypes.KeepConnHistEntries);
+                int noEntries = GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteEntries);
                 DateTime startTime = DateTime.MinValue;
-                if (GetPreferences.GetValueAsInt32(PreferencesTypes.KeepConnHistDays) != 0)
+                if (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays) != 0)
                 {
-                    startTime = DateTime.Now - new TimeSpan(GetPreferences.GetValueAsInt32(PreferencesTypes.KeepConnHistDays), 0, 0, 0);
+                    startTime = DateTime.Now - new TimeSpan(GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays), 0, 0, 0);
                 }
 
                 m_StoreProvider.OpenConnection();

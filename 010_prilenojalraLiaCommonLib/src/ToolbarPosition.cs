@@ -9,7 +9,12 @@ namespace prileno.jalraLiaCommonLib
    {
       None,
       Bottom,
-      Top
+      Top,
+      /// <summary>
+      /// Other names of None used by the document windows.
+      /// </summary>
+      Hidden = None,
+      Off = None
    }
 
 #endregion

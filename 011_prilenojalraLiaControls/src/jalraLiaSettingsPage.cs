@@ -234,9 +234,9 @@ namespace prileno.jalraLiaControls
             }
             // The logging flag lives in the shared preferences, not in SettingManager. It is
             // stored as the string from bool.ToString, which is "True" or "False".
-            if (vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsBoolean(vCCCommonLib.Factory.Preferences.PreferencesTypes.jalraLiaEnableLogging) != checkBoxLogUserInformation.Checked)
+            if (vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsBoolean(vCCCommonLib.Factory.Preferences.PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory) != checkBoxLogUserInformation.Checked)
             {
-                ConfigDb.SaveConfigurationValue(vCCCommonLib.Factory.Preferences.PreferencesTypes.jalraLiaEnableLogging, checkBoxLogUserInformation.Checked.ToString());
+                ConfigDb.SaveConfigurationValue(vCCCommonLib.Factory.Preferences.PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory, checkBoxLogUserInformation.Checked.ToString());
             }
 
             Boolean adjustSize = false;
@@ -312,7 +312,7 @@ namespace prileno.jalraLiaControls
             // clear the text when a box is unticked, which would wipe values assigned earlier.
             checkBoxCHOlderThan.Checked = (SettingManager.ConnectionHistoryEntriesAge != 0);
             checkBoxCHMaximumEntries.Checked = (SettingManager.MaxConnectionHistoryEntries != 0);
-            checkBoxLogUserInformation.Checked = vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsBoolean(vCCCommonLib.Factory.Preferences.PreferencesTypes.jalraLiaEnableLogging);
+            checkBoxLogUserInformation.Checked = vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsBoolean(vCCCommonLib.Factory.Preferences.PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory);
 
             if (SettingManager.ConnectionHistoryEntriesAge != 0)
             {

@@ -566,14 +566,14 @@ namespace prileno.jalraLiaResources
 
 					// Every saved quick connect entry is switched to the password safe and written
 					// back to the user preferences. If no list is stored, nothing is written.
-					List<QuickConnectItem> quickList = (List<QuickConnectItem>)GetPreferences.GetValueAsObject(PreferencesTypes.CUQuickConnectList, typeof(List<QuickConnectItem>), false);
+					List<QuickConnectItem> quickList = (List<QuickConnectItem>)GetPreferences.GetValueAsObject(PreferencesTypes.jalraLia_QuickConnectList, typeof(List<QuickConnectItem>), false);
 					if (quickList != null)
 					{
 						foreach (QuickConnectItem item in quickList)
 						{
 							item.ConnectionPlace = ConnectionPlace.PasswordSafe;
 						}
-						ConfigDb.SaveConfigurationValue(PreferencesTypes.CUQuickConnectList, quickList, typeof(List<QuickConnectItem>), PreferencesPageTypes.User);
+						ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_QuickConnectList, quickList, typeof(List<QuickConnectItem>), PreferencesPageTypes.User);
 					}
 
 					installedVersion = DatabaseVersions.jalraLia_Version_2011;

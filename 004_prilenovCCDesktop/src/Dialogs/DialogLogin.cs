@@ -547,8 +547,8 @@ namespace prileno.vCCDesktop.Dialogs
 
 				textBoxPassword.Enabled = true;
 				labelPassword.Enabled = true;
-				m_EnvironmentProtection = EnvironmentProtection.DirectProtection;
-				// A stored value of 0 means unset and keeps DirectProtection. Any other number is
+				m_EnvironmentProtection = EnvironmentProtection.WINDOWS_SID;
+				// A stored value of 0 means unset and keeps WINDOWS_SID. Any other number is
 				// cast straight to EnvironmentProtection.
 				int ep = GetPreferences.GetValueAsInt32(PreferencesTypes.EnvironmentProtection);
 				if (ep != 0)
@@ -556,9 +556,9 @@ namespace prileno.vCCDesktop.Dialogs
 					m_EnvironmentProtection = (EnvironmentProtection)ep;
 				}
 
-				// Only PasswordProtection asks for a password. The other modes shrink the dialog
+				// Only USER_PASSWORD asks for a password. The other modes shrink the dialog
 				// to the environment row.
-				if (m_EnvironmentProtection != EnvironmentProtection.PasswordProtection)
+				if (m_EnvironmentProtection != EnvironmentProtection.USER_PASSWORD)
 				{
 					labelPassword.Enabled = false;
 					textBoxPassword.Enabled = false;
@@ -745,11 +745,11 @@ namespace prileno.vCCDesktop.Dialogs
 
 					vCCIdentity windowsIdentity = new vCCIdentity(true);
 
-					if (m_EnvironmentProtection == EnvironmentProtection.DirectProtection)
+					if (m_EnvironmentProtection == EnvironmentProtection.WINDOWS_SID)
 					{
 						vSIT2.vSecureIT2.Initialize();
 					}
-					else if (m_EnvironmentProtection == EnvironmentProtection.PasswordProtection)
+					else if (m_EnvironmentProtection == EnvironmentProtection.USER_PASSWORD)
 					{
 						vSIT2.vSecureIT2.InitializeWithPwd(textBoxPassword.Text);
 						string s = GetPreferences.GetValueAsString(PreferencesTypes.FileModePassword);
@@ -779,7 +779,7 @@ namespace prileno.vCCDesktop.Dialogs
 							return;
 						}
 					}
-					else if (m_EnvironmentProtection == EnvironmentProtection.ClearTextPassword)
+					else if (m_EnvironmentProtection == EnvironmentProtection.STANDARD_PASSWORD)
 					{
 						vSIT2.vSecureIT2.InitializeWithStandardPwd();
 					}
@@ -872,7 +872,7 @@ namespace prileno.vCCDesktop.Dialogs
 						// the process account.
 						newUser.Impersonate();
 
-						NewPrincipal = new vCCPrincipal(new vCCIdentity(vCCAuthType.Windows, true, userName, domainName, textBoxPassword.Text));
+						NewPrincipal = new vCCPrincipal(new vCCIdentity(vCCAuthType.DomainIntegrated, true, userName, domainName, textBoxPassword.Text));
 						m_LastSid = ((vCCPrincipal)NewPrincipal).UserSid;
 						vSIT2.vSecureIT2.Initialize();
 						newUser.Undo();
@@ -898,7 +898,7 @@ namespace prileno.vCCDesktop.Dialogs
 						{
 							// write user login failure to database log
 							string str = textBoxUser.Text + "@" + domain.DnsDomainName;
-							LogsDb.InsertSecurityLog(str, SecurityLogActions.Login, false);
+							LogsDb.InsertSecurityLog(str, SecurityLogActions.Logon, false);
 						}
 						NewPrincipal = null;
 					}
@@ -948,7 +948,7 @@ namespace prileno.vCCDesktop.Dialogs
 								{
 									vSIT2.vSecureIT2.InitializeWithUserPwd(textBoxUser.Text, dlg.NewPassword);
 									ConfigDb.CurrentUserName = textBoxUser.Text;
-									ConfigDb.SaveConfigurationValue(PreferencesTypes.vCCClientUser, Convert.ToBase64String(vSIT2.vSecureIT2.SetClearTextPassword(textBoxUser.Text)), PreferencesPageTypes.DockedScanDatabases);
+									ConfigDb.SaveConfigurationValue(PreferencesTypes.vCCClientUser, Convert.ToBase64String(vSIT2.vSecureIT2.SetClearTextPassword(textBoxUser.Text)), PreferencesPageTypes.User);
 									DialogResult = DialogResult.OK;
 									bSuccess = true;
 								}
@@ -1054,7 +1054,7 @@ namespace prileno.vCCDesktop.Dialogs
 						throw new Exception("Settings file could no be read");
 					}
 
-					ConfigDb.SaveConfigurationValue(PreferencesTypes.FileModePassword, pwd, PreferencesPageTypes.DockedScanDatabases);
+					ConfigDb.SaveConfigurationValue(PreferencesTypes.FileModePassword, pwd, PreferencesPageTypes.Global);
 
 					GetXmlConfiguration.SettingsFile = null;
 				}
@@ -1083,7 +1083,7 @@ namespace prileno.vCCDesktop.Dialogs
 					ModuleAccessor.ChangeLoginPwdAfter();
 
 					Convert.ToBase64String(vSIT2.vSecureIT2.SetClearTextPassword("MyPwdCheck"));
-					ConfigDb.SaveConfigurationValue(PreferencesTypes.vCCClientUser, Convert.ToBase64String(vSIT2.vSecureIT2.SetClearTextPassword(textBoxUser.Text)), PreferencesPageTypes.DockedScanDatabases);
+					ConfigDb.SaveConfigurationValue(PreferencesTypes.vCCClientUser, Convert.ToBase64String(vSIT2.vSecureIT2.SetClearTextPassword(textBoxUser.Text)), PreferencesPageTypes.User);
 				}
 			}
 			catch (Exception ex)
@@ -1410,7 +1410,7 @@ namespace prileno.vCCDesktop.Dialogs
 			{
 				if (GetPreferences.GetValueAsBoolean(PreferencesTypes.LogSecurityLogon, false))
 				{
-					LogsDb.InsertSecurityLog(((vCCIdentity)princ.Identity).FullName, SecurityLogActions.Login, false);
+					LogsDb.InsertSecurityLog(((vCCIdentity)princ.Identity).FullName, SecurityLogActions.Logon, false);
 				}
 
 				// For local logons the account data is offered as Base64 of the serialized

@@ -40,8 +40,7 @@ namespace prileno.vCCCommonLib.Database
 
 		DownloadLinksZip					= 60,
 
-		BusinessSupplement					= 70,
-		InternalIcon						= 71
+		InternalIcon						= 70
 	}
 	#endregion
 }

@@ -157,7 +157,6 @@ namespace prileno.vCCCommonLib.ExceptionHandler
 			}
 
 			//DB
-			IDbProvider dbProvider = GetDbProvider.GetProvider();
 			string storedProcDesktop = STOREDPROC_NAME_Desktop;
 			try
 			{
@@ -165,6 +164,9 @@ namespace prileno.vCCCommonLib.ExceptionHandler
 				// below is skipped as well.
 				if(GetXmlConfiguration.OfflineMode)
 					return;
+				// Opened inside the try: without a database (file mode) the failure is traced
+				// like any other, and the event log is still written.
+				IDbProvider dbProvider = GetDbProvider.GetProvider();
 				vAEx.InsertErrorLogToDatabase(dbProvider, storedProcDesktop);
 			}
 			catch(Exception e)

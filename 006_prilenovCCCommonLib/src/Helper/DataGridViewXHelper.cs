@@ -11,7 +11,7 @@ namespace prileno.vCCCommonLib.Helper
 	/// Exports grids and prepared lines to a text file (CSV with the user's import/export
 	/// delimiter) chosen by the user.
 	/// </summary>
-	public class DataGridViewXHelper
+	public static class DataGridViewXHelper
 	{
 		/// <summary>
 		/// Writes the visible columns from firstColumn on, one line per row.
@@ -79,7 +79,7 @@ namespace prileno.vCCCommonLib.Helper
 		/// <summary>
 		/// Replaces line breaks by blanks, so that a text stays on one line of the file.
 		/// </summary>
-		public static string RemoveLineBreaks(string text)
+		public static string RemoveLineBreaks(this string text)
 		{
 			if (text == null)
 				return string.Empty;

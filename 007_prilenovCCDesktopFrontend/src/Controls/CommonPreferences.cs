@@ -477,9 +477,9 @@ namespace prileno.vCCDesktopFrontend.Controls
             // "False|True" or "30|90".
             if (m_DeleteErrorLogEntries != checkBoxDeleteErrorLogEntires.Checked)
             {
-                ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteErrorLog,
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.CoreDeleteErrorLogEntries,
                                                 checkBoxDeleteErrorLogEntires.Checked.ToString(),
-                                                PreferencesPageTypes.CommonPreferencesPage);
+                                                PreferencesPageTypes.Global);
                 ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteErrorLog",
                                           (m_DeleteErrorLogEntries + "|" +
@@ -488,8 +488,8 @@ namespace prileno.vCCDesktopFrontend.Controls
 
             if (m_DeleteErrorLogDays != textBoxDeleteErrorLogDays.Text)
             {
-                ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteErrorLogDays, textBoxDeleteErrorLogDays.Text,
-                                                PreferencesPageTypes.CommonPreferencesPage);
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.CoreDeleteErrorLogDays, textBoxDeleteErrorLogDays.Text,
+                                                PreferencesPageTypes.Global);
                 ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteErrorLogDays",
                                           (m_DeleteErrorLogDays + "|" +
@@ -498,9 +498,9 @@ namespace prileno.vCCDesktopFrontend.Controls
 
             if (m_DeleteChangeLogEntries != checkBoxDeleteChangeLogEntires.Checked)
             {
-                ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteChangeLog,
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.CoreDeleteChangeLogEntries,
                                                 checkBoxDeleteChangeLogEntires.Checked.ToString(),
-                                                PreferencesPageTypes.CommonPreferencesPage);
+                                                PreferencesPageTypes.Global);
                 ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteChangeLog",
                                           (m_DeleteChangeLogEntries + "|" +
@@ -509,8 +509,8 @@ namespace prileno.vCCDesktopFrontend.Controls
 
             if (m_DeleteChangeLogDays != textBoxDeleteChangeLogDays.Text)
             {
-                ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteChangeLogDays, textBoxDeleteChangeLogDays.Text,
-                                                PreferencesPageTypes.CommonPreferencesPage);
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.CoreDeleteChangeLogDays, textBoxDeleteChangeLogDays.Text,
+                                                PreferencesPageTypes.Global);
                 ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteChangeLogDays",
                                           (m_DeleteChangeLogDays + "|" +
@@ -519,9 +519,9 @@ namespace prileno.vCCDesktopFrontend.Controls
 
             if (m_ActivateSecurityLog != checkBoxActivateSecurityLog.Checked)
             {
-                ConfigDb.SaveConfigurationValue(PreferencesTypes.ActivateSecurityLog,
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.CoreActivateSecurityLog,
                                                 checkBoxActivateSecurityLog.Checked.ToString(),
-                                                PreferencesPageTypes.CommonPreferencesPage);
+                                                PreferencesPageTypes.Global);
                 ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveSecurityLogActivate",
                                           (m_ActivateSecurityLog + "|" +
@@ -530,9 +530,9 @@ namespace prileno.vCCDesktopFrontend.Controls
 
             if (m_DeleteSecurityLogEntries != checkBoxDeleteSecurityLogEntires.Checked)
             {
-                ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteSecurityLog,
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.CoreDeleteSecurityLogEntries,
                                                 checkBoxDeleteSecurityLogEntires.Checked.ToString(),
-                                                PreferencesPageTypes.CommonPreferencesPage);
+                                                PreferencesPageTypes.Global);
                 ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteSecurityLog",
                                           (m_DeleteSecurityLogEntries + "|" +
@@ -541,9 +541,9 @@ namespace prileno.vCCDesktopFrontend.Controls
 
             if (m_DeleteSecurityLogDays != textBoxDeleteSecurityLogDays.Text)
             {
-                ConfigDb.SaveConfigurationValue(PreferencesTypes.DeleteSecurityLogDays,
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.CoreDeleteSecurityLogDays,
                                                 textBoxDeleteSecurityLogDays.Text,
-                                                PreferencesPageTypes.CommonPreferencesPage);
+                                                PreferencesPageTypes.Global);
                 ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.vCC, ChangeLogActions.SavePreferences,
                                           "ChangeLogActions.Preferences.SaveDeleteSecurityLogDays",
                                           (m_DeleteSecurityLogDays + "|" +
@@ -560,30 +560,30 @@ namespace prileno.vCCDesktopFrontend.Controls
 
         public bool LoadPreferences()
         {
-            m_DeleteErrorLogEntries = GetPreferences.GetValueAsBoolean(PreferencesTypes.DeleteErrorLog, false);
+            m_DeleteErrorLogEntries = GetPreferences.GetValueAsBoolean(PreferencesTypes.CoreDeleteErrorLogEntries, false);
             // Assigning Checked only raises CheckedChanged when the value actually changes, so the
             // handler is also called directly below to set the enabled state in every case.
             checkBoxDeleteErrorLogEntires.Checked = m_DeleteErrorLogEntries;
-            m_DeleteErrorLogDays = GetPreferences.GetValueAsString(PreferencesTypes.DeleteErrorLogDays, false);
+            m_DeleteErrorLogDays = GetPreferences.GetValueAsString(PreferencesTypes.CoreDeleteErrorLogDays, false);
             textBoxDeleteErrorLogDays.Text = m_DeleteErrorLogDays;
             // If deletion is off, this call empties the box that was just filled with the stored
             // days.
             checkBoxDeleteErrorLogEntires_CheckedChanged(null, null);
 
-            m_DeleteChangeLogEntries = GetPreferences.GetValueAsBoolean(PreferencesTypes.DeleteChangeLog, false);
+            m_DeleteChangeLogEntries = GetPreferences.GetValueAsBoolean(PreferencesTypes.CoreDeleteChangeLogEntries, false);
             checkBoxDeleteChangeLogEntires.Checked = m_DeleteChangeLogEntries;
-            m_DeleteChangeLogDays = GetPreferences.GetValueAsString(PreferencesTypes.DeleteChangeLogDays, false);
+            m_DeleteChangeLogDays = GetPreferences.GetValueAsString(PreferencesTypes.CoreDeleteChangeLogDays, false);
             textBoxDeleteChangeLogDays.Text = m_DeleteChangeLogDays;
             checkBoxDeleteChangeLogEntires_CheckedChanged(null, null);
 
-            m_ActivateSecurityLog = GetPreferences.GetValueAsBoolean(PreferencesTypes.ActivateSecurityLog, false);
+            m_ActivateSecurityLog = GetPreferences.GetValueAsBoolean(PreferencesTypes.CoreActivateSecurityLog, false);
             // Setting the checkbox here runs checkBoxActivateSecurityLog_CheckedChanged only if
             // the value changed. The explicit call at the end covers the other case.
             checkBoxActivateSecurityLog.Checked = m_ActivateSecurityLog;
 
-            m_DeleteSecurityLogEntries = GetPreferences.GetValueAsBoolean(PreferencesTypes.DeleteSecurityLog, false);
+            m_DeleteSecurityLogEntries = GetPreferences.GetValueAsBoolean(PreferencesTypes.CoreDeleteSecurityLogEntries, false);
             checkBoxDeleteSecurityLogEntires.Checked = m_DeleteSecurityLogEntries;
-            m_DeleteSecurityLogDays = GetPreferences.GetValueAsString(PreferencesTypes.DeleteSecurityLogDays, false);
+            m_DeleteSecurityLogDays = GetPreferences.GetValueAsString(PreferencesTypes.CoreDeleteSecurityLogDays, false);
             textBoxDeleteSecurityLogDays.Text = m_DeleteSecurityLogDays;
             // Does nothing while the security log is off, because the handler returns early.
             checkBoxDeleteSecurityLogEntires_CheckedChanged(null, null);

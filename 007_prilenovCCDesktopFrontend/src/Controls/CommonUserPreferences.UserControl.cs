@@ -341,21 +341,21 @@ namespace prileno.vCCDesktopFrontend.Controls
         public bool SavePreferences()
         {
             if (m_LoginIntegrated != this.checkBoxPassthrough.Checked)
-                ProfileData.SetValue(ProfileKeys.LOGIN_INTEGRATED, this.checkBoxPassthrough.Checked);
+                ProfileData.SetValue(ProfileKeys.LoginDialogIntegratedSecurity, this.checkBoxPassthrough.Checked);
 
             if (m_SaveGrid != this.checkBoxSaveGrid.Checked)
-                ProfileData.SetValue(ProfileKeys.SAVE_GRIDSETTINGS, this.checkBoxSaveGrid.Checked);
+                ProfileData.SetValue(ProfileKeys.SaveGrid, this.checkBoxSaveGrid.Checked);
             if (m_SaveTree != this.checkBoxSaveTree.Checked)
-                ProfileData.SetValue(ProfileKeys.SAVE_TREESETTINGS, this.checkBoxSaveTree.Checked);
+                ProfileData.SetValue(ProfileKeys.SaveTree, this.checkBoxSaveTree.Checked);
             if (m_SaveLastSelected != this.checkBoxSaveLastSelectedNode.Checked)
-                ProfileData.SetValue(ProfileKeys.SAVE_TREESETTINGS_LAST_SELECTED, this.checkBoxSaveLastSelectedNode.Checked);
+                ProfileData.SetValue(ProfileKeys.SaveLastSelected, this.checkBoxSaveLastSelectedNode.Checked);
 
 
             if (m_Delimiter != this.comboBoxDelimiter.SelectedValue.ToString())
-                ProfileData.SetValue(ProfileKeys.IMPORT_EXPORT_DELIMITER, this.comboBoxDelimiter.SelectedValue.ToString());
+                ProfileData.SetValue(ProfileKeys.ImportExportDelimiter, this.comboBoxDelimiter.SelectedValue.ToString());
 
             if (m_ColorStyle != ((ListOfValues)comboBoxColorStyle.SelectedItem).Extension)
-                ProfileData.SetValue(ProfileKeys.COLOR_STYLE, ((ListOfValues)comboBoxColorStyle.SelectedItem).Extension);
+                ProfileData.SetValue(ProfileKeys.ColorStyle, ((ListOfValues)comboBoxColorStyle.SelectedItem).Extension);
             
             // This always reports success.
             return true;
@@ -363,21 +363,21 @@ namespace prileno.vCCDesktopFrontend.Controls
 
         public bool LoadPreferences()
         {
-            m_SaveGrid = ProfileData.GetValueAsBoolean(ProfileKeys.SAVE_GRIDSETTINGS, false);
+            m_SaveGrid = ProfileData.GetValueAsBoolean(ProfileKeys.SaveGrid, false);
             this.checkBoxSaveGrid.Checked = m_SaveGrid;
 
-            m_SaveTree = ProfileData.GetValueAsBoolean(ProfileKeys.SAVE_TREESETTINGS, false);
+            m_SaveTree = ProfileData.GetValueAsBoolean(ProfileKeys.SaveTree, false);
             this.checkBoxSaveTree.Checked = m_SaveTree;
 
-            m_SaveLastSelected = ProfileData.GetValueAsBoolean(ProfileKeys.SAVE_TREESETTINGS_LAST_SELECTED, false);
+            m_SaveLastSelected = ProfileData.GetValueAsBoolean(ProfileKeys.SaveLastSelected, false);
             this.checkBoxSaveLastSelectedNode.Checked = m_SaveLastSelected;
 
-            m_LoginIntegrated = ProfileData.GetValueAsBoolean(ProfileKeys.LOGIN_INTEGRATED);
+            m_LoginIntegrated = ProfileData.GetValueAsBoolean(ProfileKeys.LoginDialogIntegratedSecurity);
             this.checkBoxPassthrough.Checked = m_LoginIntegrated;
 
             // ";" is used when the profile has no value. If the stored delimiter matches no entry,
             // the selection stays as it was, and HasChanged then reports a difference.
-            m_Delimiter = ProfileData.GetValueAsString(ProfileKeys.IMPORT_EXPORT_DELIMITER, ";");
+            m_Delimiter = ProfileData.GetValueAsString(ProfileKeys.ImportExportDelimiter, ";");
             for (Int32 i = 0; i < this.comboBoxDelimiter.Items.Count; ++i)
             {
                 if (((ListOfValues)this.comboBoxDelimiter.Items[i]).Text == m_Delimiter)

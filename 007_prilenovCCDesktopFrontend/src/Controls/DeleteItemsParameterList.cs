@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Globalization;
 
 using prileno.vCCCommonLib;
-using prileno.vCCCommonLib.Security;
 using prileno.vCCDesktopFrontend.Controls.DatabaseManager;
 
 namespace prileno.vCCDesktopFrontend.Controls

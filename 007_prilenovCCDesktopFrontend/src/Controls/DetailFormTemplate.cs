@@ -186,7 +186,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             InitializeDetailFormTemplate(type, treeViewControl, nodeObjTCollection);
             UpdateInstance(item, false);
 
-            if (type.ViewType == DetailFormViewTypes.TabbedForm)
+            if (type.ViewType == DetailFormViewTypes.TabView)
             {
                 
                 expandablePanel1.Visible = true;

@@ -1,9 +1,7 @@
 using System;
 
 using prileno.vCCAPI;
-using prileno.vCCAPI.Configuration;
 using prileno.vCCCommonLib.Factory;
-using prileno.vCCCommonLib.Security;
 using prileno.vCCCommonLib.Dialogs;
 
 namespace prileno.vCCDesktopFrontend.Controls

@@ -39,7 +39,7 @@ namespace prileno.vCCDesktopFrontend.Controls
         /// <summary>
         /// Messages count as informational unless a caller sets another severity.
         /// </summary>
-        ProgressInfoType m_ItemStatus = ProgressInfoType.e_Info;
+        ProgressInfoType m_ItemStatus = ProgressInfoType.Information;
 
         #endregion M E M B E R S
     }

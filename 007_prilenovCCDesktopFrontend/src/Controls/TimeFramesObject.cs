@@ -1,8 +1,6 @@
 using System.Windows.Forms; 
 using prileno.vCCAPI;
 using prileno.vCCAPI.Modules; 
-using prileno.vCCAPI.Modules.CommonModules; 
-using prileno.vCCAPI.Modules.DataModules; 
 using prileno.vCCCommonLib;
 using prileno.vCCCommonLib.ModuleAccess; 
 

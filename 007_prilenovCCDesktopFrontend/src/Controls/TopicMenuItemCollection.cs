@@ -4,7 +4,6 @@ using System.Collections;
 using prileno.WinCommonLibC.OutlookStyleNavigateBar;
 using prileno.vCCAPI;
 using prileno.vCCCommonLib.Factory;
-using prileno.vCCCommonLib.Helpers;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.WinCommonLibC.Helper;
 using prileno.CommonLib.License;
@@ -78,7 +77,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             ToolStripMenuItem menuStrip;
             NavigateBarButton button;
 
-            treeView = new TopicTreeViewControl(topic, m_PanelForDetailForm, this, m_ToolbarCall);
+            treeView = new TopicTreeViewControl(topic, m_PanelForDetailForm, m_ToolbarCall);
 
             // A Common topic with at most one node object type is not shown.
             if ((treeView.NodeObjectTypes.ItemArray.Count <= 1) && (topic.TopicType == TopicTypes.Common))

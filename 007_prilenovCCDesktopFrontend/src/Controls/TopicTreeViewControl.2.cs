@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using prileno.vCCAPI;
 using prileno.vCCAPI.Common;
-using prileno.vCCAPI.Dialogs;
 using prileno.vCCAPI.Helper;
 using prileno.vCCAPI.Modules;
 using prileno.vCCAPI.NewDialog;
@@ -19,13 +18,10 @@ using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Database;
 using prileno.vCCCommonLib.Dialogs;
-using prileno.vCCCommonLib.Dialogs.ImportExport;
-using prileno.vCCCommonLib.Dialogs.Export;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.vCCCommonLib.Controls.ImportExport;
 
-using prileno.vCCDesktopFrontend.Controls.ImportExport;
 using prileno.vCCDesktopFrontend.Dialogs;
 
 

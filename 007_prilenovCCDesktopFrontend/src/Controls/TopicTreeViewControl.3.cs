@@ -133,7 +133,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 				// user is unlocked in the database one by one.
 				if (currObjType.LockWithoutChilds == false)
 				{
-					List<TreeNodeItem> lockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, lockItem);
+					List<TreeNodeItem> lockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, lockItem).ConvertAll(i => (TreeNodeItem)i);
 					foreach (TreeNodeItem currItem in lockNodeList)
 					{
 						currItem.ForeColor = TreeNodeHelper.COLOR_NOT_LOCKED;
@@ -145,7 +145,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 				}
 				else
 				{
-					List<TreeNodeItem> lockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, lockItem);
+					List<TreeNodeItem> lockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, lockItem).ConvertAll(i => (TreeNodeItem)i);
 					foreach (TreeNodeItem currItem in lockNodeList)
 					{
 						if (currItem.LockedByCurrentUser)
@@ -156,7 +156,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 
 							LockDb.UpdateItemLockStatus(currItem, m_NodeObjectTypes.GetItem(currItem.ObjectType));
 
-							List<TreeNodeItem> deepLockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, currItem);
+							List<TreeNodeItem> deepLockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, currItem).ConvertAll(i => (TreeNodeItem)i);
 							foreach (TreeNodeItem deepCurrItem in deepLockNodeList)
 							{
 								deepCurrItem.ForeColor = TreeNodeHelper.COLOR_NOT_LOCKED;
@@ -232,7 +232,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 					if (currObjType.LockWithoutChilds == false)
 					{
 						//set childs to locked (visual)
-						List<TreeNodeItem> lockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, lockItem);
+						List<TreeNodeItem> lockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, lockItem).ConvertAll(i => (TreeNodeItem)i);
 						foreach (TreeNodeItem currItem in lockNodeList)
 						{
 							currItem.ForeColor = TreeNodeHelper.COLOR_LOCKED_ITEMS_MYSELF;
@@ -245,7 +245,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 					else if (lockOnCreateItem)
 					{
 						//lock all childitems changes the lock-objecttypes
-						List<TreeNodeItem> lockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, lockItem);
+						List<TreeNodeItem> lockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, lockItem).ConvertAll(i => (TreeNodeItem)i);
 						foreach (TreeNodeItem currItem in lockNodeList)
 						{
 							NodeObjectType tmpNodeObjectType = m_NodeObjectTypes.GetItem(currItem.ObjectType);
@@ -270,7 +270,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 									//set childs to locked (visual)
 									currItem.ForeColor = TreeNodeHelper.COLOR_LOCKED_ITEMS_MYSELF;
 									currItem.TreeNode.NodeFont = TreeNodeHelper.FONT_LOCKEDBY_MYSELF;
-									List<TreeNodeItem> deepLockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, currItem);
+									List<TreeNodeItem> deepLockNodeList = TreeNodeHelper.GetTreeNodeChilds(null, currItem).ConvertAll(i => (TreeNodeItem)i);
 									foreach (TreeNodeItem deepCurrItem in deepLockNodeList)
 									{
 										deepCurrItem.ForeColor = TreeNodeHelper.COLOR_LOCKED_ITEMS_MYSELF;
@@ -574,7 +574,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 						}
 						else
 						{
-							statusItem.ItemStatus = ProgressInfoType.OK;
+							statusItem.ItemStatus = ProgressInfoType.Successful;
 
 							if (retVal && !TreeNodeHelper.SupressWarningAfterDeleteAborted)
 							{

@@ -9,9 +9,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
 using prileno.vCCAPI.NewDialog;
-using prileno.vCCCommonLib.Security;
 
-using prileno.vCCDesktopFrontend.Forms;
 
 
 using prileno.vCCCommonLib.Database;

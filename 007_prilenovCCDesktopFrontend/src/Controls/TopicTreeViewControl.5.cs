@@ -7,35 +7,15 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using prileno.vCCAPI;
-using prileno.vCCAPI.Configuration;
-using prileno.vCCAPI.Enums;
 using prileno.vCCAPI.Helper;
-using prileno.vCCAPI.ModulesLight;
 using prileno.vCCAPI.NewDialog;
-using prileno.vCCAPI.RuleEngine;
-using prileno.vCCAPI.Scripts;
 using prileno.vCCAPI.TabPage;
-using prileno.vCCAPI.Topics;
-using prileno.vCCAPI.Topology;
 using prileno.vCCAPI.User;
-using prileno.vCCCommonLib.Common;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Database;
-using prileno.vCCCommonLib.DataSources;
 using prileno.vCCCommonLib.Factory;
-using prileno.vCCCommonLib.Formulas;
-using prileno.vCCCommonLib.FormWrapper;
 using prileno.vCCCommonLib.Helper;
-using prileno.vCCCommonLib.ItemsWrapper;
 using prileno.vCCCommonLib.ModuleAccess;
-using prileno.vCCCommonLib.TabPage;
-using prileno.vCCCommonLib.TopologyObjects;
-using prileno.vCCCommonLib.Visualization;
-using prileno.vCCCommonLib.vSearchService;
-using prileno.vCCDesktopFrontend.DetailForms;
-using prileno.vCCDesktopFrontend.TabPages;
-using prileno.vCCAPI.Reporting;
-using prileno.vCCAPI.UIHooking;
 using DevComponents.DotNetBar;
 
 namespace prileno.vCCDesktopFrontend.Controls
@@ -708,7 +688,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 			}
 
 			// An item locked by another user cannot have been edited here, so no prompt is needed.
-			if (nodeObj.LockObjectType > LockObjectTypes.None && !treeNodeItem.LockedByCurrentUser)
+			if (nodeObj.LockObjectType > ObjectTypes.None && !treeNodeItem.LockedByCurrentUser)
 			{
 				return true;
 			}

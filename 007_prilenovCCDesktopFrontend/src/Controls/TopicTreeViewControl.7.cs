@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using prileno.vCCAPI.Modules;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCAPI.TabPage;
-using prileno.vCCCommonLib.Security;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Database;
 using prileno.vCCAPI;
@@ -18,6 +17,7 @@ using System.Threading;
 using prileno.vCCCommonLib.Configuration;
 using System.Security.Principal;
 using prileno.vCCAPI.Helper;
+using prileno.vCCAPI.NewDialog;
 using DevComponents.DotNetBar;
 
 namespace prileno.vCCDesktopFrontend.Controls

@@ -9,7 +9,6 @@ namespace prileno.vCCDesktopFrontend.Controls
 	using prileno.vCCCommonLib.Database;
 	using C1.Win.C1FlexGrid;
 	using System.Collections.Generic;
-	using prileno.CommonLib.Security;
 	using prileno.vCCCommonLib.ExceptionHandler;
 	using prileno.CommonLib;
 	using System.Windows.Forms;

@@ -6,24 +6,15 @@ using System.Drawing;
 using System.Threading;
 using DevComponents.DotNetBar;
 using prileno.vCCAPI;
-using prileno.vCCAPI.DetailFormProperties;
 using prileno.vCCAPI.NewDialog;
 using prileno.vCCAPI.TabPage;
-using prileno.vCCAPI.Print;
-using prileno.vCCApplication;
 using prileno.vCCCommonLib.ExceptionHandler;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.Configuration;
 using prileno.CommonLib.Helper;
 using prileno.vCCCommonLib.Dialogs;
-using prileno.vCCCommonLib.DetailFormFramework;
-using prileno.CommonLib.Syntax.Logical;
-using prileno.vCCAPI.ToobarButton;
-using prileno.vCCDesktopFrontend.Forms;
 using DevComponents.DotNetBar.Controls;
-using prileno.vCCAPI.DetailFormFramework;
-using prileno.vCCAPI.Search;
 
 namespace prileno.vCCDesktopFrontend.Controls
 {
@@ -108,7 +99,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                     }
                     
                     // are locking in ACL?
-                    if (NodeTargetType.LockObjectType > LockType.NotDefined)
+                    if (NodeTargetType.LockObjectType > ObjectTypes.None)
                     {
                         TreeNodeItem n = (TreeNodeItem)TargetNode.Tag;
                         if (!n.LockedByCurrentUser)

@@ -22,7 +22,6 @@ using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Factory.Security;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;
-using prileno.vCCCommonLib.Security;
 using prileno.vCCCommonLib.User;
 using prileno.vCCCommonLib.Dialogs;
 using prileno.WinCommonLibC.Helper;
@@ -449,18 +448,18 @@ namespace prileno.vCCDesktopFrontend.Controls
         /// <summary>
         /// Updates the Icon Size of the TreeView
         /// </summary>
-        private void UpdateIconSize()
+        public void UpdateIconSize()
         {
             // The profile defaults to 16 px, and any value other than 16 or 24 px also uses the 16
             // px images.
-            IconSize iconSize = (IconSize)ProfileData.GetValueAsInt32(ProfileKeys.Toolbar_IconSize, (int)IconSize.Icon16px);
+            IconSize iconSize = (IconSize)ProfileData.GetValueAsInt32(ProfileKeys.CommonIconSize, (int)IconSize.Size16x16);
 
             switch (iconSize)
             {
-                case IconSize.Icon16px:
+                case IconSize.Size16x16:
                     m_treeViewDataItems.ImageList = m_NodeObjectTypes.Images;
                     break;
-                case IconSize.Icon24px:
+                case IconSize.Size24x24:
                     m_treeViewDataItems.ImageList = m_NodeObjectTypes.Images24;
                     break;
                 default:

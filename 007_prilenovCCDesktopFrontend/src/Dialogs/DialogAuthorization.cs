@@ -10,11 +10,9 @@ using prileno.vCCCommonLib.Database;
 using prileno.vCCCommonLib.ExceptionHandler;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;
-using prileno.vCCCommonLib.Preferences;
 using prileno.vCCCommonLib.Dialogs;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Factory.Security;
-using prileno.vCCCommonLib.ExceptionHandler.CustomExceptions;
 using prileno.vCCCommonLib.Factory.Preferences;
 
 using prileno.vCCAPI;
@@ -75,9 +73,9 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			userFromActiveDirectoryToolStripMenuItem.Text = GetResources.Res("DialogAuthorization.ContextMenu.AddADAccount.Text");
 			localUserAccountToolStripMenuItem.Text = GetResources.Res("DialogAuthorization.ContextMenu.AddLocalAccount.Text");
 			usernameToolStripMenuItem.Text = GetResources.Res("DialogAuthorization.ContextMenu.UsernamePwd.Text");
-			// Local accounts can be added only when the GeneralAuthenticateUsers preference is
+			// Local accounts can be added only when the CoreAllowLocalAccounts preference is
 			// true; an unset preference counts as false.
-			if (!GetPreferences.GetValueAsBoolean(PreferencesTypes.GeneralAuthenticateUsers, false))
+			if (!GetPreferences.GetValueAsBoolean(PreferencesTypes.CoreAllowLocalAccounts, false))
 			{
 				localUserAccountToolStripMenuItem.Enabled = false;
 			}
@@ -859,7 +857,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 				// time it is shown.
 				this.Cursor = Cursors.WaitCursor;
 
-				dlg=new DialogUsersAndGroups(ADBrowseType.User,true,SecurityObjectDisplayType.DisplayName);
+				dlg=new DialogUsersAndGroups(ADBrowseType.UserOnly,true,SecurityObjectDisplayType.DisplayName);
 			}
 			finally
 			{
@@ -1096,7 +1094,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 						MessageBoxIcon.Hand);
 					return;
 				}
-				SecurityListViewItem item = new SecurityListViewItem((int) SecurityObjectType.User, accountInfo.Sid, 
+				SecurityListViewItem item = new SecurityListViewItem(0, accountInfo.Sid, 
 					accountInfo.Domain, accountInfo.DisplayName,
 					accountInfo.DisplayName, accountInfo.Description, 
 					accountInfo.DistinguishedName, prileno.CommonLib.Provider.Directory.TreeNodeType.Unknown);
@@ -1117,7 +1115,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			{
 				// A plain user name carries no SID, domain, description or distinguished name,
 				// only the name as both its name and display name.
-				SecurityListViewItem item = new SecurityListViewItem((int) SecurityObjectType.User, string.Empty, 
+				SecurityListViewItem item = new SecurityListViewItem(0, string.Empty, 
 					string.Empty, dlg.Username,
 					dlg.Username, string.Empty,
 					string.Empty, prileno.CommonLib.Provider.Directory.TreeNodeType.Unknown);

@@ -219,9 +219,9 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			buttonItemFilter.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
 			buttonItemFilter2.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
 
-			// Delete-all is only available to roles allowed ClearChangeLog. The cast requires the
+			// Delete-all is only available to roles allowed LogAdmin. The cast requires the
 			// thread principal to be a vCCPrincipal, and throws otherwise.
-			this.buttonItemDeleteAll.Enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ClearChangeLog.ToString());
+			this.buttonItemDeleteAll.Enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.LogAdmin.ToString());
 			// The toolbar button mirrors the menu item, here and wherever delete-all is switched.
 			this.buttonItemDeleteAll2.Enabled = buttonItemDeleteAll.Enabled;
 		}
@@ -546,7 +546,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             this.buttonItemPrint2.Enabled = true;
             // The permission is checked again instead of just setting true, so selecting a row
             // never enables delete-all for a role without ClearChangeLog.
-            this.buttonItemDeleteAll.Enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ClearChangeLog.ToString());
+            this.buttonItemDeleteAll.Enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.LogAdmin.ToString());
             this.buttonItemDeleteAll2.Enabled = buttonItemDeleteAll.Enabled;
 
             try
@@ -676,7 +676,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
         {
             Cursor.Current = Cursors.WaitCursor;
             // split column values with the configured character
-            String columnSplitChar = ProfileData.GetValueAsString(ProfileKeys.CsvSplitCharacter, ";");
+            String columnSplitChar = ProfileData.GetValueAsString(ProfileKeys.ImportExportDelimiter, ";");
 
             List<String> lines = new List<string>();
             String line = "";
@@ -748,7 +748,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 {
 					ChangeLogItem logItem = (ChangeLogItem)row.DataBoundItem;
 
-					printData.Add(new TabPagePrintLine("ID: " + logItem.Id, TabPagePrintLine.LineOptions.BoldStyle));
+					printData.Add(new TabPagePrintLine("ID: " + logItem.Id, TabPagePrintLine.LineOptions.IsChapterLine));
 					printData.Add(new TabPagePrintLine(theme_id + ":", ListOfValues.GetStringFromArray(topicsList, logItem.TopicType)));
 					printData.Add(new TabPagePrintLine(module_id + ":", ListOfValues.GetStringFromArray(modulesList, logItem.ModuleType)));
 					printData.Add(new TabPagePrintLine(action_type + ":", ListOfValues.GetStringFromArray(actionsList, logItem.ActionType)));

@@ -615,15 +615,15 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                     item.Group = this.listViewConnections.Groups[1];
                     this.m_FileEnvCount++;
                     // A tooltip is set only for these three protection modes.
-                    if (ep.ProtectionMode == EnvironmentProtection.WindowsSIDPasswordDialogTamperProtection)
+                    if (ep.ProtectionMode == EnvironmentProtection.WINDOWS_SID)
                     {
                         item.ToolTipText = GetResources.Res("DialogCreateFile.LabelProtectMode.Text").Replace("&", string.Empty) + " " + GetResources.Res("DialogCreateFile.ProtectWindowsSID.Text");
                     }
-                    else if (ep.ProtectionMode == EnvironmentProtection.TamperProtection)
+                    else if (ep.ProtectionMode == EnvironmentProtection.STANDARD_PASSWORD)
                     {
                         item.ToolTipText = GetResources.Res("DialogCreateFile.LabelProtectMode.Text").Replace("&", string.Empty) + " " + GetResources.Res("DialogCreateFile.ProtectStandard.Text");
                     }
-                    else if (ep.ProtectionMode == EnvironmentProtection.PasswordDialogTamperProtection)
+                    else if (ep.ProtectionMode == EnvironmentProtection.USER_PASSWORD)
                     {
                         item.ToolTipText = GetResources.Res("DialogCreateFile.LabelProtectMode.Text").Replace("&", string.Empty) + " " + GetResources.Res("DialogCreateFile.ProtectPassword.Text");
                     }
@@ -1082,7 +1082,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 {
                     if (checkBoxRunNewInstance.Checked)
                     {
-                        ProfileData.SetValue(ProfileKeys.Instance, ep.EnvironmentName);
+                        ProfileData.SetValue(ProfileKeys.CurrentConnection, ep.EnvironmentName);
                         StartNewInstance();
                         // The return still runs the finally block, so OfflineMode and the cursor
                         // are restored.
@@ -1104,7 +1104,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                     if (result == DialogResult.Yes)
                     {
                         GetXmlConfiguration.ActiveConnectionName = ep.EnvironmentName;
-                        ProfileData.SetValue(ProfileKeys.Instance, ep.EnvironmentName);
+                        ProfileData.SetValue(ProfileKeys.CurrentConnection, ep.EnvironmentName);
 
                         Cursor.Current = Cursors.Default;
                         // Retry tells the caller to restart on the chosen environment. That
@@ -1124,7 +1124,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
                 if (dbExist != null)
                 {
-                    vCCException.LogError(vCCExceptionType.Warning, dbExist, vCCExceptionSource.Database,
+                    vCCException.LogError(vCCExceptionType.Warning, dbExist, vCCExceptionSource.DataBase,
                         GetResources.Res("DialogDatabaseManager.DatabaseNotAvailable.Text"), true);
                     Cursor.Current = Cursors.Default;
                     return;
@@ -1163,7 +1163,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 {
                     if (checkBoxRunNewInstance.Checked)
                     {
-                        ProfileData.SetValue(ProfileKeys.Instance, ep.EnvironmentName);
+                        ProfileData.SetValue(ProfileKeys.CurrentConnection, ep.EnvironmentName);
                         StartNewInstance();
                         return;
                     }
@@ -1184,7 +1184,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                     if (result == DialogResult.Yes)
                     {
                         GetXmlConfiguration.ActiveConnectionName = ep.EnvironmentName;
-                        ProfileData.SetValue(ProfileKeys.Instance, ep.EnvironmentName);
+                        ProfileData.SetValue(ProfileKeys.CurrentConnection, ep.EnvironmentName);
 
                         Cursor.Current = Cursors.Default;
                         this.DialogResult = DialogResult.Retry;
@@ -1350,7 +1350,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                         ConfigDb.CurrentVersion = string.Empty;
                         GetPreferences.LoadConfigurationFromDatabase();
 
-                        LicenseClass licClass = LicenseHandler.readLicense(GetPreferences.GetValueAsString(PreferencesTypes.LicenseString, false));
+                        LicenseClass licClass = LicenseHandler.readLicense(GetPreferences.GetValueAsString(PreferencesTypes.CoreLicense, false));
 
                         GetXmlConfiguration.FileMode = oldFileMode;
 
@@ -1723,8 +1723,8 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                     return false;
                 }
 
-                // Stores the new environment as the Instance profile value.
-                ProfileData.SetValue(ProfileKeys.Instance, databaseManagerData.AccessConnectionProperties.EnvironmentName);
+                // Stores the new environment as the CurrentConnection profile value.
+                ProfileData.SetValue(ProfileKeys.CurrentConnection, databaseManagerData.AccessConnectionProperties.EnvironmentName);
                 return true;
             }
             else
@@ -1797,7 +1797,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                         progress.Successfull = false;
                     }
 
-                    ProfileData.SetValue(ProfileKeys.Instance, databaseManagerData.AccessConnectionProperties.EnvironmentName);
+                    ProfileData.SetValue(ProfileKeys.CurrentConnection, databaseManagerData.AccessConnectionProperties.EnvironmentName);
                 }
 
                 bool success = progress.Successfull;

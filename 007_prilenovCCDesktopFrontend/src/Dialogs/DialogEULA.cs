@@ -3,7 +3,6 @@ using System.Text;
 using System.Threading; 
 using System.Windows.Forms; 
 using prileno.vCCAPI; 
-using prileno.vCCAPI.Configuration; 
 using prileno.vCCAPI.Modules; 
 using prileno.vCCAPI.Resources; 
 using prileno.vCCCommonLib.Configuration; 

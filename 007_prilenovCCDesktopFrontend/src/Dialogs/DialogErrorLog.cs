@@ -119,7 +119,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             buttonItemFilter.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
             buttonItemFilter2.Image = buttonItemFilter.Image;
 
-            buttonItemDeleteAll.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.DeleteLogs.ToString());
+            buttonItemDeleteAll.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.LogAdmin.ToString());
             buttonItemDeleteAll2.Enabled = buttonItemDeleteAll.Enabled;
             buttonItemDelete.Enabled = buttonItemDeleteAll.Enabled;
 
@@ -145,7 +145,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 buttonItemExport2.Enabled = true;
                 buttonItemPrint.Enabled = true;
                 buttonItemPrint2.Enabled = true;
-                buttonItemDeleteAll.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.DeleteLogs.ToString());
+                buttonItemDeleteAll.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.LogAdmin.ToString());
                 buttonItemDeleteAll2.Enabled = buttonItemDeleteAll.Enabled;
                 buttonItemDelete.Enabled = buttonItemDeleteAll.Enabled;
 
@@ -175,9 +175,9 @@ namespace prileno.vCCDesktopFrontend.Dialogs
         {
             List<ListOfValues> list = new List<ListOfValues>();
 
-            list.Add(new ListOfValues((int)ErrorLogTypes.Error, Configuration.GetResources.Res("Enum.ErrorLogTypes.Error")));
-            list.Add(new ListOfValues((int)ErrorLogTypes.Warning, Configuration.GetResources.Res("Enum.ErrorLogTypes.Warning")));
-            list.Add(new ListOfValues((int)ErrorLogTypes.Info, Configuration.GetResources.Res("Enum.ErrorLogTypes.Information")));
+            list.Add(new ListOfValues((int)ErrorLogTypes.Error, GetResources.Res("Enum.ErrorLogTypes.Error")));
+            list.Add(new ListOfValues((int)ErrorLogTypes.Warning, GetResources.Res("Enum.ErrorLogTypes.Warning")));
+            list.Add(new ListOfValues((int)ErrorLogTypes.Info, GetResources.Res("Enum.ErrorLogTypes.Information")));
 
             return list;
         }
@@ -390,7 +390,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             Cursor.Current = Cursors.WaitCursor;
 
             List<string> lines = new List<string>();
-            string SEP = ProfileData.GetValueAsString(ProfileKeys.ExportDelimiter, ";");
+            string SEP = ProfileData.GetValueAsString(ProfileKeys.ImportExportDelimiter, ";");
 
             string line = "";
             try
@@ -449,7 +449,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 foreach (DataGridViewRow gridViewRow in dataGridViewX1.Rows)
                 {
                     ErrorLogItem item = (ErrorLogItem)gridViewRow.DataBoundItem;
-                    printLines.Add(new TabPagePrintLine(" ID: " + item.ErrorId.ToString(), TabPagePrintLine.LineOptions.TitleHeadline));
+                    printLines.Add(new TabPagePrintLine(" ID: " + item.ErrorId.ToString(), TabPagePrintLine.LineOptions.IsChapterLine));
                     printLines.Add(new TabPagePrintLine(insrtDate + ":", item.InsertDate.ToString()));
                     printLines.Add(new TabPagePrintLine(userName + ":", item.UserName));
                     printLines.Add(new TabPagePrintLine(servName + ":", item.Computer));
@@ -486,7 +486,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             {
 
 
-                if (MessageBox.Show(this, Configuration.GetResources.Res("ErrorLog.MessageBox.LogDelete.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName),
+                if (MessageBox.Show(this, GetResources.Res("ErrorLog.MessageBox.LogDelete.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName),
                      MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
                 {
                     return;

@@ -168,7 +168,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                UserSetting.UserSetting1 = 1;
             }
 
-            UserSettingsDb.SaveUserSettings(vCCUser.GetUserIdentity().FullName, UserSettingTypes.UserSetting_HintsStartup, UserSetting);
+            UserSettingsDb.SaveUserSettings(vCCUser.GetUserIdentity().FullName, UserSettingTypes.DontShowDialogHintsStart, UserSetting);
          }
          catch (Exception)
          {

@@ -538,7 +538,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             this.buttonItemConnectedUsers.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.user_monitor.ico");
 
             //Enable/Disable items...
-            buttonItemDeleteAll.Enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.Delete.ToString());
+            buttonItemDeleteAll.Enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.LogAdmin.ToString());
             buttonItemDeleteAll2.Enabled = buttonItemDeleteAll.Enabled;
         }
 
@@ -720,7 +720,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             }
             catch (Exception e)
             {
-                vCCException.LogError(vCCExceptionType.vCCException, e, vCCExceptionSource.FrontEnd, GetResources.ResError("DialogSecurityLog.Refresh.Text"), true);
+                vCCException.LogError(vCCExceptionType.vCCException, e, vCCExceptionSource.Frontend, GetResources.ResError("DialogSecurityLog.Refresh.Text"), true);
             }
             finally
             {
@@ -749,7 +749,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
         private void ExecuteHelp()
         {
-            HelpFileCaller.OpenHelpTopic(HelpTopic.DialogSecurityLog);
+            HelpFileCaller.OpenHelpTopic((int)HelpTopicTypes.DialogSecurityLog);
         }
 
         /// <summary>
@@ -798,7 +798,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 this.buttonItemPrint2.Enabled = true;
                 // The permission is read again here, so a selection change never enables Delete
                 // All for a role without the Delete function.
-                this.buttonItemDeleteAll.Enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.Delete.ToString());
+                this.buttonItemDeleteAll.Enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.LogAdmin.ToString());
                 this.buttonItemDeleteAll2.Enabled = buttonItemDeleteAll.Enabled;
             }
         }
@@ -840,7 +840,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             }
             catch (Exception e)
             {
-                vCCException.LogError(vCCExceptionType.vCCException, e, vCCExceptionSource.FrontEnd, GetResources.ResError("DialogChangeLog.Error.Title"),
+                vCCException.LogError(vCCExceptionType.vCCException, e, vCCExceptionSource.Frontend, GetResources.ResError("DialogChangeLog.Error.Title"),
                     GetResources.ResError("DialogChangeLog.DeleteAll.Text"), true);
             }
             finally
@@ -879,7 +879,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 {
                     SecurityLogItem item = ((SecurityLogItem)row.DataBoundItem);
 
-                    lineList.Add(new TabPagePrintLine("ID: " + item.Id.ToString(), TabPagePrintLine.LineOptions.PrintLine));
+                    lineList.Add(new TabPagePrintLine("ID: " + item.Id.ToString(), TabPagePrintLine.LineOptions.IsChapterLine));
                     lineList.Add(new TabPagePrintLine(captionInsert + ":", item.InsertDate.ToString()));
                     lineList.Add(new TabPagePrintLine(caption1 + ":", item.Username));
                     // The action text is looked up with the same resource key the grid's
@@ -898,7 +898,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
             }
             catch (Exception e)
             {
-                vCCException.LogError(vCCExceptionType.vCCException, e, vCCExceptionSource.FrontEnd, GetResources.ResError("DialogLogs.PrintDataFailed.Text"), true);
+                vCCException.LogError(vCCExceptionType.vCCException, e, vCCExceptionSource.Frontend, GetResources.ResError("DialogLogs.PrintDataFailed.Text"), true);
             }
             finally
             {

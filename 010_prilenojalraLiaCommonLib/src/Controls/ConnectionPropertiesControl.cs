@@ -561,7 +561,7 @@ namespace prileno.jalraLiaCommonLib.Controls
                 if(value && ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.RemoteDesktopCredentialsMayUseDefaultCredentialInMonitoring.ToString()))
                 {
                     SetControlsOfPageReadOnly(m_pageCredentialsGeneral, false);
-                    if(!((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.RemoteDesktopMayChooseOrCreateDefaultCredential.ToString()))
+                    if(!((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaConnectionDefaultCredAdmin.ToString()))
                     {
                         // This runs after the page was enabled. A later SetControlsOfPageReadOnly
                         // call on this page would enable every direct child again.

@@ -46,7 +46,7 @@ namespace prileno.jalraLiaCommonLib.Controls
       this.m_Params = new ConnectionSecurityParams();
 
       // In offline mode the shared default option is hidden entirely.
-      if ( GetXmlConfiguration.WorkOffline )
+      if ( GetXmlConfiguration.OfflineMode )
       {
         radioButtonDefault.Visible = false;
         panelDefaultCredentials.Visible = false;

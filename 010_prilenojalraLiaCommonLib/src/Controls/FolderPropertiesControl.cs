@@ -303,7 +303,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 						// Recorded here and applied when the default-credentials option is
 						// checked.
 						if (((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(
-						SecurityFunctionTypes.ConnectionPropertiesInWrite.ToString()))
+						SecurityFunctionTypes.jalraLiaConnectionFolderCredentialAdmin.ToString()))
 						{
 							m_ReadOnlyForDefaultCred = false;
 						}
@@ -641,7 +641,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 				// when ReadOnly did not lock it.
 				if (m_ReadOnlyForDefaultCred ||
 					!((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(
-					SecurityFunctionTypes.ConnectionPropertiesInWrite.ToString()))
+					SecurityFunctionTypes.jalraLiaConnectionFolderCredentialAdmin.ToString()))
 				{
 					comboTreeDefaultCreds.Enabled = false;
 				}

@@ -9,7 +9,7 @@ namespace prileno.jalraLiaCommonLib.Interfaces
 		void RefreshThumbnail(IConnectionDocument connDoc);
 		void RemoveThumbnail(IConnectionDocument connDoc);
 		void ChangeThumbnailSize(ThumbnailSize thumbnailSize);
-		void ChangeToolbarPosition(Params.ToolbarPosition toolbarPosition);
+		void ChangeToolbarPosition(ToolbarPosition toolbarPosition);
 
 		ThumbnailSelectedDelegate	ThumbnailSelected{get; set;}
 	}

@@ -23,6 +23,14 @@ namespace prileno.jalraLiaCommonLib.Params
             
 		}
 
+		/// <summary>
+		/// Opens in the default place (TabView).
+		/// </summary>
+		public QuickConnectItem(string server, ConnectionProtocol protocol, int credId)
+			: this(server, protocol, credId, ConnectionPlace.TabView)
+		{
+		}
+
 		public QuickConnectItem(string server, ConnectionProtocol protocol, int credId, ConnectionPlace connectionPlace)
 		{
 			m_server = server;

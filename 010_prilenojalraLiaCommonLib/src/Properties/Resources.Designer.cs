@@ -2172,5 +2172,150 @@ namespace prileno.jalraLiaCommonLib.Properties {
                 return ResourceManager.GetString("VNCClient_Connecting_Text", resourceCulture);
             }
         }
+    
+        
+        internal static string ConnectionGeneralProperties_GroupBoxDefaultProtocol_Text {
+            get {
+                return ResourceManager.GetString("ConnectionGeneralProperties_GroupBoxDefaultProtocol_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ConnectionICAProperties_GroupBoxColors_Text {
+            get {
+                return ResourceManager.GetString("ConnectionICAProperties_GroupBoxColors_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ConnectionRDPProperties_CheckBoxEnableNLA_Text {
+            get {
+                return ResourceManager.GetString("ConnectionRDPProperties_CheckBoxEnableNLA_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ConnectionRDPProperties_GroupBoxAudio_Text {
+            get {
+                return ResourceManager.GetString("ConnectionRDPProperties_GroupBoxAudio_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ConnectionRDPProperties_GroupBoxColors_Text {
+            get {
+                return ResourceManager.GetString("ConnectionRDPProperties_GroupBoxColors_Text", resourceCulture);
+            }
+        }
+        
+        internal static string FolderProperties_GroupBoxFolder_Text {
+            get {
+                return ResourceManager.GetString("FolderProperties_GroupBoxFolder_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HistoryDialog_Clear_Text {
+            get {
+                return ResourceManager.GetString("HistoryDialog_Clear_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HistoryDialog_Connect_Text {
+            get {
+                return ResourceManager.GetString("HistoryDialog_Connect_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HistoryDialog_Export_Text {
+            get {
+                return ResourceManager.GetString("HistoryDialog_Export_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HistoryDialog_Goto_Text {
+            get {
+                return ResourceManager.GetString("HistoryDialog_Goto_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HistoryDialog_Title_Text {
+            get {
+                return ResourceManager.GetString("HistoryDialog_Title_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_ComputerName_Text {
+            get {
+                return ResourceManager.GetString("History_ComputerName_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_ConnectionName_Text {
+            get {
+                return ResourceManager.GetString("History_ConnectionName_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_FlexGrid_ComputerName_Text {
+            get {
+                return ResourceManager.GetString("History_FlexGrid_ComputerName_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_FlexGrid_ConnectionName_Text {
+            get {
+                return ResourceManager.GetString("History_FlexGrid_ConnectionName_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_FlexGrid_ConsoleUser_Text {
+            get {
+                return ResourceManager.GetString("History_FlexGrid_ConsoleUser_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_FlexGrid_Date_Text {
+            get {
+                return ResourceManager.GetString("History_FlexGrid_Date_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_FlexGrid_Operation_Text {
+            get {
+                return ResourceManager.GetString("History_FlexGrid_Operation_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_FlexGrid_Protocol_Text {
+            get {
+                return ResourceManager.GetString("History_FlexGrid_Protocol_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_FlexGrid_UserName_Text {
+            get {
+                return ResourceManager.GetString("History_FlexGrid_UserName_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_From_Text {
+            get {
+                return ResourceManager.GetString("History_From_Text", resourceCulture);
+            }
+        }
+        
+        internal static string History_To_Text {
+            get {
+                return ResourceManager.GetString("History_To_Text", resourceCulture);
+            }
+        }
+        
+        internal static string IconAdminstration_Groupbox_Common {
+            get {
+                return ResourceManager.GetString("IconAdminstration_Groupbox_Common", resourceCulture);
+            }
+        }
+        
+        internal static string MessageBox_ClearHistory_Warning {
+            get {
+                return ResourceManager.GetString("MessageBox_ClearHistory_Warning", resourceCulture);
+            }
+        }
     }
 }

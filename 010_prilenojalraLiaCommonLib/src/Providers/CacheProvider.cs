@@ -64,7 +64,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 		public CacheProvider()
 		{
             // The profile value is inverted here: true turns caching off.
-            m_Caching = !vCCCommonLib.Configuration.ProfileData.GetValueAsBoolean(vCCCommonLib.Configuration.ProfileKeys.CacheProviderCaching);
+            m_Caching = !vCCCommonLib.Configuration.ProfileData.GetValueAsBoolean(vCCCommonLib.Configuration.ProfileKeys.DisableCaching);
 		}
 		#endregion
 

@@ -2991,7 +2991,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 
       try
       {
-        ConfigDb.SaveConfigurationValue(PreferencesTypes.Application_CustomIcons, strIcons, PreferencesPageTypes.Application);
+        ConfigDb.SaveConfigurationValue(PreferencesTypes.Application_CustomIcons, strIcons, PreferencesPageTypes.Global);
 
         //write internal icons into Files-table
         foreach (IconParams currIconParam in icons)

@@ -316,7 +316,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 				if (MessageBox.Show(string.Format(Properties.Resources.UpgradeSettingsFile_Question, m_SettingFilePath),
 					ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.ProductName), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
 				{
-					ProfileData.SetValue(ProfileKeys.jalraLia_SettingFile, string.Empty);
+					ProfileData.SetValue(ProfileKeys.SettingsPath, string.Empty);
 					DesktopAccessor.DesktopInterface.SaveCurrentConnection = false;
 					DesktopAccessor.DesktopInterface.RestartApplication();
 				}
@@ -1278,14 +1278,14 @@ namespace prileno.jalraLiaCommonLib.Providers
 
 			// The quick-connect list kept in preferences is set to open in tabs, and is saved back
 			// as part of this upgrade.
-			List<QuickConnectItem> oldList = (List<QuickConnectItem>)GetPreferences.GetValueAsObject(PreferencesTypes.jalraLia_QCItems, typeof(List<QuickConnectItem>), false);
+			List<QuickConnectItem> oldList = (List<QuickConnectItem>)GetPreferences.GetValueAsObject(PreferencesTypes.jalraLia_QuickConnectList, typeof(List<QuickConnectItem>), false);
 			if (oldList != null)
 			{
 				foreach (QuickConnectItem currItem in oldList)
 				{
 					currItem.ConnectionPlace = ConnectionPlace.TabView;
 				}
-				ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_QCItems, oldList, typeof(List<QuickConnectItem>), PreferencesPageTypes.UserPreferences);
+				ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_QuickConnectList, oldList, typeof(List<QuickConnectItem>), PreferencesPageTypes.User);
 			}
 
 			// Preferences
@@ -3149,7 +3149,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 		{
 			string consoleUser;
 
-			if (!GetPreferences.GetValueAsBoolean(PreferencesTypes.jalraLia_AddConsoleUserToHistory))
+			if (!GetPreferences.GetValueAsBoolean(PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory))
 				consoleUser = string.Empty;
 			else
 				consoleUser = vCCUser.GetUserIdentity().FullName;

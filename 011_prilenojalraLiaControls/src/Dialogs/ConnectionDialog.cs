@@ -428,7 +428,7 @@ namespace prileno.jalraLiaControls.Dialogs
             {
                 // Requires the thread principal to be a vCCPrincipal; with any other principal the
                 // cast yields null.
-                if ((Thread.CurrentPrincipal as vCCPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.RDP_Func_WriteCredentials.ToString()))
+                if ((Thread.CurrentPrincipal as vCCPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaConnectionCredentialAdmin.ToString()))
                 {
                     //only save limited props:
                     StoreManager.StoreProvider.OpenConnection();

@@ -126,7 +126,7 @@ namespace prileno.jalraLiaControls.Dialogs
                 System.IO.Directory.CreateDirectory(sUserConfigFolder);
 
             // The delimiter comes from the profile setting, defaulting to ";".
-            string sDelimiter = vCCCommonLib.Configuration.ProfileData.GetValueAsString(vCCCommonLib.Configuration.ProfileKeys.CSVDelimiter, ";");
+            string sDelimiter = vCCCommonLib.Configuration.ProfileData.GetValueAsString(vCCCommonLib.Configuration.ProfileKeys.ImportExportDelimiter, ";");
             // The thousands symbol must differ from the field delimiter. With delimiter "," it
             // becomes ";", otherwise ",".
             string sCurrencyThousandSymbol = ",";

@@ -45,7 +45,7 @@ namespace prileno.jalraLiaControls.Dialogs
             {
                 try
                 {
-                    prileno.CommonLib.License.TimeBomb timeBombInfoFromLicense = prileno.CommonLib.License.LicenseHandler.GetTimeBombInfoFromLicense(GetPreferences.GetValueAsString(PreferencesTypes.TimeBomb));
+                    prileno.CommonLib.License.TimeBomb timeBombInfoFromLicense = prileno.CommonLib.License.LicenseHandler.GetTimeBombInfoFromLicense(GetPreferences.GetValueAsString(PreferencesTypes.CoreLicense));
                     DateTime dbLocalTime = ConfigDb.GetCurrentDBDate();
                     int num = 0;
                     if (prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.CheckForExpiredLicense(timeBombInfoFromLicense, dbLocalTime, prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.License))

@@ -441,7 +441,7 @@ namespace prileno.jalraLiaControls.Dialogs
         {
             // Stores the inverse of the checkbox, so ticking "don't show again" writes false. For
             // videos the box is hidden and stays unchecked, so this always writes true.
-            ProfileData.SetValue(ProfileKeys.RemoteViewScreenshotSettings_ShowSaveDialog, !checkBoxXDontShowThisAgain.Checked);
+            ProfileData.SetValue(ProfileKeys.ShowScreenshotVideoConfirmationDialog, !checkBoxXDontShowThisAgain.Checked);
             DialogResult = DialogResult.OK;
             Close();
         }

@@ -866,7 +866,7 @@ namespace prileno.jalraLiaControls.DockControls
 
 		private void ComponentCheckControl_HelpRequested(object sender, HelpEventArgs hlpevent)
 		{
-			HelpFileCaller.OpenHelpTopic((int) HelpTopics.Topic_DialogUserComponentsCheck);
+			HelpFileCaller.OpenHelpTopic((int) HelpTopics.JALRALIA_DIALOG_COMPONENTS_CHECK);
 		}
 
 		/// <summary>
@@ -1028,7 +1028,7 @@ namespace prileno.jalraLiaControls.DockControls
                 }
 
                 // #### SSH/Telnet ####
-                bool bUseSSHPutty = ProfileData.GetValueAsBoolean(ProfileKeys.SSH_UsePuTTY);
+                bool bUseSSHPutty = ProfileData.GetValueAsBoolean(ProfileKeys.UsePuttyForSSH_Telnet);
 
                 // Only queried for PuTTY. The internal SSH client has no build check, so its
                 // success depends on the version being non-null.

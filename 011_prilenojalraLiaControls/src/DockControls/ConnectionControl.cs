@@ -133,9 +133,9 @@ namespace prileno.jalraLiaControls.DockControls
 			// Fix toolstrip
 			FixToolstrip();
 
-			ChangeToolbarPosition((ToolbarPosition)ProfileData.GetValueAsInt32(ProfileKeys.ConnectionOptToolbarPosition));
+			ChangeToolbarPosition((ToolbarPosition)ProfileData.GetValueAsInt32(ProfileKeys.ToolbarPositionTabView));
 
-            if (ProfileData.GetValueAsBoolean(ProfileKeys.ConnectionTabColored))
+            if (ProfileData.GetValueAsBoolean(ProfileKeys.ColoredTabs))
             {
                 List<IConnectionDocument> openedConnections = null;
                 ConnectionControl setBackgroundColorFromControl = null;
@@ -432,7 +432,7 @@ namespace prileno.jalraLiaControls.DockControls
 			
 			// The toolbar switches to its fullscreen position here. LeaveFullscreenOrSpan sets it
 			// back to the connection position.
-			ChangeToolbarPosition((ToolbarPosition)ProfileData.GetValueAsInt32(ProfileKeys.FullscreenOptToolbarPosition));
+			ChangeToolbarPosition((ToolbarPosition)ProfileData.GetValueAsInt32(ProfileKeys.ToolbarPositionFullscreen));
 			m_fsController = new FullscreenController(parent);
 			m_fsController.Bar.IconImage = m_DockControl.TabImage;
 			m_fsController.Bar.CloseClicked += new EventHandler(Bar_CloseClicked);
@@ -452,7 +452,7 @@ namespace prileno.jalraLiaControls.DockControls
                 m_fsController.Restore();
             }
 
-			ChangeToolbarPosition((ToolbarPosition)ProfileData.GetValueAsInt32(ProfileKeys.ConnectionOptToolbarPosition));
+			ChangeToolbarPosition((ToolbarPosition)ProfileData.GetValueAsInt32(ProfileKeys.ToolbarPositionTabView));
 			TogglePropertiesAddConnectionButton();
 		}
 
@@ -642,7 +642,7 @@ namespace prileno.jalraLiaControls.DockControls
 
 			if (show)
 			{
-                bool enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.AdministrationMenu.ToString());
+                bool enabled = ((vCCPrincipal)System.Threading.Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaComputerAdministration.ToString());
 
 				administrationToolStripMenuItem.Enabled = enabled;
 				menAdministration.Enabled = enabled;
@@ -1437,7 +1437,7 @@ namespace prileno.jalraLiaControls.DockControls
                 if (m_ConnectionParams.MonitorId != -2) {
                     m_DockControl.GetFloatingForm().ClientSize = new Size(
                         m_clientCtrl.DesktopWidth,
-                        m_clientCtrl.DesktopHeight + (ProfileData.GetValueAsInt32(ProfileKeys.ConnectionOptToolbarPosition) != 0 ? toolStripMain.Height : 0));
+                        m_clientCtrl.DesktopHeight + (ProfileData.GetValueAsInt32(ProfileKeys.ToolbarPositionTabView) != 0 ? toolStripMain.Height : 0));
 
                     if (m_ConnectionParams.ConnPlace == ConnectionPlace.Fullscreen) {
                         if (ProfileData.GetValueAsBoolean(ProfileKeys.SplitScreenIgnoreTaskbar)) {
@@ -1770,13 +1770,13 @@ namespace prileno.jalraLiaControls.DockControls
 				Image image = prileno.jalraLiaCommonLib.Helper.ScreenCapture.CaptureWindowNoThumb((Control)m_clientCtrl);
 				string dir = string.Empty;
 
-				if (ProfileData.GetValueAsBoolean(ProfileKeys.ScreenshotUseDefaultDir))
+				if (ProfileData.GetValueAsBoolean(ProfileKeys.ScreenshotUseDefaultLocation))
 				{
 					dir = Path.Combine(prileno.CommonLib.Helper.Files.GetDirectoryFromPath(GetXmlConfiguration.SettingsFilePath), "screens");
 				}
 				else
 				{
-					dir = ProfileData.GetValueAsString(ProfileKeys.ScreenshotOwnDir);
+					dir = ProfileData.GetValueAsString(ProfileKeys.ScreenshotCustomLocation);
 				}
 
 				// The name has the form "screen_<name>_dd-MM-yy_HH.mm.ss.png", for example
@@ -1792,7 +1792,7 @@ namespace prileno.jalraLiaControls.DockControls
 				string filename = Path.Combine(dir, name);
 				image.Save(filename, System.Drawing.Imaging.ImageFormat.Png);
 
-				if (ProfileData.GetValueAsBoolean(ProfileKeys.ScreenshotIndicateSuccessful))
+				if (ProfileData.GetValueAsBoolean(ProfileKeys.ShowScreenshotVideoConfirmationDialog))
 				{
                     ScreenshotVideoSaveDialog dlg = new ScreenshotVideoSaveDialog();
                     dlg.ScreenshotVideoPath = filename;
@@ -1819,13 +1819,13 @@ namespace prileno.jalraLiaControls.DockControls
 			{
 				string dir = string.Empty;
 
-				if (ProfileData.GetValueAsBoolean(ProfileKeys.VideoUseDefaultDir))
+				if (ProfileData.GetValueAsBoolean(ProfileKeys.VideoRecordingUseDefaultLocation))
 				{
 					dir = Path.Combine(prileno.CommonLib.Helper.Files.GetDirectoryFromPath(GetXmlConfiguration.SettingsFilePath), "videos");
 				}
 				else
 				{
-					dir = ProfileData.GetValueAsString(ProfileKeys.VideoOwnDir);
+					dir = ProfileData.GetValueAsString(ProfileKeys.VideoRecordingCustomLocation);
 				}
 
 				string name = prileno.CommonLib.Helper.Files.GetSafePath("video_" + m_ConnectionParams.GeneralParams.ConnectionName + "_" + DateTime.Now.ToString("dd-MM-yy_HH.mm.ss") + ".wmv");
@@ -1853,8 +1853,8 @@ namespace prileno.jalraLiaControls.DockControls
 					return;
 				}
 
-				Size size = new Size(ProfileData.GetValueAsInt32(ProfileKeys.VideoXResolution), ProfileData.GetValueAsInt32(ProfileKeys.VideoYResolution));
-				int fps = ProfileData.GetValueAsInt32(ProfileKeys.VideoFrames);
+				Size size = new Size(ProfileData.GetValueAsInt32(ProfileKeys.VideoRecordingResolutionWidth), ProfileData.GetValueAsInt32(ProfileKeys.VideoRecordingResolutionHeight));
+				int fps = ProfileData.GetValueAsInt32(ProfileKeys.VideoRecordingFPS);
 
 				m_screenRecorder = new ScreenRecorder(filename, (Control)m_clientCtrl, size, fps, "wmv3");
 				m_screenRecorder.StatusChanged += new ScreenRecorder.StatusChangedEventHandler(ScreenRecorder_StatusChanged);

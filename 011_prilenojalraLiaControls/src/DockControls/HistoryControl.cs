@@ -105,7 +105,7 @@ namespace prileno.jalraLiaControls.DockControls
       // vCCPrincipal here, or the cast throws.
       buttonItemDelete.Enabled =
         ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(
-          SecurityFunctionTypes.FctDiagnostics.ToString());
+          SecurityFunctionTypes.jalraLiaConnectionHistoryDelete.ToString());
 
       // Handlers are attached only after the initial values and load, so setting up does not
       // refill the grid once per control.
@@ -256,7 +256,7 @@ namespace prileno.jalraLiaControls.DockControls
 
         // This is re-read on every fill, so a preference change shows up at the next filter change
         // or refresh.
-        dataGridViewX1.Columns["ConsoleUser"].Visible = GetPreferences.GetValueAsBoolean(PreferencesTypes.ConsoleAdmissionEnabled);
+        dataGridViewX1.Columns["ConsoleUser"].Visible = GetPreferences.GetValueAsBoolean(PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory);
         // Rebinding can change the selection, so this syncs the Connect and Goto buttons. The
         // handler ignores its arguments.
         dataGridViewX1_SelectionChanged(null, null);

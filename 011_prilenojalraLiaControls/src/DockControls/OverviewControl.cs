@@ -37,7 +37,7 @@ namespace prileno.jalraLiaControls.DockControls
             // Profile values are cast straight to the enums. An unknown thumbnail size falls back
             // to 192x144, and an unknown toolbar position leaves the toolbar docked as the
             // designer set it.
-            ChangeThumbnailSize((ThumbnailSize)ProfileData.GetValueAsInt32(ProfileKeys.Overview_ThumbnailSize));
+            ChangeThumbnailSize((ThumbnailSize)ProfileData.GetValueAsInt32(ProfileKeys.ThumbnailSize));
             ChangeToolbarPosition((ToolbarPosition)ProfileData.GetValueAsInt32(ProfileKeys.Overview_ToolbarPosition));
 
             HelpRequested += new HelpEventHandler(OverviewControl_HelpRequested);

@@ -95,7 +95,7 @@ namespace prileno.jalraLiaControls.DockControls
 
       // The profile stores "keep open", so the checkbox shows the inverse. With no stored value
       // the panel closes after connecting.
-      checkBoxXCloseAfterConnect.Checked = !ProfileData.GetValueAsBoolean(ProfileKeys.AUTH_QUICK_CONN_KEEP_OPEN, false);
+      checkBoxXCloseAfterConnect.Checked = ProfileData.GetValueAsBoolean(ProfileKeys.QuickConnectCloseAfterConnect, true);
 
       // The handler is attached only after the initial value is set, so loading the preference
       // does not write it straight back.
@@ -173,7 +173,7 @@ namespace prileno.jalraLiaControls.DockControls
       comboBoxServerName.Items.Clear();
 
       // load QuickConnectItems
-      List<QuickConnectItem> connectionStrings = (List<QuickConnectItem>)GetPreferences.GetValueAsObject(PreferencesTypes.qc_Connections, typeof(List<QuickConnectItem>), false);
+      List<QuickConnectItem> connectionStrings = (List<QuickConnectItem>)GetPreferences.GetValueAsObject(PreferencesTypes.jalraLia_QuickConnectList, typeof(List<QuickConnectItem>), false);
 
       if (connectionStrings != null)
       {
@@ -910,7 +910,7 @@ namespace prileno.jalraLiaControls.DockControls
 
     private void checkBoxXCloseAfterConnect_CheckedChanged(object sender, EventArgs e)
     {
-      ProfileData.SetValue(ProfileKeys.AUTH_QUICK_CONN_KEEP_OPEN, !this.checkBoxXCloseAfterConnect.Checked);
+      ProfileData.SetValue(ProfileKeys.QuickConnectCloseAfterConnect, this.checkBoxXCloseAfterConnect.Checked);
     }
 
     #endregion Methods Private

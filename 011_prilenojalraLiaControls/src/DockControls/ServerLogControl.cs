@@ -102,9 +102,9 @@ namespace prileno.jalraLiaControls.DockControls
 
 				this.labelItemComputer.Enabled = false;
 
-				this.buttonItemNew.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ComputerLog_EntryNew.ToString());
-				this.buttonItemDeleteEntry.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ComputerLog_EntryNew.ToString());
-				this.buttonItemEditEntry.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ComputerLog_EntryNew.ToString());
+				this.buttonItemNew.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaLogbookCreateEntries.ToString());
+				this.buttonItemDeleteEntry.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaLogbookCreateEntries.ToString());
+				this.buttonItemEditEntry.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaLogbookCreateEntries.ToString());
 
 				this.textBoxItem1.Enabled = false;
 				this.panelEx1.Visible = false;
@@ -121,7 +121,7 @@ namespace prileno.jalraLiaControls.DockControls
 
 		private void ServerLogControl_HelpRequested(object sender, HelpEventArgs hlpevent)
 		{
-			prileno.vCCCommonLib.Helper.HelpFileCaller.OpenHelpTopic((int)HelpTopics.MobileDevices_ServerLog);
+			prileno.vCCCommonLib.Helper.HelpFileCaller.OpenHelpTopic((int)HelpTopics.JALRALIA_DIALOG_LOGBOOK);
 		}
 		#endregion
 
@@ -204,7 +204,7 @@ namespace prileno.jalraLiaControls.DockControls
 			}
 			else
 			{
-				this.buttonItemDeleteLog.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ComputerLog_EntryDelete.ToString());
+				this.buttonItemDeleteLog.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaLogbookDeleteEntries.ToString());
 				this.buttonItemExport.Enabled = true;
 				this.buttonItemPrint.Enabled = true;
 			}
@@ -361,15 +361,15 @@ namespace prileno.jalraLiaControls.DockControls
 			{
 				// no entry new or edit
 				this.dataGridViewX1.Enabled = true;
-				this.buttonItemNew.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ComputerLog_EntryNew.ToString());
+				this.buttonItemNew.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaLogbookCreateEntries.ToString());
 
 				// Edit and delete need a selected row, because their handlers read
 				// SelectedRows[0].
 				if (this.dataGridViewX1.SelectedRows.Count > 0)
 				{
-					this.buttonItemDeleteEntry.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ComputerLog_EntryDelete.ToString());
-					this.buttonItemDeleteLog.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ComputerLog_EntryDelete.ToString());
-					this.buttonItemEditEntry.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.ComputerLog_EntryEdit.ToString());
+					this.buttonItemDeleteEntry.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaLogbookDeleteEntries.ToString());
+					this.buttonItemDeleteLog.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaLogbookDeleteEntries.ToString());
+					this.buttonItemEditEntry.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaLogbookEditEntries.ToString());
 				}
 				else
 				{

@@ -100,7 +100,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
         {
             if (this.m_LoginIntegrated != this.checkBoxPassThroughAuthentication.Checked)
             {
-                ProfileData.SetValue(ProfileKeys.LoginIntegrated, this.checkBoxPassThroughAuthentication.Checked);
+                ProfileData.SetValue(ProfileKeys.PassThroughAuthentication, this.checkBoxPassThroughAuthentication.Checked);
             }
             if (this.m_SaveTree != this.checkBoxSaveTree.Checked)
             {
@@ -134,7 +134,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
             }
             if (this.m_Delimiter != this.comboBoxDelimiter.SelectedValue.ToString())
             {
-                ProfileData.SetValue(ProfileKeys.ExportFieldsAndDelimiter, this.comboBoxDelimiter.SelectedValue.ToString());                
+                ProfileData.SetValue(ProfileKeys.ImportExportDelimiter, this.comboBoxDelimiter.SelectedValue.ToString());                
             }
             
             return true;
@@ -155,7 +155,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
             this.checkBoxExtendedShortcuts.Checked = m_ExtendedShortcuts;
 
             // load integrated security
-            m_LoginIntegrated = ProfileData.GetValueAsBoolean(ProfileKeys.LoginIntegrated);
+            m_LoginIntegrated = ProfileData.GetValueAsBoolean(ProfileKeys.PassThroughAuthentication);
             this.checkBoxPassThroughAuthentication.Checked = m_LoginIntegrated;
 
             // save tree settings?
@@ -178,7 +178,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
             this.comboBoxShowSysTrayIcon.SelectedIndex = m_ShowSysTrayIcon;
 
             //delimiter
-            m_Delimiter = ProfileData.GetValueAsString(ProfileKeys.ExportFieldsAndDelimiter, ";");
+            m_Delimiter = ProfileData.GetValueAsString(ProfileKeys.ImportExportDelimiter, ";");
             
             // This matches the stored string against each item's Text, the same property that is
             // bound as ValueMember. With ";" as the default, a missing key selects the semicolon

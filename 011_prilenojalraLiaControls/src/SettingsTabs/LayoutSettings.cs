@@ -104,13 +104,13 @@ namespace prileno.jalraLiaControls.SettingsTabs
             // at once. The other settings are only written to the profile.
             if (m_ToolbarPositionTabView != comboBoxToolbarPositionTabView.SelectedIndex)
             {
-                ProfileData.SetValue(ProfileKeys.ToolbarVisibilityTabView, comboBoxToolbarPositionTabView.SelectedIndex);
+                ProfileData.SetValue(ProfileKeys.ToolbarPositionTabView, comboBoxToolbarPositionTabView.SelectedIndex);
                 MenuHandler.OnChangeToolbarPositionTabView((ToolbarPosition)comboBoxToolbarPositionTabView.SelectedIndex);
             }
 
             if (m_ToolbarPositionFullscreen != comboBoxToolbarPositionFullscreen.SelectedIndex)
             {
-                ProfileData.SetValue(ProfileKeys.ToolbarVisibilityFullscreen, comboBoxToolbarPositionFullscreen.SelectedIndex);
+                ProfileData.SetValue(ProfileKeys.ToolbarPositionFullscreen, comboBoxToolbarPositionFullscreen.SelectedIndex);
                 MenuHandler.OnChangeToolbarPositionFullscreen((ToolbarPosition)comboBoxToolbarPositionFullscreen.SelectedIndex);
             }
 
@@ -136,7 +136,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
 
             if (m_HideStatusbar != checkBoxHideStatusBar.Checked)
             {
-                ProfileData.SetValue(ProfileKeys.HideStatusbar, checkBoxHideStatusBar.Checked);
+                ProfileData.SetValue(ProfileKeys.HideStatusBar, checkBoxHideStatusBar.Checked);
             }
 
             // SelectedItem must be set here; LoadPreferences only selects an entry when the
@@ -159,11 +159,11 @@ namespace prileno.jalraLiaControls.SettingsTabs
         /// </summary>
         public bool LoadPreferences()
         {
-            m_ToolbarPositionTabView = ProfileData.GetValueAsInt32(ProfileKeys.ToolbarVisibilityTabView);
+            m_ToolbarPositionTabView = ProfileData.GetValueAsInt32(ProfileKeys.ToolbarPositionTabView);
             // The ComboBox setter accepts only -1 through 2 for this three-item list; a larger
             // stored value throws ArgumentOutOfRangeException, and -1 leaves nothing selected.
             comboBoxToolbarPositionTabView.SelectedIndex = m_ToolbarPositionTabView;
-            m_ToolbarPositionFullscreen = ProfileData.GetValueAsInt32(ProfileKeys.ToolbarVisibilityFullscreen);
+            m_ToolbarPositionFullscreen = ProfileData.GetValueAsInt32(ProfileKeys.ToolbarPositionFullscreen);
             comboBoxToolbarPositionFullscreen.SelectedIndex = m_ToolbarPositionFullscreen;
             m_ShowProtocolOnTabs = ProfileData.GetValueAsBoolean(ProfileKeys.ShowProtocolOnTabs);
             checkBoxShowProtocolOnTab.Checked = m_ShowProtocolOnTabs;
@@ -171,7 +171,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
             checkBoxShowLogonOnTab.Checked = m_ShowLogonInformationOnTabs;
             m_ColoredTabs = ProfileData.GetValueAsBoolean(ProfileKeys.ColoredTabs);
             checkBoxColoredTabs.Checked = m_ColoredTabs;
-            m_HideStatusbar = ProfileData.GetValueAsBoolean(ProfileKeys.HideStatusbar);
+            m_HideStatusbar = ProfileData.GetValueAsBoolean(ProfileKeys.HideStatusBar);
             checkBoxHideStatusBar.Checked = m_HideStatusbar;
             m_UseMessagesWindow = ProfileData.GetValueAsBoolean(ProfileKeys.UseMessagesWindow);
             checkBoxUseMessageWindow.Checked = m_UseMessagesWindow;

@@ -117,45 +117,45 @@ namespace prileno.jalraLiaControls.SettingsTabs
             if (m_VideoFPS != (int)numericUpDownVideoFPS.Value)
             {
                 // FPS is stored as text and read back with GetValueAsInt32.
-                ProfileData.SetValue(ProfileKeys.VideoFPS, ((int)numericUpDownVideoFPS.Value).ToString());
+                ProfileData.SetValue(ProfileKeys.VideoRecordingFPS, ((int)numericUpDownVideoFPS.Value).ToString());
             }
 
             // Save the recording Resolution Height
             if (m_VideoResolutionHeight != ((ListOfValues)comboBoxVideoResolution.SelectedItem).Extension2)
             {
                 // Extension2 is the height, e.g. "768" for the "1024x768" entry.
-                ProfileData.SetValue(ProfileKeys.VideoResolutionHeight, ((ListOfValues)comboBoxVideoResolution.SelectedItem).Extension2);
+                ProfileData.SetValue(ProfileKeys.VideoRecordingResolutionHeight, ((ListOfValues)comboBoxVideoResolution.SelectedItem).Extension2);
             }
 
             // Save the recording Resolution Width
             if (m_VideoResolutionWidth != ((ListOfValues)comboBoxVideoResolution.SelectedItem).Extension)
             {
                 // Extension is the width, e.g. "1024" for the "1024x768" entry.
-                ProfileData.SetValue(ProfileKeys.VideoResolutionWidth, ((ListOfValues)comboBoxVideoResolution.SelectedItem).Extension);
+                ProfileData.SetValue(ProfileKeys.VideoRecordingResolutionWidth, ((ListOfValues)comboBoxVideoResolution.SelectedItem).Extension);
             }
 
             // Save the use default video location
             if (m_UseDefaultVideoLocation != checkBoxUseDefaultVideoLocation.Checked)
             {
-                ProfileData.SetValue(ProfileKeys.UseDefaultVideoLocation, checkBoxUseDefaultVideoLocation.Checked);
+                ProfileData.SetValue(ProfileKeys.VideoRecordingUseDefaultLocation, checkBoxUseDefaultVideoLocation.Checked);
             }
 
             // Save the use default screenshot location
             if (m_UseDefaultScreenshotLocation != checkBoxUseDefaultScreenshotLocation.Checked)
             {
-                ProfileData.SetValue(ProfileKeys.UseDefaultScreenshotLocation, checkBoxUseDefaultScreenshotLocation.Checked);
+                ProfileData.SetValue(ProfileKeys.ScreenshotUseDefaultLocation, checkBoxUseDefaultScreenshotLocation.Checked);
             }
 
             // Save the custom video location path
             if (m_CustomVideoLocation != textBoxCustomVideoLocation.Text)
             {
-                ProfileData.SetValue(ProfileKeys.CustomVideoLocation, textBoxCustomVideoLocation.Text);
+                ProfileData.SetValue(ProfileKeys.VideoRecordingCustomLocation, textBoxCustomVideoLocation.Text);
             }
 
             // Save the custom screenshot location path
             if (m_CustomScreenshotLocation != textBoxCustomScreenshotLocation.Text)
             {
-                ProfileData.SetValue(ProfileKeys.CustomScreenshotLocation, textBoxCustomScreenshotLocation.Text); 
+                ProfileData.SetValue(ProfileKeys.ScreenshotCustomLocation, textBoxCustomScreenshotLocation.Text); 
             }
 
             // Always reports success; there is no validation step.
@@ -172,7 +172,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
             checkBoxConfirmScreenshot.Checked = m_ConfirmScreenshot;
 
             // Load recording FPS
-            m_VideoFPS = ProfileData.GetValueAsInt32(ProfileKeys.VideoFPS);
+            m_VideoFPS = ProfileData.GetValueAsInt32(ProfileKeys.VideoRecordingFPS);
 
             // A stored 0 counts as unset and falls back to 5 frames per second. A stored value
             // outside the control's 3 to 30 range makes the assignment to Value throw.
@@ -183,8 +183,8 @@ namespace prileno.jalraLiaControls.SettingsTabs
             numericUpDownVideoFPS.Value = m_VideoFPS;
 
             // Load recording resolution Width and Height
-            m_VideoResolutionHeight = ProfileData.GetValueAsString(ProfileKeys.VideoResolutionHeight);
-            m_VideoResolutionWidth = ProfileData.GetValueAsString(ProfileKeys.VideoResolutionWidth);
+            m_VideoResolutionHeight = ProfileData.GetValueAsString(ProfileKeys.VideoRecordingResolutionHeight);
+            m_VideoResolutionWidth = ProfileData.GetValueAsString(ProfileKeys.VideoRecordingResolutionWidth);
 
             // Default video resolution
             if (string.IsNullOrEmpty(m_VideoResolutionWidth))
@@ -208,13 +208,13 @@ namespace prileno.jalraLiaControls.SettingsTabs
                 }
             }
             
-            m_UseDefaultVideoLocation = ProfileData.GetValueAsBoolean(ProfileKeys.UseDefaultVideoLocation);
+            m_UseDefaultVideoLocation = ProfileData.GetValueAsBoolean(ProfileKeys.VideoRecordingUseDefaultLocation);
 
-            m_CustomVideoLocation = ProfileData.GetValueAsString(ProfileKeys.CustomVideoLocation);
+            m_CustomVideoLocation = ProfileData.GetValueAsString(ProfileKeys.VideoRecordingCustomLocation);
 
-            m_UseDefaultScreenshotLocation = ProfileData.GetValueAsBoolean(ProfileKeys.UseDefaultScreenshotLocation);
+            m_UseDefaultScreenshotLocation = ProfileData.GetValueAsBoolean(ProfileKeys.ScreenshotUseDefaultLocation);
 
-            m_CustomScreenshotLocation = ProfileData.GetValueAsString(ProfileKeys.CustomScreenshotLocation);
+            m_CustomScreenshotLocation = ProfileData.GetValueAsString(ProfileKeys.ScreenshotCustomLocation);
 
             // Setting Checked raises CheckedChanged only when the value changes. That handler then
             // enables or disables the matching custom-path panel.

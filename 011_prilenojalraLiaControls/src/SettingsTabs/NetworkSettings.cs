@@ -88,22 +88,22 @@ namespace prileno.jalraLiaControls.SettingsTabs
             if (String.IsNullOrEmpty(textBoxWakeOnLANPort.Text))
                 textBoxWakeOnLANPort.Text = "7";
 
-            if (m_WOLPort != Convert.ToInt32(textBoxWakeOnLANPort.Text)) ConfigDb.SaveConfigurationValue(PreferencesTypes.WakeOnLANPort, textBoxWakeOnLANPort.Text, PreferencesPageTypes.Main);
-            if (m_EnableScrewDriver != checkBoxScrewdriverSupport.Checked) ConfigDb.SaveConfigurationValue(PreferencesTypes.EnableScrewDriver, checkBoxScrewdriverSupport.Checked.ToString(), PreferencesPageTypes.Main);
-            if (m_WOLMethod != comboBoxWOLMethod.SelectedIndex) ConfigDb.SaveConfigurationValue(PreferencesTypes.WakeOnLANMethod, comboBoxWOLMethod.SelectedIndex.ToString(), PreferencesPageTypes.Main);
+            if (m_WOLPort != Convert.ToInt32(textBoxWakeOnLANPort.Text)) ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_WOL_Port, textBoxWakeOnLANPort.Text, PreferencesPageTypes.Global);
+            if (m_EnableScrewDriver != checkBoxScrewdriverSupport.Checked) ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_EnableScrewdriverSupport, checkBoxScrewdriverSupport.Checked.ToString(), PreferencesPageTypes.Global);
+            if (m_WOLMethod != comboBoxWOLMethod.SelectedIndex) ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_WOL_Method, comboBoxWOLMethod.SelectedIndex.ToString(), PreferencesPageTypes.Global);
 
             return true;
         }
 
         public bool LoadPreferences()
         {
-            m_EnableScrewDriver = GetPreferences.GetValueAsBoolean(PreferencesTypes.EnableScrewDriver);
+            m_EnableScrewDriver = GetPreferences.GetValueAsBoolean(PreferencesTypes.jalraLia_EnableScrewdriverSupport);
             checkBoxScrewdriverSupport.Checked = m_EnableScrewDriver;
-            m_WOLPort = GetPreferences.GetValueAsInt32(PreferencesTypes.WakeOnLANPort, 7);
+            m_WOLPort = GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_WOL_Port, 7);
             // Setting the text raises TextChanged, which also makes the loaded port the fallback
             // value.
             textBoxWakeOnLANPort.Text = m_WOLPort.ToString();
-            m_WOLMethod = GetPreferences.GetValueAsInt32(PreferencesTypes.WakeOnLANMethod, 0);
+            m_WOLMethod = GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_WOL_Method, 0);
             // Only indexes 0 and 1 exist, so any other stored value throws here.
             comboBoxWOLMethod.SelectedIndex = m_WOLMethod;
 

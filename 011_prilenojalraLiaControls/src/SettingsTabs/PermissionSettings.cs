@@ -99,7 +99,7 @@ namespace prileno.jalraLiaControls.SettingsTabs {
             // the method still returns true.
             if (((vCCPrincipal) Thread.CurrentPrincipal).CurrentRole.IsSuperAdmin) {
                 if (m_ActivateAuthentication != checkBoxUseAuthorization.Checked) {
-                    ConfigDb.SaveConfigurationValue(PreferencesTypes.vCCActivateAuthentication, checkBoxUseAuthorization.Checked.ToString(), PreferencesPageTypes.General);
+                    ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_ActivateAuthentication, checkBoxUseAuthorization.Checked.ToString(), PreferencesPageTypes.Global);
                     // The logged value is "old|new", for example "False|True".
                     prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.jalraLia, ChangeLogActions.Change, "ChangeLogActions.Preferences.ActivateAuthorization", m_ActivateAuthentication + "|" + checkBoxUseAuthorization.Checked);
                     // The super administrator is only set up when authorization is switched on,
@@ -112,7 +112,7 @@ namespace prileno.jalraLiaControls.SettingsTabs {
                         // A local account has no Windows SID or domain, so empty strings are
                         // passed. Otherwise the SID of the current Windows identity and the
                         // identity's domain are stored.
-                        if (((vCCIdentity)identity).vCCAuthType == vCCAuthType.Local) {
+                        if (((vCCIdentity)identity).vCCAuthType == vCCAuthType.StandaloneUsernamePassword) {
                             SecurityDb.InsertSuperAdminForFirstLogon(string.Empty, string.Empty, ((System.Security.Principal.IIdentity)identity).Name);
                         } else {
                             SecurityDb.InsertSuperAdminForFirstLogon(System.Security.Principal.WindowsIdentity.GetCurrent().User.Value, identity.Domain, ((System.Security.Principal.IIdentity)identity).Name);
@@ -120,11 +120,11 @@ namespace prileno.jalraLiaControls.SettingsTabs {
                     }
                 }
                 if (m_AllowLocalAccounts != checkBoxAllowLocalAccounts.Checked) {
-                    ConfigDb.SaveConfigurationValue(PreferencesTypes.AuthorizationAllowLocalUsers, checkBoxAllowLocalAccounts.Checked.ToString(), PreferencesPageTypes.General);
+                    ConfigDb.SaveConfigurationValue(PreferencesTypes.CoreAllowLocalAccounts, checkBoxAllowLocalAccounts.Checked.ToString(), PreferencesPageTypes.Global);
                     prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.jalraLia, ChangeLogActions.Change, "ChangeLogActions.Preferences.AllowLocalAccounts", m_AllowLocalAccounts + "|" + checkBoxAllowLocalAccounts.Checked);
                 }
                 if (m_AllowParsePublicPwd != checkBoxParsePublicPwd.Checked) {
-                    ConfigDb.SaveConfigurationValue(PreferencesTypes.AuthorizationParsePublicPwd, checkBoxParsePublicPwd.Checked.ToString(), PreferencesPageTypes.General);
+                    ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_AllowParsePublicPwd, checkBoxParsePublicPwd.Checked.ToString(), PreferencesPageTypes.Global);
                     prileno.vCCAPI.Helper.ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.None, ModuleTypes.jalraLia, ChangeLogActions.Change, "ChangeLogActions.Permissions.ParsePublicPasswords", m_AllowParsePublicPwd + "|" + checkBoxParsePublicPwd.Checked);
                 }
             }
@@ -158,13 +158,13 @@ namespace prileno.jalraLiaControls.SettingsTabs {
 
             // A missing preference reads as false. The fields keep the loaded values as the
             // baseline for HasChanged and SavePreferences.
-            m_ActivateAuthentication = GetPreferences.GetValueAsBoolean(PreferencesTypes.vCCActivateAuthentication, false);
+            m_ActivateAuthentication = GetPreferences.GetValueAsBoolean(PreferencesTypes.jalraLia_ActivateAuthentication, false);
             checkBoxUseAuthorization.Checked = m_ActivateAuthentication;
 
-            m_AllowLocalAccounts = GetPreferences.GetValueAsBoolean(PreferencesTypes.AuthorizationAllowLocalUsers, false);
+            m_AllowLocalAccounts = GetPreferences.GetValueAsBoolean(PreferencesTypes.CoreAllowLocalAccounts, false);
             checkBoxAllowLocalAccounts.Checked = m_AllowLocalAccounts;
 
-            m_AllowParsePublicPwd = GetPreferences.GetValueAsBoolean(PreferencesTypes.AuthorizationParsePublicPwd, false);
+            m_AllowParsePublicPwd = GetPreferences.GetValueAsBoolean(PreferencesTypes.jalraLia_AllowParsePublicPwd, false);
             checkBoxParsePublicPwd.Checked = m_AllowParsePublicPwd;
 
             checkBoxUseAuthorization.CheckedChanged += checkBoxUseAuthorization_CheckedChanged;

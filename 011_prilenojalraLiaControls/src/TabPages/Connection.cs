@@ -1156,13 +1156,13 @@ namespace prileno.jalraLiaControls.TabPages
             m_CrashCheckTimer.Stop();
 
             // get restore info
-            List<ConnStateParams> _connStateParams = (List<ConnStateParams>)prileno.vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsObject(prileno.vCCCommonLib.Factory.Preferences.PreferencesTypes.RestoreInfo, typeof(List<ConnStateParams>), false);
+            List<ConnStateParams> _connStateParams = (List<ConnStateParams>)prileno.vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsObject(prileno.vCCCommonLib.Factory.Preferences.PreferencesTypes.ConnectionStates, typeof(List<ConnStateParams>), false);
             if (_connStateParams != null && _connStateParams.Count > 0)
             {
                 // need to clear here for shutdown scenarios after opening all conns
                 ConnStates.Clear();
                 // store an empty list - in case of another crash nothing is restored twice
-                prileno.vCCCommonLib.Database.ConfigDb.SaveConfigurationValue(prileno.vCCCommonLib.Factory.Preferences.PreferencesTypes.RestoreInfo, new List<ConnStateParams>(), typeof(List<ConnStateParams>), prileno.vCCCommonLib.Factory.Preferences.PreferencesPageTypes.Connection);
+                prileno.vCCCommonLib.Database.ConfigDb.SaveConfigurationValue(prileno.vCCCommonLib.Factory.Preferences.PreferencesTypes.ConnectionStates, new List<ConnStateParams>(), typeof(List<ConnStateParams>), prileno.vCCCommonLib.Factory.Preferences.PreferencesPageTypes.User);
 
                 // The question is skipped when the no-message profile key is set. Answering No
                 // still leaves the stored info cleared.
@@ -1401,15 +1401,15 @@ namespace prileno.jalraLiaControls.TabPages
 						{
                             // Root menus go back to their role-based state when a connection
                             // closes.
-                            menuItem.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.CONNECT_IN_NORMAL_MODE.ToString());
+                            menuItem.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaConnectWithOptions.ToString());
 						}
 						else if ((ContextMenuItemTags)menuItem.Tag == ContextMenuItemTags.ConnectWithProtocolsRoot)
 						{
-                            menuItem.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.CONNECT_WITH_PROTOCOL.ToString());
+                            menuItem.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaConnectWithProtocols.ToString());
                         }
 						else if ((ContextMenuItemTags)menuItem.Tag == ContextMenuItemTags.ConnectAsRoot)
 						{
-                            menuItem.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.CONNECT_AS.ToString());
+                            menuItem.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaConnectAs.ToString());
 						}
 						else 
 							if (ConnectionManagerAccessor.ConnectionManager.GetOpenedConnections(connID).Count == 1)
@@ -1497,7 +1497,7 @@ namespace prileno.jalraLiaControls.TabPages
                 item.Tag = ContextMenuItemTags.ConnectAsRoot;
                 // Tagged ConnectAsRoot so ConnectionClosing can recompute its role-based enabled
                 // state.
-                item.Enabled = ((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.CONNECT_AS.ToString());
+                item.Enabled = ((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaConnectAs.ToString());
                 item.DropDownOpening += new EventHandler(item_DropDownOpening);
                 m_MenuItems.Add(item);
             }
@@ -1530,7 +1530,7 @@ namespace prileno.jalraLiaControls.TabPages
 			ToolStripMenuItem itemRootConnect = new ToolStripMenuItem();
 			itemRootConnect.Text = Resources.Connection_MenuExtension_Connect_Root;
 			itemRootConnect.Tag = ContextMenuItemTags.ConnectRoot;
-			itemRootConnect.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.CONNECT_IN_NORMAL_MODE.ToString());
+			itemRootConnect.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaConnectWithOptions.ToString());
             // Needed on every root that has a submenu, so clicks inside the submenu can find the
             // control that opened the menu.
             itemRootConnect.DropDownOpening += new EventHandler(item_DropDownOpening);
@@ -1622,7 +1622,7 @@ namespace prileno.jalraLiaControls.TabPages
 			ToolStripMenuItem itemRootConnectProtocols = new ToolStripMenuItem();
 			itemRootConnectProtocols.Text = Resources.Connection_MenuExtension_ConnectWithProtocols_Root;
 			itemRootConnectProtocols.Tag = ContextMenuItemTags.ConnectWithProtocolsRoot;
-            itemRootConnectProtocols.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.CONNECT_WITH_PROTOCOL.ToString());
+            itemRootConnectProtocols.Enabled = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaConnectWithProtocols.ToString());
             itemRootConnectProtocols.DropDownOpening += new EventHandler(item_DropDownOpening);
 			m_MenuItems.Add(itemRootConnectProtocols);
 
@@ -1673,7 +1673,7 @@ namespace prileno.jalraLiaControls.TabPages
 			}
 
 			// connect as root
-			Boolean vCCPrincipalOk = ((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.CONNECT_AS.ToString());
+			Boolean vCCPrincipalOk = ((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaConnectAs.ToString());
 			// When the role is not allowed, CreateCredsMenu returns an empty root without building
 			// the credential tree.
 			item = CreateCredsMenu(Resources.Connection_MenuExtension_ConnectAs_Root, vCCPrincipalOk, false);
@@ -1724,14 +1724,14 @@ namespace prileno.jalraLiaControls.TabPages
             item = new ToolStripMenuItem();
             item.Text = Resources.Connection_MenuExtension_Server;
             item.Image = m_CachedImages.Images[(int)ConnectionImageTypes.Administration];
-			Boolean vCCPrincipalOk2 = ((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.ADMINISTRATE_REMOTE_SERVER.ToString());
+			Boolean vCCPrincipalOk2 = ((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaComputerAdministration.ToString());
 			item.Enabled = vCCPrincipalOk2;
 			item.DropDownOpening += new EventHandler(item_DropDownOpening);
 			m_MenuItems.Add(item);
 
 			// Server actions are only built for roles allowed to administrate. Otherwise the
 			// disabled root has no children.
-			if (((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.ADMINISTRATE_REMOTE_SERVER.ToString()))
+			if (((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaComputerAdministration.ToString()))
 			{
 				// neu starten
 				ToolStripMenuItem subItem = new ToolStripMenuItem();
@@ -1870,7 +1870,7 @@ namespace prileno.jalraLiaControls.TabPages
 					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder)
 				{
                     if (!ProfileData.GetValueAsBoolean(ProfileKeys.HideConnectAll) &&
-                        ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.CONNECT.ToString()))
+                        ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaConnectAll.ToString()))
                     {
                         // Connect All
                         item = new ToolStripMenuItem();
@@ -1899,11 +1899,11 @@ namespace prileno.jalraLiaControls.TabPages
 					item = new ToolStripMenuItem();
 					item.Text = Resources.Connection_MenuExtension_Server;
 					item.Image = m_CachedImages.Images[(int)ConnectionImageTypes.Administration];
-					Boolean vCCPrincipalOk = ((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.ADMINISTRATE_REMOTE_SERVER.ToString());
+					Boolean vCCPrincipalOk = ((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaComputerAdministration.ToString());
 					item.Enabled = vCCPrincipalOk;
 					m_MenuItems.Add(item);
 
-					if (((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.ADMINISTRATE_REMOTE_SERVER.ToString()))
+					if (((prileno.vCCCommonLib.User.vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaComputerAdministration.ToString()))
 					{
 						// neu starten
 						ToolStripMenuItem subItem = new ToolStripMenuItem();
@@ -2202,13 +2202,13 @@ namespace prileno.jalraLiaControls.TabPages
             }
 
             // check rights
-            if (!((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.EXPORT.ToString()))
+            if (!((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaExportAndImport.ToString()))
             {
                 featureList[0].Enabled = false;
                 featureList[1].Enabled = false;
                 featureList[2].Enabled = false;
             }
-            if (!((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.BACKUP.ToString()))
+            if (!((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaBackupAndRestore.ToString()))
             {
                 featureList[3].Enabled = false;
                 if (StoreProvider is SQLStoreProvider)
@@ -2328,13 +2328,13 @@ namespace prileno.jalraLiaControls.TabPages
             }
 
             // check rights
-            if (!((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.EXPORT.ToString()))
+            if (!((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaExportAndImport.ToString()))
             {
                 featureList[0].Enabled = false;
                 featureList[1].Enabled = false;
                 featureList[2].Enabled = false;
             }
-            if (!((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.BACKUP.ToString()))
+            if (!((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaBackupAndRestore.ToString()))
             {
                 featureList[3].Enabled = false;
                 if (StoreProvider is SQLStoreProvider)

@@ -670,7 +670,7 @@ namespace prileno.jalraLiaControls.TabPages
             if (enabled)
             {
                 vCCCommonLib.User.vCCPrincipal vCCPrincipal = (vCCCommonLib.User.vCCPrincipal)System.Threading.Thread.CurrentPrincipal;
-                bool allowed = vCCPrincipal.CurrentRole.IsAllowedForFunction(vCCCommonLib.Factory.Security.SecurityFunctionTypes.vRServerAdministrationShutdownRestart.ToString());
+                bool allowed = vCCPrincipal.CurrentRole.IsAllowedForFunction(vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaComputerAdministration.ToString());
                 this.menAdministration.Enabled = allowed;
                 this.btnAdministrationRestart.Enabled = allowed;
                 this.btnAdministrationShutdown.Enabled = allowed;

@@ -813,7 +813,7 @@ namespace prileno.jalraLiaControls.TabPages
             try
             {
                 // The delimiter comes from the profile and defaults to ";".
-                string delimiter = ProfileData.GetValueAsString(ProfileKeys.CSVDelimiter, ";");
+                string delimiter = ProfileData.GetValueAsString(ProfileKeys.ImportExportDelimiter, ";");
 
                 // The file is overwritten, not appended, and it is written in the system's ANSI
                 // code page (Encoding.Default). The using block closes the file before the success
@@ -1387,7 +1387,7 @@ namespace prileno.jalraLiaControls.TabPages
                     // WOLSendMethod 0 uses the simple sender and logs only on success. Any other
                     // value uses the extended sender, with a send count that defaults to 7 and the
                     // server's resolved IP, and logs without checking a result.
-                    if (Preferences.GetPreferences.GetValueAsInt32(PreferencesTypes.WOLSendMethod) == 0)
+                    if (Preferences.GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_WOL_Method) == 0)
                     {
                         if (prileno.WinCommonLibC.Networking.WakeOnLan.SendWakeOnLan(connParam.GeneralParams.MACAddress))
                         {
@@ -1690,7 +1690,7 @@ namespace prileno.jalraLiaControls.TabPages
                 {
                     if (ProfileData.GetValueAsBoolean(ProfileKeys.SaveConnectionStates))
                     {
-                        ConfigDb.SaveConfigurationValue(PreferencesTypes.ConnectionStates, StoreManager.ConnStates, typeof(List<ConnStateParams>), PreferencesPageTypes.RemoteDesktop);
+                        ConfigDb.SaveConfigurationValue(PreferencesTypes.ConnectionStates, StoreManager.ConnStates, typeof(List<ConnStateParams>), PreferencesPageTypes.User);
                     }
 
                     if (m_ConnectionManager != null)
@@ -1717,7 +1717,7 @@ namespace prileno.jalraLiaControls.TabPages
                         if (SaveLayoutData)
                         {
                             String layoutString = m_ConnectionUserControl.GetDockingLayout();
-                            ConfigDb.SaveConfigurationValue(PreferencesTypes.DockingConfigString, layoutString, PreferencesPageTypes.RemoteDesktop);
+                            ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_DockingLayout, layoutString, PreferencesPageTypes.User);
                         }
                     }
                 }

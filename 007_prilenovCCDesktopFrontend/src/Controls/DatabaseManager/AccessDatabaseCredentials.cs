@@ -215,8 +215,8 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                 this.m_DatabaseManagerData.AccessConnectionProperties = new EnvironmentParams();
             }
 
-            // The type is always MSAccess, whichever input mode is active.
-            this.m_DatabaseManagerData.AccessConnectionProperties.Type = EnvironmentType.MSAccess;
+            // The type is always Database, whichever input mode is active.
+            this.m_DatabaseManagerData.AccessConnectionProperties.Type = EnvironmentType.Database;
             this.m_DatabaseManagerData.AccessConnectionProperties.EnvironmentName = this.textBoxConnectionName.Text;
             this.m_DatabaseManagerData.AccessConnectionProperties.UseForAll = this.checkBoxUseForAllProfiles.Checked;
 
@@ -534,7 +534,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                     false,
                     false);
                 // The failure text from CheckConnectionString is appended to the error message.
-                if (GetDbProvider.CheckConnectionString(sConnectionString, out msg) == true)
+                if (GetDbProvider.CheckConnectionString(sConnectionString, ref msg) == true)
                 {
                     MessageBox.Show(
 								GetResources.ResError("UserControlDBConn.MsgBoxMessageDbConnOk.Text"),

@@ -61,9 +61,9 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 			// The order of these items fixes their indexes. Elsewhere, index 0 is the default
 			// (Windows account) and index 1 is taken as the password mode, so reordering them
 			// changes both.
-			comboBoxProtectionMode.Items.Add(new ListOfValues((int)EnvironmentProtection.ProtectedSID, GetResources.Res("DialogCreateFile.ProtectWindowsSID.Text")));
-			comboBoxProtectionMode.Items.Add(new ListOfValues((int)EnvironmentProtection.ProtectedPassword, GetResources.Res("DialogCreateFile.ProtectPassword.Text")));
-			comboBoxProtectionMode.Items.Add(new ListOfValues((int)EnvironmentProtection.Standard, GetResources.Res("DialogCreateFile.ProtectStandard.Text")));
+			comboBoxProtectionMode.Items.Add(new ListOfValues((int)EnvironmentProtection.WINDOWS_SID, GetResources.Res("DialogCreateFile.ProtectWindowsSID.Text")));
+			comboBoxProtectionMode.Items.Add(new ListOfValues((int)EnvironmentProtection.USER_PASSWORD, GetResources.Res("DialogCreateFile.ProtectPassword.Text")));
+			comboBoxProtectionMode.Items.Add(new ListOfValues((int)EnvironmentProtection.STANDARD_PASSWORD, GetResources.Res("DialogCreateFile.ProtectStandard.Text")));
 		}
         
 		/// <summary>
@@ -323,17 +323,17 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 			m_DatabaseManagerData.AccessConnectionProperties.ProtectionMode = protectionMode;
 			// Maps each protection mode to its environment type. Windows account protection maps
 			// to EIUnprotectedEnvironment.
-			if (protectionMode == EnvironmentProtection.ProtectedPassword)
+			if (protectionMode == EnvironmentProtection.USER_PASSWORD)
 			{
-				m_DatabaseManagerData.AccessConnectionProperties.Type = EnvironmentType.EIProtectedEnvironment;
+				m_DatabaseManagerData.AccessConnectionProperties.Type = EnvironmentType.FilePwd;
 			}
-			else if (protectionMode == EnvironmentProtection.Standard)
+			else if (protectionMode == EnvironmentProtection.STANDARD_PASSWORD)
 			{
-				m_DatabaseManagerData.AccessConnectionProperties.Type = EnvironmentType.EIEncryptedEnvironment;
+				m_DatabaseManagerData.AccessConnectionProperties.Type = EnvironmentType.FileStd;
 			}
-			else if (protectionMode == EnvironmentProtection.ProtectedSID)
+			else if (protectionMode == EnvironmentProtection.WINDOWS_SID)
 			{
-				m_DatabaseManagerData.AccessConnectionProperties.Type = EnvironmentType.EIUnprotectedEnvironment;
+				m_DatabaseManagerData.AccessConnectionProperties.Type = EnvironmentType.FileWin;
 			}
 
 			m_DatabaseManagerData.AccessConnectionProperties.EnvironmentName = textBoxEnvironmentName.Text;
@@ -444,7 +444,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 
                 // Gravar informações de loading
                 if (comboBoxProtectionMode.SelectedIndex == 1)
-                    GetPreferences.AddValueToConfigs(_XmlDocument, node, prileno.vCCCommonLib.Factory.Preferences.PreferencesTypes.GeneralLoadingInfo.ToString(), protectInfoPwd, true); 
+                    GetPreferences.AddValueToConfigs(_XmlDocument, node, prileno.vCCCommonLib.Factory.Preferences.PreferencesTypes.FileModePassword.ToString(), protectInfoPwd, true); 
 
 				// The same placeholder expansion is repeated, so the saved path equals the one
 				// checked above.
@@ -532,7 +532,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 
 			EnvironmentProtection protectionMode = (EnvironmentProtection)((ListOfValues)comboBoxProtectionMode.SelectedItem).Id;
 
-			if (protectionMode == EnvironmentProtection.ProtectedSID)
+			if (protectionMode == EnvironmentProtection.WINDOWS_SID)
 			{
 				// Image 0 is "lock_ok" and image 1 is "lock_warning", by the keys set on the image
 				// list.
@@ -541,7 +541,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 				
 				buttonSetPassword.Enabled = false;
 			}
-			else if (protectionMode == EnvironmentProtection.ProtectedPassword)
+			else if (protectionMode == EnvironmentProtection.USER_PASSWORD)
 			{
                 pictureBox1.Image = imageList1.Images[0];
 				labelInfoAboutProtection.Text = GetResources.Res("DialogCreateFile.DetailsProtectPassword.Text");
@@ -555,7 +555,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 					buttonSetPassword.Enabled = true;
 				}
 			}
-			else if (protectionMode == EnvironmentProtection.Standard)
+			else if (protectionMode == EnvironmentProtection.STANDARD_PASSWORD)
 			{
 				pictureBox1.Image = imageList1.Images[1];
 				labelInfoAboutProtection.Text = GetResources.Res("DialogCreateFile.DetailsProtectStandard.Text");

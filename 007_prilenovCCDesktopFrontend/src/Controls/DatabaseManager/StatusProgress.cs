@@ -575,7 +575,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 			LicenseClass license			= null;
 			// On failure this returns before the worker starts, so RunWorkerCompleted does not run
 			// for this activation.
-			if (!ModuleAccessor.LoadModules(out license,m_DatabaseManagerData.LicenseText, active, all, true))
+			if (!ModuleAccessor.LoadModules(ref license,m_DatabaseManagerData.LicenseText, active, all, true))
 			{
 				MessageBox.Show(this,GetResources.Res("DialogDatabaseManager.ModulesNotAvailable.CancelInstallation.Text"), ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle),MessageBoxButtons.OK, MessageBoxIcon.Error);
 				m_Successfull			= false;
@@ -632,7 +632,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 				active				= new List<IModuleComplete>();
 				List<IModuleComplete> all	= new List<IModuleComplete>();
 				LicenseClass license			= null;
-				ModuleAccessor.LoadModules(out license,m_DatabaseManagerData.LicenseText, all, active, true);
+				ModuleAccessor.LoadModules(ref license,m_DatabaseManagerData.LicenseText, all, active, true);
 
 				if (!string.IsNullOrEmpty(m_DatabaseManagerData.LicenseText))
 				{
@@ -646,9 +646,9 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 			{
 				if (typeof(IModuleInstall).IsInstanceOfType(mod.ModuleData.ModuleOriginal))
 				{
-					ModuleVersion.ModuleStatus status				= ModuleVersion.ModuleStatus.NotExisting;
+					ModuleVersion.ModuleStatus status				= ModuleVersion.ModuleStatus.NotAvailable;
 					string installedVersion							= string.Empty;
-					// A module missing from UpdateList keeps NotExisting and is created with an
+					// A module missing from UpdateList keeps NotAvailable and is created with an
 					// empty installed version.
 					if (UpdateList != null)
 					{
@@ -671,7 +671,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 					switch (status)
 					{
 						// The row is marked done up front (StatusIndex 2) so DoWork skips it.
-						case ModuleVersion.ModuleStatus.NewerVersionExists:
+						case ModuleVersion.ModuleStatus.UpToDate:
 							lvwModule.ImageIndex				= 2; // success
 							lvwModule.SubItems.Add(GetResources.Res("DialogDatabaseManager.StatusProgress.ActionNothing"));
 							lvwModule.SubItems.Add(string.Empty);
@@ -679,7 +679,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 							statusModule.StatusIndex			= 2;
 							statusModule.ListViewIndex			= listViewIndex;
 							break;
-						case ModuleVersion.ModuleStatus.Update:
+						case ModuleVersion.ModuleStatus.UpdateAvailable:
 							lvwModule.ImageIndex				= 0; // waiting -> in case of error red
 							lvwModule.SubItems.Add(GetResources.Res("DialogDatabaseManager.StatusProgress.ActionUpdate"));
 							lvwModule.SubItems.Add(GetResources.Res("DialogDatabaseManager.StatusProgress.NotStarted"));
@@ -687,7 +687,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 							statusModule.StatusIndex			= 0;	// 0 = not started, 1=in progress,2=completed,3=cancelled with error
 							statusModule.ListViewIndex			= listViewIndex;
 							break;
-						case ModuleVersion.ModuleStatus.NotExisting:
+						case ModuleVersion.ModuleStatus.NotAvailable:
 							lvwModule.ImageIndex				= 0; // waiting -> in case of error red
 							lvwModule.SubItems.Add(GetResources.Res("DialogDatabaseManager.StatusProgress.ActionCreate"));
 							lvwModule.SubItems.Add(GetResources.Res("DialogDatabaseManager.StatusProgress.NotStarted"));

@@ -25,25 +25,25 @@ namespace prileno.vCCDesktopFrontend.Controls.USB
 
             if (GetXmlConfiguration.FileMode)
             {
-                EnvironmentProtection eConfigType = (EnvironmentProtection)GetPreferences.GetValueAsInt32(PreferencesTypes.ConfigFileProtectType);
-                // Plain XmlFile protection is shown with the per-account DPAPI text and icon.
+                EnvironmentProtection eConfigType = (EnvironmentProtection)GetPreferences.GetValueAsInt32(PreferencesTypes.EnvironmentProtection);
+                // A file without a stored protection mode (0) is shown with the per-account DPAPI text and icon.
                 // Values with no case below leave label1 and the image at their designer defaults.
-                if (eConfigType == EnvironmentProtection.XmlFile)
+                if (eConfigType == (EnvironmentProtection)0)
                 {
-                    eConfigType = EnvironmentProtection.XmlFileWithAccountDpapi;
+                    eConfigType = EnvironmentProtection.WINDOWS_SID;
                 }
 
                 switch (eConfigType)
                 {
-                    case EnvironmentProtection.XmlFileWithMachineDpapi:
+                    case EnvironmentProtection.STANDARD_PASSWORD:
                         this.label1.Text = GetResources.Res("UsbSettings.Info.FileStandard");
                         this.pictureBox1.Image = ResourcesAccessor.StandardImages.GetStandardImage48(StandardImageTypes.ShieldLarge);
                         break;
-                    case EnvironmentProtection.XmlFileWithAccountDpapi:
+                    case EnvironmentProtection.WINDOWS_SID:
                         this.label1.Text = GetResources.Res("UsbSettings.Info.FileUserAccount");
                         this.pictureBox1.Image = ResourcesAccessor.StandardImages.GetStandardImage48(StandardImageTypes.ShieldLarge);
                         break;
-                    case EnvironmentProtection.XmlFileWithPasswordDpapi:
+                    case EnvironmentProtection.USER_PASSWORD:
                         this.label1.Text = GetResources.Res("UsbSettings.Info.FilePassword");
                         this.pictureBox1.Image = ResourcesAccessor.StandardImages.GetStandardImage48(StandardImageTypes.PadlockLarge);
                         break;

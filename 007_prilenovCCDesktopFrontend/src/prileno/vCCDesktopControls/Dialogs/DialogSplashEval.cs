@@ -44,7 +44,7 @@ namespace prileno.vCCDesktopControls.Dialogs
                 try
                 {
 
-                    prileno.CommonLib.License.TimeBomb timeBomb = prileno.CommonLib.License.LicenseHandler.GetTimeBombInfoFromLicense(prileno.vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsString(PreferencesTypes.License));
+                    prileno.CommonLib.License.TimeBomb timeBomb = prileno.CommonLib.License.LicenseHandler.GetTimeBombInfoFromLicense(prileno.vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsString(PreferencesTypes.CoreLicense));
                     DateTime dtNow = prileno.vCCCommonLib.Database.ConfigDb.GetCurrentDBDate();
 
                     int iLeftDays = 0;

@@ -440,7 +440,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
                 comboTreePersonalCreds.Enabled = false;
 
                 // readonly, unless admin for connection default credentials
-                if (m_ReadOnlyForDefaultConnection || !((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.AssignDefaultCredentialsToConnection.ToString()))
+                if (m_ReadOnlyForDefaultConnection || !((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(SecurityFunctionTypes.jalraLiaConnectionDefaultCredAdmin.ToString()))
                 {
                     comboTreeDefaultCreds.Enabled = false;
                 }

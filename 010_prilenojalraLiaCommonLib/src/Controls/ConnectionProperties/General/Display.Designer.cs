@@ -182,7 +182,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
 
         private void SetSizeCombos()
         {
-            System.Collections.Generic.List<SizeComboItem> sizes = (System.Collections.Generic.List<SizeComboItem>)vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsObject(vCCCommonLib.Factory.Preferences.PreferencesTypes.UserCustomSizes, typeof(System.Collections.Generic.List<SizeComboItem>), false);
+            System.Collections.Generic.List<SizeComboItem> sizes = (System.Collections.Generic.List<SizeComboItem>)vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsObject(vCCCommonLib.Factory.Preferences.PreferencesTypes.jalraLia_WindowSizes, typeof(System.Collections.Generic.List<SizeComboItem>), false);
             if (sizes == null)
             {
                 sizes = SizeComboItem.DefaultSizes();
