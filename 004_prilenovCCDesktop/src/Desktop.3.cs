@@ -6,13 +6,11 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using prileno.vCCAPI;
 using prileno.vCCAPI.Common;
-using prileno.vCCCommonLib.Common;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.vCCCommonLib.ExceptionHandler;
-using prileno.vCCDesktopFrontend.Forms;
 using prileno.vCCDesktopFrontend.Controls;
 using prileno.WinCommonLibC.Helper;
 #endregion

@@ -10,9 +10,7 @@ namespace prileno.vCCDesktop
     using prileno.vCCCommonLib.Factory;
     using prileno.vCCAPI.Resources;
     using prileno.vCCAPI.Common;
-    using prileno.vCCAPI.Security;
     using prileno.vCCCommonLib.Factory.Preferences;
-    using prileno.vCCCommonLib.Common;
     using prileno.vCCCommonLib.Factory.Security;
     using prileno.vCCCommonLib.Configuration;
     using prileno.vCCCommonLib.User;

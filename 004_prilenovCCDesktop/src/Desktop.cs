@@ -8,25 +8,16 @@ using System.Security.Principal;
 using prileno.vCCAPI.Common;
 using prileno.vCCAPI;
 using prileno.vCCCommonLib.Configuration;
-using prileno.vCCCommonLib.Enums;
-using prileno.vCCCommonLib.Constants;
-using prileno.vCCCommonLib.Exceptions;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Helper;
-using prileno.vCCCommonLib.Interfaces;
 
 using prileno.vCCDesktopFrontend;
 using prileno.vCCDesktopFrontend.Dialogs;
-using prileno.vCCDesktopFrontend.Forms;
-using prileno.vCCDesktopFrontend.UserControls;
-using prileno.vCCDesktopFrontend.Messaging;
-using prileno.WinCommonLibC.Win32APIHelper;
 using prileno.WinCommonLibC.Helper;
 
 using DevComponents.DotNetBar;
 using TD.SandDock;
 
-using prileno.Tools.vSIT.Engine;
 
 namespace prileno.vCCDesktop
 {
@@ -160,10 +151,6 @@ namespace prileno.vCCDesktop
     private ButtonItem buttonItemLoginMethod;
     private ButtonItem buttonItemLoginWindowsAccount;
     private ButtonItem buttonItemLoginUsernamePwd;
-
-    public System.ComponentModel.Component DotNetBarManager {
-      get { return dotNetBarManager1; }
-    }
 
     /// <summary>
     /// Builds the main window and wires it to the rest of the console. The order of steps matters:

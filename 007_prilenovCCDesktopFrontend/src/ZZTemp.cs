@@ -1,6 +1,6 @@
-namespace prileno.vCCDesktopFrontend.Controls {
- public class ToolbarCaller { public ToolbarCaller(System.Action<ToolbarItems,bool,object> a){} }
- public class DetailFormObject {}
- public class CreateItemsParameter {}
- namespace USB { public class UsbOptions {} }
+namespace prileno.vCCDesktopFrontend.Controls { public class TimeFrames : System.Windows.Forms.Form {} }
+namespace prileno.vCCDesktopFrontend.Dialogs {
+ public class DialogLocalAccountInfo : System.Windows.Forms.Form { public DialogLocalAccountInfo(bool b){} }
+ public class DialogUsersAndGroups : System.Windows.Forms.Form { }
+ public class DialogSecurityDataItem : System.Windows.Forms.Form { }
 }

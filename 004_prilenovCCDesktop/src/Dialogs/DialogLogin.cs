@@ -10,7 +10,6 @@ using prileno.vCCAPI.Modules;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Database;
 using prileno.vCCCommonLib.Dialogs;
-using prileno.vCCCommonLib.Exceptions;
 using prileno.vCCCommonLib.ExceptionHandler;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Factory.Preferences;

@@ -180,8 +180,8 @@ namespace prileno.vCCCommonLib.ExceptionHandler
 			{
 				// A missing LogStackTrace setting, or "false" in any letter case, selects the
 				// one-argument call. Any other value passes true.
-				if(GetXmlConfiguration.GetValueAsString("LogStackTrace") == null 
-					|| GetXmlConfiguration.GetValueAsString("LogStackTrace").ToLower().Equals("false"))
+				if(GetXmlConfiguration.GetValueAsString("LogStackTrace", false) == null 
+					|| GetXmlConfiguration.GetValueAsString("LogStackTrace", false).ToLower().Equals("false"))
 				{
 					vAEx.InsertErrorLogToEventLog(EVENTLOG_SOURCE);
 				}

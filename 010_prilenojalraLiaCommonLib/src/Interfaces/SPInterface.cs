@@ -11,7 +11,9 @@ namespace prileno.jalraLiaCommonLib.Interfaces
     /// cancellation or no support.
     /// </summary>
     public enum SPResult
-    { Ok, Fail, Fail_WrongPassword, Fail_FileFormat, Cancelled, NotSupported, Fail_WrongVersion }
+    { Ok, Fail, Fail_WrongPassword, Fail_FileFormat, Cancelled, NotSupported, Fail_WrongVersion,
+      // Other names used by callers.
+      Success = Ok, Error = Fail, WrongPassword = Fail_WrongPassword, InvalidFormat = Fail_FileFormat, InvalidVersion = Fail_WrongVersion }
 ;
 
     /// <summary>

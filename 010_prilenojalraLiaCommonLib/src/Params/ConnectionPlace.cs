@@ -5,6 +5,10 @@ namespace prileno.jalraLiaCommonLib.Params
     /// </summary>
     public enum ConnectionPlace
     {
-        FullScreen, SeparateWindow, TabView
+        FullScreen, SeparateWindow, TabView,
+        /// <summary>
+        /// Other names of the same places used by callers.
+        /// </summary>
+        Fullscreen = FullScreen, Window = SeparateWindow, VisionClientDefault = SeparateWindow, TabPage = TabView
     }
 }

@@ -5,6 +5,10 @@ namespace prileno.jalraLiaCommonLib.Params
     /// </summary>
     public enum ConnectionProtocol
     {
-        RDP, ICA, VNC, SSH, Telnet, HTTP, ExtApp, Default
+        RDP, ICA, VNC, SSH, Telnet, HTTP, ExtApp, Default,
+        /// <summary>
+        /// Other names used by callers; INetBrowser is the web browser client of HTTP.
+        /// </summary>
+        Http = HTTP, INetBrowser = HTTP, TELNET = Telnet
     }
 }

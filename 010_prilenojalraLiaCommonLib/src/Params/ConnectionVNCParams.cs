@@ -8,14 +8,14 @@ namespace prileno.jalraLiaCommonLib.Params
 		/// Ports are held as strings here, while ProxyPort is an int.
 		/// </summary>
 		public string Port = "5900";
-		public VNCAuthentication Authentication = VNCAuthentication.VNCAuthentication;
+		public VNCAuthentication Authentication = VNCAuthentication.VNC;
 		public VNCEncoding Encoding = VNCEncoding.HEXTILE;
 		public bool CopyRect = false;
 		public bool SharedConnection = false;
 		public bool ViewOnly = false;
 		public VNCCursorShape CursorShape = VNCCursorShape.NormalCursor;
-		public VNCCursor Cursor = VNCCursor.FollowMouse;
-		public VNCAutoSizeMode AutoSizeMode = VNCAutoSizeMode.ScaleImage;
+		public VNCCursor Cursor = VNCCursor.TrackLocally;
+		public VNCAutoSizeMode AutoSizeMode = VNCAutoSizeMode.FreeAutoSize;
 		public bool CustomCompression = false;
 		public int CustomCompressionValue = 1;
 		public bool JPEGCompression = false;
@@ -33,9 +33,9 @@ namespace prileno.jalraLiaCommonLib.Params
 		public int ProxyCredentialsId = -1;
 		/// <summary>
 		/// DSMKeyPath and DSMKeyHex are the two key sources chosen by DSMKeyStorage, which starts
-		/// as DoNotUse.
+		/// as None.
 		/// </summary>
-		public VNCDSMKeyStorage DSMKeyStorage = VNCDSMKeyStorage.DoNotUse;
+		public VNCDSMKeyStorage DSMKeyStorage = VNCDSMKeyStorage.None;
 		public string DSMKeyPath = String.Empty;
 		public string DSMKeyHex = String.Empty;
 

@@ -6,6 +6,10 @@ namespace prileno.jalraLiaCommonLib.Params
     /// </summary>
     public enum CredentialsUsage
     {
-        None=-1, Personal, Inherit, Default
+        None=-1, Personal, Inherit, Default,
+        /// <summary>
+        /// Other names used by callers for credentials assigned to the item itself.
+        /// </summary>
+        Assigned = Personal, UseConnectionCred = Personal, SingleSignOn = Personal
     }
 }

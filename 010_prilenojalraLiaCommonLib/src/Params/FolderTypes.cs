@@ -5,6 +5,11 @@ namespace prileno.jalraLiaCommonLib.Params
     /// </summary>
     public enum FolderTypes
     {
-        ConnectionFolder, CredFolder, AppFolder
+        ConnectionFolder, CredFolder, AppFolder,
+        /// <summary>
+        /// Other names of the same three trees used by callers.
+        /// </summary>
+        ConnFolder = ConnectionFolder, Standard = ConnectionFolder, Connections = ConnectionFolder, Folder = ConnectionFolder,
+        Credentials = CredFolder, Credential = CredFolder, ExternalApps = AppFolder
     }
 }

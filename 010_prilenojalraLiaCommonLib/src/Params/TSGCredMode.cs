@@ -5,6 +5,10 @@ namespace prileno.jalraLiaCommonLib.Params
     /// </summary>
     public enum TSGCredMode
     {
-        UserPass = 0, SmartCard = 1, Auto = 4
+        UserPass = 0, SmartCard = 1, Auto = 4,
+        /// <summary>
+        /// Name used by the settings upgrade.
+        /// </summary>
+        UserNameAndPassword = UserPass
     }   
 }

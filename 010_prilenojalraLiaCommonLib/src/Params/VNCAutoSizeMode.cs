@@ -5,6 +5,10 @@ namespace prileno.jalraLiaCommonLib.Params
         /// <summary>
         /// FreeAutoSize is the zero default; NoAutoSize turns scaling off.
         /// </summary>
-        FreeAutoSize, AspectAutoSize, NoAutoSize
+        FreeAutoSize, AspectAutoSize, NoAutoSize,
+        /// <summary>
+        /// Other names used by callers.
+        /// </summary>
+        Free = FreeAutoSize, AspectRatio = AspectAutoSize, None = NoAutoSize
     }
 }

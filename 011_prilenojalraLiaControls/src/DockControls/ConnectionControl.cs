@@ -1606,6 +1606,14 @@ namespace prileno.jalraLiaControls.DockControls
 		}
 
 		/// <summary>
+		/// True while the document is full screen or spans the monitors.
+		/// </summary>
+		public bool IsFullScreen
+		{
+			get { return m_fsController != null && m_fsController.IsFullscreen; }
+		}
+
+		/// <summary>
 		/// Returns the client control.
 		/// </summary>
 		public IClientControl ClientControl

@@ -2712,5 +2712,53 @@ namespace prileno.jalraLiaControls.Properties {
                 return ResourceManager.GetString("Weblink_HelpViewer_Title", resourceCulture);
             }
         }
+        
+        internal static string ConnectionTab_FindItems_Title {
+            get {
+                return ResourceManager.GetString("ConnectionTab_FindItems_Title", resourceCulture);
+            }
+        }
+        
+        internal static string ConnectionTab_ServerLog_Title {
+            get {
+                return ResourceManager.GetString("ConnectionTab_ServerLog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string ConnectionTab_ComponentsCheck_Title {
+            get {
+                return ResourceManager.GetString("ConnectionTab_ComponentsCheck_Title", resourceCulture);
+            }
+        }
+        
+        internal static string ConnectionTab_Messages_Title {
+            get {
+                return ResourceManager.GetString("ConnectionTab_Messages_Title", resourceCulture);
+            }
+        }
+        
+        internal static string MessagesControl_Clear_Text {
+            get {
+                return ResourceManager.GetString("MessagesControl_Clear_Text", resourceCulture);
+            }
+        }
+        
+        internal static string MessagesControl_Column_Date {
+            get {
+                return ResourceManager.GetString("MessagesControl_Column_Date", resourceCulture);
+            }
+        }
+        
+        internal static string MessagesControl_Column_Message {
+            get {
+                return ResourceManager.GetString("MessagesControl_Column_Message", resourceCulture);
+            }
+        }
+        
+        internal static string MessagesControl_Column_Details {
+            get {
+                return ResourceManager.GetString("MessagesControl_Column_Details", resourceCulture);
+            }
+        }
     }
 }

@@ -9,6 +9,8 @@ using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Interfaces;
 using prileno.jalraLiaCommonLib.Params;
 
+using prileno.jalraLiaControls.DockControls;
+
 namespace prileno.jalraLiaControls.TabPages
 {
 	/// <summary>
@@ -215,15 +217,11 @@ namespace prileno.jalraLiaControls.TabPages
 			options.Place = connParams.ConnPlace;
 			options.SetMonitor = true;
 			options.Monitor = connParams.MonitorId;
-			options.SetCreds = true;
+			// A connection that is not stored keeps its own credentials object.
+			options.SetCreds = connParams.Id > 0;
 			options.CredId = (connParams.Credentials != null) ? connParams.Credentials.Id : 0;
 
 			Disconnect(connDoc);
-			// A connection that is not stored keeps its own credentials object.
-			if (connParams.Id <= 0)
-			{
-				options.SetCreds = false;
-			}
 			Connect(connParams, options);
 		}
 
@@ -441,13 +439,9 @@ namespace prileno.jalraLiaControls.TabPages
 			}
 		}
 
-		/// <summary>
-		/// A full screen document fills the screen its floating window is on.
-		/// </summary>
 		private bool IsFullScreen(IConnectionDocument connDoc)
 		{
-			System.Windows.Forms.Form floatingForm = connDoc.DockControl.GetFloatingForm();
-			return floatingForm != null && floatingForm.Bounds == System.Windows.Forms.Screen.FromControl(floatingForm).Bounds;
+			return connDoc is ConnectionControl && ((ConnectionControl)connDoc).IsFullScreen;
 		}
 
 		#endregion
