@@ -113,7 +113,7 @@ namespace prileno.vCCDesktop
                     toolbarPrint.Enabled = enable; 
                     break;
 
-                case ToolbarItems.Refresh:
+                case ToolbarItems.RefreshObject:
                     {
                         this.buttonItemRefresh.Enabled = enable;
                         this.toolbarRefreshObject.Enabled = enable;

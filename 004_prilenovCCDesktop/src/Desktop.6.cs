@@ -113,7 +113,7 @@ namespace prileno.vCCDesktop
 					}
 				}
 
-				string role = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole;
+				string role = ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.RoleName;
 
 				try
 				{

@@ -32,7 +32,7 @@ namespace prileno.vCCDesktop
         // ToolBar button: Environments
         private	void buttonItemEnvironments_Click(object sender, System.EventArgs e)
 		{
-            this.EnterDialogDatabaseManager(false);
+            EnterDialogDatabaseManager(false);
 		}
 		// Menu item '&Exit'
 		private	void buttonItemExit_Click(object sender, System.EventArgs e)

@@ -8,14 +8,7 @@ namespace prileno.jalraLiaCommonLib
 		Information,
 		Warning,
 		Error,
-		Question,
-		/// <summary>
-		/// Other names used by callers: Info for Information, Details for an error shown with its
-		/// details, YesNoQuestion for Question.
-		/// </summary>
-		Info = Information,
-		Details = Error,
-		YesNoQuestion = Question
+		Question
 	}
 
 	public enum SCPResult

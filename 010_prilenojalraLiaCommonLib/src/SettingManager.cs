@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Win32;
 using System.Xml.Serialization;
 using System.IO;
-using prileno.vCCAPI.Configuration;
 using System.Data;
 using prileno.jalraLiaCommonLib.Params;
 using prileno.jalraLiaCommonLib.Interfaces;

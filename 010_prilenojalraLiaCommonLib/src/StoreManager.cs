@@ -8,6 +8,7 @@ namespace prileno.jalraLiaCommonLib
     using System.Reflection;
     using System.Resources;
     using System.Windows.Forms;
+    using vCCAPI;
     using vCCCommonLib;
     using vCCCommonLib.Database;
     using vCCCommonLib.Factory;
@@ -821,7 +822,7 @@ namespace prileno.jalraLiaCommonLib
                 CopySubConnections(fromProvider, fromParentId, toProvider, toParentId, credIDs, appIDs, credNames, connNames, overwriteData, makePublic);
             }
 
-            else if (fromObjectType == ObjectTypes.jalraLia_ExternalApplications_Root || fromObjectType == ObjectTypes.jalraLia_Folder)
+            else if (fromObjectType == ObjectTypes.jalraLia_ExternalApplications_Root || fromObjectType == ObjectTypes.jalraLia_ExternalApplicationsFolder)
             {
                 Hashtable folderNames = new Hashtable();
                 Hashtable appNames = new Hashtable();
@@ -1065,7 +1066,7 @@ namespace prileno.jalraLiaCommonLib
             NodeObjectType nodeType1 = nodes.GetItem(ObjectTypes.jalraLia_Connection);
             NodeObjectType nodeType5 = nodes.GetItem(ObjectTypes.jalraLia_ExternalApplications);
             NodeObjectType nodeType2 = nodes.GetItem(ObjectTypes.jalraLia_Folder);
-            NodeObjectType nodeType3 = nodes.GetItem(ObjectTypes.jalraLia_Folder);
+            NodeObjectType nodeType3 = nodes.GetItem(ObjectTypes.jalraLia_ExternalApplicationsFolder);
             NodeObjectType nodeType4 = nodes.GetItem(ObjectTypes.jalraLia_CredentialsFolder);
             foreach (IconParams icon in icons)
             {

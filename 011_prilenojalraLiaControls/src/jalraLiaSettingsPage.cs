@@ -191,7 +191,7 @@ namespace prileno.jalraLiaControls
             if ((int)SettingManager.ToolbarPosition != comboBoxToolbarPosition.SelectedIndex)
             {
                 SettingManager.ToolbarPosition = (ToolbarPosition)comboBoxToolbarPosition.SelectedIndex;
-                MenuHandler.OnChangeToolbarPosition(SettingManager.ToolbarPosition);
+                MenuHandler.OnChangeToolbarPositionTabView(SettingManager.ToolbarPosition);
             }
             if (SettingManager.ShowProtocolOnTabs != checkBoxShowProtocolOnTab.Checked)
             {

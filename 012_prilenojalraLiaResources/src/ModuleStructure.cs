@@ -29,7 +29,6 @@ using static prileno.vCCAPI.Resources.ResourcesAccessor;
 
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.Factory;
-using prileno.vCCCommonLib.Factory.Ribbons;
 using prileno.vCCCommonLib.Factory.Preferences;
 using prileno.vCCCommonLib.Factory.Security;
 using prileno.vCCCommonLib.Configuration;
@@ -457,7 +456,7 @@ namespace prileno.jalraLiaResources
 			
 			//decrypt password
 			if(cp.PasswordPrompt == false) {
-                cp.Password = vSecureIT2.SetClearTextPassword(vSIT.Decrypt((string)dr["Password"]));
+                cp.Password = vSecureIT2.SetClearTextPassword(vCCCommonLib.Helper.vSIT.Decrypt((string)dr["Password"]));
             }
 
 			// OrderNum is read only when the table has that column. Otherwise the default is kept.
@@ -564,14 +563,14 @@ namespace prileno.jalraLiaResources
 				{
 					installDb.ExecuteDbScripts(jalraLia_2010_R2_Patch3, true);
 
-					// Every saved quick connect entry is switched to the password safe and written
-					// back to the user preferences. If no list is stored, nothing is written.
+					// Every saved quick connect entry is switched to open in the program's tab view and
+					// written back to the user preferences. If no list is stored, nothing is written.
 					List<QuickConnectItem> quickList = (List<QuickConnectItem>)GetPreferences.GetValueAsObject(PreferencesTypes.jalraLia_QuickConnectList, typeof(List<QuickConnectItem>), false);
 					if (quickList != null)
 					{
 						foreach (QuickConnectItem item in quickList)
 						{
-							item.ConnectionPlace = ConnectionPlace.PasswordSafe;
+							item.ConnectionPlace = ConnectionPlace.TabView;
 						}
 						ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_QuickConnectList, quickList, typeof(List<QuickConnectItem>), PreferencesPageTypes.User);
 					}

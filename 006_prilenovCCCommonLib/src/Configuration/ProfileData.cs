@@ -189,8 +189,9 @@ namespace prileno.vCCCommonLib.Configuration
             //start time bomb
             string license = string.Empty;
             // Runs only when the profile has no License entry yet. A stored licence is never
-            // re-stamped here.
-            if (!(hash.ContainsKey(ProfileKeys.License.ToString())))
+            // re-stamped here. Without vCCInstall.dll there is nothing to stamp: the profile stays
+            // without a licence, and the licence check refuses the start later.
+            if (!(hash.ContainsKey(ProfileKeys.License.ToString())) && File.Exists("vCCInstall.dll"))
             {
                 Stream s;
                 if (GetXmlConfiguration.BetaBuild)

@@ -41,9 +41,17 @@ namespace prileno.vCCCommonLib.User
 
             // Role lookup matches on the user's groups and the user's own account, so the user SID
             // is added to the group SIDs.
-            m_SIDs = WindowsIdentity.GetCurrent().Groups;
-            m_SIDs.Add(WindowsIdentity.GetCurrent().User);
-            UserSid = WindowsIdentity.GetCurrent().User.Value;
+            try
+            {
+                m_SIDs = WindowsIdentity.GetCurrent().Groups;
+                m_SIDs.Add(WindowsIdentity.GetCurrent().User);
+                UserSid = WindowsIdentity.GetCurrent().User.Value;
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no Windows groups or user SID: no role matches by SID.
+                m_SIDs = new IdentityReferenceCollection();
+            }
 
             // File mode and disabled authentication have no security database to bootstrap, so no
             // super admin is inserted.

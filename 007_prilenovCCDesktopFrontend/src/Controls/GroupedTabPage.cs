@@ -137,7 +137,7 @@ namespace prileno.vCCDesktopFrontend.Controls
       tabPageNew.Controls.Add(panel1);
 
       // A template tab takes the text of the template item's parent, which needs two lookups.
-      if (tabPageType.TemplateId > 0 && tabPageType.Id == 2105)
+      if (tabPageType.TemplateId > 0 && (int)tabPageType.Id == 2105)
       {
         TreeNodeItem tihigh = DataItemsDb.GetDataItemById(tabPageType.TemplateId);
         TreeNodeItem ti = DataItemsDb.GetDataItemById(tihigh.ParentId);

@@ -10,6 +10,10 @@ namespace prileno.vCCDesktopFrontend.Controls
     {
         Lock,
         Unlock,
-        Nothing
+        Nothing,
+        /// <summary>
+        /// The lock state could not be determined; the host disables its lock buttons.
+        /// </summary>
+        Error
     }
 }

@@ -328,7 +328,7 @@ namespace prileno.vCCDesktopFrontend.Controls
         {
             foreach (TopicMenuItem mItem in m_ItemArray)
             {
-                mItem.MenuItemAssignedTreeView.UpdateIconSize(size);
+                mItem.MenuItemAssignedTreeView.UpdateIconSize();
             }
         }
 

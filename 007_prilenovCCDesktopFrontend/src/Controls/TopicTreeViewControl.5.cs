@@ -511,6 +511,10 @@ namespace prileno.vCCDesktopFrontend.Controls
 						// create newControl
 						m_DetailFormTemplate = new DetailFormObject(nodeObject, item, this, m_TreeNodeHelper, m_NodeObjectTypes, newTabPages, true);
 						m_DetailFormTemplate.DetailUserControl.Dock = DockStyle.Fill;
+						// The new form replaces the old one in the detail panel, which stays hidden until then.
+						m_DetailPanel.Controls.Clear();
+						m_DetailPanel.Controls.Add(m_DetailFormTemplate.DetailUserControl);
+						m_DetailPanel.Visible = true;
 
 						m_PreSelectTabPageType.Id = m_PreSelectTabPage;
 						m_DetailFormTemplate.SelectTabPage(m_PreSelectTabPageType);

@@ -284,7 +284,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 				// In single selection, pending detail form edits are saved first. A failed save
 				// cancels the move before anything changes.
 				if (!m_MultiSelectActive)
-					if (!this.SaveTreeNodeItem(false))
+					if (!this.SaveTreeNodeItem(false, false))
 						return;
 				foreach (prileno.vCCCommonLib.Factory.TreeNodeItem nodeFrom in nodesFrom)
 				{

@@ -346,13 +346,13 @@ namespace prileno.jalraLiaCommonLib.Controls
                 m_Params.PostExtAppId = m_SelectedPostId;
                 if (m_cbIcon.SelectedIndex == 0)
                 {
-                    m_Params.IconId = Guid.Empty;
+                    m_Params.IconId = string.Empty;
                 }
                 else
                 {
                     // Combo index 0 is the "Default" entry, so icon entries sit one place after
                     // their m_IconList position: combo index 3 reads m_IconList[2].
-                    m_Params.IconId = m_IconList[m_cbIcon.SelectedIndex -1].Id;
+                    m_Params.IconId = m_IconList[m_cbIcon.SelectedIndex -1].Id.ToString();
                 }
                 
                 if (this.m_rbFullScreen.Checked)
@@ -365,10 +365,10 @@ namespace prileno.jalraLiaCommonLib.Controls
                 m_Params.AutoSize = this.m_cbAutoSize.Checked;
                 // Requires a selection in both size combos. SetSizeCombos always makes one, so the
                 // setter must run before the getter.
-                m_Params.SeparateResolutionX = ((SizeComboItem)m_cbSeparateSize.SelectedItem).ResX;
-                m_Params.SeparateResolutionY = ((SizeComboItem)m_cbSeparateSize.SelectedItem).ResY;
-                m_Params.TabResolutionX = ((SizeComboItem)m_cbTabSize.SelectedItem).ResX;
-                m_Params.TabResolutionY = ((SizeComboItem)m_cbTabSize.SelectedItem).ResY;
+                // The connection keeps one desktop size: the one of the chosen window location.
+                SizeComboItem size = (SizeComboItem)(m_rbTabView.Checked ? m_cbTabSize.SelectedItem : m_cbSeparateSize.SelectedItem);
+                m_Params.ResolutionX = size.ResX;
+                m_Params.ResolutionY = size.ResY;
 
                 // The item order added in LoadResources must match the ConnectionProtocol values,
                 // since the enum is read straight from the combo position.
@@ -400,7 +400,7 @@ namespace prileno.jalraLiaCommonLib.Controls
                 m_cbIcon.SelectedIndex = 0;
                 for (int i = 0; i < this.m_IconList.Count; i++)
                 {
-                    if (m_IconList[i].Id == value.IconId)
+                    if (m_IconList[i].Id.ToString() == value.IconId)
                     {
                         // Mirrors the getter's offset: m_IconList[i] is shown at combo index i +
                         // 1.
@@ -423,7 +423,7 @@ namespace prileno.jalraLiaCommonLib.Controls
             bool match = false;
             foreach (SizeComboItem item in this.m_cbSeparateSize.Items)
             {
-                if (item.ResX == this.m_Params.SeparateResolutionX && item.ResY == this.m_Params.SeparateResolutionY)
+                if (item.ResX == this.m_Params.ResolutionX && item.ResY == this.m_Params.ResolutionY)
                 {
                     this.m_cbSeparateSize.SelectedItem = item;
                     match = true;
@@ -436,14 +436,14 @@ namespace prileno.jalraLiaCommonLib.Controls
                 // A stored size that isn't in SettingManager.WindowSizes is appended and selected,
                 // so the value survives a load and save unchanged.
                 int ind = m_cbSeparateSize.Items.Add(new SizeComboItem(
-                    this.m_Params.SeparateResolutionX, this.m_Params.SeparateResolutionY));
+                    this.m_Params.ResolutionX, this.m_Params.ResolutionY));
                 this.m_cbSeparateSize.SelectedIndex = ind;
             }
 
             match = false;
             foreach (SizeComboItem item in this.m_cbTabSize.Items)
             {
-                if (item.ResX == this.m_Params.TabResolutionX && item.ResY == this.m_Params.TabResolutionY)
+                if (item.ResX == this.m_Params.ResolutionX && item.ResY == this.m_Params.ResolutionY)
                 {
                     this.m_cbTabSize.SelectedItem = item;
                     match = true;
@@ -454,7 +454,7 @@ namespace prileno.jalraLiaCommonLib.Controls
             if (!match)
             {
                 int ind = m_cbTabSize.Items.Add(new SizeComboItem(
-                    this.m_Params.TabResolutionX, this.m_Params.TabResolutionY));
+                    this.m_Params.ResolutionX, this.m_Params.ResolutionY));
                 this.m_cbTabSize.SelectedIndex = ind;
             }
         }

@@ -50,6 +50,13 @@ namespace prileno.jalraLiaCommonLib.Controls
         public event Controls.ConnectionProperties.General.Connection.DisplayNameEventHandler DisplayNameChanged;
 
         /// <summary>
+        /// When set, the older SSH and Telnet panels refresh each other's PuTTY session list
+        /// through these.
+        /// </summary>
+        public ConnectionSSHPropertiesControl connectionSSHPropertiesControl;
+        public ConnectionTelnetPropertiesControl connectionTelnetPropertiesControl;
+
+        /// <summary>
         /// Set this before assigning ConnectionParams to keep the tree's current expansion.
         /// </summary>
         public bool DontChangeProtocolSelection { get; set; }

@@ -142,7 +142,6 @@ namespace prileno.jalraLiaCommonLib.Controls
 				m_Params.Serial = m_cbSerial.Checked;
 				m_Params.LocalDrives = m_cbLocalDrives.Checked;
 				m_Params.SmartCard = m_cbSmartCard.Checked;
-				m_Params.EnableNLA = m_cbEnableNLA.Checked;
 				m_Params.DesktopBackground = m_cbDesktopBackground.Checked;
 				m_Params.WindowDrag = m_cbWindowDrag.Checked;
 				m_Params.Themes = m_cbThemes.Checked;
@@ -151,7 +150,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 				m_Params.EnableFontSmoothing = checkBoxFontSmoothing.Checked;
 				// These casts rely on the item order added in LoadResources matching the enum
 				// values. With no selection, SelectedIndex is -1 and is cast as is.
-				m_Params.RemoteAudio = (RDPRemoteAudio)m_cbRemoteAudio.SelectedIndex;
+				m_Params.RemoteAudioPlayback = (RDPRemoteAudioPlayback)m_cbRemoteAudio.SelectedIndex;
 				m_Params.KeyboardMode = (RDPKeyboardMode)m_cbKeyboard.SelectedIndex;
 				// With no selection, none of these cases match and ColorDepth keeps whatever
 				// m_Params already held.
@@ -189,14 +188,13 @@ namespace prileno.jalraLiaCommonLib.Controls
 				m_cbSerial.Checked = value.Serial;
 				m_cbLocalDrives.Checked = value.LocalDrives;
 				m_cbSmartCard.Checked = value.SmartCard;
-				m_cbEnableNLA.Checked = value.EnableNLA;
 				checkBoxFontSmoothing.Checked = value.EnableFontSmoothing;
 				m_cbDesktopBackground.Checked = value.DesktopBackground;
 				m_cbWindowDrag.Checked = value.WindowDrag;
 				m_cbThemes.Checked = value.Themes;
 				m_cbBitmapCaching.Checked = value.BitmapCaching;
 				m_cbSmartSizing.Checked = value.SmartSizing;
-				m_cbRemoteAudio.SelectedIndex = (int)value.RemoteAudio;
+				m_cbRemoteAudio.SelectedIndex = (int)value.RemoteAudioPlayback;
 				m_cbKeyboard.SelectedIndex = (int)value.KeyboardMode;
 				// A depth not listed here leaves the combo box on its current selection.
 				switch (value.ColorDepth)

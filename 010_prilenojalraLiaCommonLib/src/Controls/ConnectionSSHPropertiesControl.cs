@@ -305,7 +305,7 @@ namespace prileno.jalraLiaCommonLib.Controls
         private void m_btnConfigure_Click(object sender, EventArgs e)
         {
             ProcessStartInfo info = new ProcessStartInfo();
-            info.FileName = Path.Combine(Application.StartupPath, "putty.exe");            
+            info.FileName = SSHTelnetClientControlPutty.PuttyPath;            
             // Captured before the refill, because clearing the items drops the selection.
             String sessionName = ((PuttySessionComboItem)m_cbPuTTYSession.SelectedItem).Value;
 

@@ -18,8 +18,8 @@ namespace prileno.jalraLiaCommonLib.Controls
 	/// </summary>
 	public partial class ConnectionSecurityPropertiesControl : System.Windows.Forms.UserControl
 	{
-		private event ConnectionControlNew_CredentialDelegate m_New_Credential;
-		private event ConnectionControlEdit_CredentialDelegate m_Edit_Credential;
+		private event ConnectionProperties.Credentials.ConnectionControlNew_CredentialDelegate m_New_Credential;
+		private event ConnectionProperties.Credentials.ConnectionControlEdit_CredentialDelegate m_Edit_Credential;
     private ConnectionSecurityParams m_Params;
     private TreeNodeHelper m_TreeNodeHelper;
     private TreeNodeCollection credTreeNodesDefault;
@@ -298,11 +298,11 @@ namespace prileno.jalraLiaCommonLib.Controls
       {
         if ( m_SelectedPersonalPrivate )
         {
-          this.m_bEdit.Enabled = ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.jalraLia_CredentialsPrivate ) == TabPage.TabPageSecurityTypes.FULL;
+          this.m_bEdit.Enabled = ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.jalraLia_CredentialsPrivate ) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL;
         }
         else
         {
-          this.m_bEdit.Enabled = ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.jalraLia_Credentials_Root ) == TabPage.TabPageSecurityTypes.FULL;
+          this.m_bEdit.Enabled = ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.jalraLia_Credentials_Root ) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL;
         }
       }
       else
@@ -327,13 +327,13 @@ namespace prileno.jalraLiaCommonLib.Controls
 
 
     #region Property Accessors
-    public ConnectionControlNew_CredentialDelegate New_Credential
+    public ConnectionProperties.Credentials.ConnectionControlNew_CredentialDelegate New_Credential
     {
       get { return m_New_Credential; }
       set { m_New_Credential = value; }
     }
 
-    public ConnectionControlEdit_CredentialDelegate Edit_Credential
+    public ConnectionProperties.Credentials.ConnectionControlEdit_CredentialDelegate Edit_Credential
     {
       get { return m_Edit_Credential; }
       set { m_Edit_Credential = value; }
@@ -350,7 +350,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 
         if ( value != -1 )
         {
-          prileno.jalraLiaCommonLib.Params.CredentialsParams cred = Store.StoreManager.GetCredentialsFromHost( value );
+          prileno.jalraLiaCommonLib.Params.CredentialsParams cred = StoreManager.GetCredentialsFromHost( value, false );
           labelUsedCred.Text = cred != null ? cred.Name : Resources.ComboBox_None_Text;
         }
       }
@@ -509,7 +509,7 @@ namespace prileno.jalraLiaCommonLib.Controls
         winTextBox1.Enabled = false;
         // New follows the shared login right. Edit is set here too, but SetCredButtons below has
         // the final say on it.
-        if ( ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.jalraLia_Credentials_Root ) == TabPage.TabPageSecurityTypes.FULL )
+        if ( ( ( vCCPrincipal ) System.Threading.Thread.CurrentPrincipal ).CurrentRole.GetTabPageRestrictionForObjectType( ObjectTypes.jalraLia_Credentials_Root ) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL )
         {
           this.m_bNew.Enabled = true;
           this.m_bEdit.Enabled = true;

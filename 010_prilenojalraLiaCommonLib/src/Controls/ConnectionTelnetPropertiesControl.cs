@@ -172,7 +172,7 @@ namespace prileno.jalraLiaCommonLib.Controls
         private void m_btnConfigure_Click(object sender, EventArgs e)
         {
             ProcessStartInfo info = new ProcessStartInfo();
-            info.FileName = Path.Combine(Application.StartupPath, "putty.exe");
+            info.FileName = SSHTelnetClientControlPutty.PuttyPath;
             // Read before the refill, because clearing the list loses the selection.
             String sessionName = ((PuttySessionComboItem)m_cbPuTTYSession.SelectedItem).Value;
 

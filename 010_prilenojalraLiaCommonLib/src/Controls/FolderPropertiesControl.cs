@@ -344,7 +344,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 		private void LoadResources()
 		{
 			pbTitleIcon.Image = ModuleAccessor.GetImage16FromModule(
-				Modules.ModuleTypes.jalraLia,
+				prileno.vCCAPI.Modules.ModuleTypes.jalraLia,
 				"prileno.jalraLiaResources.Icons.folder.ico");
 			lblTitle.Text = Resources.FolderDialog_Title_Text;
 			labelGeneral.Text = Resources.FolderProperties_LabelGeneral;

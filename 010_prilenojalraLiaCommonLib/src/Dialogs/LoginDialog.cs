@@ -82,6 +82,14 @@ namespace prileno.jalraLiaCommonLib.Dialogs
 		#region Properties
 
 		/// <summary>
+		/// The user name as shown in the dialog when it was closed.
+		/// </summary>
+		public string UserName
+		{
+			get { return m_tbUserName.Text; }
+		}
+
+		/// <summary>
 		/// The password as shown in the dialog when it was closed.
 		/// </summary>
 		public string Password

@@ -5,10 +5,6 @@ namespace prileno.jalraLiaCommonLib.Params
     /// </summary>
     public enum ConnectionProtocol
     {
-        RDP, ICA, VNC, SSH, Telnet, HTTP, ExtApp, Default,
-        /// <summary>
-        /// Other names used by callers; INetBrowser is the web browser client of HTTP.
-        /// </summary>
-        Http = HTTP, INetBrowser = HTTP, TELNET = Telnet
+        RDP, ICA, VNC, SSH, Telnet, HTTP, ExtApp, Default
     }
 }

@@ -2119,6 +2119,12 @@ namespace prileno.jalraLiaCommonLib.Properties {
             }
         }
         
+        internal static string ServerConnectionPool_Error_Connect {
+            get {
+                return ResourceManager.GetString("ServerConnectionPool_Error_Connect", resourceCulture);
+            }
+        }
+        
         internal static string ServerConnectionPool_Error_OtherUser {
             get {
                 return ResourceManager.GetString("ServerConnectionPool_Error_OtherUser", resourceCulture);
@@ -2128,6 +2134,12 @@ namespace prileno.jalraLiaCommonLib.Properties {
         internal static string ServerConnectionPool_Error_OtherUser_NoDetail {
             get {
                 return ResourceManager.GetString("ServerConnectionPool_Error_OtherUser_NoDetail", resourceCulture);
+            }
+        }
+        
+        internal static string SessionWatcher_ConnectionUnknown_Error {
+            get {
+                return ResourceManager.GetString("SessionWatcher_ConnectionUnknown_Error", resourceCulture);
             }
         }
         

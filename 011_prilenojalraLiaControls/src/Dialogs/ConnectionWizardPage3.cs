@@ -267,7 +267,7 @@ namespace prileno.jalraLiaControls.Dialogs
                                 {
                                     // The protocol is required. Matching is case-insensitive,
                                     // through ConnectionProtocolFromString.
-                                    if ((cParams.Protocol == "") || (ConnectionProtocolFromString(cParams.Protocol) == ConnectionProtocol.ErrorProtocol))
+                                    if ((cParams.Protocol == "") || (ConnectionProtocolFromString(cParams.Protocol) == ConnectionProtocol.Default))
                                     {
                                         AddImportErrorItem(CSVImportError.InvalidProtocol, nLineNum);
                                         bLineOK = false;
@@ -403,7 +403,7 @@ namespace prileno.jalraLiaControls.Dialogs
         }
 
         /// <summary>
-        /// Fills foldersPaths with every favourite folder below parentItemId, keyed by its path
+        /// Fills foldersPaths with every connection folder below parentItemId, keyed by its path
         /// relative to the starting folder. For example, "A" and "A\B" map to their folder ids. The
         /// store connection is closed before recursing, so each level opens its own.
         /// </summary>
@@ -411,7 +411,7 @@ namespace prileno.jalraLiaControls.Dialogs
         {
             StoreProvider.OpenConnection();
 
-            List<FolderParams> lstFolders = StoreProvider.GetSubFolders(parentItemId, FolderTypes.FavoriteFolder);
+            List<FolderParams> lstFolders = StoreProvider.GetSubFolders(parentItemId, FolderTypes.ConnectionFolder);
 
             StoreProvider.CloseConnection();
 
@@ -694,8 +694,8 @@ namespace prileno.jalraLiaControls.Dialogs
 
         private ConnectionProtocol ConnectionProtocolFromString(string sProtocol)
         {
-            // Case-insensitive. Any unknown text, including an empty string, maps to
-            // ErrorProtocol.
+            // Case-insensitive. Any unknown text, including an empty string, maps to Default,
+            // which no CSV line may name.
             switch (sProtocol.ToLower())
             {
                 case "rdp":
@@ -713,7 +713,7 @@ namespace prileno.jalraLiaControls.Dialogs
                 case "extapp":
                     return ConnectionProtocol.ExtApp;
                 default:
-                    return ConnectionProtocol.ErrorProtocol;
+                    return ConnectionProtocol.Default;
             }        
         
         }

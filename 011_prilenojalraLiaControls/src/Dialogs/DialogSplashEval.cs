@@ -94,7 +94,7 @@ namespace prileno.jalraLiaControls.Dialogs
             openFileDialog1.RestoreDirectory = true;
             if (openFileDialog1.ShowDialog() != DialogResult.OK || openFileDialog1.FileName.Equals(string.Empty) || (!prileno.vCCCommonLib.Helper.LicenseHelper.ImportNewLicenseFromFile(openFileDialog1.FileName, true)))
                 return;
-            prileno.jalraLiaCommonLib.MessageHandler.ShowMessage(prileno.vCCCommonLib.Configuration.GetResources.Res("DialogInfoAbout.RestartApp.Text"), MessageTypes.Info);
+            prileno.jalraLiaCommonLib.MessageHandler.ShowMessage(prileno.vCCCommonLib.Configuration.GetResources.Res("DialogInfoAbout.RestartApp.Text"), MessageTypes.Information);
             DialogResult = DialogResult.Retry;
             Close();
         }

@@ -80,7 +80,7 @@ namespace prileno.jalraLiaControls.Dialogs
             // helper reports failure the dialog stays open with its result unchanged.
             if (openFileDialog1.ShowDialog() == DialogResult.OK && !openFileDialog1.FileName.Equals(string.Empty) && prileno.vCCCommonLib.Helper.LicenseHelper.ImportNewLicenseFromFile(openFileDialog1.FileName, true))
             {
-                MessageHandler.ShowMessage(prileno.vCCCommonLib.Configuration.GetResources.Res("DialogInfoAbout.RestartApp.Text"), MessageTypes.Info);
+                MessageHandler.ShowMessage(prileno.vCCCommonLib.Configuration.GetResources.Res("DialogInfoAbout.RestartApp.Text"), MessageTypes.Information);
                 // Retry, not OK, tells the caller a licence was imported and a restart is needed,
                 // as opposed to Start Now, which returns OK.
                 base.DialogResult = DialogResult.Retry;

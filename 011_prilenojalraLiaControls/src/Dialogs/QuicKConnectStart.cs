@@ -37,7 +37,7 @@ namespace prileno.jalraLiaControls.Dialogs
 
                     connParams.ConnProtocol = quickDialog.Protocol;
                     
-                    connParams.ConnectMode = ConnectMode.Control;
+                    connParams.GeneralParams.ConnectionPlace = ConnectionPlace.TabView;
                     connParams.QuickConnect = true;
 
                     // Only positive ids select stored credentials; zero or negative connects

@@ -11,7 +11,6 @@ using prileno.vCCAPI.Resources;
 using prileno.vCCAPI.NewDialog;
 
 using prileno.jalraLiaCommonLib;
-using prileno.jalraLiaCommonLib.Credentials;
 using static prileno.jalraLiaCommonLib.StoreManager;
 using prileno.jalraLiaCommonLib.Params;
 
@@ -240,7 +239,7 @@ namespace prileno.jalraLiaControls.Dialogs
                         // port text as typed.
                         m_ConnParams.ExtAppParams.Port = Convert.ToInt32(portNumberString);
                         break;
-                    case ConnectionProtocol.Http:
+                    case ConnectionProtocol.HTTP:
                         break;
                     default:
                         break;
@@ -252,7 +251,7 @@ namespace prileno.jalraLiaControls.Dialogs
             if (credsId > 0)
             {
                 StoreProvider.OpenConnection();
-                m_ConnParams.Credentials = (Credentials)StoreProvider.GetCredentials(credsId);
+                m_ConnParams.Credentials = StoreProvider.GetCredentials(credsId);
                 StoreProvider.CloseConnection();
 
                 m_ConnParams.SecurityParams.CredentialsId = credsId;
@@ -358,7 +357,7 @@ namespace prileno.jalraLiaControls.Dialogs
                     groupBoxGeneral.Enabled = false;
 
                     // The advanced dialog starts from what the simple fields currently hold.
-                    ConnectionDialog dialog = new ConnectionDialog(GetConnParams());
+                    ConnectionDialog dialog = new ConnectionDialog(GetConnParams(), true);
                     dialog.ValidateNewData = new ValidateNewData(ShowProperties_PreValidateNewData);
 
                     if (dialog.StartDialog() == DialogResult.OK)

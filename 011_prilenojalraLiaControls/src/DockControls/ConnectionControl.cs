@@ -6,17 +6,13 @@ namespace prileno.jalraLiaControls.DockControls
     using System.Drawing;
     using System.Windows.Forms;
 
-    using prileno.CommonLib.Logging;
-    using prileno.CommonLib.Types.TabColoring;
     using prileno.WinCommonLibC.MultiMonLib;
     using prileno.vCCAPI;
     using prileno.vCCAPI.Modules;
-    using prileno.vCCAPI.Security;
     using prileno.vCCAPI.TabPage;
     using prileno.vCCCommonLib.Configuration;
     using prileno.vCCCommonLib.Factory.Security;
     using prileno.vCCCommonLib.ModuleAccess;
-    using prileno.vCCCommonLib.ResourceHelper;
     using prileno.vCCCommonLib.User;
     using prileno.jalraLiaCommonLib;
     using prileno.jalraLiaCommonLib.Controls;
@@ -197,7 +193,7 @@ namespace prileno.jalraLiaControls.DockControls
 			InitializeClientCtrl();
 
 			// Fullscreen sizes the control to the chosen screen, using the working area when the
-			// taskbar is excluded. Manual placement uses the configured resolution.
+			// taskbar is excluded. A separate window uses the configured resolution.
 			if (connectionParams.ConnPlace == ConnectionPlace.Fullscreen)
 			{
                 Screen screen = GetScreen();
@@ -213,7 +209,7 @@ namespace prileno.jalraLiaControls.DockControls
 					this.Location = new Point(screen.Bounds.X, screen.Bounds.Y);
 				}
             }
-            else if (connectionParams.ConnPlace == ConnectionPlace.Manually)
+            else if (connectionParams.ConnPlace == ConnectionPlace.SeparateWindow)
 			{
 				this.Size = new Size(connectionParams.GeneralParams.ResolutionX, connectionParams.GeneralParams.ResolutionY);
             }

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 
 using prileno.CommonLib.Helper;
 using prileno.vCCAPI;
+using prileno.vCCAPI.Modules;
 using static prileno.vCCAPI.Common.DesktopAccessor;
 using prileno.vCCAPI.Resources;
 using prileno.vCCCommonLib.Factory;
@@ -580,9 +581,9 @@ namespace prileno.jalraLiaControls.DockControls
     private void LoadResources()
     {
       //Resources
-      buttonItemGoto.Image = ModuleAccessor.GetImage16FromModule(Modules.ModuleTypes.vCC, "prileno.vCCResources.Icons.arrow_right_blue.png");
-      buttonItemConnect.Image = ModuleAccessor.GetImage16FromModule(Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server_to_client.ico");
-      buttonItemStart.Image = ModuleAccessor.GetImage16FromModule(Modules.ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.application_run.ico");
+      buttonItemGoto.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.arrow_right_blue.png");
+      buttonItemConnect.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.server_to_client.ico");
+      buttonItemStart.Image = ModuleAccessor.GetImage16FromModule(ModuleTypes.jalraLia, "prileno.jalraLiaResources.Icons.application_run.ico");
       buttonItemClear.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Clean);
 
       // Any ampersand access-key marker in the shared dialog text is removed for the bar buttons

@@ -327,12 +327,12 @@ namespace prileno.jalraLiaControls.DockControls
     {
       if (SelectedConnectionId != 0)
       {
-        // Only the name, server and protocol from the history row are carried over. ConnPlace
-        // marks the connection as started from the history panel.
+        // Only the name, server and protocol from the history row are carried over; the
+        // connection opens as a tab.
         var item = new ConnectionParams();
         item.GeneralParams.ConnectionName = SelectedConnectionName;
         item.GeneralParams.ServerName = SelectedServerName;
-        item.ConnPlace = ConnectionPlace.HistoryCtrl;
+        item.ConnPlace = ConnectionPlace.TabView;
         item.ConnProtocol = SelectedProtocol;
         ConnectionManager.Connect(item);
       }

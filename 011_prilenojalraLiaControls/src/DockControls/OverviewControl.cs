@@ -7,6 +7,7 @@ using prileno.vCCCommonLib;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Helper;
 using prileno.vCCCommonLib.ModuleAccess;
+using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Helper;
 using prileno.jalraLiaCommonLib.Interfaces;
 using prileno.jalraLiaCommonLib.Params;

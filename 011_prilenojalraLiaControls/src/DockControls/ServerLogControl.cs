@@ -260,7 +260,7 @@ namespace prileno.jalraLiaControls.DockControls
 			}
 			catch (Exception error)
 			{
-				MessageHandler.ShowMessage("Error exporting computer log data", MessageTypes.Details, error, true);
+				MessageHandler.ShowMessage("Error exporting computer log data", MessageTypes.Error, error, true);
 			}
 			finally
 			{
@@ -275,7 +275,7 @@ namespace prileno.jalraLiaControls.DockControls
 				this.Cursor = Cursors.WaitCursor;
 				PrintSettings printSettings = new PrintSettings(PrintFontStyles.Caption);
 				printSettings.TypeOfDocument = DocumentType.List;
-				printSettings.ExcessWidthHandling = ExcessWidthHandlingType.LineWrap;
+				printSettings.ExcessWidthHandling = ExcessWidthHandlingType.WordWrap;
 				printSettings.ShowPrintPreviewDialog = true;
 				// The heading reads like: Log from server 'SRV01'.
 				printSettings.ColumnHeaders.Add(new PrintItem(this.labelItemComputer.Text + " '" + this.textBoxItem1.Text + "'", PrintFontStyles.Medium));
@@ -284,7 +284,7 @@ namespace prileno.jalraLiaControls.DockControls
 				{
 					printSettings.PrintRows.Add(new List<PrintItem>() { new PrintItem(data.ServerLogDate.ToShortDateString() + " " + data.ServerLogDate.ToLongTimeString() + " | " + data.Username) });
 					printSettings.PrintRows.Add(new List<PrintItem>() { new PrintItem("> " + data.Details) });
-					printSettings.PrintRows.Add(new List<PrintItem>() { new PrintItem(string.Empty, RowTypes.FreeLine) });
+					printSettings.PrintRows.Add(new List<PrintItem>() { new PrintItem(string.Empty, RowTypes.BlankLine) });
 				}
 
 				// With no entries only the heading exists, and nothing is sent to the printer.
@@ -296,7 +296,7 @@ namespace prileno.jalraLiaControls.DockControls
 			}
 			catch (Exception error)
 			{
-				MessageHandler.ShowMessage("Error printing computer log data", MessageTypes.Details, error, true);
+				MessageHandler.ShowMessage("Error printing computer log data", MessageTypes.Error, error, true);
 			}
 			finally
 			{

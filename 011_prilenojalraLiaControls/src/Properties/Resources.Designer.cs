@@ -2760,5 +2760,77 @@ namespace prileno.jalraLiaControls.Properties {
                 return ResourceManager.GetString("MessagesControl_Column_Details", resourceCulture);
             }
         }
+        
+        internal static string MessageBox_Error_ExtApp_CantStart {
+            get {
+                return ResourceManager.GetString("MessageBox_Error_ExtApp_CantStart", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_Title_New {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_Title_New", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_Title_Properties {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_Title_Properties", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_GroupBox_Application {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_GroupBox_Application", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_Label_Name {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_Label_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_Label_FileName {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_Label_FileName", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_Label_Arguments {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_Label_Arguments", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_Label_WorkDir {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_Label_WorkDir", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_CheckBox_UseShellExecute {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_CheckBox_UseShellExecute", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_CheckBox_WaitForExit {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_CheckBox_WaitForExit", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_CheckBox_TryToIntegrate {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_CheckBox_TryToIntegrate", resourceCulture);
+            }
+        }
+        
+        internal static string ExternalAppsDialog_Label_WaitIntegrate {
+            get {
+                return ResourceManager.GetString("ExternalAppsDialog_Label_WaitIntegrate", resourceCulture);
+            }
+        }
     }
 }

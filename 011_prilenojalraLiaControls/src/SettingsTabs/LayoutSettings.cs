@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using prileno.CommonLib.Helper;
-using prileno.CommonLib.Logging;
 using prileno.vCCAPI.Preferences;
 using prileno.vCCCommonLib.Configuration;
 using prileno.jalraLiaCommonLib;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using prileno.CommonLib.Helper;
-using prileno.CommonLib.Logging;
 using prileno.vCCCommonLib;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Helper;

@@ -175,7 +175,7 @@ namespace prileno.jalraLiaControls.SettingsTabs {
         {
             if (checkBoxUseAuthorization.Checked)
             {
-                if (MessageHandler.ShowMessage(Resources.PermissionSettings_ActivatePermissions_Warning, MessageTypes.YesNoQuestion, string.Empty, false, MessageBoxButtons.YesNo) == DialogResult.No)
+                if (MessageHandler.ShowMessage(Resources.PermissionSettings_ActivatePermissions_Warning, MessageTypes.Question, string.Empty, false, MessageBoxButtons.YesNo) == DialogResult.No)
                 {
                     // This re-enters the handler, but the box is then unchecked, so no second
                     // prompt appears.

@@ -387,7 +387,7 @@ namespace prileno.jalraLiaControls.TabPages
 		{
             ResetConnectionOptions();
             m_ConnectionOptions.SetProtocol = true;
-            m_ConnectionOptions.Protocol = ConnectionProtocol.TELNET;
+            m_ConnectionOptions.Protocol = ConnectionProtocol.Telnet;
             MenuHandler.OnConnectToServer(GetRelatedTreeNodeItemsForMenuAction(sender), m_ConnectionOptions);
 		}
 
@@ -409,7 +409,7 @@ namespace prileno.jalraLiaControls.TabPages
 		{
             ResetConnectionOptions();
             m_ConnectionOptions.SetProtocol = true;
-            m_ConnectionOptions.Protocol = ConnectionProtocol.ExtAppFile;
+            m_ConnectionOptions.Protocol = ConnectionProtocol.ExtApp;
             MenuHandler.OnConnectToServer(GetRelatedTreeNodeItemsForMenuAction(sender), m_ConnectionOptions);
 		}
 

@@ -413,7 +413,7 @@ namespace prileno.jalraLiaControls.TabPages
             IconParams iconParams = null;
             // An empty IconId skips the store lookup. A null icon list or an id that is not found
             // falls back to the default icon below.
-            if (connectionParams.GeneralParams.IconId != Guid.Empty)
+            if (!String.IsNullOrEmpty(connectionParams.GeneralParams.IconId))
             {
                 StoreProvider.OpenConnection();
                 List<IconParams> icons = StoreProvider.GetIcons();
@@ -423,7 +423,7 @@ namespace prileno.jalraLiaControls.TabPages
                 {
                     foreach (IconParams icon in icons)
                     {
-                        if (icon.Id.Equals(connectionParams.GeneralParams.IconId))
+                        if (icon.Id.ToString().Equals(connectionParams.GeneralParams.IconId))
                         {
                             iconParams = icon;
                             break;
@@ -646,7 +646,7 @@ namespace prileno.jalraLiaControls.TabPages
 
         private void FixDisconnectText()
         {
-            if (ConnectionParams.ConnProtocol == ConnectionProtocol.INetBrowser)
+            if (ConnectionParams.ConnProtocol == ConnectionProtocol.HTTP)
             {
 
                 btnDisconnect.Text = Properties.Resources.ExtApp_MenuExtension_Close;
@@ -808,7 +808,7 @@ namespace prileno.jalraLiaControls.TabPages
 
         private HttpClientControl getHTTPClientControl()
         {
-            if (ConnectionParams.ConnProtocol == ConnectionProtocol.INetBrowser)
+            if (ConnectionParams.ConnProtocol == ConnectionProtocol.HTTP)
             {
                 IClientControl ext = this.ClientControl;
                 if (ext != null)
@@ -931,7 +931,7 @@ namespace prileno.jalraLiaControls.TabPages
                 case ConnectionProtocol.Telnet:
                     m_clientCtrl = new SSHTelnetClientControl(true);
                     break;
-                case ConnectionProtocol.INetBrowser:
+                case ConnectionProtocol.HTTP:
                     m_clientCtrl = new HttpClientControl();
                     break;
             }
@@ -1600,6 +1600,14 @@ namespace prileno.jalraLiaControls.TabPages
             }
         }
 
+        /// <summary>
+        /// This document lives in a dock panel, not in a SandDock dock control, so there is none.
+        /// </summary>
+        public TD.SandDock.DockControl DockControl
+        {
+            get { return null; }
+        }
+
         #endregion
 
         /// <summary>
@@ -1650,7 +1658,7 @@ namespace prileno.jalraLiaControls.TabPages
 
         private void btnProperties_Click(object sender, EventArgs e)
         {
-            MenuHandler.OnShowProperties(ConnectionParams.Id);
+            MenuHandler.OnShowProperties(null, null, ConnectionParams.Id);
         }
 
         private void menRDP_DropDownOpening(object sender, EventArgs e)

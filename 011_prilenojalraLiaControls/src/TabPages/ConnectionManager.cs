@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using prileno.vCCCommonLib.Configuration;
-using prileno.vCCCommonLib.Database;
-using prileno.vCCCommonLib.Factory.Preferences;
 
 using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Interfaces;
@@ -15,8 +13,8 @@ namespace prileno.jalraLiaControls.TabPages
 {
 	/// <summary>
 	/// Opens, tracks and closes the connection documents of the connection panel (the
-	/// ConnectionTab). Every opened and closed session is written to the connection history and to
-	/// the list of connection states that the crash restore reads.
+	/// ConnectionTab). Every opened and closed session is written to the connection history, and the
+	/// open ones are kept in StoreManager.ConnStates, which the module stores on exit.
 	/// </summary>
 	public class ConnectionManager : IConnectionManager
 	{
@@ -157,7 +155,6 @@ namespace prileno.jalraLiaControls.TabPages
 			}
 
 			StoreManager.ConnStates.Add(new ConnStateParams(connParams));
-			SaveRestoreInfo();
 			AddHistoryItem(connParams, false);
 
 			connDoc.SelectDocument();
@@ -296,7 +293,6 @@ namespace prileno.jalraLiaControls.TabPages
 			m_OverviewDocument.RemoveThumbnail(connDoc);
 
 			StoreManager.ConnStates.Remove(new ConnStateParams(connDoc.ConnectionParams));
-			SaveRestoreInfo();
 			AddHistoryItem(connDoc.ConnectionParams, true);
 
 			if (ConnectionClosing != null)
@@ -312,7 +308,7 @@ namespace prileno.jalraLiaControls.TabPages
 
 		#endregion
 
-		#region History and connection states
+		#region History
 
 		/// <summary>
 		/// One history row per connect and per disconnect, with this computer as the client; the
@@ -327,17 +323,6 @@ namespace prileno.jalraLiaControls.TabPages
 			StoreManager.AdjustConnectionHistorySize();
 		}
 
-		/// <summary>
-		/// With the crash restore switched on, the open connections are kept in the configuration;
-		/// after a normal exit all documents are closed, so the stored list is empty again.
-		/// </summary>
-		private void SaveRestoreInfo()
-		{
-			if (ProfileData.GetValueAsBoolean(ProfileKeys.CrashCheckRestore, false))
-			{
-				ConfigDb.SaveConfigurationValue(PreferencesTypes.RestoreInfo, StoreManager.ConnStates, typeof(List<ConnStateParams>), PreferencesPageTypes.Connection);
-			}
-		}
 
 		#endregion
 

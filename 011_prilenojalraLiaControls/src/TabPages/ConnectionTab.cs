@@ -132,7 +132,7 @@ namespace prileno.jalraLiaControls.TabPages
 			}
 			ChangeSysTrayIcon(m_SysTrayIcon);
 
-			foreach (string window in GetPreferences.GetValueAsString(PreferencesTypes.DockingConfigString, false).Split(';'))
+			foreach (string window in GetPreferences.GetValueAsString(PreferencesTypes.jalraLia_DockingLayout, false).Split(';'))
 			{
 				string[] nameAndPlace = window.Split('=');
 				if (nameAndPlace.Length == 2 && nameAndPlace[1] != DockSituation.None.ToString())
@@ -193,8 +193,8 @@ namespace prileno.jalraLiaControls.TabPages
 		#region Documents
 
 		/// <summary>
-		/// A connection shown full screen, in its own window or in its own size floats; any other
-		/// place makes it a tab in the document area.
+		/// A connection shown full screen or in its own window floats; any other place makes it a
+		/// tab in the document area.
 		/// </summary>
 		public IConnectionDocument AddNewConnectionDocument(ConnectionParams connectionParams)
 		{
@@ -204,7 +204,7 @@ namespace prileno.jalraLiaControls.TabPages
 
 			ConnectionControl connectionControl = new ConnectionControl(connectionParams, document);
 
-			if (connectionParams.ConnPlace == ConnectionPlace.FullScreen || connectionParams.ConnPlace == ConnectionPlace.SeparateWindow || connectionParams.ConnPlace == ConnectionPlace.Manually)
+			if (connectionParams.ConnPlace == ConnectionPlace.FullScreen || connectionParams.ConnPlace == ConnectionPlace.SeparateWindow)
 			{
 				document.OpenFloating(WindowOpenMethod.OnScreenActivate);
 			}

@@ -105,8 +105,8 @@ namespace prileno.jalraLiaControls.TabPages
                 conParam.GeneralParams.ConnectionName = displayName;
                 conParam.GeneralParams.MgmtBoardUrl = url;
 
-                conParam.ConnProtocol = ConnectionProtocol.HttpMgmtBoard;
-                conParam.ConnPlace = ConnectionPlace.TabPanel;
+                conParam.ConnProtocol = ConnectionProtocol.HTTP;
+                conParam.ConnPlace = ConnectionPlace.TabView;
 
                 m_ConnectionManager.Connect(conParam);
             }
@@ -501,7 +501,7 @@ namespace prileno.jalraLiaControls.TabPages
             if (result == SPResult.Success)
             {
                 ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Backup, "ChangeLogActions_Backup", DateTime.Now.ToString("G"));
-                MessageHandler.ShowMessage(Resources.MessageBox_Backup_BackupOK, MessageTypes.Info);
+                MessageHandler.ShowMessage(Resources.MessageBox_Backup_BackupOK, MessageTypes.Information);
             }
             else if (result == SPResult.Error)
             {
@@ -524,7 +524,7 @@ namespace prileno.jalraLiaControls.TabPages
             if (result == SPResult.Success)
             {
                 ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Export, "ChangeLogActions_Export", DateTime.Now.ToString("G"));
-                MessageHandler.ShowMessage(Resources.MessageBox_Backup_BackupOK, MessageTypes.Info);
+                MessageHandler.ShowMessage(Resources.MessageBox_Backup_BackupOK, MessageTypes.Information);
             }
             else if (result == SPResult.Error)
             {
@@ -580,7 +580,7 @@ namespace prileno.jalraLiaControls.TabPages
                     DesktopInterface.RefreshTreeView(TopicTypes.RemoteDesktop);
 
                     ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Restore, "ChangeLogActions_Restore", DateTime.Now.ToString("G"));
-                    MessageHandler.ShowMessage(Resources.MessageBox_Restore_RestoreOK, MessageTypes.Info);
+                    MessageHandler.ShowMessage(Resources.MessageBox_Restore_RestoreOK, MessageTypes.Information);
                     break;
                 }
                 else if (result == SPResult.Error)
@@ -639,7 +639,7 @@ namespace prileno.jalraLiaControls.TabPages
                     // Only the target node's subtree is refreshed after a successful import.
                     m_TopicTreeViewControl.RefreshTree(node);
                     ChangeLogAccessor.ChangeLog.InsertChangeLog(TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Import, "ChangeLogActions_Import", DateTime.Now.ToString("G"));
-                    MessageHandler.ShowMessage(String.Format(Resources.MessageBox_Import_ImportOK, connapps), MessageTypes.Info);
+                    MessageHandler.ShowMessage(String.Format(Resources.MessageBox_Import_ImportOK, connapps), MessageTypes.Information);
                     break;
                 }
                 else if (result == SPResult.Error)
@@ -830,7 +830,7 @@ namespace prileno.jalraLiaControls.TabPages
                         DoCSVExport(node.Id, "", csvwriter, delimiter, ref expConnCount);
                     }
                 }
-                MessageHandler.ShowMessage(Resources.MessageBox_CSVExport_OK, MessageTypes.Info);
+                MessageHandler.ShowMessage(Resources.MessageBox_CSVExport_OK, MessageTypes.Information);
             }
             catch (Exception ex)
             {
@@ -1387,7 +1387,7 @@ namespace prileno.jalraLiaControls.TabPages
                     // WOLSendMethod 0 uses the simple sender and logs only on success. Any other
                     // value uses the extended sender, with a send count that defaults to 7 and the
                     // server's resolved IP, and logs without checking a result.
-                    if (Preferences.GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_WOL_Method) == 0)
+                    if (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_WOL_Method) == 0)
                     {
                         if (prileno.WinCommonLibC.Networking.WakeOnLan.SendWakeOnLan(connParam.GeneralParams.MACAddress))
                         {
@@ -1402,7 +1402,7 @@ namespace prileno.jalraLiaControls.TabPages
                     {
                         CWakeOnLan cWOL = new CWakeOnLan(
                                 connParam.GeneralParams.MACAddress,
-                                Preferences.GetPreferences.GetValueAsInt32(PreferencesTypes.WOLExtSendCount, 7),
+                                GetPreferences.GetValueAsInt32(PreferencesTypes.WOLExtSendCount, 7),
                                 CNetwork.GetIpAddressFromComputerName(connParam.GeneralParams.ServerName)
                             );
 

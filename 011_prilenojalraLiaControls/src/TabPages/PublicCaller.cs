@@ -30,11 +30,11 @@ namespace prileno.jalraLiaControls.TabPages
             connectionParams.TabId = new Guid("48E79361-0673-495A-B0EC-B604511819EE");
             connectionParams.GeneralParams.ConnectionName = Resources.Weblink_HelpViewer_Title;
             connectionParams.GeneralParams.MgmtBoardUrl = url;
-            // FileView protocol with MgmtBoardUrl set to the url makes the tab render the help
+            // HTTP protocol with MgmtBoardUrl set to the url makes the tab render the help
             // page in the internal viewer instead of opening a real connection.
-            connectionParams.ConnProtocol = ConnectionProtocol.FileView;
-            connectionParams.ConnPlace = ConnectionPlace.AppArea;
-            // MonitorId -1 together with AppArea places the tab inside the application window
+            connectionParams.ConnProtocol = ConnectionProtocol.HTTP;
+            connectionParams.ConnPlace = ConnectionPlace.TabView;
+            // MonitorId -1 together with TabView places the tab inside the application window
             // rather than on a separate monitor.
             connectionParams.MonitorId = -1;
 

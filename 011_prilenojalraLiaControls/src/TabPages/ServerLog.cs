@@ -548,14 +548,14 @@ namespace prileno.jalraLiaControls.TabPages
             {
                 Cursor = Cursors.WaitCursor;
 
-                PrintSettings ps = new PrintSettings(PrintFontStyles.BoldFonts);
+                PrintSettings ps = new PrintSettings(PrintFontStyles.AdjustedStyle_Bold);
                 ps.TypeOfDocument = DocumentType.Simple;
                 // Lines wider than the page shrink the font instead of being cut.
                 ps.ExcessWidthHandling = ExcessWidthHandlingType.ScaleFont;
                 ps.Header = this.TabText;
                 ps.ShowPrintPreviewDialog = true;
                 // Header shows the label followed by the server name in single quotes.
-                ps.ColumnHeaders.Add(new PrintItem(toolStripLabelFromServer.Text + " '"+ toolStripTextBoxServerName.Text +"'", PrintFontStyles.Italic));
+                ps.ColumnHeaders.Add(new PrintItem(toolStripLabelFromServer.Text + " '"+ toolStripTextBoxServerName.Text +"'", PrintFontStyles.AdjustedStyle_Italic));
                 foreach (ServerLogData serverLogDataItem in m_ServerLogList)
                 {
                     // Each entry adds three rows: header, details and a blank separator line.
@@ -609,7 +609,7 @@ namespace prileno.jalraLiaControls.TabPages
             SQLStoreProvider logData = new SQLStoreProvider();
             // Stored under the current user's full name. MaxLength limits the typed text to 500
             // characters.
-            logData.AddNewServerLogEntry(m_ServerId, vCCUser.GetUserIdentity().FullName, textBoxServerLogDetails.Text);
+            logData.SaveServerLogEntry(m_ServerId, 0, vCCUser.GetUserIdentity().FullName, textBoxServerLogDetails.Text);
             textBoxServerLogDetails.Text = string.Empty;
             // Records the addition in the audit log under the current server id and name.
             ChangeLog.InsertChangeLog(m_ServerId, toolStripTextBoxServerName.Text, 8602, string.Empty, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Change, "ChangeLogActions_Logbook_Add", toolStripTextBoxServerName.Text);
@@ -631,7 +631,7 @@ namespace prileno.jalraLiaControls.TabPages
             {
                 SQLStoreProvider logData = new SQLStoreProvider();
                 // Removes every entry of the current server.
-                logData.DeleteServerLog(m_ServerId);
+                logData.DeleteServerLog(m_ServerId, 0);
                 ChangeLog.InsertChangeLog(this.m_ServerId, toolStripTextBoxServerName.Text, 8602, string.Empty, TopicTypes.RemoteDesktop, ModuleTypes.jalraLia, ChangeLogActions.Delete, "ChangeLogActions_Logbook_DeleteAll", toolStripTextBoxServerName.Text);
                 // After the reload the list is empty and export, print and delete are disabled
                 // again.

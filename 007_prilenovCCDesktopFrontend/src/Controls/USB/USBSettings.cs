@@ -26,7 +26,8 @@ namespace prileno.vCCDesktopFrontend.Controls.USB
             if (GetXmlConfiguration.FileMode)
             {
                 EnvironmentProtection eConfigType = (EnvironmentProtection)GetPreferences.GetValueAsInt32(PreferencesTypes.EnvironmentProtection);
-                // A file without a stored protection mode (0) is shown with the per-account DPAPI text and icon.
+                // A file without a stored protection mode (0) is shown with the Windows account
+                // text and icon.
                 // Values with no case below leave label1 and the image at their designer defaults.
                 if (eConfigType == (EnvironmentProtection)0)
                 {

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using prileno.vCCAPI;
-using prileno.vCCCommonLib.Constants;
-using prileno.vCCCommonLib.Exceptions;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.Factory.Security;
 using prileno.vCCCommonLib.Helper;

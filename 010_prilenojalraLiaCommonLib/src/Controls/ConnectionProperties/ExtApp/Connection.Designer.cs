@@ -33,7 +33,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.ExtApp
             this.lblExtApp = new System.Windows.Forms.Label();
             this.comboTreeExtApp = new DevComponents.DotNetBar.Controls.ComboTree();
             this.lblPort = new System.Windows.Forms.Label();
-            this.txtPort = new System.Windows.Forms.MaskedTextBox();
+            this.txtPort = new System.Windows.Forms.TextBox();
             this.tableLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -104,11 +104,8 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.ExtApp
             // txtPort
             // 
             this.txtPort.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.txtPort.HidePromptOnLeave = true;
-            this.txtPort.Mask = "09999";
+            this.txtPort.MaxLength = 5;
             this.txtPort.Name = "txtPort";
-            this.txtPort.ResetOnPrompt = false;
-            this.txtPort.ResetOnSpace = false;
             this.txtPort.TabIndex = 5;
             this.txtPort.TextChanged += new System.EventHandler(this.txtPort_TextChanged);
             this.txtPort.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtPort_KeyDown);
@@ -133,6 +130,6 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.ExtApp
         private System.Windows.Forms.Label lblExtApp;
         private DevComponents.DotNetBar.Controls.ComboTree comboTreeExtApp;
         private System.Windows.Forms.Label lblPort;
-        private System.Windows.Forms.MaskedTextBox txtPort;
+        private System.Windows.Forms.TextBox txtPort;
     }
 }

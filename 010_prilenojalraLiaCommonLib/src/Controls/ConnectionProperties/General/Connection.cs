@@ -11,7 +11,6 @@ using prileno.vCCAPI.Modules;
 using prileno.vCCCommonLib;
 using prileno.vCCCommonLib.Factory;
 using prileno.vCCCommonLib.ModuleAccess;
-using prileno.vCCCommonLib.Security;
 using prileno.vCCCommonLib.Helper;
 using prileno.jalraLiaCommonLib.Helper;
 using DevComponents.DotNetBar.Controls;

@@ -31,7 +31,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.ICA
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.lblGeneral = new DevComponents.DotNetBar.LabelX();
             this.lblPort = new System.Windows.Forms.Label();
-            this.txtPort = new System.Windows.Forms.MaskedTextBox();
+            this.txtPort = new System.Windows.Forms.TextBox();
             this.lblEncryption = new System.Windows.Forms.Label();
             this.cbEncryption = new System.Windows.Forms.ComboBox();
             this.cbSessionReliability = new System.Windows.Forms.CheckBox();
@@ -86,11 +86,8 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.ICA
             // txtPort
             // 
             this.txtPort.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.txtPort.HidePromptOnLeave = true;
-            this.txtPort.Mask = "09999";
+            this.txtPort.MaxLength = 5;
             this.txtPort.Name = "txtPort";
-            this.txtPort.ResetOnPrompt = false;
-            this.txtPort.ResetOnSpace = false;
             this.txtPort.TabIndex = 3;
             this.txtPort.Text = "1494";
             this.txtPort.TextChanged += new System.EventHandler(this.txtPort_TextChanged);
@@ -141,7 +138,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.ICA
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private DevComponents.DotNetBar.LabelX lblGeneral;
         private System.Windows.Forms.Label lblPort;
-        private System.Windows.Forms.MaskedTextBox txtPort;
+        private System.Windows.Forms.TextBox txtPort;
         private System.Windows.Forms.Label lblEncryption;
         private System.Windows.Forms.ComboBox cbEncryption;
         private System.Windows.Forms.CheckBox cbSessionReliability;

@@ -31,7 +31,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.RDP
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.lblGeneral = new DevComponents.DotNetBar.LabelX();
             this.lblPort = new System.Windows.Forms.Label();
-            this.txtPort = new System.Windows.Forms.MaskedTextBox();
+            this.txtPort = new System.Windows.Forms.TextBox();
             this.cbConsole = new System.Windows.Forms.CheckBox();
             this.cbConnectionBar = new System.Windows.Forms.CheckBox();
             this.cbReconnect = new System.Windows.Forms.CheckBox();
@@ -95,11 +95,8 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.RDP
             // txtPort
             // 
             this.txtPort.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.txtPort.HidePromptOnLeave = true;
-            this.txtPort.Mask = "09999";
+            this.txtPort.MaxLength = 5;
             this.txtPort.Name = "txtPort";
-            this.txtPort.ResetOnPrompt = false;
-            this.txtPort.ResetOnSpace = false;
             this.txtPort.TabIndex = 3;
             this.txtPort.Text = "3389";
             this.txtPort.TextChanged += new System.EventHandler(this.txtPort_TextChanged);
@@ -181,7 +178,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.RDP
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private DevComponents.DotNetBar.LabelX lblGeneral;
         private System.Windows.Forms.Label lblPort;
-        private System.Windows.Forms.MaskedTextBox txtPort;
+        private System.Windows.Forms.TextBox txtPort;
         private System.Windows.Forms.CheckBox cbConsole;
         private System.Windows.Forms.CheckBox cbConnectionBar;
         private System.Windows.Forms.CheckBox cbReconnect;

@@ -155,7 +155,8 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.SSH
             this.txtPort.Dock = System.Windows.Forms.DockStyle.Fill;
             this.txtPort.HidePromptOnLeave = true;
             this.txtPort.Location = new System.Drawing.Point(118, 38);
-            this.txtPort.Mask = "09999";
+            // No mask: under Mono a masked box's Text carries its prompt characters ("22___"); the
+            // port is checked in txtPort_TextChanged.
             this.txtPort.Name = "txtPort";
             this.txtPort.ResetOnPrompt = false;
             this.txtPort.ResetOnSpace = false;

@@ -276,7 +276,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.SSH
         private void btnConfigure_Click(object sender, System.EventArgs e)
         {
             ProcessStartInfo psinfo = new ProcessStartInfo();
-            psinfo.FileName = Path.Combine(Application.StartupPath, "putty.exe");
+            psinfo.FileName = SSHTelnetClientControlPutty.PuttyPath;
             // Captured before launching because refilling the combo clears the selection.
             string sessionAtStart = ((PuttySessionComboItem)cbSession.SelectedItem).Value;
             Process process = Process.Start(psinfo);

@@ -31,7 +31,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Telnet
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.lblGeneral = new DevComponents.DotNetBar.LabelX();
             this.lblPort = new System.Windows.Forms.Label();
-            this.txtPort = new System.Windows.Forms.MaskedTextBox();
+            this.txtPort = new System.Windows.Forms.TextBox();
             this.lblPuttySession = new DevComponents.DotNetBar.LabelX();
             this.lblSession = new System.Windows.Forms.Label();
             this.cbSession = new System.Windows.Forms.ComboBox();
@@ -90,11 +90,8 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Telnet
             // 
             this.tableLayoutPanel1.SetColumnSpan(this.txtPort, 3);
             this.txtPort.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.txtPort.HidePromptOnLeave = true;
-            this.txtPort.Mask = "09999";
+            this.txtPort.MaxLength = 5;
             this.txtPort.Name = "txtPort";
-            this.txtPort.ResetOnPrompt = false;
-            this.txtPort.ResetOnSpace = false;
             this.txtPort.TabIndex = 3;
             this.txtPort.Text = "23";
             this.txtPort.TextChanged += new System.EventHandler(this.txtPort_TextChanged);
@@ -158,7 +155,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Telnet
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private DevComponents.DotNetBar.LabelX lblGeneral;
         private System.Windows.Forms.Label lblPort;
-        private System.Windows.Forms.MaskedTextBox txtPort;
+        private System.Windows.Forms.TextBox txtPort;
         private DevComponents.DotNetBar.LabelX lblPuttySession;
         private System.Windows.Forms.Label lblSession;
         private System.Windows.Forms.ComboBox cbSession;

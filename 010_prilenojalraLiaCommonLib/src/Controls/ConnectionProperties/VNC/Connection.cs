@@ -104,7 +104,8 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.VNC
             this.txtPort.Dock = System.Windows.Forms.DockStyle.Fill;
             this.txtPort.HidePromptOnLeave = true;
             this.txtPort.Location = new System.Drawing.Point(188, 38);
-            this.txtPort.Mask = "09999";
+            // No mask: under Mono a masked box's Text carries its prompt characters ("22___"); the
+            // port is checked in txtPort_TextChanged.
             this.txtPort.Name = "txtPort";
             this.txtPort.ResetOnPrompt = false;
             this.txtPort.ResetOnSpace = false;
@@ -308,7 +309,6 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.VNC
             this.txtProxyPort.Dock = System.Windows.Forms.DockStyle.Fill;
             this.txtProxyPort.HidePromptOnLeave = true;
             this.txtProxyPort.Location = new System.Drawing.Point(188, 262);
-            this.txtProxyPort.Mask = "09999";
             this.txtProxyPort.Name = "txtProxyPort";
             this.txtProxyPort.ResetOnPrompt = false;
             this.txtProxyPort.ResetOnSpace = false;

@@ -1,0 +1,10 @@
+namespace prileno.vCCDesktop
+{
+	/// <summary>
+	/// Culture ids (LCID) of the languages the console falls back to.
+	/// </summary>
+	internal enum StandardCulture
+	{
+		EnglishUS	= 1033,
+	}
+}

@@ -1,0 +1,254 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using AxWFICALib;
+using prileno.jalraLiaCommonLib.Interfaces;
+using prileno.jalraLiaCommonLib.Params;
+
+namespace prileno.jalraLiaCommonLib.Controls
+{
+	/// <summary>
+	/// Client control of ICA connections. It hosts the ICA client control, hands it the address and
+	/// port of the connection and passes its connect and disconnect events on.
+	/// </summary>
+	public class ICAClientControl : UserControl, IClientControl
+	{
+		#region Private Members
+
+		private System.ComponentModel.IContainer components = null;
+		private AxICAClient axICAClient;
+
+		private int m_DesktopWidth;
+		private int m_DesktopHeight;
+		private bool m_SizeAdjusted;
+		private bool m_SmartSize;
+
+		#endregion
+
+		#region Events
+
+		public event ClientEventHandlerDelegate OnConnected;
+		public event ClientEventHandlerDelegate OnDisconnected;
+		public event ClientEventHandlerDelegate OnRequestLeaveFullScreen;
+		public event ClientEventHandlerDelegate OnRequestGoFullScreen;
+		public event ClientEventHandlerDelegate OnRequestContainerMinimize;
+		public event ClientEventHandlerDelegate OnConfirmClose;
+		public event UrlChangedEventHandlerDelegate OnUrlChanged;
+
+		#endregion
+
+		#region Constructor
+
+		public ICAClientControl()
+		{
+			InitializeComponent();
+
+			axICAClient.OnConnect += new EventHandler(axICAClient_OnConnect);
+			axICAClient.OnDisconnect += new AxICAClientDisconnectEventHandler(axICAClient_OnDisconnect);
+		}
+
+		#endregion
+
+		#region Static Members
+
+		/// <summary>
+		/// Version of the ICA client control, or null when it cannot be loaded.
+		/// </summary>
+		public static string GetVersion()
+		{
+			try
+			{
+				return typeof(AxICAClient).Assembly.GetName().Version.ToString();
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
+		#endregion
+
+		#region IClientControl Members
+
+		/// <summary>
+		/// Hands the address and port to the client control and starts connecting. Returns false
+		/// when there is no computer name or the client refuses to start; otherwise OnConnected or
+		/// OnDisconnected follow. The ICA client asks for the logon itself.
+		/// </summary>
+		public bool Connect(ConnectionParams connParams, CredentialsParams credParams)
+		{
+			if (String.IsNullOrEmpty(connParams.GeneralParams.ServerName))
+			{
+				MessageHandler.ShowMessage(Properties.Resources.MessageBox_Warning_NoComputerName, MessageTypes.Warning);
+				return false;
+			}
+
+			SetDesktopSize(connParams.GeneralParams);
+			m_SmartSize = connParams.ICAParams.SmartSizing;
+
+			axICAClient.Address = connParams.GeneralParams.ServerName;
+			axICAClient.ICAPortNumber = int.Parse(connParams.ICAParams.Port);
+
+			try
+			{
+				axICAClient.Connect();
+			}
+			catch (InvalidOperationException ex)
+			{
+				MessageHandler.ShowMessage(ex.Message, MessageTypes.Error, ex, true);
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Closes the session; OnDisconnected follows once the client has closed it.
+		/// </summary>
+		public void Disconnect()
+		{
+			axICAClient.Disconnect();
+		}
+
+		/// <summary>
+		/// Asks the container to show the session in full screen.
+		/// </summary>
+		public void FullScreen()
+		{
+			if (OnRequestGoFullScreen != null)
+			{
+				OnRequestGoFullScreen();
+			}
+		}
+
+		/// <summary>
+		/// Asks the container to leave full screen.
+		/// </summary>
+		public void LeaveFullScreen()
+		{
+			if (OnRequestLeaveFullScreen != null)
+			{
+				OnRequestLeaveFullScreen();
+			}
+		}
+
+		public int DesktopWidth
+		{
+			get { return m_DesktopWidth; }
+		}
+
+		public int DesktopHeight
+		{
+			get { return m_DesktopHeight; }
+		}
+
+		/// <summary>
+		/// True when the desktop size of the connection was larger than the screen and was cut
+		/// down to it.
+		/// </summary>
+		public bool SizeAdjusted
+		{
+			get { return m_SizeAdjusted; }
+		}
+
+		#endregion
+
+		#region Public Members
+
+		/// <summary>
+		/// Scales the remote desktop to the control instead of showing it in its own size.
+		/// </summary>
+		public bool SmartSize
+		{
+			get { return m_SmartSize; }
+			set { m_SmartSize = value; }
+		}
+
+		#endregion
+
+		#region Private Methods
+
+		/// <summary>
+		/// With AutoSize the desktop takes the screen in full screen and the control's size
+		/// otherwise. A fixed resolution is cut down to the screen; SizeAdjusted tells whether it
+		/// was.
+		/// </summary>
+		private void SetDesktopSize(ConnectionGeneralParams generalParams)
+		{
+			Rectangle screen = Screen.FromControl(this).Bounds;
+			if (generalParams.AutoSize)
+			{
+				Size size = (generalParams.ConnectionPlace == ConnectionPlace.FullScreen) ? screen.Size : ClientSize;
+				m_DesktopWidth = size.Width;
+				m_DesktopHeight = size.Height;
+				m_SizeAdjusted = false;
+			}
+			else
+			{
+				m_DesktopWidth = Math.Min(generalParams.ResolutionX, screen.Width);
+				m_DesktopHeight = Math.Min(generalParams.ResolutionY, screen.Height);
+				m_SizeAdjusted = (m_DesktopWidth != generalParams.ResolutionX || m_DesktopHeight != generalParams.ResolutionY);
+			}
+		}
+
+		private void axICAClient_OnConnect(object sender, EventArgs e)
+		{
+			if (OnConnected != null)
+			{
+				OnConnected();
+			}
+		}
+
+		/// <summary>
+		/// A connection that could not be made is reported to the user before the container is
+		/// told.
+		/// </summary>
+		private void axICAClient_OnDisconnect(object sender, AxICAClientDisconnectEvent e)
+		{
+			if (e.Reason == ICADisconnectReason.ConnectFailed)
+			{
+				MessageHandler.ShowMessage(e.Message, MessageTypes.Warning);
+			}
+
+			if (OnDisconnected != null)
+			{
+				OnDisconnected();
+			}
+		}
+
+		#endregion
+
+		#region Component Designer generated code
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			this.axICAClient = new AxWFICALib.AxICAClient();
+			this.SuspendLayout();
+			// 
+			// axICAClient
+			// 
+			this.axICAClient.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.axICAClient.Location = new System.Drawing.Point(0, 0);
+			this.axICAClient.Name = "axICAClient";
+			this.axICAClient.Size = new System.Drawing.Size(513, 471);
+			this.axICAClient.TabIndex = 0;
+			// 
+			// ICAClientControl
+			// 
+			this.Controls.Add(this.axICAClient);
+			this.Name = "ICAClientControl";
+			this.Size = new System.Drawing.Size(513, 471);
+			this.ResumeLayout(false);
+		}
+
+		#endregion
+	}
+}
