@@ -66,53 +66,6 @@ namespace vCCTests
         }
 
         /// <summary>
-        /// Runs action (which opens modal windows) while a timer hands every open window but
-        /// the one in keep to handle; a window it does not take is closed and its type and title recorded.
-        /// </summary>
-        private static List<string> RunWithModalWindows(Func<Form, bool> handle, Form keep, Action action)
-        {
-            List<string> unexpected = new List<string>();
-            bool busy = false;
-            DateTime end = DateTime.Now.AddSeconds(60);
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
-            {
-                timer.Interval = 200;
-                timer.Tick += delegate
-                {
-                    if (busy)
-                        return;
-                    busy = true;
-                    try
-                    {
-                        foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                        {
-                            if (form == keep || !form.Visible)
-                                continue;
-                            if (DateTime.Now > end || !handle(form))
-                            {
-                                unexpected.Add(form.GetType().Name + ": " + form.Text);
-                                form.Close();
-                            }
-                        }
-                    }
-                    finally
-                    {
-                        busy = false;
-                    }
-                };
-                timer.Start();
-                action();
-                timer.Stop();
-            }
-            return unexpected;
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>
         /// Loads the core module through ModuleAccessor's own loader, the step that follows a
         /// verified licence, so that its icons and roles are there.
         /// </summary>
@@ -137,11 +90,11 @@ namespace vCCTests
             string settingsFile = Path.Combine(m_Folder, "Team", "settings.xml");
             Directory.CreateDirectory(Path.GetDirectoryName(settingsFile));
             DialogDatabaseManager manager = new DialogDatabaseManager(false);
-            ToolStripItem addFile = Find<Control>(manager, "splitButtonAdd").ContextMenuStrip.Items["fileConnectionToolStripMenuItem"];
+            ToolStripItem addFile = TestProgram.Find<Control>(manager, "splitButtonAdd").ContextMenuStrip.Items["fileConnectionToolStripMenuItem"];
             int pagesDone = 0;
 
             // The user fills the two wizard pages: name and path of the file, then its protection.
-            List<string> unexpected = RunWithModalWindows(form =>
+            List<string> unexpected = TestProgram.RunWithModalWindows(form =>
             {
                 DialogWizardTemplate wizard = form as DialogWizardTemplate;
                 if (wizard == null)
@@ -150,15 +103,15 @@ namespace vCCTests
                 FileProtection fileProtection = wizard.Controls.Find("FileProtection", true).OfType<FileProtection>().Single();
                 if (pagesDone == 0 && fileConnection.Visible)
                 {
-                    Find<TextBox>(fileConnection, "textBoxConnectionName").Text = "Team";
-                    Find<TextBox>(fileConnection, "textBoxFileLocation").Text = settingsFile;
+                    TestProgram.Find<TextBox>(fileConnection, "textBoxConnectionName").Text = "Team";
+                    TestProgram.Find<TextBox>(fileConnection, "textBoxFileLocation").Text = settingsFile;
                     pagesDone = 1;
                     wizard.buttonNext.PerformClick();
                 }
                 else if (pagesDone == 1 && fileProtection.Visible)
                 {
-                    Find<ComboBox>(fileProtection, "comboBoxProtectionMode").SelectedIndex = protectionIndex;
-                    Find<CheckBox>(fileProtection, "checkBoxConnect").Checked = false;
+                    TestProgram.Find<ComboBox>(fileProtection, "comboBoxProtectionMode").SelectedIndex = protectionIndex;
+                    TestProgram.Find<CheckBox>(fileProtection, "checkBoxConnect").Checked = false;
                     pagesDone = 2;
                     wizard.buttonNext.PerformClick();
                 }
@@ -216,9 +169,9 @@ namespace vCCTests
             Thread.CurrentPrincipal = principal;
 
             DialogErrorLog dialog = null;
-            reported = RunWithModalWindows(form => false, null, () => dialog = new DialogErrorLog());
+            reported = TestProgram.RunWithModalWindows(form => false, null, () => dialog = new DialogErrorLog());
             dialog.Show();
-            DataGridView grid = Find<DataGridView>(dialog, "dataGridViewX1");
+            DataGridView grid = TestProgram.Find<DataGridView>(dialog, "dataGridViewX1");
             grid.DataSource = new SortableBindingList<ErrorLogItem>(new List<ErrorLogItem> { NewErrorLogItem(7, "Saving failed"), NewErrorLogItem(8, "Export failed") });
             grid.ClearSelection();
             grid.Rows[1].Selected = true;
@@ -233,14 +186,14 @@ namespace vCCTests
             {
                 // Without a database the dialog reports in a message box that the log could not be read.
                 Assert.Equal("MessageBoxForm: " + GetResources.Res("ProductName"), Assert.Single(reported));
-                DataGridView grid = Find<DataGridView>(dialog, "dataGridViewX1");
+                DataGridView grid = TestProgram.Find<DataGridView>(dialog, "dataGridViewX1");
                 Assert.Equal(2, grid.Rows.Count);
                 Assert.Equal(8, grid.Rows[1].Cells["ErrorId"].Value);
                 Assert.Equal("Export failed", grid.Rows[1].Cells["Title"].Value);
                 Assert.Equal("ws1", grid.Rows[1].Cells["Computer"].Value);
                 string nl = Environment.NewLine;
                 Assert.Equal("Export failed" + nl + "Details of Export failed" + nl + "System.IO.IOException" + nl + "The disk is full."
-                    + nl + nl + "---------- Stacktrace ----------" + nl + nl + "at Save()", Find<TextBox>(dialog, "textBoxDetails").Text);
+                    + nl + nl + "---------- Stacktrace ----------" + nl + nl + "at Save()", TestProgram.Find<TextBox>(dialog, "textBoxDetails").Text);
             }
         }
 
@@ -253,7 +206,7 @@ namespace vCCTests
             using (DialogErrorLog dialog = OpenErrorLogWithRows(out reported))
             {
                 Assert.Equal("Export failed" + Environment.NewLine + "Details of Export failed" + Environment.NewLine + "System.IO.IOException"
-                    + Environment.NewLine + "The disk is full.", Find<TextBox>(dialog, "textBoxDetails").Text);
+                    + Environment.NewLine + "The disk is full.", TestProgram.Find<TextBox>(dialog, "textBoxDetails").Text);
             }
         }
     }

@@ -242,7 +242,7 @@ namespace vCCTests
 
                     IConnectionDocument connDoc = Assert.Single(manager.GetOpenedConnections(connId));
                     Assert.Equal(ConnectionProtocol.RDP, connDoc.ConnectionParams.ConnProtocol);
-                    Assert.True(PumpUntil(() => accepted.IsCompleted));
+                    Assert.True(TestProgram.PumpUntil(() => accepted.IsCompleted, 10));
                     using (TcpClient session = accepted.Result)
                     {
                         HistoryParams opened = Assert.Single(ReadHistory());
@@ -254,7 +254,7 @@ namespace vCCTests
 
                         // Disconnecting closes the document and ends the session at the server.
                         manager.Disconnect(connId);
-                        Assert.True(PumpUntil(() => !manager.IsConnectionOpened(connId)));
+                        Assert.True(TestProgram.PumpUntil(() => !manager.IsConnectionOpened(connId), 10));
                         session.ReceiveTimeout = 5000;
                         Assert.Equal(0, session.GetStream().Read(new byte[16], 0, 16));
                     }
@@ -286,7 +286,7 @@ namespace vCCTests
 
                 manager.Connect(connId);
                 Assert.True(manager.IsConnectionOpened(connId));
-                Assert.True(PumpUntil(() => !manager.IsConnectionOpened(connId)));
+                Assert.True(TestProgram.PumpUntil(() => !manager.IsConnectionOpened(connId), 10));
                 Assert.Equal(connId, Assert.Single(closing));
                 Assert.Empty(StoreManager.ConnStates);
 
@@ -328,19 +328,6 @@ namespace vCCTests
             {
                 SynchronizationContext.SetSynchronizationContext(previous);
             }
-        }
-
-        private static bool PumpUntil(Func<bool> condition)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!condition())
-            {
-                if (DateTime.Now > end)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
         }
     }
 }

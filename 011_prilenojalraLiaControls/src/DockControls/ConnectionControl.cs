@@ -1053,7 +1053,7 @@ namespace prileno.jalraLiaControls.DockControls
 		private void StartPutty()
 		{
 			System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo();
-			psi.FileName = Path.Combine(Application.StartupPath, "putty.exe");
+			psi.FileName = SSHTelnetClientControlPutty.PuttyPath;
 			System.Diagnostics.Process proc = System.Diagnostics.Process.Start(psi);
 			// WaitForExit blocks the UI thread until the launched program exits. The tab does not
 			// respond to input during that time.

@@ -874,9 +874,9 @@ namespace prileno.jalraLiaControls.TabPages
         {
             ProcessStartInfo psi = new ProcessStartInfo();
 
-            // putty.exe is expected next to the application executable. If it is missing,
-            // Process.Start throws.
-            psi.FileName = Path.Combine(Application.StartupPath, "putty.exe");
+            // The PuTTY program the setting names (else putty.exe next to the application). If it
+            // is missing, Process.Start throws.
+            psi.FileName = SSHTelnetClientControlPutty.PuttyPath;
 
 
             Process p = Process.Start(psi);

@@ -257,16 +257,15 @@ namespace prileno.jalraLiaControls.TabPages
 
 
         /// <summary>
-        /// External-app connections are started through ExtAppManager. The credential argument is
-        /// -1 and the connection id is passed as the third parameter. All other protocols go
-        /// through ConnectionManager.
+        /// External-app connections are started through ExtAppManager with the connection id and
+        /// no credential (-1). All other protocols go through ConnectionManager.
         /// </summary>
         public static void OnConnectToServer(ConnectionParams currConnParams, ConnectionOptions options)
         {
             if (currConnParams.ConnProtocol == ConnectionProtocol.ExtApp)
             {
                 // connection has been opened by an ext app
-                m_ExtAppManager.Start(currConnParams.ExtAppParams.ExternalAppId, -1, currConnParams.Id, false);
+                m_ExtAppManager.Start(currConnParams.ExtAppParams.ExternalAppId, currConnParams.Id, -1, false);
             }
             else
             {
