@@ -407,7 +407,8 @@ namespace prileno.vCCDesktop
         }
 
         // Pass-through is taken from the profile. A command-line value overrides it only if it
-        // parses as a boolean, and file mode overrides both from the authentication type.
+        // parses as a boolean, and file mode overrides both from the environment's protection
+        // mode: only a password-protected file asks at logon.
         bool passThrough = ProfileData.GetValueAsBoolean(ProfileKeys.PassThroughAuthentication);
 
         if (!String.IsNullOrEmpty(cmdLine.PassThrough))
@@ -421,7 +422,7 @@ namespace prileno.vCCDesktop
 
         if (GetXmlConfiguration.FileMode)
         {
-          if (GetPreferences.GetValueAsInt32(PreferencesTypes.UserAuthenticationType) == (int)UserAuthenticationTypes.Standard)
+          if (GetPreferences.GetValueAsInt32(PreferencesTypes.EnvironmentProtection) == (int)EnvironmentProtection.USER_PASSWORD)
           {
             passThrough = false;
           }
@@ -680,9 +681,10 @@ namespace prileno.vCCDesktop
 
       if (GetXmlConfiguration.FileMode)
       {
-        // In file mode the SecureIT setting chooses full initialization, and otherwise the
-        // standard password is used. With the database, full initialization is always used.
-        if (GetPreferences.GetValueAsInt32(PreferencesTypes.UserAuthenticationType, 1) == (int)UserAuthenticationTypes.SecureIT)
+        // In file mode the environment's protection mode chooses the Windows account's key, and
+        // otherwise the standard password is used. With the database, full initialization is
+        // always used.
+        if (GetPreferences.GetValueAsInt32(PreferencesTypes.EnvironmentProtection, 1) == (int)EnvironmentProtection.WINDOWS_SID)
         {
           vSIT2.vSecureIT2.Initialize();
         }

@@ -571,6 +571,11 @@ namespace prileno.vCCDesktop
         /// </summary>
         private void Desktop_Closing(object sender, CancelEventArgs e)
         {
+            // Application.Exit below raises Closing on this window once more (Mono has no guard
+            // against that); the close is already done then.
+            if (m_Exiting)
+                return;
+
             // if vCC is unloaded --> close
             if (!_Close())
             {
@@ -591,6 +596,7 @@ namespace prileno.vCCDesktop
                 }
 
                 // clear tray icon, to avoid problems when closed via Right Mouse Button --> close (right click into taskbar needed, to see)
+                m_Exiting = true;
                 Application.Exit();
             }
             catch (Exception)

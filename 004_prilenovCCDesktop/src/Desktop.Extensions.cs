@@ -523,7 +523,7 @@ namespace prileno.vCCDesktop
                     m_DesktopInitialized = true;
 
                     // The objects tree is the topic that is opened by default.
-                    NavigationItemTagType = TopicTypes.TOPIC__OBJECTS_TREES;
+                    NavigationItemTagType = TopicTypes.RemoteDesktop;
 
                     foreach (ButtonItem NavigationButtonItem in navigationPane1.Items)
                     {

@@ -42,6 +42,7 @@ namespace prileno.vCCDesktop
     private TopicCollection m_TopicCollection = null;
     private StreamWriter m_traceWriter;
     private bool m_DesktopLoaded = false;
+    private bool m_Exiting = false;
     private static bool m_NoEnvironmentSwitch = false;
     // current offline state
     private OfflineStates m_OfflineStates;

@@ -310,5 +310,5 @@ namespace prileno.vCCAPI
     /// The topic type constants
     /// </summary>
     public enum TopicTypes { None = -1, SoftwareLibrary, Infrastructure, Workspace, Templates, PackageDesigner, RemoteDesktop,
-        AdministrationTopic, TOPIC__OBJECTS_TREES, Common, Security, SecurityLog, Services, Items, InventLog, RentalItems, Incidents, Dossier, DynTimeEnergyConst, FarmDesign };
+        AdministrationTopic, Common, Security, SecurityLog, Services, Items, InventLog, RentalItems, Incidents, Dossier, DynTimeEnergyConst, FarmDesign };
 }

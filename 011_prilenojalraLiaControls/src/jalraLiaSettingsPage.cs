@@ -362,6 +362,7 @@ namespace prileno.jalraLiaControls
                 || ((SettingManager.ConnectionHistoryEntriesAge != 0) && (SettingManager.ConnectionHistoryEntriesAge.ToString() != textBoxCHOlder.Text))
                 || ((SettingManager.MaxConnectionHistoryEntries != 0) && (SettingManager.MaxConnectionHistoryEntries.ToString() != textBoxCHMaxNum.Text))
                 || (SettingManager.MaxConnectedServers.ToString() != textBoxConnLimit.Text)
+                || (vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsBoolean(vCCCommonLib.Factory.Preferences.PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory) != checkBoxLogUserInformation.Checked)
                 )
             {
                 return true;

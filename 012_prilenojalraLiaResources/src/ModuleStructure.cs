@@ -767,8 +767,9 @@ namespace prileno.jalraLiaResources
 		#region IModuleChangeLoginPwd
 		
 		/// <summary>
-		/// Must run before the login password changes. It decrypts private stored passwords with
-		/// the current key, and SaveDataAfter encrypts them again with the new one.
+		/// Must run before the login password changes. It decrypts private stored passwords (in file
+		/// mode all of them: the file keeps no owners and one key protects it) with the current key,
+		/// and SaveDataAfter encrypts them again with the new one.
 		/// </summary>
 		public bool LoadDataBefore() {
 			if(StoreManager.StoreProvider != null) {
@@ -792,7 +793,7 @@ namespace prileno.jalraLiaResources
 			pwdClearText.Clear();
 			
 			foreach(CredentialsParams dpm in pwdChangeCreds) {
-				if(dpm.PasswordPrompt == false && dpm.Private == true) {
+				if(dpm.PasswordPrompt == false && (dpm.Private == true || GetXmlConfiguration.FileMode)) {
 					try {
 			    		string clearText = vSecureIT2.GetClearTextPassword(dpm.Password);
 			    		pwdClearText.Add(dpm.Id, clearText);
@@ -813,7 +814,7 @@ namespace prileno.jalraLiaResources
 		/// </summary>
 		public void SaveDataAfter() {
 			foreach(CredentialsParams dpm in pwdChangeCreds) {
-				if(dpm.PasswordPrompt == false && dpm.Private == true && pwdClearText.ContainsKey(dpm.Id)) {
+				if(dpm.PasswordPrompt == false && (dpm.Private == true || GetXmlConfiguration.FileMode) && pwdClearText.ContainsKey(dpm.Id)) {
 					dpm.Password = vSecureIT2.SetClearTextPassword(pwdClearText[dpm.Id]);
 				}
 			}

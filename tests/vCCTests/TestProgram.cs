@@ -84,6 +84,11 @@ namespace vCCTests
         {
             // The module DLLs are loaded by relative names: the current directory is the install folder.
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            // As in a new process: no settings document, desktop, module window or watched servers of another test's start.
+            GetXmlConfiguration.SettingsFile = null;
+            typeof(SessionWatcher).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(DesktopAccessor).GetField("m_Desktop", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(prileno.jalraLiaControls.TabPages.Connection).GetField("m_ConnectionUserControl", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             TraceLogAccessor.TraceLog = new TraceLogHelper(null);
             ResourcesAccessor.StandardImages = new StandardImages();
             ResourcesAccessor.StandardStrings = new StandardResources();
@@ -161,6 +166,7 @@ namespace vCCTests
             List<Exception> uiErrors = new List<Exception>();
             ThreadExceptionEventHandler onUiError = (sender, e) => uiErrors.Add(e.Exception);
             Application.ThreadException += onUiError;
+            PostToThisThread();
             SynchronizationContext previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try
@@ -180,6 +186,23 @@ namespace vCCTests
                 SynchronizationContext.SetSynchronizationContext(previous);
                 Application.ThreadException -= onUiError;
                 StoreManager.StoreProvider = null;
+            }
+        }
+
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts through one control, made on the thread
+        /// that first used it; xunit may run this test on another thread, whose loop would never
+        /// get the posts (the desktop's module loading would not complete).
+        /// </summary>
+        internal static void PostToThisThread()
+        {
+            FieldInfo invokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+            Control current = invokeControl == null ? null : (Control)invokeControl.GetValue(null);
+            if (current != null && current.InvokeRequired)
+            {
+                Control control = new Control();
+                control.CreateControl();
+                invokeControl.SetValue(null, control);
             }
         }
 
@@ -253,6 +276,41 @@ namespace vCCTests
                 timer.Stop();
             }
             return unexpected;
+        }
+    }
+
+    /// <summary>
+    /// A test class whose tests each start the program (up to behind the licence check) on a new
+    /// file environment; the folder goes with the test.
+    /// </summary>
+    public abstract class OnAFileEnvironment : IDisposable
+    {
+        protected readonly string m_Folder;
+        protected readonly string m_SettingsFile;
+
+        protected OnAFileEnvironment()
+        {
+            m_Folder = TestProgram.NewFolder();
+            m_SettingsFile = TestProgram.WriteFileEnvironment(m_Folder);
+            TestProgram.StartBeforeTheLicenceCheck(m_Folder);
+            TestProgram.PassTheLicenceCheck();
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_Folder, true);
+        }
+
+        /// <summary>
+        /// What a second program finds in the settings file.
+        /// </summary>
+        protected T Read<T>(Func<prileno.jalraLiaCommonLib.Providers.XMLStoreProvider, T> read)
+        {
+            prileno.jalraLiaCommonLib.Providers.XMLStoreProvider store = new prileno.jalraLiaCommonLib.Providers.XMLStoreProvider(m_SettingsFile, false, false);
+            store.OpenConnection();
+            T result = read(store);
+            store.CloseConnection();
+            return result;
         }
     }
 }

@@ -307,6 +307,7 @@ namespace vCCTests
         /// </summary>
         private static void RunInConnectionTab(Action<ConnectionManager> test)
         {
+            TestProgram.PostToThisThread();
             SynchronizationContext previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try

@@ -1,13 +1,15 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using prileno.vCCAPI.Resources;
 using prileno.vCCCommonLib.Configuration;
 
 namespace prileno.vCCCommonLib.Helper
 {
 	/// <summary>
 	/// Opens the compiled help file (GetXmlConfiguration.HelpFile, beside the program unless a
-	/// full path is given) at a topic id, a page or a navigator position.
+	/// full path is given) at a topic id, a page or a navigator position. A help file that is not
+	/// there is reported instead.
 	/// </summary>
 	public class HelpFileCaller
 	{
@@ -16,12 +18,16 @@ namespace prileno.vCCCommonLib.Helper
 		/// </summary>
 		public static void OpenHelpTopic(int topicId)
 		{
-			Help.ShowHelp(null, GetHelpFilePath(GetXmlConfiguration.HelpFile), HelpNavigator.TopicId, topicId.ToString());
+			string helpFile = GetHelpFilePath(GetXmlConfiguration.HelpFile);
+			if (helpFile != null)
+				Help.ShowHelp(null, helpFile, HelpNavigator.TopicId, topicId.ToString());
 		}
 
 		public static void OpenHelpFile(HelpNavigator navigator, string helpFile)
 		{
-			Help.ShowHelp(null, GetHelpFilePath(helpFile), navigator);
+			helpFile = GetHelpFilePath(helpFile);
+			if (helpFile != null)
+				Help.ShowHelp(null, helpFile, navigator);
 		}
 
 		/// <summary>
@@ -31,17 +37,26 @@ namespace prileno.vCCCommonLib.Helper
 		public static void OpenHelpPage(string page)
 		{
 			string helpFile = GetHelpFilePath(GetXmlConfiguration.HelpFile);
+			if (helpFile == null)
+				return;
 			if (string.IsNullOrEmpty(page))
 				Help.ShowHelp(null, helpFile);
 			else
 				Help.ShowHelp(null, helpFile, page + ".htm");
 		}
 
+		/// <summary>
+		/// The full path of the help file; null, after telling the user, when it is not there.
+		/// </summary>
 		private static string GetHelpFilePath(string helpFile)
 		{
-			if (Path.IsPathRooted(helpFile))
+			if (!Path.IsPathRooted(helpFile))
+				helpFile = Path.Combine(Application.StartupPath, helpFile);
+			if (File.Exists(helpFile))
 				return helpFile;
-			return Path.Combine(Application.StartupPath, helpFile);
+			MessageBox.Show(string.Format(GetResources.ResError("HelpFileCaller.HelpFileNotFound.Text"), helpFile),
+				ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxErrorTitle), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			return null;
 		}
 	}
 }

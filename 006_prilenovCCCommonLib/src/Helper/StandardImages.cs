@@ -34,6 +34,7 @@ namespace prileno.vCCCommonLib.Helper
                 case StandardImageTypes.Save:
                     return "prileno.vCCResources.Icons.disk_blue.ico";
                 case StandardImageTypes.Error:
+                case StandardImageTypes.Component_Error:
                     return "prileno.vCCResources.Icons.error.ico";
                 case StandardImageTypes.Find:
                     return "prileno.vCCResources.Icons.find.ico";
@@ -163,6 +164,7 @@ namespace prileno.vCCCommonLib.Helper
                 case StandardImageTypes.ObjectModuleDefWizard:
                     return "prileno.vCCResources.Icons.box_software.ico";
                 case StandardImageTypes.Check:
+                case StandardImageTypes.Component_Succeed:
                     return "prileno.vCCResources.Icons.check.ico";
                 case StandardImageTypes.Warning:
                     return "prileno.vCCResources.Icons.sign_warning.ico";

@@ -202,10 +202,15 @@ namespace prileno.vCCDesktopFrontend.Controls
                     panelBackgroundImage.Visible = true;
                 }
                 // The last tab is restored only when settings come from the database, not in file
-                // mode.
+                // mode; there the first tab is shown.
                 if (!GetXmlConfiguration.FileMode)
                 {
                     SelectLastTabPage();
+                }
+                else if (m_TabPages != null && m_TabPages.Count > 0)
+                {
+                    this.tabControlDetails.SelectedIndexChanged += new EventHandler(tabControlDetails_SelectedIndexChanged);
+                    SetTabPageStatus(0, true, true);
                 }
 
                 bool expanded = ProfileData.GetValueAsBoolean(ProfileKeys.ExpandablePanelExpanded, false);

@@ -435,11 +435,11 @@ namespace prileno.vCCDesktopFrontend.Controls
 					}
 				}
 
-				// check if nodeObject has defined other nodeObject to use detail form
-				if (m_DetailFormTemplate != null && nodeObject.UseDetailFormFromObject != (vCCAPI.ObjectTypes)0)
+				// check if nodeObject has defined other nodeObject to use detail form (also for the first form, so the next item of that form keeps it)
+				if (nodeObject.UseDetailFormFromObject != (vCCAPI.ObjectTypes)0)
 				{
 					nodeObject = m_NodeObjectTypes.GetItem(nodeObject.UseDetailFormFromObject);
-					if (m_LastSelectedObjectType == nodeObject.ObjectType && m_LastSelectedTreeNode != null)
+					if (m_DetailFormTemplate != null && m_LastSelectedObjectType == nodeObject.ObjectType && m_LastSelectedTreeNode != null)
 					{
 						useCurrentDetailForm = true;
 					}

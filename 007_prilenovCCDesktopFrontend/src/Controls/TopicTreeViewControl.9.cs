@@ -407,8 +407,8 @@ namespace prileno.vCCDesktopFrontend.Controls
             }
 
             // Passing false means the list is not kept on the clipboard after the application
-            // exits.
-            Clipboard.SetDataObject(m_CopyAndPaste_TreeNodeItemFrom, false);
+            // exits. The list goes in a DataObject, as .NET wraps it; Mono keeps only a DataObject.
+            Clipboard.SetDataObject(new DataObject(m_CopyAndPaste_TreeNodeItemFrom), false);
 
             // Refresh the toolbar so that paste reflects the new clipboard content.
             CustomizeToolbar(false);

@@ -136,7 +136,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 		{
 			// Folder nodes in the credential trees can't be selected; only credential entries can.
 			if (e.Node != null && e.Node.Tag is ITreeNodeItem
-				&& ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.jalraLia_Folder)
+				&& ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.jalraLia_CredentialsFolder)
 			{
 				e.Cancel = true;
 			}
@@ -157,10 +157,10 @@ namespace prileno.jalraLiaCommonLib.Controls
 			NodeObjectTypeCollection vCCObjektTypeCollection =
 				ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop);
 			int foldImgForComboBox =
-				vCCObjektTypeCollection.GetItem(ObjectTypes.jalraLia_Connections_Root).ImageIndex;
+				vCCObjektTypeCollection.GetItem(ObjectTypes.jalraLia_Credentials_Root).ImageIndex;
 
 			TreeNodeHelper node = new TreeNodeHelper(TopicTypes.RemoteDesktop);
-			node.InitializeTreeForCopy(new List<ObjectTypes>() { ObjectTypes.jalraLia_Connections_Root });
+			node.InitializeTreeForCopy(new List<ObjectTypes>() { ObjectTypes.jalraLia_Credentials_Root });
 
 			// The stored id is read before Clear and written back after it. SelectItemInComboTree
 			// below then reselects the same credential in the rebuilt list.
@@ -177,7 +177,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 			comboItemDefaultCred.Tag = new TreeNodeItem();
 			comboTreeDefaultCreds.Nodes.Add(comboItemDefaultCred);
 
-			System.Windows.Forms.TreeNode treeRootDefault = node.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Connections_Root);
+			System.Windows.Forms.TreeNode treeRootDefault = node.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Credentials_Root);
 			if (treeRootDefault != null)
 			{
 				credTreeNodesDefault = treeRootDefault.Nodes;
@@ -203,7 +203,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 
 			// Fetched again instead of reusing treeRootDefault, whose nodes have had their private
 			// credentials removed. The personal list keeps them.
-			System.Windows.Forms.TreeNode treeRoot = node.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Connections_Root);
+			System.Windows.Forms.TreeNode treeRoot = node.GetTreeNodeCopyFromInternalTree(0, ObjectTypes.jalraLia_Credentials_Root);
 			if (treeRoot != null)
 			{
 				credTreeNodesPersonal = treeRoot.Nodes;
@@ -225,7 +225,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 			foreach (System.Windows.Forms.TreeNode treeNode in nodes)
 			{
 				if (treeNode.Tag is ITreeNodeItem
-					&& ((ITreeNodeItem)treeNode.Tag).ObjectType == ObjectTypes.jalraLia_Connection)
+					&& ((ITreeNodeItem)treeNode.Tag).ObjectType == ObjectTypes.jalraLia_CredentialsPrivate)
 				{
 					toRemove.Add(treeNode);
 				}
@@ -260,12 +260,12 @@ namespace prileno.jalraLiaCommonLib.Controls
 				if (m_SelectedPersonalPrivate)
 				{
 					m_bEdit.Enabled =
-						((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.jalraLia_Connection) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL;
+						((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.jalraLia_CredentialsPrivate) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL;
 				}
 				else
 				{
 					m_bEdit.Enabled =
-						((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.jalraLia_Connection) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL;
+						((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(ObjectTypes.jalraLia_CredentialsPublic) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL;
 				}
 			}
 			else
@@ -664,10 +664,10 @@ namespace prileno.jalraLiaCommonLib.Controls
 
 				comboTreePersonalCreds.Enabled = true;
 				comboTreeDefaultCreds.Enabled = false;
-				// New and Edit need write access to intLnkIcaSrv. SetCredButtons below may still
+				// New and Edit need write access to shared credentials. SetCredButtons below may still
 				// disable Edit.
 				if (((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.GetTabPageRestrictionForObjectType(
-					ObjectTypes.jalraLia_Connection) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL)
+					ObjectTypes.jalraLia_CredentialsPublic) == prileno.vCCAPI.TabPage.TabPageSecurityTypes.FULL)
 				{
 					m_bNew.Enabled = true;
 					m_bEdit.Enabled = true;

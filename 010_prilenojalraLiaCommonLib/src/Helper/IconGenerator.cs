@@ -91,7 +91,9 @@ namespace prileno.jalraLiaCommonLib.Helper
                 format.SetMeasurableCharacterRanges(ranges);
                 regions = graphics.MeasureCharacterRanges(text, font, rect, format);
                 // GetBounds gives the area actually covered by the characters. For empty text the
-                // single range has length zero.
+                // single range has length zero, and libgdiplus returns no region for it.
+                if (regions.Length == 0)
+                    return SizeF.Empty;
                 rect = regions[0].GetBounds(graphics);
                 SizeF size =  new SizeF(rect.Right, rect.Bottom);
                 return size;

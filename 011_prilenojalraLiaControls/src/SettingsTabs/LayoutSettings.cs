@@ -203,6 +203,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
                     || (checkBoxColoredTabs.Checked != m_ColoredTabs)
                     || (checkBoxUseMessageWindow.Checked != m_UseMessagesWindow)
                     || (checkBoxHideStatusBar.Checked != m_HideStatusbar)
+                    || (checkBoxAcquireExtAppNameForTabTitle.Checked != m_AcquireExtAppNameForTabTitle)
                 );
         }
         #endregion

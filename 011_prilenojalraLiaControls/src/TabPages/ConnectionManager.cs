@@ -95,6 +95,9 @@ namespace prileno.jalraLiaControls.TabPages
 		/// </summary>
 		public void Connect(ConnectionParams connParams, ConnectionOptions options)
 		{
+			// The store hands out its cached parameters; each document gets its own copy.
+			connParams = (ConnectionParams)connParams.Clone();
+
 			if (options.SetProtocol)
 			{
 				connParams.ConnProtocol = options.Protocol;

@@ -1769,7 +1769,8 @@ namespace prileno.jalraLiaControls.TabPages
                 credentialId = StoreManager.StoreProvider.AddNewCredential(0, credParams);
                 StoreManager.StoreProvider.CloseConnection();
 
-                m_TopicTreeViewControl.RefreshTree(0);
+                // Id 0 is a root (all three roots have it), which needs a full refresh.
+                m_TopicTreeViewControl.RefreshTree();
             }
 
             return credentialId;
@@ -1806,7 +1807,7 @@ namespace prileno.jalraLiaControls.TabPages
                     StoreManager.StoreProvider.SetCredentials(credentialsId, credParams);
                     StoreManager.StoreProvider.CloseConnection();
 
-                    m_TopicTreeViewControl.RefreshTree(0);
+                    m_TopicTreeViewControl.RefreshTree();
 
                     // take them over to the watcher if online mode
                     if (!GetXmlConfiguration.OfflineMode)

@@ -120,7 +120,6 @@ namespace prileno.vCCCommonLib.Factory.Preferences
 		ShowErrorAndChangeLog				= 71,
 		ShowSettingsAndLogs					= 72,
 		UseConfigTableLastmodValue			= 73,
-		UserAuthenticationType				= 74,
 		vCCClientUser						= 75,
 		WOLExtSendCount						= 76
 	}

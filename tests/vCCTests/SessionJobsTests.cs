@@ -1,0 +1,649 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using prileno.jalraLiaCommonLib;
+using prileno.jalraLiaCommonLib.Interfaces;
+using prileno.jalraLiaCommonLib.Params;
+using prileno.jalraLiaControls.DockControls;
+using prileno.jalraLiaControls.TabPages;
+using prileno.vCCCommonLib.Configuration;
+using prileno.vCCCommonLib.Database;
+using prileno.vCCCommonLib.Factory.Preferences;
+using prileno.vCCDesktop;
+using prileno.vCCDesktopFrontend.Controls;
+using TD.SandDock;
+using Xunit;
+
+namespace vCCTests
+{
+    /// <summary>
+    /// Jobs 30-45 (connecting, sessions, remote server administration) in file mode, through the
+    /// menus and buttons of the running program. The remote computers are TCP listeners on this
+    /// machine; the protocol clients are the stand-ins, which open a real TCP connection.
+    /// </summary>
+    public class SessionJobsTests
+    {
+        [Fact]
+        public void ConnectWithProtocolPlaceAndCredential_OverridesTheStoredSettings()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                RunProgram(tree =>
+                {
+                    int credId = AddCredential("Admin", "administrator", "secret");
+                    int connId = AddConnection(0, "Terminal server", server.Port, credId);
+
+                    ClickContextMenu(tree, connId, "Connect with protocol", "VNC");
+                    Assert.Equal(new string[0], Messages());
+                    IConnectionDocument vnc = Assert.Single(MenuHandler.ConnectionManager.GetOpenedConnections(connId));
+                    Assert.Equal(ConnectionProtocol.VNC, vnc.ConnectionParams.ConnProtocol);
+                    Assert.Equal("administrator", vnc.ConnectionParams.Credentials.UserName);
+                    Assert.True(server.WaitForClients(1));
+
+                    ClickContextMenu(tree, connId, "Connect as", "Without credentials");
+                    ClickContextMenu(tree, connId, "Connect options", "Connect in a separate window");
+                    List<IConnectionDocument> docs = MenuHandler.ConnectionManager.GetOpenedConnections(connId);
+                    Assert.Equal(3, docs.Count);
+                    Assert.Null(docs[1].ConnectionParams.Credentials);
+                    Assert.Equal(ConnectionProtocol.RDP, docs[1].ConnectionParams.ConnProtocol);
+                    Assert.Equal(DockSituation.Floating, docs[2].DockControl.DockSituation);
+                    Assert.True(server.WaitForClients(3));
+                    MenuHandler.ConnectionManager.DisconnectAll();
+                });
+            }
+        }
+
+        [Fact]
+        public void ConnectAllAndDisconnectAll_ActOnEveryConnectionOfTheFolder()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                RunProgram(tree =>
+                {
+                    int folderId = AddFolder("Datacenter");
+                    int first = AddConnection(folderId, "Web", server.Port, 0);
+                    int second = AddConnection(folderId, "Mail", server.Port, 0);
+                    int outside = AddConnection(0, "Other", server.Port, 0);
+                    ProfileData.UserProfileData["ActivateOldConnMethodForOpenAll"] = "True";
+
+                    m_Answer = AnswerYes;
+                    ClickContextMenu(tree, folderId, "Connect all");
+                    Assert.True(MenuHandler.ConnectionManager.IsConnectionOpened(first));
+                    Assert.True(MenuHandler.ConnectionManager.IsConnectionOpened(second));
+                    Assert.False(MenuHandler.ConnectionManager.IsConnectionOpened(outside));
+                    Assert.True(server.WaitForClients(2));
+
+                    ClickContextMenu(tree, folderId, "Disconnect all");
+                    Assert.False(MenuHandler.ConnectionManager.HasOpenedConnection(false));
+                    Assert.True(server.WaitForClosed(2));
+                });
+            }
+        }
+
+        [Fact]
+        public void ReconnectAndDisconnect_FromTheSessionToolbar_EndTheSessionAtTheServer()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                RunProgram(tree =>
+                {
+                    int connId = AddConnection(0, "Terminal server", server.Port, 0);
+                    ClickContextMenu(tree, connId, "Connect");
+                    Assert.True(server.WaitForClients(1));
+
+                    ConnectionControl session = (ConnectionControl)Assert.Single(MenuHandler.ConnectionManager.GetOpenedConnections(connId));
+                    ToolbarButton(session, "btnReconnect").PerformClick();
+                    ConnectionControl reconnected = (ConnectionControl)Assert.Single(MenuHandler.ConnectionManager.GetOpenedConnections(connId));
+                    Assert.NotSame(session, reconnected);
+                    Assert.True(server.WaitForClients(2));
+                    Assert.True(server.WaitForClosed(1));
+
+                    ToolbarButton(reconnected, "btnDisconnect").PerformClick();
+                    Assert.True(TestProgram.PumpUntil(() => !MenuHandler.ConnectionManager.IsConnectionOpened(connId), 10));
+                    Assert.True(server.WaitForClosed(2));
+                });
+            }
+        }
+
+        [Fact]
+        public void OpenWebUrl_OfAConnectionWithoutUrl_ReportsThatTheUrlIsNotValid()
+        {
+            RunProgram(tree =>
+            {
+                int connId = AddConnection(0, "Terminal server", 3389, 0);
+                ClickContextMenu(tree, connId, "Connect options", "Open web URL");
+                Assert.Equal("The web URL of this connection is not valid.", Assert.Single(Messages()));
+            });
+        }
+
+        [Fact]
+        public void QuickConnect_OpensAnUnsavedSessionThatCanBeAddedToTheConnections()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                RunProgram(tree =>
+                {
+                    // The user has a stored connection selected in the tree.
+                    int stored = AddConnection(0, "Terminal server", 3389, 0);
+                    tree.RefreshTree();
+                    tree.SelectTreeNodeItem(stored);
+                    ClickAdminMenu(tree, "&Quick connect");
+                    QuickConnectControl quickConnect = FindFirst<QuickConnectControl>(MenuHandler.ConnectionUserControl);
+                    TestProgram.Find<ComboBox>(quickConnect, "comboBoxServerName").Text = "127.0.0.1:" + server.Port;
+                    TestProgram.Find<Button>(quickConnect, "buttonXConnect").PerformClick();
+
+                    ConnectionControl session = (ConnectionControl)Assert.Single(MenuHandler.ConnectionManager.ConnectionDocuments);
+                    Assert.True(session.ConnectionParams.Id < 0);
+                    Assert.Equal(ConnectionProtocol.RDP, session.ConnectionParams.ConnProtocol);
+                    Assert.True(server.WaitForClients(1));
+
+                    // Add to connections, into the connections folder selected for it.
+                    tree.SelectTreeNodeItem(0);
+                    ToolbarButton(session, "btnProperties").PerformClick();
+                    ConnectionParams saved = StoreManager.GetSubConnectionsSorted(0).Single(c => c.GeneralParams.ConnectionName == "127.0.0.1");
+                    Assert.Equal("127.0.0.1", saved.GeneralParams.ServerName);
+                    Assert.Equal(server.Port.ToString(), saved.RDPParams.Port);
+                    Assert.Equal("The quick connection was added to the connections.", Messages().First());
+                    MenuHandler.ConnectionManager.DisconnectAll();
+                });
+            }
+        }
+
+        [Fact]
+        public void SessionsOpenAtExit_AreRestoredAtTheNextStart()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                string folder = TestProgram.NewFolder();
+                TestProgram.WriteFileEnvironment(folder);
+                try
+                {
+                    int connId = 0;
+                    RunProgram(tree =>
+                    {
+                        connId = AddConnection(0, "Terminal server", server.Port, 0);
+                        ClickContextMenu(tree, connId, "Connect");
+                        Assert.True(server.WaitForClients(1));
+                        // The module's part of the exit: the open sessions are written down and closed.
+                        Assert.True(prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.ExitModules());
+                        Assert.True(server.WaitForClosed(1));
+                    }, folder, "SaveConnectionStates", "DoNotShowExitMessage");
+                    m_Answer = AnswerYes;
+                    RunProgram(tree =>
+                    {
+                        tree.SelectTreeNodeItem(connId);
+                        Assert.True(TestProgram.PumpUntil(() => MenuHandler.ConnectionManager.IsConnectionOpened(connId), 20));
+                        Assert.True(server.WaitForClients(2));
+                        MenuHandler.ConnectionManager.DisconnectAll();
+                    }, folder, "CrashCheckRestore", "CrashCheckRestoreFullSpeed");
+                }
+                finally
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void SessionWindow_FloatsDocksAndGoesFullScreen()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                RunProgram(tree =>
+                {
+                    int connId = AddConnection(0, "Terminal server", server.Port, 0);
+                    ClickContextMenu(tree, connId, "Connect");
+                    ConnectionControl session = (ConnectionControl)Assert.Single(MenuHandler.ConnectionManager.ConnectionDocuments);
+
+                    // A double-click on the toolbar floats the document, another docks it again.
+                    ToolStrip toolbar = TestProgram.Find<ToolStrip>(session, "toolStripMain");
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(toolbar, new object[] { EventArgs.Empty });
+                    Assert.Equal(DockSituation.Floating, session.DockControl.DockSituation);
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(toolbar, new object[] { EventArgs.Empty });
+                    Assert.Equal(DockSituation.Document, session.DockControl.DockSituation);
+
+                    ToolbarButton(session, "btnFullscreen").PerformClick();
+                    Assert.True(TestProgram.PumpUntil(() => session.IsFullScreen, 5));
+                    Form window = session.DockControl.GetFloatingForm();
+                    Assert.Equal(Screen.FromControl(window).Bounds, window.Bounds);
+
+                    ToolbarButton(session, "btnFullscreen").PerformClick();
+                    Assert.False(session.IsFullScreen);
+                    Assert.NotEqual(Screen.FromControl(window).Bounds, window.Bounds);
+                    MenuHandler.ConnectionManager.DisconnectAll();
+                });
+            }
+        }
+
+        [Fact]
+        public void VncCommands_ViewOnlyIsSetAndCtrlAltDelWithoutTheViewerIsReported()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                RunProgram(tree =>
+                {
+                    int connId = AddConnection(0, "Terminal server", server.Port, 0);
+                    ClickContextMenu(tree, connId, "Connect with protocol", "VNC");
+                    ConnectionControl session = (ConnectionControl)Assert.Single(MenuHandler.ConnectionManager.ConnectionDocuments);
+                    Assert.True(server.WaitForClients(1));
+
+                    ToolbarButton(session, "btnVncViewOnly").PerformClick();
+                    Assert.True(session.getVNCClientControl().ViewOnly);
+
+                    ToolbarButton(session, "btnVncSendCtrlAltDel").PerformClick();
+                    Assert.StartsWith("SendCAD needs the VNC viewer ActiveX", Assert.Single(Messages()));
+                    Assert.True(MenuHandler.ConnectionManager.IsConnectionOpened(connId));
+                    MenuHandler.ConnectionManager.DisconnectAll();
+                });
+            }
+        }
+
+        [Fact]
+        public void ScreenshotAndRecording_WriteAPictureAndAVideoOfTheSession()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                RunProgram(tree =>
+                {
+                    int connId = AddConnection(0, "Terminal server", server.Port, 0);
+                    ClickContextMenu(tree, connId, "Connect");
+                    ConnectionControl session = (ConnectionControl)Assert.Single(MenuHandler.ConnectionManager.ConnectionDocuments);
+                    Control client = (Control)session.ClientControl;
+                    string settingsFolder = Path.GetDirectoryName(GetXmlConfiguration.SettingsFilePath);
+
+                    // Each file is confirmed in the program's save dialog.
+                    List<string> saved = new List<string>();
+                    m_Answer = form =>
+                    {
+                        prileno.jalraLiaControls.Dialogs.ScreenshotVideoSaveDialog dialog = form as prileno.jalraLiaControls.Dialogs.ScreenshotVideoSaveDialog;
+                        if (dialog == null || prileno.jalraLiaCommonLib.Helper.ScreenRecorder.IsRendering)
+                            return dialog != null;
+                        saved.Add(dialog.ScreenshotVideoPath);
+                        dialog.Close();
+                        return true;
+                    };
+                    ToolbarButton(session, "btnScreenshot").PerformClick();
+                    ToolbarButton(session, "btnRecord").PerformClick();
+                    Assert.Equal("Stop recording", ToolbarButton(session, "btnRecord").Text);
+                    TestProgram.PumpUntil(() => false, 1);
+                    ToolbarButton(session, "btnRecord").PerformClick();
+                    Assert.True(TestProgram.PumpUntil(() => saved.Count == 2, 20));
+
+                    Assert.Equal(Path.Combine(settingsFolder, "screens"), Path.GetDirectoryName(saved[0]));
+                    Assert.StartsWith("screen_Terminal server_", Path.GetFileName(saved[0]));
+                    using (Image image = Image.FromFile(saved[0]))
+                        Assert.Equal(client.Size, image.Size);
+                    Assert.Equal(Path.Combine(settingsFolder, "videos"), Path.GetDirectoryName(saved[1]));
+                    byte[] header = File.ReadAllBytes(saved[1]).Take(12).ToArray();
+                    Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(header, 0, 4));
+                    Assert.Equal("AVI ", System.Text.Encoding.ASCII.GetString(header, 8, 4));
+                    MenuHandler.ConnectionManager.DisconnectAll();
+                }, null, "ScreenshotUseDefaultLocation", "VideoRecordingUseDefaultLocation");
+            }
+        }
+
+        [Fact]
+        public void Overview_ShowsTheSessionsAndReconnectsAndDisconnectsThemAll()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                RunProgram(tree =>
+                {
+                    ClickContextMenu(tree, AddConnection(0, "Web", server.Port, 0), "Connect");
+                    ClickContextMenu(tree, AddConnection(0, "Mail", server.Port, 0), "Connect");
+                    Assert.True(server.WaitForClients(2));
+
+                    ClickAdminMenu(tree, "&Overview");
+                    OverviewControl overview = FindFirst<OverviewControl>(MenuHandler.ConnectionUserControl);
+                    ToolStrip toolbar = TestProgram.Find<ToolStrip>(overview, "toolStripMain");
+                    FindItem(toolbar.Items, "btnRefreshThumbnails").PerformClick();
+                    ListView thumbnails = TestProgram.Find<ListView>(overview, "lvThumbnails");
+                    Assert.Equal(new[] { "Mail", "Web" }, thumbnails.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+
+                    FindItem(toolbar.Items, "btnReconnectAllActiveSessions").PerformClick();
+                    Assert.True(server.WaitForClients(4));
+                    Assert.Equal(2, MenuHandler.ConnectionManager.ConnectionDocuments.Count);
+
+                    FindItem(toolbar.Items, "btnDisconnectAllActiveSessions").PerformClick();
+                    Assert.True(TestProgram.PumpUntil(() => !MenuHandler.ConnectionManager.HasOpenedConnection(false), 10));
+                    Assert.True(server.WaitForClosed(4));
+                });
+            }
+        }
+
+        [Fact]
+        public void RestartServer_ClosesTheSessionAndReportsThatTheServerCouldNotBeReached()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                RunProgram(tree =>
+                {
+                    int credId = AddCredential("Admin", "administrator", "secret");
+                    int connId = AddConnection(0, "Terminal server", server.Port, credId);
+                    int withoutCredentials = AddConnection(0, "Printer", server.Port, 0);
+                    ClickContextMenu(tree, connId, "Connect");
+                    Assert.True(server.WaitForClients(1));
+
+                    m_Answer = AnswerYes;
+                    ClickContextMenu(tree, connId, "Server", "Restart");
+                    Assert.True(server.WaitForClosed(1));
+                    Assert.True(TestProgram.PumpUntil(() => Messages().Count > 0, 20));
+                    Assert.StartsWith("'Terminal server' could not be restarted.", Messages().First());
+
+                    ClickContextMenu(tree, withoutCredentials, "Server", "Shut down");
+                    Assert.StartsWith("No credentials are assigned to 'Printer'.", Messages().First());
+                });
+            }
+        }
+
+        [Fact]
+        public void WakeOnLan_SendsTheMagicPacketToTheServerOfTheConnection()
+        {
+            // The extended sender sends to port 7 of the connection's computer, here this machine.
+            using (UdpClient receiver = new UdpClient(new IPEndPoint(IPAddress.Loopback, 7)))
+            {
+                receiver.Client.ReceiveTimeout = 5000;
+                RunProgram(tree =>
+                {
+                    ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_WOL_Method, "1", PreferencesPageTypes.Global);
+                    ConfigDb.SaveConfigurationValue(PreferencesTypes.WOLExtSendCount, "1", PreferencesPageTypes.Global);
+                    int connId = AddConnection(0, "Terminal server", 3389, 0, conn => conn.GeneralParams.MACAddress = "0011223344AB");
+                    ClickContextMenu(tree, connId, "Server", "Wake on LAN");
+                });
+
+                IPEndPoint sender = null;
+                byte[] packet = receiver.Receive(ref sender);
+                Assert.Equal(Enumerable.Repeat((byte)0xFF, 6), packet.Take(6));
+                for (int i = 0; i < 16; i++)
+                    Assert.Equal(new byte[] { 0x00, 0x11, 0x22, 0x33, 0x44, 0xAB }, packet.Skip(6 + i * 6).Take(6));
+            }
+        }
+
+        [Fact]
+        public void RefreshSessions_ReadsTheServerWithTheConnectionsAccountAndShowsNoSessionItCouldNotRead()
+        {
+            RunProgram(tree =>
+            {
+                int credId = AddCredential("Admin", "administrator", "secret", "CORP");
+                int connId = AddConnection(0, "Terminal server", 3389, credId);
+                ClickContextMenu(tree, connId, "Refresh sessions");
+
+                SessionWatcher.ConnectionItem watched = SessionWatcher.Instance.ConnectionItems[connId];
+                Assert.Equal("127.0.0.1", watched.ServerName);
+                Assert.Equal("CORP\\administrator", watched.UserName);
+                TestProgram.PumpUntil(() => false, 2);
+                Assert.Empty(SessionWatcher.Instance.GetSessions(connId));
+                tree.RefreshTree();
+                Assert.Empty(((prileno.vCCCommonLib.Factory.TreeNodeItem)tree.GetTreeNodeItem(connId)).TreeNode.Nodes);
+            });
+        }
+
+        [Fact]
+        public void LogOffAll_ReportsThatTheSessionsOfTheServerCouldNotBeRead()
+        {
+            RunProgram(tree =>
+            {
+                int credId = AddCredential("Admin", "administrator", "secret");
+                int connId = AddConnection(0, "Terminal server", 3389, credId);
+                ClickContextMenu(tree, connId, "Server", "Log off all");
+                Assert.True(TestProgram.PumpUntil(() => Messages().Count > 0, 20));
+                Assert.StartsWith("The sessions on 'Terminal server' could not be logged off.", Messages().First());
+            });
+        }
+
+        #region program and remote computers
+
+        /// <summary>
+        /// Answers the modal windows the test expects (see RunProgram); false closes the window and fails the test.
+        /// </summary>
+        private Func<Form, bool> m_Answer = form => false;
+
+        /// <summary>
+        /// The program started on a new file environment (or the given one) and its main window
+        /// loaded; the test gets the module's tree. Messages go to the messages window; a modal
+        /// window that m_Answer does not take is closed and fails the test.
+        /// </summary>
+        private void RunProgram(Action<TopicTreeViewControl> test, string folder = null, params string[] profileSwitches)
+        {
+            bool newFolder = folder == null;
+            if (newFolder)
+            {
+                folder = TestProgram.NewFolder();
+                TestProgram.WriteFileEnvironment(folder);
+            }
+            try
+            {
+                TestProgram.StartBeforeTheLicenceCheck(folder);
+                foreach (string profileSwitch in profileSwitches.Concat(new[] { "UseMessagesWindow" }))
+                    ProfileData.UserProfileData[profileSwitch] = "True";
+                TestProgram.PassTheLicenceCheck();
+                // As at a start, the crash check (once a process) is due.
+                typeof(Connection).GetField("m_DoCrashCheck", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+                TestProgram.RunDesktop(desktop => Assert.Empty(TestProgram.RunWithModalWindows(form => m_Answer(form) || !form.Modal, desktop,
+                    () => test(FindFirst<TopicTreeViewControl>(desktop)))));
+            }
+            finally
+            {
+                if (newFolder)
+                    Directory.Delete(folder, true);
+            }
+        }
+
+        private static T FindFirst<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? FindFirst<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A computer on this machine: accepts TCP connections and notes when they end.
+        /// </summary>
+        private sealed class LoopbackServer : IDisposable
+        {
+            private readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
+            private readonly List<TcpClient> m_Clients = new List<TcpClient>();
+            private int m_Closed;
+
+            public LoopbackServer()
+            {
+                m_Listener.Start();
+                Accept();
+            }
+
+            public int Port
+            {
+                get { return ((IPEndPoint)m_Listener.LocalEndpoint).Port; }
+            }
+
+            private async void Accept()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        TcpClient client = await m_Listener.AcceptTcpClientAsync().ConfigureAwait(false);
+                        lock (m_Clients)
+                            m_Clients.Add(client);
+                        WaitForEnd(client);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            private async void WaitForEnd(TcpClient client)
+            {
+                try
+                {
+                    while (await client.GetStream().ReadAsync(new byte[64], 0, 64).ConfigureAwait(false) > 0)
+                    {
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                System.Threading.Interlocked.Increment(ref m_Closed);
+            }
+
+            public bool WaitForClients(int count)
+            {
+                return TestProgram.PumpUntil(() => { lock (m_Clients) return m_Clients.Count >= count; }, 10);
+            }
+
+            public bool WaitForClosed(int count)
+            {
+                return TestProgram.PumpUntil(() => m_Closed >= count, 10);
+            }
+
+            public void Dispose()
+            {
+                m_Listener.Stop();
+                lock (m_Clients)
+                    m_Clients.ForEach(c => c.Close());
+            }
+        }
+
+        #endregion
+
+        #region settings
+
+        private static int AddConnection(int folderId, string name, int port, int credId, Action<ConnectionParams> configure = null)
+        {
+            ConnectionParams conn = new ConnectionParams();
+            conn.GeneralParams.ConnectionName = name;
+            conn.GeneralParams.ServerName = "127.0.0.1";
+            conn.GeneralParams.DefaultProtocol = ConnectionProtocol.RDP;
+            conn.GeneralParams.ConnectionPlace = ConnectionPlace.TabView;
+            conn.RDPParams.Port = port.ToString();
+            conn.VNCParams.Port = port.ToString();
+            conn.SecurityParams.CredentialsUsage = credId > 0 ? CredentialsUsage.Personal : CredentialsUsage.None;
+            conn.SecurityParams.CredentialsId = credId;
+            if (configure != null)
+                configure(conn);
+            return Store(() => StoreManager.StoreProvider.AddNewConnection(folderId, conn));
+        }
+
+        private static int AddFolder(string name)
+        {
+            FolderParams folder = new FolderParams();
+            folder.Name = name;
+            folder.FolderType = FolderTypes.Connections;
+            return Store(() => StoreManager.StoreProvider.AddNewFolder(0, folder));
+        }
+
+        private static int AddCredential(string name, string userName, string password, string domain = "")
+        {
+            CredentialsParams cred = new CredentialsParams();
+            cred.Domain = domain;
+            cred.Name = name;
+            cred.UserName = userName;
+            cred.Password = prileno.vSIT2.vSecureIT2.SetClearTextPassword(password);
+            return Store(() => StoreManager.StoreProvider.AddNewCredential(-1, cred));
+        }
+
+        private static int Store(Func<int> add)
+        {
+            StoreManager.StoreProvider.OpenConnection();
+            int id = add();
+            StoreManager.StoreProvider.CloseConnection();
+            return id;
+        }
+
+        #endregion
+
+        #region user actions
+
+        /// <summary>
+        /// Right-click on the item in the tree and the menu entry (a path through the submenus).
+        /// </summary>
+        private static void ClickContextMenu(TopicTreeViewControl tree, int itemId, params string[] path)
+        {
+            tree.RefreshTree();
+            tree.SelectTreeNodeItem(itemId);
+            Assert.Equal(itemId, ((prileno.vCCAPI.ITreeNodeItem)tree.GetSelectedTreeNode().Tag).Id);
+            ContextMenuStrip menu = (ContextMenuStrip)TestProgram.Field(tree, "contextMenuStrip1");
+            // As a right-click does (Mono's Show leaves the menu's source control to the click).
+            typeof(ContextMenuStrip).GetMethod("SetSourceControl", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { tree.TreeViewDataItems });
+            menu.Show(tree.TreeViewDataItems, new Point(10, 10));
+            ToolStripItemCollection items = menu.Items;
+            ToolStripMenuItem item = null;
+            foreach (string text in path)
+            {
+                item = items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
+                if (text != path.Last())
+                {
+                    item.ShowDropDown();
+                    items = item.DropDownItems;
+                }
+            }
+            Assert.True(item.Enabled, path.Last() + " is disabled");
+            item.PerformClick();
+            menu.Close();
+        }
+
+        /// <summary>
+        /// An entry of the Administration menu, which the desktop builds from the module structure.
+        /// </summary>
+        private static void ClickAdminMenu(TopicTreeViewControl tree, string text)
+        {
+            DevComponents.DotNetBar.ButtonItem menu = (DevComponents.DotNetBar.ButtonItem)TestProgram.Field(tree.FindForm(), "buttonItemAdministration");
+            object item = menu.SubItems.Cast<DevComponents.DotNetBar.BaseItem>().Single(i => i.Text == text);
+            ((ToolStripItem)TestProgram.Field(item, "m_View")).PerformClick();
+        }
+
+        /// <summary>
+        /// A button of the session's toolbar, also inside its drop-down menus.
+        /// </summary>
+        private static ToolStripItem ToolbarButton(ConnectionControl session, string name)
+        {
+            return FindItem(TestProgram.Find<ToolStrip>(session, "toolStripMain").Items, name);
+        }
+
+        private static ToolStripItem FindItem(ToolStripItemCollection items, string name)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                if (item.Name == name)
+                    return item;
+                ToolStripItem found = item is ToolStripDropDownItem ? FindItem(((ToolStripDropDownItem)item).DropDownItems, name) : null;
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static bool AnswerYes(Form form)
+        {
+            // Mono's message box buttons close it with their result on Click.
+            Button yes = form.Controls.OfType<Button>().SingleOrDefault(b => b.Text.Replace("&", "") == "Yes");
+            if (yes == null)
+                return false;
+            yes.PerformClick();
+            return true;
+        }
+
+        /// <summary>
+        /// The texts of the messages window, newest first.
+        /// </summary>
+        private static List<string> Messages()
+        {
+            // The window is made with the first message.
+            ListView list = (ListView)MenuHandler.ConnectionUserControl.Controls.Find("listViewMessages", true).SingleOrDefault();
+            return list == null ? new List<string>() : list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToList();
+        }
+
+        #endregion
+    }
+}
