@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Windows.Forms;
 using prileno.jalraLiaCommonLib.Interfaces;
 using prileno.jalraLiaCommonLib.Params;
@@ -11,23 +10,11 @@ namespace prileno.jalraLiaCommonLib.Controls
 	/// connection's application through ExtAppManager, which fills the placeholders of its
 	/// arguments from the stored connection and its credentials.
 	/// </summary>
-	public class ExtAppClientControl : UserControl, IClientControl
+	public class ExtAppClientControl : ClientControlBase, IClientControl
 	{
 		#region Private Members
 
 		private ExtAppManager m_ExtAppManager = new ExtAppManager();
-
-		#endregion
-
-		#region Events
-
-		public event ClientEventHandlerDelegate OnConnected;
-		public event ClientEventHandlerDelegate OnDisconnected;
-		public event ClientEventHandlerDelegate OnRequestLeaveFullScreen;
-		public event ClientEventHandlerDelegate OnRequestGoFullScreen;
-		public event ClientEventHandlerDelegate OnRequestContainerMinimize;
-		public event ClientEventHandlerDelegate OnConfirmClose;
-		public event UrlChangedEventHandlerDelegate OnUrlChanged;
 
 		#endregion
 
@@ -59,74 +46,10 @@ namespace prileno.jalraLiaCommonLib.Controls
 		/// </summary>
 		public void Disconnect()
 		{
-			if (OnDisconnected != null)
-			{
-				OnDisconnected();
-			}
-		}
-
-		public void FullScreen()
-		{
-			if (OnRequestGoFullScreen != null)
-			{
-				OnRequestGoFullScreen();
-			}
-		}
-
-		public void LeaveFullScreen()
-		{
-			if (OnRequestLeaveFullScreen != null)
-			{
-				OnRequestLeaveFullScreen();
-			}
-		}
-
-		/// <summary>
-		/// The application has its own window; the document takes the size of the control.
-		/// </summary>
-		public int DesktopWidth
-		{
-			get { return ClientSize.Width; }
-		}
-
-		public int DesktopHeight
-		{
-			get { return ClientSize.Height; }
-		}
-
-		public bool SizeAdjusted
-		{
-			get { return false; }
+			RaiseDisconnected();
 		}
 
 		#endregion
 
-		#region Private Methods
-
-		/// <summary>
-		/// As with the remote desktop clients, the container hears of the connection only after
-		/// Connect has returned (on the calling thread's message loop).
-		/// </summary>
-		private void RaiseConnectedLater()
-		{
-			SynchronizationContext context = SynchronizationContext.Current;
-			SendOrPostCallback raise = delegate
-			{
-				if (OnConnected != null)
-				{
-					OnConnected();
-				}
-			};
-			if (context != null)
-			{
-				context.Post(raise, null);
-			}
-			else
-			{
-				raise(null);
-			}
-		}
-
-		#endregion
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Windows.Forms;
 using prileno.jalraLiaCommonLib.Interfaces;
 using prileno.jalraLiaCommonLib.Params;
@@ -10,25 +9,13 @@ namespace prileno.jalraLiaCommonLib.Controls
 	/// Client control of HTTP connections: a web browser that opens the connection's web address
 	/// and reports every new address through OnUrlChanged.
 	/// </summary>
-	public class HttpClientControl : UserControl, IClientControl
+	public class HttpClientControl : ClientControlBase, IClientControl
 	{
 		#region Private Members
 
 		private System.ComponentModel.IContainer components = null;
 		private WebBrowser webBrowser;
 		private ConnectionParams m_ConnectionParams;
-
-		#endregion
-
-		#region Events
-
-		public event ClientEventHandlerDelegate OnConnected;
-		public event ClientEventHandlerDelegate OnDisconnected;
-		public event ClientEventHandlerDelegate OnRequestLeaveFullScreen;
-		public event ClientEventHandlerDelegate OnRequestGoFullScreen;
-		public event ClientEventHandlerDelegate OnRequestContainerMinimize;
-		public event ClientEventHandlerDelegate OnConfirmClose;
-		public event UrlChangedEventHandlerDelegate OnUrlChanged;
 
 		#endregion
 
@@ -63,50 +50,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 		{
 			webBrowser.Stop();
 
-			if (OnDisconnected != null)
-			{
-				OnDisconnected();
-			}
-		}
-
-		/// <summary>
-		/// Asks the container to show the page in full screen.
-		/// </summary>
-		public void FullScreen()
-		{
-			if (OnRequestGoFullScreen != null)
-			{
-				OnRequestGoFullScreen();
-			}
-		}
-
-		/// <summary>
-		/// Asks the container to leave full screen.
-		/// </summary>
-		public void LeaveFullScreen()
-		{
-			if (OnRequestLeaveFullScreen != null)
-			{
-				OnRequestLeaveFullScreen();
-			}
-		}
-
-		/// <summary>
-		/// A page has no desktop of its own; it takes the size of the control.
-		/// </summary>
-		public int DesktopWidth
-		{
-			get { return ClientSize.Width; }
-		}
-
-		public int DesktopHeight
-		{
-			get { return ClientSize.Height; }
-		}
-
-		public bool SizeAdjusted
-		{
-			get { return false; }
+			RaiseDisconnected();
 		}
 
 		#endregion
@@ -179,36 +123,9 @@ namespace prileno.jalraLiaCommonLib.Controls
 
 		#region Private Methods
 
-		/// <summary>
-		/// As with the remote desktop clients, the container hears of the connection only after
-		/// Connect has returned (on the calling thread's message loop).
-		/// </summary>
-		private void RaiseConnectedLater()
-		{
-			SynchronizationContext context = SynchronizationContext.Current;
-			SendOrPostCallback raise = delegate
-			{
-				if (OnConnected != null)
-				{
-					OnConnected();
-				}
-			};
-			if (context != null)
-			{
-				context.Post(raise, null);
-			}
-			else
-			{
-				raise(null);
-			}
-		}
-
 		private void webBrowser_Navigated(object sender, WebBrowserNavigatedEventArgs e)
 		{
-			if (OnUrlChanged != null)
-			{
-				OnUrlChanged(e.Url.ToString());
-			}
+			RaiseUrlChanged(e.Url.ToString());
 		}
 
 		#endregion

@@ -11,29 +11,12 @@ namespace prileno.jalraLiaCommonLib.Controls
 	/// Client control of ICA connections. It hosts the ICA client control, hands it the address and
 	/// port of the connection and passes its connect and disconnect events on.
 	/// </summary>
-	public class ICAClientControl : UserControl, IClientControl
+	public class ICAClientControl : SizedClientControl, IClientControl
 	{
 		#region Private Members
 
 		private System.ComponentModel.IContainer components = null;
 		private AxICAClient axICAClient;
-
-		private int m_DesktopWidth;
-		private int m_DesktopHeight;
-		private bool m_SizeAdjusted;
-		private bool m_SmartSize;
-
-		#endregion
-
-		#region Events
-
-		public event ClientEventHandlerDelegate OnConnected;
-		public event ClientEventHandlerDelegate OnDisconnected;
-		public event ClientEventHandlerDelegate OnRequestLeaveFullScreen;
-		public event ClientEventHandlerDelegate OnRequestGoFullScreen;
-		public event ClientEventHandlerDelegate OnRequestContainerMinimize;
-		public event ClientEventHandlerDelegate OnConfirmClose;
-		public event UrlChangedEventHandlerDelegate OnUrlChanged;
 
 		#endregion
 
@@ -84,7 +67,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 			}
 
 			SetDesktopSize(connParams.GeneralParams);
-			m_SmartSize = connParams.ICAParams.SmartSizing;
+			SmartSize = connParams.ICAParams.SmartSizing;
 
 			axICAClient.Address = connParams.GeneralParams.ServerName;
 			axICAClient.ICAPortNumber = int.Parse(connParams.ICAParams.Port);
@@ -109,93 +92,13 @@ namespace prileno.jalraLiaCommonLib.Controls
 			axICAClient.Disconnect();
 		}
 
-		/// <summary>
-		/// Asks the container to show the session in full screen.
-		/// </summary>
-		public void FullScreen()
-		{
-			if (OnRequestGoFullScreen != null)
-			{
-				OnRequestGoFullScreen();
-			}
-		}
-
-		/// <summary>
-		/// Asks the container to leave full screen.
-		/// </summary>
-		public void LeaveFullScreen()
-		{
-			if (OnRequestLeaveFullScreen != null)
-			{
-				OnRequestLeaveFullScreen();
-			}
-		}
-
-		public int DesktopWidth
-		{
-			get { return m_DesktopWidth; }
-		}
-
-		public int DesktopHeight
-		{
-			get { return m_DesktopHeight; }
-		}
-
-		/// <summary>
-		/// True when the desktop size of the connection was larger than the screen and was cut
-		/// down to it.
-		/// </summary>
-		public bool SizeAdjusted
-		{
-			get { return m_SizeAdjusted; }
-		}
-
-		#endregion
-
-		#region Public Members
-
-		/// <summary>
-		/// Scales the remote desktop to the control instead of showing it in its own size.
-		/// </summary>
-		public bool SmartSize
-		{
-			get { return m_SmartSize; }
-			set { m_SmartSize = value; }
-		}
-
 		#endregion
 
 		#region Private Methods
 
-		/// <summary>
-		/// With AutoSize the desktop takes the screen in full screen and the control's size
-		/// otherwise. A fixed resolution is cut down to the screen; SizeAdjusted tells whether it
-		/// was.
-		/// </summary>
-		private void SetDesktopSize(ConnectionGeneralParams generalParams)
-		{
-			Rectangle screen = Screen.FromControl(this).Bounds;
-			if (generalParams.AutoSize)
-			{
-				Size size = (generalParams.ConnectionPlace == ConnectionPlace.FullScreen) ? screen.Size : ClientSize;
-				m_DesktopWidth = size.Width;
-				m_DesktopHeight = size.Height;
-				m_SizeAdjusted = false;
-			}
-			else
-			{
-				m_DesktopWidth = Math.Min(generalParams.ResolutionX, screen.Width);
-				m_DesktopHeight = Math.Min(generalParams.ResolutionY, screen.Height);
-				m_SizeAdjusted = (m_DesktopWidth != generalParams.ResolutionX || m_DesktopHeight != generalParams.ResolutionY);
-			}
-		}
-
 		private void axICAClient_OnConnect(object sender, EventArgs e)
 		{
-			if (OnConnected != null)
-			{
-				OnConnected();
-			}
+			RaiseConnected();
 		}
 
 		/// <summary>
@@ -209,10 +112,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 				MessageHandler.ShowMessage(e.Message, MessageTypes.Warning);
 			}
 
-			if (OnDisconnected != null)
-			{
-				OnDisconnected();
-			}
+			RaiseDisconnected();
 		}
 
 		#endregion

@@ -13,7 +13,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 	/// server, port, logon data and start program of the connection and passes its connect and
 	/// disconnect events on.
 	/// </summary>
-	public class RdpClientControl : UserControl, IClientControl
+	public class RdpClientControl : SizedClientControl, IClientControl
 	{
 		#region Constants
 
@@ -34,23 +34,6 @@ namespace prileno.jalraLiaCommonLib.Controls
 
 		private System.ComponentModel.IContainer components = null;
 		private AxMsRdpClientNotSafeForScripting axMsRdpClient;
-
-		private int m_DesktopWidth;
-		private int m_DesktopHeight;
-		private bool m_SizeAdjusted;
-		private bool m_SmartSize;
-
-		#endregion
-
-		#region Events
-
-		public event ClientEventHandlerDelegate OnConnected;
-		public event ClientEventHandlerDelegate OnDisconnected;
-		public event ClientEventHandlerDelegate OnRequestLeaveFullScreen;
-		public event ClientEventHandlerDelegate OnRequestGoFullScreen;
-		public event ClientEventHandlerDelegate OnRequestContainerMinimize;
-		public event ClientEventHandlerDelegate OnConfirmClose;
-		public event UrlChangedEventHandlerDelegate OnUrlChanged;
 
 		#endregion
 
@@ -119,7 +102,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 			}
 
 			SetDesktopSize(connParams.GeneralParams);
-			m_SmartSize = connParams.RDPParams.SmartSizing;
+			SmartSize = connParams.RDPParams.SmartSizing;
 
 			axMsRdpClient.Server = connParams.GeneralParams.ServerName;
 			axMsRdpClient.AdvancedSettings2.RDPPort = int.Parse(connParams.RDPParams.Port);
@@ -156,59 +139,9 @@ namespace prileno.jalraLiaCommonLib.Controls
 			axMsRdpClient.Disconnect();
 		}
 
-		/// <summary>
-		/// Asks the container to show the session in full screen.
-		/// </summary>
-		public void FullScreen()
-		{
-			if (OnRequestGoFullScreen != null)
-			{
-				OnRequestGoFullScreen();
-			}
-		}
-
-		/// <summary>
-		/// Asks the container to leave full screen.
-		/// </summary>
-		public void LeaveFullScreen()
-		{
-			if (OnRequestLeaveFullScreen != null)
-			{
-				OnRequestLeaveFullScreen();
-			}
-		}
-
-		public int DesktopWidth
-		{
-			get { return m_DesktopWidth; }
-		}
-
-		public int DesktopHeight
-		{
-			get { return m_DesktopHeight; }
-		}
-
-		/// <summary>
-		/// True when the desktop size of the connection was larger than the screen and was cut
-		/// down to it.
-		/// </summary>
-		public bool SizeAdjusted
-		{
-			get { return m_SizeAdjusted; }
-		}
-
 		#endregion
 
 		#region Public Members
-
-		/// <summary>
-		/// Scales the remote desktop to the control instead of showing it in its own size.
-		/// </summary>
-		public bool SmartSize
-		{
-			get { return m_SmartSize; }
-			set { m_SmartSize = value; }
-		}
 
 		/// <summary>
 		/// The session spans all monitors: its desktop becomes the whole virtual screen.
@@ -223,35 +156,9 @@ namespace prileno.jalraLiaCommonLib.Controls
 
 		#region Private Methods
 
-		/// <summary>
-		/// With AutoSize the desktop takes the screen in full screen and the control's size
-		/// otherwise. A fixed resolution is cut down to the screen; SizeAdjusted tells whether it
-		/// was.
-		/// </summary>
-		private void SetDesktopSize(ConnectionGeneralParams generalParams)
-		{
-			Rectangle screen = Screen.FromControl(this).Bounds;
-			if (generalParams.AutoSize)
-			{
-				Size size = (generalParams.ConnectionPlace == ConnectionPlace.FullScreen) ? screen.Size : ClientSize;
-				m_DesktopWidth = size.Width;
-				m_DesktopHeight = size.Height;
-				m_SizeAdjusted = false;
-			}
-			else
-			{
-				m_DesktopWidth = Math.Min(generalParams.ResolutionX, screen.Width);
-				m_DesktopHeight = Math.Min(generalParams.ResolutionY, screen.Height);
-				m_SizeAdjusted = (m_DesktopWidth != generalParams.ResolutionX || m_DesktopHeight != generalParams.ResolutionY);
-			}
-		}
-
 		private void axMsRdpClient_OnConnected(object sender, EventArgs e)
 		{
-			if (OnConnected != null)
-			{
-				OnConnected();
-			}
+			RaiseConnected();
 		}
 
 		/// <summary>
@@ -269,10 +176,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 				MessageHandler.ShowMessage(Properties.Resources.MessageBox_Warning_RDPClient_Disconnect_Error, MessageTypes.Warning, "Disconnect reason: " + e.discReason, false);
 			}
 
-			if (OnDisconnected != null)
-			{
-				OnDisconnected();
-			}
+			RaiseDisconnected();
 		}
 
 		#endregion

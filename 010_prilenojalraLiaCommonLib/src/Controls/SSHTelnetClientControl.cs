@@ -16,7 +16,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 	/// through SSH.NET with the connection's logon, Telnet over a plain TCP connection. What the
 	/// server sends is shown (escape sequences left out), keys typed are sent to the server.
 	/// </summary>
-	public class SSHTelnetClientControl : UserControl, IClientControl
+	public class SSHTelnetClientControl : ClientControlBase, IClientControl
 	{
 		#region Constants
 
@@ -56,18 +56,6 @@ namespace prileno.jalraLiaCommonLib.Controls
 		/// The thread that called Connect (the UI thread); what the connection reports is run there.
 		/// </summary>
 		private SynchronizationContext m_Context;
-
-		#endregion
-
-		#region Events
-
-		public event ClientEventHandlerDelegate OnConnected;
-		public event ClientEventHandlerDelegate OnDisconnected;
-		public event ClientEventHandlerDelegate OnRequestLeaveFullScreen;
-		public event ClientEventHandlerDelegate OnRequestGoFullScreen;
-		public event ClientEventHandlerDelegate OnRequestContainerMinimize;
-		public event ClientEventHandlerDelegate OnConfirmClose;
-		public event UrlChangedEventHandlerDelegate OnUrlChanged;
 
 		#endregion
 
@@ -157,40 +145,6 @@ namespace prileno.jalraLiaCommonLib.Controls
 		public void Disconnect()
 		{
 			CloseConnection(null);
-		}
-
-		public void FullScreen()
-		{
-			if (OnRequestGoFullScreen != null)
-			{
-				OnRequestGoFullScreen();
-			}
-		}
-
-		public void LeaveFullScreen()
-		{
-			if (OnRequestLeaveFullScreen != null)
-			{
-				OnRequestLeaveFullScreen();
-			}
-		}
-
-		/// <summary>
-		/// A terminal has no desktop of its own; it takes the size of the control.
-		/// </summary>
-		public int DesktopWidth
-		{
-			get { return ClientSize.Width; }
-		}
-
-		public int DesktopHeight
-		{
-			get { return ClientSize.Height; }
-		}
-
-		public bool SizeAdjusted
-		{
-			get { return false; }
 		}
 
 		#endregion
@@ -361,20 +315,14 @@ namespace prileno.jalraLiaCommonLib.Controls
 			timerConnection.Start();
 			textBoxTerminal.Focus();
 
-			if (OnConnected != null)
-			{
-				OnConnected();
-			}
+			RaiseConnected();
 		}
 
 		private void ConnectFailed(Exception ex)
 		{
 			MessageHandler.ShowMessage(ex.Message, MessageTypes.Warning);
 
-			if (OnDisconnected != null)
-			{
-				OnDisconnected();
-			}
+			RaiseDisconnected();
 		}
 
 		/// <summary>
@@ -407,10 +355,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 			{
 				MessageHandler.ShowMessage(reason, MessageTypes.Warning);
 			}
-			if (OnDisconnected != null)
-			{
-				OnDisconnected();
-			}
+			RaiseDisconnected();
 		}
 
 		/// <summary>

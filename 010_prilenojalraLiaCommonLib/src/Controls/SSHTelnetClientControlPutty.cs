@@ -14,7 +14,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 	/// Client control of SSH and Telnet connections that runs PuTTY: Connect starts PuTTY with the
 	/// connection's host, port, session and logon; the connection ends when PuTTY exits.
 	/// </summary>
-	public class SSHTelnetClientControlPutty : UserControl, IClientControl
+	public class SSHTelnetClientControlPutty : ClientControlBase, IClientControl
 	{
 		#region Private Members
 
@@ -29,18 +29,6 @@ namespace prileno.jalraLiaCommonLib.Controls
 		/// The thread that called Connect (the UI thread); the end of PuTTY is reported there.
 		/// </summary>
 		private SynchronizationContext m_Context;
-
-		#endregion
-
-		#region Events
-
-		public event ClientEventHandlerDelegate OnConnected;
-		public event ClientEventHandlerDelegate OnDisconnected;
-		public event ClientEventHandlerDelegate OnRequestLeaveFullScreen;
-		public event ClientEventHandlerDelegate OnRequestGoFullScreen;
-		public event ClientEventHandlerDelegate OnRequestContainerMinimize;
-		public event ClientEventHandlerDelegate OnConfirmClose;
-		public event UrlChangedEventHandlerDelegate OnUrlChanged;
 
 		#endregion
 
@@ -204,44 +192,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 				return;
 			}
 
-			if (OnDisconnected != null)
-			{
-				OnDisconnected();
-			}
-		}
-
-		public void FullScreen()
-		{
-			if (OnRequestGoFullScreen != null)
-			{
-				OnRequestGoFullScreen();
-			}
-		}
-
-		public void LeaveFullScreen()
-		{
-			if (OnRequestLeaveFullScreen != null)
-			{
-				OnRequestLeaveFullScreen();
-			}
-		}
-
-		/// <summary>
-		/// PuTTY has its own window; the document takes the size of the control.
-		/// </summary>
-		public int DesktopWidth
-		{
-			get { return ClientSize.Width; }
-		}
-
-		public int DesktopHeight
-		{
-			get { return ClientSize.Height; }
-		}
-
-		public bool SizeAdjusted
-		{
-			get { return false; }
+			RaiseDisconnected();
 		}
 
 		#endregion
@@ -256,38 +207,14 @@ namespace prileno.jalraLiaCommonLib.Controls
 		{
 			SendOrPostCallback raise = delegate
 			{
-				if (!IsDisposed && OnDisconnected != null)
+				if (!IsDisposed)
 				{
-					OnDisconnected();
+					RaiseDisconnected();
 				}
 			};
 			if (m_Context != null)
 			{
 				m_Context.Post(raise, null);
-			}
-			else
-			{
-				raise(null);
-			}
-		}
-
-		/// <summary>
-		/// As with the remote desktop clients, the container hears of the connection only after
-		/// Connect has returned (on the calling thread's message loop).
-		/// </summary>
-		private void RaiseConnectedLater()
-		{
-			SynchronizationContext context = SynchronizationContext.Current;
-			SendOrPostCallback raise = delegate
-			{
-				if (OnConnected != null)
-				{
-					OnConnected();
-				}
-			};
-			if (context != null)
-			{
-				context.Post(raise, null);
 			}
 			else
 			{

@@ -12,7 +12,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 	/// port, password and view settings of the connection and passes its connect and disconnect
 	/// events on.
 	/// </summary>
-	public class VNCClientControl : UserControl, IClientControl
+	public class VNCClientControl : ClientControlBase, IClientControl
 	{
 		#region Private Members
 
@@ -25,18 +25,6 @@ namespace prileno.jalraLiaCommonLib.Controls
 		/// </summary>
 		private int m_ServerWidth;
 		private int m_ServerHeight;
-
-		#endregion
-
-		#region Events
-
-		public event ClientEventHandlerDelegate OnConnected;
-		public event ClientEventHandlerDelegate OnDisconnected;
-		public event ClientEventHandlerDelegate OnRequestLeaveFullScreen;
-		public event ClientEventHandlerDelegate OnRequestGoFullScreen;
-		public event ClientEventHandlerDelegate OnRequestContainerMinimize;
-		public event ClientEventHandlerDelegate OnConfirmClose;
-		public event UrlChangedEventHandlerDelegate OnUrlChanged;
 
 		#endregion
 
@@ -119,46 +107,16 @@ namespace prileno.jalraLiaCommonLib.Controls
 		}
 
 		/// <summary>
-		/// Asks the container to show the viewer in full screen.
-		/// </summary>
-		public void FullScreen()
-		{
-			if (OnRequestGoFullScreen != null)
-			{
-				OnRequestGoFullScreen();
-			}
-		}
-
-		/// <summary>
-		/// Asks the container to leave full screen.
-		/// </summary>
-		public void LeaveFullScreen()
-		{
-			if (OnRequestLeaveFullScreen != null)
-			{
-				OnRequestLeaveFullScreen();
-			}
-		}
-
-		/// <summary>
 		/// The server's desktop width once the viewer reported it, else the control's width.
 		/// </summary>
-		public int DesktopWidth
+		public override int DesktopWidth
 		{
 			get { return m_ServerWidth > 0 ? m_ServerWidth : ClientSize.Width; }
 		}
 
-		public int DesktopHeight
+		public override int DesktopHeight
 		{
 			get { return m_ServerHeight > 0 ? m_ServerHeight : ClientSize.Height; }
-		}
-
-		/// <summary>
-		/// The server decides the desktop size, so it is never adjusted here.
-		/// </summary>
-		public bool SizeAdjusted
-		{
-			get { return false; }
 		}
 
 		#endregion
@@ -279,10 +237,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 
 		private void axViewerX_OnConnectedEvent(object sender, EventArgs e)
 		{
-			if (OnConnected != null)
-			{
-				OnConnected();
-			}
+			RaiseConnected();
 		}
 
 		/// <summary>
@@ -297,10 +252,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 				MessageHandler.ShowMessage(axViewerX.DisconnectReason, MessageTypes.Warning);
 			}
 
-			if (OnDisconnected != null)
-			{
-				OnDisconnected();
-			}
+			RaiseDisconnected();
 		}
 
 		private void axViewerX_OnServerDimension(object sender, _INorneLorVNCViewerEvents_ServerDimensionEvent e)
