@@ -60,14 +60,6 @@ namespace vCCTests
         }
 
         /// <summary>
-        /// The module's tree in the navigation pane.
-        /// </summary>
-        private static TopicTreeViewControl Tree(Desktop desktop)
-        {
-            return (TopicTreeViewControl)((NavigationPane)TestProgram.Field(desktop, "navigationPane1")).Controls.OfType<NavigationPanePanel>().Single().Controls[0];
-        }
-
-        /// <summary>
         /// Clicks a menu entry (a field of the desktop) as the user does.
         /// </summary>
         private static void Click(Desktop desktop, string buttonItem)
@@ -144,10 +136,7 @@ namespace vCCTests
             credential.Name = "Domain admin";
             credential.UserName = "administrator";
             credential.Password = vSecureIT2.SetClearTextPassword(password);
-            StoreManager.StoreProvider.OpenConnection();
-            int id = StoreManager.StoreProvider.AddNewCredential(-1, credential);
-            StoreManager.StoreProvider.CloseConnection();
-            return id;
+            return TestProgram.Store(store => store.AddNewCredential(-1, credential));
         }
 
         /// <summary>
@@ -190,7 +179,7 @@ namespace vCCTests
                 OnTheDesktop((desktop, folder) =>
                 {
                     // The tree's context menu offers the item's info: here of the root folder "Connections".
-                    TopicTreeViewControl tree = Tree(desktop);
+                    TopicTreeViewControl tree = TestProgram.FindFirst<TopicTreeViewControl>(desktop);
                     tree.FirstSelectedNode = tree.TreeViewDataItems.Nodes[0];
                     string info = null;
                     Modal(form =>
@@ -728,7 +717,7 @@ namespace vCCTests
             OnTheDesktop((desktop, folder) =>
             {
                 // The connections shown (the module's window opens with them), then ? > Support.
-                TopicTreeViewControl tree = Tree(desktop);
+                TopicTreeViewControl tree = TestProgram.FindFirst<TopicTreeViewControl>(desktop);
                 tree.FirstSelectedNode = tree.TreeViewDataItems.Nodes[0];
                 Modal(form => false, desktop, () => Click(desktop, "buttonItemSupport"));
 

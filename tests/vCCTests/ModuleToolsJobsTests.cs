@@ -72,19 +72,11 @@ namespace vCCTests
             });
         }
 
-        private static int Store(Func<IStoreProvider, int> add)
-        {
-            StoreManager.StoreProvider.OpenConnection();
-            int id = add(StoreManager.StoreProvider);
-            StoreManager.StoreProvider.CloseConnection();
-            return id;
-        }
-
         private static int AddFolder(int parentId, string name)
         {
             FolderParams folder = new FolderParams();
             folder.Name = name;
-            return Store(store => store.AddNewFolder(parentId, folder));
+            return TestProgram.Store(store => store.AddNewFolder(parentId, folder));
         }
 
         private static int AddConnection(int folderId, string name, string serverName, string port)
@@ -94,7 +86,7 @@ namespace vCCTests
             conn.GeneralParams.ServerName = serverName;
             conn.GeneralParams.DefaultProtocol = ConnectionProtocol.RDP;
             conn.RDPParams.Port = port;
-            return Store(store => store.AddNewConnection(folderId, conn));
+            return TestProgram.Store(store => store.AddNewConnection(folderId, conn));
         }
 
         private static int AddExternalApplication(string name, string fileName, string arguments)
@@ -103,7 +95,7 @@ namespace vCCTests
             app.DisplayName = name;
             app.FileName = fileName;
             app.Arguments = arguments;
-            return Store(store => store.AddNewExternalApplication(0, app));
+            return TestProgram.Store(store => store.AddNewExternalApplication(0, app));
         }
 
         /// <summary>
@@ -135,12 +127,6 @@ namespace vCCTests
         private static void Click(BaseItem item)
         {
             ((EventHandler)TestProgram.Field(item, "Click"))(item, EventArgs.Empty);
-        }
-
-        private static void ClickAdministration(Desktop desktop, string text)
-        {
-            ButtonItem administration = (ButtonItem)TestProgram.Field(desktop, "buttonItemAdministration");
-            Click(administration.SubItems.Cast<BaseItem>().Single(item => item.Text == text));
         }
 
         /// <summary>
@@ -309,7 +295,7 @@ namespace vCCTests
                 // import reads through the Jet OLE DB text driver, which only Windows has.)
                 Select(tree, "Connections", "From VRE");
                 Answering(desktop, () => MenuHandler.OnImport(vre, false, true));
-                Store(store => { store.DeleteExternalApplication(appId); return 0; });
+                TestProgram.Store(store => { store.DeleteExternalApplication(appId); return 0; });
                 Select(tree, "External Applications");
                 Answering(desktop, () => MenuHandler.OnImport(vra, true, true));
             });
@@ -375,14 +361,14 @@ namespace vCCTests
                 mail.Id = AddConnection(0, "Mail server", "mail01.corp.local", "3389");
                 mail.GeneralParams.ConnectionName = "Mail server";
                 mail.GeneralParams.ServerName = "mail01.corp.local";
-                Store(store =>
+                TestProgram.Store(store =>
                 {
                     store.AddNewHistoryItem(web, false, DateTime.Now.AddHours(-1), "CLIENT07");
                     store.AddNewHistoryItem(mail, false, DateTime.Now, "CLIENT07");
                     return 0;
                 });
 
-                ClickAdministration(desktop, "&History");
+                TestProgram.ClickAdministration(desktop, "&History");
                 HistoryControl history = (HistoryControl)TestProgram.Field(MenuHandler.ConnectionUserControl, "m_HistoryControl");
                 Assert.True(TestProgram.PumpUntil(() => history.Visible, 5));
                 DataGridView grid = Control<DataGridView>(history, "dataGridViewX1");
@@ -412,7 +398,7 @@ namespace vCCTests
 
             RunModule((desktop, tree) =>
             {
-                Answering(desktop, () => ClickAdministration(desktop, "&Components check"));
+                Answering(desktop, () => TestProgram.ClickAdministration(desktop, "&Components check"));
                 ComponentCheckControl check = (ComponentCheckControl)TestProgram.Field(MenuHandler.ConnectionUserControl, "m_ComponentsCheckControl");
                 Assert.True(TestProgram.PumpUntil(() => check.Visible, 5));
                 // The client controls here are stand-ins of version 1.0.0.0; PuTTY is missing.
@@ -444,7 +430,7 @@ namespace vCCTests
                 string reported = Assert.Single(m_Messages);
                 Assert.StartsWith("The external application could not be started.", reported);
 
-                ClickAdministration(desktop, "&Messages");
+                TestProgram.ClickAdministration(desktop, "&Messages");
                 MessagesControl messages = (MessagesControl)TestProgram.Field(MenuHandler.ConnectionUserControl, "m_MessagesControl");
                 Assert.True(TestProgram.PumpUntil(() => messages.Visible, 5));
                 ListViewItem item = Assert.Single(Control<ListView>(messages, "listViewMessages").Items.Cast<ListViewItem>());
@@ -533,7 +519,7 @@ namespace vCCTests
                 old.Name = "Old";
                 IconParams kept = new IconParams();
                 kept.Name = "Test";
-                Store(store => { store.SetIcons(new List<IconParams> { old, kept }); return 0; });
+                TestProgram.Store(store => { store.SetIcons(new List<IconParams> { old, kept }); return 0; });
 
                 InOptions(desktop,
                     options => ((TabControl)TestProgram.Field(options, "tabControlPreferences")).SelectedTab = (TabPage)Page<IconAdministration>(options).Parent,

@@ -133,8 +133,8 @@ namespace vCCTests
                     int stored = AddConnection(0, "Terminal server", 3389, 0);
                     tree.RefreshTree();
                     tree.SelectTreeNodeItem(stored);
-                    ClickAdminMenu(tree, "&Quick connect");
-                    QuickConnectControl quickConnect = FindFirst<QuickConnectControl>(MenuHandler.ConnectionUserControl);
+                    TestProgram.ClickAdministration(tree.FindForm(), "&Quick connect");
+                    QuickConnectControl quickConnect = TestProgram.FindFirst<QuickConnectControl>(MenuHandler.ConnectionUserControl);
                     TestProgram.Find<ComboBox>(quickConnect, "comboBoxServerName").Text = "127.0.0.1:" + server.Port;
                     TestProgram.Find<Button>(quickConnect, "buttonXConnect").PerformClick();
 
@@ -299,8 +299,8 @@ namespace vCCTests
                     ClickContextMenu(tree, AddConnection(0, "Mail", server.Port, 0), "Connect");
                     Assert.True(server.WaitForClients(2));
 
-                    ClickAdminMenu(tree, "&Overview");
-                    OverviewControl overview = FindFirst<OverviewControl>(MenuHandler.ConnectionUserControl);
+                    TestProgram.ClickAdministration(tree.FindForm(), "&Overview");
+                    OverviewControl overview = TestProgram.FindFirst<OverviewControl>(MenuHandler.ConnectionUserControl);
                     ToolStrip toolbar = TestProgram.Find<ToolStrip>(overview, "toolStripMain");
                     FindItem(toolbar.Items, "btnRefreshThumbnails").PerformClick();
                     ListView thumbnails = TestProgram.Find<ListView>(overview, "lvThumbnails");
@@ -426,24 +426,13 @@ namespace vCCTests
                 // As at a start, the crash check (once a process) is due.
                 typeof(Connection).GetField("m_DoCrashCheck", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
                 TestProgram.RunDesktop(desktop => Assert.Empty(TestProgram.RunWithModalWindows(form => m_Answer(form) || !form.Modal, desktop,
-                    () => test(FindFirst<TopicTreeViewControl>(desktop)))));
+                    () => test(TestProgram.FindFirst<TopicTreeViewControl>(desktop)))));
             }
             finally
             {
                 if (newFolder)
                     Directory.Delete(folder, true);
             }
-        }
-
-        private static T FindFirst<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                T found = child as T ?? FindFirst<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         /// <summary>
@@ -532,7 +521,7 @@ namespace vCCTests
             conn.SecurityParams.CredentialsId = credId;
             if (configure != null)
                 configure(conn);
-            return Store(() => StoreManager.StoreProvider.AddNewConnection(folderId, conn));
+            return TestProgram.Store(store => store.AddNewConnection(folderId, conn));
         }
 
         private static int AddFolder(string name)
@@ -540,7 +529,7 @@ namespace vCCTests
             FolderParams folder = new FolderParams();
             folder.Name = name;
             folder.FolderType = FolderTypes.Connections;
-            return Store(() => StoreManager.StoreProvider.AddNewFolder(0, folder));
+            return TestProgram.Store(store => store.AddNewFolder(0, folder));
         }
 
         private static int AddCredential(string name, string userName, string password, string domain = "")
@@ -550,15 +539,7 @@ namespace vCCTests
             cred.Name = name;
             cred.UserName = userName;
             cred.Password = prileno.vSIT2.vSecureIT2.SetClearTextPassword(password);
-            return Store(() => StoreManager.StoreProvider.AddNewCredential(-1, cred));
-        }
-
-        private static int Store(Func<int> add)
-        {
-            StoreManager.StoreProvider.OpenConnection();
-            int id = add();
-            StoreManager.StoreProvider.CloseConnection();
-            return id;
+            return TestProgram.Store(store => store.AddNewCredential(-1, cred));
         }
 
         #endregion
@@ -591,16 +572,6 @@ namespace vCCTests
             Assert.True(item.Enabled, path.Last() + " is disabled");
             item.PerformClick();
             menu.Close();
-        }
-
-        /// <summary>
-        /// An entry of the Administration menu, which the desktop builds from the module structure.
-        /// </summary>
-        private static void ClickAdminMenu(TopicTreeViewControl tree, string text)
-        {
-            DevComponents.DotNetBar.ButtonItem menu = (DevComponents.DotNetBar.ButtonItem)TestProgram.Field(tree.FindForm(), "buttonItemAdministration");
-            object item = menu.SubItems.Cast<DevComponents.DotNetBar.BaseItem>().Single(i => i.Text == text);
-            ((ToolStripItem)TestProgram.Field(item, "m_View")).PerformClick();
         }
 
         /// <summary>

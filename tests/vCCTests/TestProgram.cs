@@ -206,6 +206,41 @@ namespace vCCTests
             }
         }
 
+        /// <summary>
+        /// The first control of that type inside parent, at any depth.
+        /// </summary>
+        internal static T FindFirst<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? FindFirst<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// An entry of the Administration menu, which the desktop builds from the module structure, clicked.
+        /// </summary>
+        internal static void ClickAdministration(Form desktop, string text)
+        {
+            DevComponents.DotNetBar.ButtonItem menu = (DevComponents.DotNetBar.ButtonItem)Field(desktop, "buttonItemAdministration");
+            object item = menu.SubItems.Cast<DevComponents.DotNetBar.BaseItem>().Single(i => i.Text == text);
+            ((ToolStripItem)Field(item, "m_View")).PerformClick();
+        }
+
+        /// <summary>
+        /// Adds to the module's open store; returns the new item's id.
+        /// </summary>
+        internal static int Store(Func<prileno.jalraLiaCommonLib.Interfaces.IStoreProvider, int> add)
+        {
+            StoreManager.StoreProvider.OpenConnection();
+            int id = add(StoreManager.StoreProvider);
+            StoreManager.StoreProvider.CloseConnection();
+            return id;
+        }
+
         internal static object Field(object owner, string name)
         {
             Type type = owner as Type ?? owner.GetType();

@@ -54,17 +54,6 @@ namespace vCCTests
             return conn;
         }
 
-        private static TopicTreeViewControl Tree(Control parent)
-        {
-            foreach (Control control in parent.Controls)
-            {
-                TopicTreeViewControl tree = control as TopicTreeViewControl ?? Tree(control);
-                if (tree != null)
-                    return tree;
-            }
-            return null;
-        }
-
         private static TreeNode Node(TopicTreeViewControl tree, params string[] path)
         {
             TreeNodeCollection nodes = tree.TreeViewDataItems.Nodes;
@@ -158,19 +147,11 @@ namespace vCCTests
         }
 
         /// <summary>
-        /// Administration ▸ the module's entry with that text.
-        /// </summary>
-        private static void Administration(Desktop desktop, string text)
-        {
-            Click(((ButtonItem)TestProgram.Field(desktop, "buttonItemAdministration")).SubItems.Cast<BaseItem>().Single(i => i.Text == text));
-        }
-
-        /// <summary>
         /// The program of the test's file environment, behind the licence check, with its tree.
         /// </summary>
         private void Run(Action<Desktop, TopicTreeViewControl> test)
         {
-            TestProgram.RunDesktop(desktop => test(desktop, Tree(desktop)));
+            TestProgram.RunDesktop(desktop => test(desktop, TestProgram.FindFirst<TopicTreeViewControl>(desktop)));
         }
 
         /// <summary>
@@ -465,7 +446,7 @@ namespace vCCTests
             {
                 // The user has clicked into the tree: the module's page is up.
                 tree.FirstSelectedNode = Node(tree, "Connections");
-                Administration(desktop, "&Find");
+                TestProgram.ClickAdministration(desktop, "&Find");
                 FindInTreeViewControl find = AllControls(desktop).OfType<FindInTreeViewControl>().Single();
                 DataGridView grid = (DataGridView)TestProgram.Field(find, "dataGridViewX1");
                 ((BaseItem)TestProgram.Field(find, "textBoxItemFindWhat")).Text = "mail";
@@ -623,7 +604,7 @@ namespace vCCTests
                         protocol.Focus();
                         protocol.SelectedIndex = (int)ConnectionProtocol.VNC;
                         return PressOK(form);
-                    }, desktop, () => Administration(desktop, "&Default connection...")));
+                    }, desktop, () => TestProgram.ClickAdministration(desktop, "&Default connection...")));
                     Assert.Equal(ConnectionProtocol.VNC, new ConnectionParams().GeneralParams.DefaultProtocol);
                 });
             }
