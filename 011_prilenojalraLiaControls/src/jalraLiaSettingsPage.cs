@@ -4,10 +4,13 @@ using System.Data;
 using prileno.vCCAPI;
 using prileno.vCCAPI.Resources;
 using prileno.vCCCommonLib;
+using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.Database;
+using prileno.vCCCommonLib.Factory.Preferences;
 using prileno.vCCCommonLib.ModuleAccess;
 using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Interfaces;
+using prileno.jalraLiaCommonLib.Params;
 using prileno.jalraLiaControls;
 using prileno.jalraLiaControls.Properties;
 using prileno.jalraLiaControls.TabPages;
@@ -18,7 +21,8 @@ namespace prileno.jalraLiaControls
     /// <summary>
     /// Preferences page for the remote desktop module. The host calls LoadPreferences to fill the
     /// controls, HasChanged to detect edits and SavePreferences to validate and write them back
-    /// through SettingManager.
+    /// under the keys the module reads: the profile, the preferences, and SettingManager for the
+    /// values only it reads.
     /// </summary>
     public class jalraLiaSettingsPage : UserControl, prileno.vCCAPI.Preferences.IPreferencesTabPage, prileno.vCCAPI.Preferences.IPreferencesTabPageHelpTopic
     {
@@ -146,7 +150,7 @@ namespace prileno.jalraLiaControls
                 textBoxConnLimit.Focus();
                 return false;
             }
-            else if (newLimitInt > 50 && SettingManager.MaxConnectedServers != newLimitInt)
+            else if (newLimitInt > 50 && ProfileData.GetValueAsInt32(ProfileKeys.MaxConnectedServers) != newLimitInt)
             {
                 MessageBox.Show(this, Properties.Resources.SettingsPage_Warning_LargeConnLimit_Text,
                                 ResourcesAccessor.StandardStrings.GetString(StandardStringTypes.MessageBoxInformationTitle),
@@ -183,39 +187,41 @@ namespace prileno.jalraLiaControls
             }
             // Only changes are written, and only changes are passed to MenuHandler, so the UI is
             // not rebuilt on every save.
-            if ((int)SettingManager.ThumbnailSize != m_cbThumbnailSize.SelectedIndex)
+            if (ProfileData.GetValueAsInt32(ProfileKeys.ThumbnailSize) != m_cbThumbnailSize.SelectedIndex)
             {
-                SettingManager.ThumbnailSize = (ThumbnailSize)m_cbThumbnailSize.SelectedIndex;
-                MenuHandler.OnChangeThumbnailSize(SettingManager.ThumbnailSize);
+                ProfileData.SetValue(ProfileKeys.ThumbnailSize, m_cbThumbnailSize.SelectedIndex);
+                MenuHandler.OnChangeThumbnailSize((ThumbnailSize)m_cbThumbnailSize.SelectedIndex);
             }
-            if ((int)SettingManager.ToolbarPosition != comboBoxToolbarPosition.SelectedIndex)
+            if (ProfileData.GetValueAsInt32(ProfileKeys.ToolbarPositionTabView) != comboBoxToolbarPosition.SelectedIndex)
             {
-                SettingManager.ToolbarPosition = (ToolbarPosition)comboBoxToolbarPosition.SelectedIndex;
-                MenuHandler.OnChangeToolbarPositionTabView(SettingManager.ToolbarPosition);
+                ProfileData.SetValue(ProfileKeys.ToolbarPositionTabView, comboBoxToolbarPosition.SelectedIndex);
+                MenuHandler.OnChangeToolbarPositionTabView((ToolbarPosition)comboBoxToolbarPosition.SelectedIndex);
             }
-            if (SettingManager.ShowProtocolOnTabs != checkBoxShowProtocolOnTab.Checked)
+            if (ProfileData.GetValueAsBoolean(ProfileKeys.ShowProtocolOnTabs) != checkBoxShowProtocolOnTab.Checked)
             {
-                SettingManager.ShowProtocolOnTabs = checkBoxShowProtocolOnTab.Checked;
+                ProfileData.SetValue(ProfileKeys.ShowProtocolOnTabs, checkBoxShowProtocolOnTab.Checked);
             }
-            if (SettingManager.ShowLogonInformationOnTabs != checkBoxShowLogonOnTab.Checked)
+            if (ProfileData.GetValueAsBoolean(ProfileKeys.ShowLogonInformationOnTabs) != checkBoxShowLogonOnTab.Checked)
             {
-                SettingManager.ShowLogonInformationOnTabs = checkBoxShowLogonOnTab.Checked;
+                ProfileData.SetValue(ProfileKeys.ShowLogonInformationOnTabs, checkBoxShowLogonOnTab.Checked);
             }
             if (SettingManager.SingleClickSelectsConnection != checkBoxSingleClickSelectsConnection.Checked)
             {
                 SettingManager.SingleClickSelectsConnection = checkBoxSingleClickSelectsConnection.Checked;
             }
-            if (SettingManager.ShowSysTrayIcon != checkBoxShowSysTrayIcon.Checked)
+            // The tray icon setting of the Application page: the box stands for "when minimized".
+            if ((ProfileData.GetValueAsInt32(ProfileKeys.ShowSysTrayIcon) != (int)ShowSysTrayIconTypes.Never) != checkBoxShowSysTrayIcon.Checked)
             {
-                SettingManager.ShowSysTrayIcon = checkBoxShowSysTrayIcon.Checked;
+                ProfileData.SetValue(ProfileKeys.ShowSysTrayIcon, (int)(checkBoxShowSysTrayIcon.Checked ? ShowSysTrayIconTypes.Minimized : ShowSysTrayIconTypes.Never));
+                MenuHandler.OnChangeSysTrayIcon(checkBoxShowSysTrayIcon.Checked ? ShowSysTrayIconTypes.Minimized : ShowSysTrayIconTypes.Never);
             }
             if (SettingManager.ImproveConnect != checkBoxImproveConnect.Checked)
             {
                 SettingManager.ImproveConnect = checkBoxImproveConnect.Checked;
             }
-            if (SettingManager.ColoredTabs != checkBoxColoredTabs.Checked)
+            if (ProfileData.GetValueAsBoolean(ProfileKeys.ColoredTabs) != checkBoxColoredTabs.Checked)
             {
-                SettingManager.ColoredTabs = checkBoxColoredTabs.Checked;
+                ProfileData.SetValue(ProfileKeys.ColoredTabs, checkBoxColoredTabs.Checked);
             }
             if (SettingManager.HideConnectAll != checkBoxHideConnectAll.Checked)
             {
@@ -228,9 +234,9 @@ namespace prileno.jalraLiaControls
                 SettingManager.SessionRefreshInterval = ((IntervalComboItem)m_cbSessionRefreshInterval.SelectedItem).Milliseconds;
                 MenuHandler.OnChangeSessionRefreshInterval(SettingManager.SessionRefreshInterval);
             }
-            if (SettingManager.ThumbnailRefreshInterval != ((IntervalComboItem)m_cbThumbnailRefreshInterval.SelectedItem).Milliseconds)
+            if (ProfileData.GetValueAsInt32(ProfileKeys.ConnectionOptActiveThumbnailRefreshRate) != ((IntervalComboItem)m_cbThumbnailRefreshInterval.SelectedItem).Milliseconds)
             {
-                SettingManager.ThumbnailRefreshInterval = ((IntervalComboItem)m_cbThumbnailRefreshInterval.SelectedItem).Milliseconds;
+                ProfileData.SetValue(ProfileKeys.ConnectionOptActiveThumbnailRefreshRate, ((IntervalComboItem)m_cbThumbnailRefreshInterval.SelectedItem).Milliseconds);
             }
             // The logging flag lives in the shared preferences, not in SettingManager. It is
             // stored as the string from bool.ToString, which is "True" or "False".
@@ -248,21 +254,21 @@ namespace prileno.jalraLiaControls
             Int32 newConnLimit = Convert.ToInt32(textBoxConnLimit.Text);
 
 
-            if (SettingManager.ConnectionHistoryEntriesAge != newDays)
+            if (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays) != newDays)
             {
-                SettingManager.ConnectionHistoryEntriesAge = newDays;
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays, newDays.ToString());
 
                 adjustSize = true;
             }
-            if (SettingManager.MaxConnectionHistoryEntries != newMaxEntries)
+            if (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteEntries) != newMaxEntries)
             {
-                SettingManager.MaxConnectionHistoryEntries = newMaxEntries;
+                ConfigDb.SaveConfigurationValue(PreferencesTypes.jalraLia_ConnectionHistoryDeleteEntries, newMaxEntries.ToString());
 
                 adjustSize = true;
             }
-            if (SettingManager.MaxConnectedServers != newConnLimit)
+            if (ProfileData.GetValueAsInt32(ProfileKeys.MaxConnectedServers) != newConnLimit)
             {
-                SettingManager.MaxConnectedServers = newConnLimit;
+                ProfileData.SetValue(ProfileKeys.MaxConnectedServers, newConnLimit);
 
                 adjustSize = true;
             }
@@ -279,14 +285,14 @@ namespace prileno.jalraLiaControls
 
         public bool LoadPreferences()
         {
-            m_cbThumbnailSize.SelectedIndex = (int)SettingManager.ThumbnailSize;
-            comboBoxToolbarPosition.SelectedIndex = (int)SettingManager.ToolbarPosition;
+            m_cbThumbnailSize.SelectedIndex = ProfileData.GetValueAsInt32(ProfileKeys.ThumbnailSize);
+            comboBoxToolbarPosition.SelectedIndex = ProfileData.GetValueAsInt32(ProfileKeys.ToolbarPositionTabView);
             checkBoxSingleClickSelectsConnection.Checked = SettingManager.SingleClickSelectsConnection;
-            checkBoxShowLogonOnTab.Checked = SettingManager.ShowLogonInformationOnTabs;
-            checkBoxShowProtocolOnTab.Checked = SettingManager.ShowProtocolOnTabs;
-            checkBoxShowSysTrayIcon.Checked = SettingManager.ShowSysTrayIcon;
+            checkBoxShowLogonOnTab.Checked = ProfileData.GetValueAsBoolean(ProfileKeys.ShowLogonInformationOnTabs);
+            checkBoxShowProtocolOnTab.Checked = ProfileData.GetValueAsBoolean(ProfileKeys.ShowProtocolOnTabs);
+            checkBoxShowSysTrayIcon.Checked = ProfileData.GetValueAsInt32(ProfileKeys.ShowSysTrayIcon) != (int)ShowSysTrayIconTypes.Never;
             checkBoxImproveConnect.Checked = SettingManager.ImproveConnect;
-            checkBoxColoredTabs.Checked = SettingManager.ColoredTabs;
+            checkBoxColoredTabs.Checked = ProfileData.GetValueAsBoolean(ProfileKeys.ColoredTabs);
             checkBoxHideConnectAll.Checked = SettingManager.HideConnectAll;
             
             foreach(IntervalComboItem item in m_cbSessionRefreshInterval.Items)
@@ -301,7 +307,7 @@ namespace prileno.jalraLiaControls
 
             foreach(IntervalComboItem item in m_cbThumbnailRefreshInterval.Items)
             {
-                if(item.Milliseconds == SettingManager.ThumbnailRefreshInterval)
+                if(item.Milliseconds == ProfileData.GetValueAsInt32(ProfileKeys.ConnectionOptActiveThumbnailRefreshRate))
                 {
                     m_cbThumbnailRefreshInterval.SelectedItem = item;
                     break;
@@ -310,17 +316,17 @@ namespace prileno.jalraLiaControls
 
             // The checkboxes must be set before the text boxes. Their CheckedChanged handlers
             // clear the text when a box is unticked, which would wipe values assigned earlier.
-            checkBoxCHOlderThan.Checked = (SettingManager.ConnectionHistoryEntriesAge != 0);
-            checkBoxCHMaximumEntries.Checked = (SettingManager.MaxConnectionHistoryEntries != 0);
+            checkBoxCHOlderThan.Checked = (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays) != 0);
+            checkBoxCHMaximumEntries.Checked = (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteEntries) != 0);
             checkBoxLogUserInformation.Checked = vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsBoolean(vCCCommonLib.Factory.Preferences.PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory);
 
-            if (SettingManager.ConnectionHistoryEntriesAge != 0)
+            if (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays) != 0)
             {
-                textBoxCHOlder.Text = SettingManager.ConnectionHistoryEntriesAge.ToString();
+                textBoxCHOlder.Text = GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays).ToString();
             }
-            if (SettingManager.MaxConnectionHistoryEntries != 0)
+            if (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteEntries) != 0)
             {
-                textBoxCHMaxNum.Text = SettingManager.MaxConnectionHistoryEntries.ToString();
+                textBoxCHMaxNum.Text = GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteEntries).ToString();
             }
             // A Lite license fixes the limit at 3 and locks the box. SavePreferences still stores
             // whatever this box holds.
@@ -331,7 +337,7 @@ namespace prileno.jalraLiaControls
             }
             else
             {
-                textBoxConnLimit.Text = SettingManager.MaxConnectedServers.ToString();
+                textBoxConnLimit.Text = ProfileData.GetValueAsInt32(ProfileKeys.MaxConnectedServers).ToString();
             }
             
 
@@ -346,22 +352,22 @@ namespace prileno.jalraLiaControls
         public bool HasChanged()
         {
 
-            if(((int)SettingManager.ThumbnailSize != m_cbThumbnailSize.SelectedIndex)
-                || ((int)SettingManager.ToolbarPosition != comboBoxToolbarPosition.SelectedIndex)
+            if((ProfileData.GetValueAsInt32(ProfileKeys.ThumbnailSize) != m_cbThumbnailSize.SelectedIndex)
+                || (ProfileData.GetValueAsInt32(ProfileKeys.ToolbarPositionTabView) != comboBoxToolbarPosition.SelectedIndex)
                 || (SettingManager.SingleClickSelectsConnection != checkBoxSingleClickSelectsConnection.Checked)
-                || (SettingManager.ShowLogonInformationOnTabs != checkBoxShowLogonOnTab.Checked)
-                || (SettingManager.ShowProtocolOnTabs != checkBoxShowProtocolOnTab.Checked)
-                || (SettingManager.ShowSysTrayIcon != checkBoxShowSysTrayIcon.Checked)
+                || (ProfileData.GetValueAsBoolean(ProfileKeys.ShowLogonInformationOnTabs) != checkBoxShowLogonOnTab.Checked)
+                || (ProfileData.GetValueAsBoolean(ProfileKeys.ShowProtocolOnTabs) != checkBoxShowProtocolOnTab.Checked)
+                || ((ProfileData.GetValueAsInt32(ProfileKeys.ShowSysTrayIcon) != (int)ShowSysTrayIconTypes.Never) != checkBoxShowSysTrayIcon.Checked)
                 || (SettingManager.ImproveConnect != checkBoxImproveConnect.Checked)
-                || (SettingManager.ColoredTabs != checkBoxColoredTabs.Checked)
+                || (ProfileData.GetValueAsBoolean(ProfileKeys.ColoredTabs) != checkBoxColoredTabs.Checked)
                 || (SettingManager.HideConnectAll != checkBoxHideConnectAll.Checked)
                 || (SettingManager.SessionRefreshInterval != ((IntervalComboItem)m_cbSessionRefreshInterval.SelectedItem).Milliseconds)
-                || (SettingManager.ThumbnailRefreshInterval != ((IntervalComboItem)m_cbThumbnailRefreshInterval.SelectedItem).Milliseconds)
-                || ((SettingManager.ConnectionHistoryEntriesAge != 0) != checkBoxCHOlderThan.Checked)
-                || ((SettingManager.MaxConnectionHistoryEntries != 0) != checkBoxCHMaximumEntries.Checked)
-                || ((SettingManager.ConnectionHistoryEntriesAge != 0) && (SettingManager.ConnectionHistoryEntriesAge.ToString() != textBoxCHOlder.Text))
-                || ((SettingManager.MaxConnectionHistoryEntries != 0) && (SettingManager.MaxConnectionHistoryEntries.ToString() != textBoxCHMaxNum.Text))
-                || (SettingManager.MaxConnectedServers.ToString() != textBoxConnLimit.Text)
+                || (ProfileData.GetValueAsInt32(ProfileKeys.ConnectionOptActiveThumbnailRefreshRate) != ((IntervalComboItem)m_cbThumbnailRefreshInterval.SelectedItem).Milliseconds)
+                || ((GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays) != 0) != checkBoxCHOlderThan.Checked)
+                || ((GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteEntries) != 0) != checkBoxCHMaximumEntries.Checked)
+                || ((GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays) != 0) && (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteDays).ToString() != textBoxCHOlder.Text))
+                || ((GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteEntries) != 0) && (GetPreferences.GetValueAsInt32(PreferencesTypes.jalraLia_ConnectionHistoryDeleteEntries).ToString() != textBoxCHMaxNum.Text))
+                || (ProfileData.GetValueAsInt32(ProfileKeys.MaxConnectedServers).ToString() != textBoxConnLimit.Text)
                 || (vCCCommonLib.Factory.Preferences.GetPreferences.GetValueAsBoolean(vCCCommonLib.Factory.Preferences.PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory) != checkBoxLogUserInformation.Checked)
                 )
             {

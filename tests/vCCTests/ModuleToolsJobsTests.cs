@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
@@ -508,6 +510,52 @@ namespace vCCTests
 
             Assert.Equal("Please enter a valid number.", Assert.Single(m_Messages));
             Assert.False(ReadXml(m_SettingsFile)["Preferences"].HasAttribute(PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory.ToString()));
+        }
+
+        [Fact]
+        public void Options_TheRemoteDesktopPagesSettingsActAfterTheNextStart()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            int connId = 0;
+            RunModule((desktop, tree) =>
+            {
+                connId = AddConnection(0, "Web server", "127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port.ToString());
+                TestProgram.Store(store => { store.AddNewHistoryItem(store.GetConnection(connId), false, DateTime.Now.AddDays(-40), "CLIENT07"); return 0; });
+                InOptions(desktop, options =>
+                {
+                    jalraLiaSettingsPage page = Page<jalraLiaSettingsPage>(options);
+                    Control<CheckBox>(page, "checkBoxShowProtocolOnTab").Checked = true;
+                    Control<ComboBox>(page, "m_cbThumbnailSize").SelectedIndex = (int)ThumbnailSize.Large;
+                    Control<CheckBox>(page, "checkBoxCHOlderThan").Checked = true;
+                    Control<TextBox>(page, "textBoxCHOlder").Text = "30";
+                    Control<TextBox>(page, "textBoxConnLimit").Text = "2";
+                    ((Button)TestProgram.Field(options, "buttonOK")).PerformClick();
+                });
+            });
+
+            // The next start, from the files.
+            TestProgram.StartBeforeTheLicenceCheck(m_Folder);
+            TestProgram.PassTheLicenceCheck();
+            RunModule((desktop, tree) =>
+            {
+                Assert.Empty(Read(store => store.GetHistory()));
+                InOptions(desktop, options =>
+                {
+                    Assert.True(Control<CheckBox>(Page<jalraLiaSettingsPage>(options), "checkBoxShowProtocolOnTab").Checked);
+                    Assert.True(Control<CheckBox>(Page<prileno.jalraLiaControls.SettingsTabs.LayoutSettings>(options), "checkBoxShowProtocolOnTab").Checked);
+                    options.Close();
+                });
+                OverviewControl overview = (OverviewControl)TestProgram.Field(MenuHandler.ConnectionUserControl, "m_OverviewControl");
+                Assert.Equal(256, Control<ListView>(overview, "lvThumbnails").LargeImageList.ImageSize.Width);
+                Assert.True(Control<ToolStrip>(overview, "toolStripMain").Enabled);
+
+                Answering(desktop, () => { for (int i = 0; i < 3; i++) MenuHandler.ConnectionManager.Connect(connId); });
+                Assert.Equal(new[] { "Web server (RDP)", "Web server (RDP)" }, MenuHandler.ConnectionManager.ConnectionDocuments.Select(doc => doc.Title));
+                MenuHandler.ConnectionManager.DisconnectAll();
+            });
+            server.Stop();
+            Assert.Equal("No more connections can be opened.", Assert.Single(m_Messages));
         }
 
         [Fact]

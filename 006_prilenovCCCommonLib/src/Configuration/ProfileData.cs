@@ -282,6 +282,9 @@ namespace prileno.vCCCommonLib.Configuration
             if (!(hash.ContainsKey(ProfileKeys.ToolbarPositionTabView.ToString())))
                 SetValue(hash, ProfileKeys.ToolbarPositionTabView, "2");
 
+            if (!(hash.ContainsKey(ProfileKeys.Overview_ToolbarPosition.ToString())))
+                SetValue(hash, ProfileKeys.Overview_ToolbarPosition, "2");
+
             if (!(hash.ContainsKey(ProfileKeys.VideoRecordingFPS.ToString())))
                 SetValue(hash, ProfileKeys.VideoRecordingFPS, "5");
 

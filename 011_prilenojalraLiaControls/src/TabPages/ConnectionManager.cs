@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 
+using prileno.CommonLib.License;
 using prileno.vCCCommonLib.Configuration;
+using prileno.vCCCommonLib.ModuleAccess;
 
 using prileno.jalraLiaCommonLib;
 using prileno.jalraLiaCommonLib.Interfaces;
@@ -91,10 +93,19 @@ namespace prileno.jalraLiaControls.TabPages
 		/// Opens a new document for the connection and connects it. A value set in the options wins;
 		/// otherwise a stored connection (id &gt; 0) takes its protocol, monitor and credentials from
 		/// its stored settings, while a connection that is not stored keeps what the caller set. The
-		/// place always comes from the connection's settings unless the options set one.
+		/// place always comes from the connection's settings unless the options set one. No document
+		/// opens past the stored limit of open sessions, nor past the free edition's limit.
 		/// </summary>
 		public void Connect(ConnectionParams connParams, ConnectionOptions options)
 		{
+			bool freeware = ModuleAccessor.License.ProdLicType == ProductType.Freeware;
+			int maxConnections = ProfileData.GetValueAsInt32(ProfileKeys.MaxConnectedServers);
+			if (m_ConnectionDocuments.Count >= (freeware ? Math.Min(maxConnections, SettingManager.MAXCONNWITHFREEWARE) : maxConnections))
+			{
+				MessageHandler.ShowMessage(freeware ? jalraLiaCommonLib.Properties.Resources.MessageBox_FreewareandEvalConnLimit : jalraLiaCommonLib.Properties.Resources.MessageBox_NoMoreConnection, MessageTypes.Warning);
+				return;
+			}
+
 			// The store hands out its cached parameters; each document gets its own copy.
 			connParams = (ConnectionParams)connParams.Clone();
 
