@@ -368,6 +368,34 @@ namespace vCCTests
         }
 
         [Fact]
+        public void LogOn_WithALicenceStateOnlyTheImportOfALicenceRemains()
+        {
+            InAFolder(folder =>
+            {
+                StartOnAPasswordEnvironment(folder, "Team#2");
+                bool[] state = null;
+
+                // Main's login dialog for an expired licence; the environment's password is typed.
+                Modal(form =>
+                {
+                    TestProgram.Find<TextBox>(form, "textBoxPassword").Text = "Team#2";
+                    Func<Control, bool> inView = shown => shown.Visible && form.ClientRectangle.Contains(shown.Bounds);
+                    state = new[] { inView(TestProgram.Find<Label>(form, "labelLoginMessage")), inView(TestProgram.Find<Button>(form, "buttonImportLicense")),
+                        TestProgram.Find<TextBox>(form, "textBoxPassword").Enabled, TestProgram.Find<Button>(form, "buttonLogin").Enabled };
+                    form.Close();
+                    return true;
+                }, null, () =>
+                {
+                    using (DialogLogin login = new DialogLogin(LoginState.LicenseExpired))
+                        login.ShowDialog();
+                });
+
+                // The licence's message and its import are in view; no password can be given.
+                Assert.Equal(new[] { true, true, false, false }, state);
+            });
+        }
+
+        [Fact]
         public void ImportLicence_RefusesALicenceFileNotSignedWithTheProductKey()
         {
             InAFolder(folder =>
@@ -680,16 +708,20 @@ namespace vCCTests
             OnTheDesktop((desktop, folder) =>
             {
                 string licence = null;
+                bool asWritten = false;
                 Modal(form =>
                 {
                     if (!(form is DialogInfoAbout))
                         return false;
                     licence = TestProgram.Find<Control>(form, "labelLicense").Text;
+                    // The company's "&" is shown, not taken as an access key.
+                    asWritten = !TestProgram.Find<Label>(form, "labelLicense").UseMnemonic;
                     form.Close();
                     return true;
                 }, desktop, () => Click(desktop, "buttonItemInfoAbout"));
 
                 Assert.Equal("Miller & Sons" + Environment.NewLine + "Enterprise", licence);
+                Assert.True(asWritten);
             });
         }
 

@@ -544,8 +544,6 @@ namespace prileno.vCCDesktop.Dialogs
 				labelPassword.Location = labelLoginMethod.Location;
 				textBoxPassword.Location = comboBoxLogonMethod.Location;
 
-				textBoxPassword.Enabled = true;
-				labelPassword.Enabled = true;
 				m_EnvironmentProtection = EnvironmentProtection.WINDOWS_SID;
 				// A stored value of 0 means unset and keeps WINDOWS_SID. Any other number is
 				// cast straight to EnvironmentProtection.
@@ -576,6 +574,9 @@ namespace prileno.vCCDesktop.Dialogs
 					groupBox1.Height = 101;
 					Height = 218;
 				}
+				// A license state keeps the full height, so its message and the import button stay in view.
+				if (loginState != default(LoginState))
+					Height = MaximumSize.Height;
 			}
 			else
 			{

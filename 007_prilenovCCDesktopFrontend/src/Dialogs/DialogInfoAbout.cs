@@ -106,6 +106,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			this.labelLicense.Size = new System.Drawing.Size(300, 48);
 			this.labelLicense.TabIndex = 2;
 			this.labelLicense.TextLineAlignment = System.Drawing.StringAlignment.Near;
+			this.labelLicense.UseMnemonic = false;
 			this.labelLicense.WordWrap = true;
 			// 
 			// listViewModules
