@@ -483,7 +483,9 @@ namespace prileno.vCCDesktop
             return 0;
           }
 
-          if (dlgRes == DialogResult.OK)
+          // A license state leaves only the import of a license, which restarts the application;
+          // an OK submitted from the command line does not start it.
+          if (dlgRes == DialogResult.OK && dlgState == LoginState.NormalLogon)
           {
             startApp = true;
           }
