@@ -301,7 +301,7 @@ namespace prileno.jalraLiaCommonLib
         {
             m_CurrTable = "ExternalApps";
             fromProvider.OpenConnection();
-            List<ExternalAppParams> subApps = fromProvider.GetSubExternalApps(fromParentId);
+            List<ExternalAppParams> subApps = fromProvider.GetSubExternalApps(fromParentId).ConvertAll(delegate(ExternalAppParams a) { return (ExternalAppParams)a.Clone(); });
             fromProvider.CloseConnection();
             int row = 0;
             foreach (ExternalAppParams externalAppParams in subApps)
@@ -383,7 +383,7 @@ namespace prileno.jalraLiaCommonLib
         {
             m_CurrTable = "Folders";
             fromProvider.OpenConnection();
-            List<FolderParams> subFolders = fromProvider.GetSubFolders(fromParentId, FolderTypes.ConnectionFolder);
+            List<FolderParams> subFolders = fromProvider.GetSubFolders(fromParentId, FolderTypes.ConnectionFolder).ConvertAll(delegate(FolderParams f) { return (FolderParams)f.Clone(); });
             fromProvider.CloseConnection();
             m_CopyFolders += subFolders.Count;
             int row = 0;
@@ -464,7 +464,7 @@ namespace prileno.jalraLiaCommonLib
         {
             m_CurrTable = "CredFolders";
             fromProvider.OpenConnection();
-            List<FolderParams> subFolders = fromProvider.GetSubFolders(fromParentId, FolderTypes.CredFolder);
+            List<FolderParams> subFolders = fromProvider.GetSubFolders(fromParentId, FolderTypes.CredFolder).ConvertAll(delegate(FolderParams f) { return (FolderParams)f.Clone(); });
             fromProvider.CloseConnection();
             int row = 0;
             foreach (FolderParams folderParams in subFolders)
@@ -536,7 +536,7 @@ namespace prileno.jalraLiaCommonLib
         {
             m_CurrTable = "AppFolders";
             fromProvider.OpenConnection();
-            List<FolderParams> subFolders = fromProvider.GetSubFolders(fromParentId, FolderTypes.AppFolder);
+            List<FolderParams> subFolders = fromProvider.GetSubFolders(fromParentId, FolderTypes.AppFolder).ConvertAll(delegate(FolderParams f) { return (FolderParams)f.Clone(); });
             fromProvider.CloseConnection();
             int row = 0;
             foreach (FolderParams folderParams in subFolders)
@@ -607,7 +607,9 @@ namespace prileno.jalraLiaCommonLib
         {
             m_CurrTable = "Connections";
             fromProvider.OpenConnection();
-            List<ConnectionParams> subConns = fromProvider.GetSubConnections(fromParentId);
+            // The store hands out its cached objects; ids and names are changed on copies, so the
+            // live items keep theirs.
+            List<ConnectionParams> subConns = fromProvider.GetSubConnections(fromParentId).ConvertAll(delegate(ConnectionParams c) { return (ConnectionParams)c.Clone(); });
             m_CopyConnections += subConns.Count;
             fromProvider.CloseConnection();
             int row = 0;
@@ -773,6 +775,7 @@ namespace prileno.jalraLiaCommonLib
             // The root connection folder is written last, once credIDs holds every copied
             // credential. An ID with no mapping becomes 0, which also covers a root that had no
             // credentials.
+            rootFolder1 = (FolderParams)rootFolder1.Clone();
             rootFolder1.CredentialsId = credIDs.ContainsKey(rootFolder1.CredentialsId) ? (int)credIDs[rootFolder1.CredentialsId] : 0;
             toProvider.OpenConnection();
             toProvider.SetFolder(0, rootFolder1);

@@ -312,7 +312,9 @@ namespace prileno.jalraLiaResources
 				CredentialsParams crd = (CredentialsParams) extensionObject;
 				
 				if(crd == null) {
+					// A copy inserts it empty; it has no password until the copy writes the original's.
 					crd = new CredentialsParams();
+					crd.PasswordPrompt = true;
 				}
 				
 				crd.LastUpdate = DateTime.Now;

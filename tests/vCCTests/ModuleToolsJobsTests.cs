@@ -276,10 +276,13 @@ namespace vCCTests
             string vre = Path.Combine(m_Folder, "connections.vre");
             string csv = Path.Combine(m_Folder, "connections.csv");
             string vra = Path.Combine(m_Folder, "apps.vra");
+            int credId = 0, webId = 0;
 
             RunModule((desktop, tree) =>
             {
-                AddConnection(AddFolder(0, "Datacenter"), "Web server", "web01.corp.local", "3390");
+                credId = TestProgram.Store(store => store.AddNewCredential(0, new CredentialsParams { Name = "Admin", PasswordPrompt = true }));
+                webId = AddConnection(AddFolder(0, "Datacenter"), "Web server", "web01.corp.local", "3390");
+                TestProgram.Store(store => { ConnectionParams web = store.GetConnection(webId); web.SecurityParams.CredentialsId = credId; store.SetConnection(webId, web); return 0; });
                 AddFolder(0, "From VRE");
                 int appId = AddExternalApplication("Ping", "ping", "%ComputerName%");
                 tree.RefreshTree();
@@ -289,6 +292,9 @@ namespace vCCTests
                 Answering(desktop, () => MenuHandler.OnCSVExport(csv));
                 Select(tree, "External Applications");
                 Answering(desktop, () => MenuHandler.OnExport(vra));
+                // The exports change no live item: the application keeps its id, and a save of the connection (a rename) its credential.
+                Assert.Equal(appId, TestProgram.Store(store => store.GetSubExternalApps(0).Single().Id));
+                TestProgram.Store(store => { store.SetConnection(webId, store.GetConnection(webId)); return 0; });
 
                 Assert.Equal("web01.corp.local", ReadXml(vre).SelectSingleNode("//Connection[ConnectionName='Web server']/ServerName")?.InnerText);
                 Assert.Equal(new[] { "\"Web server\";\"web01.corp.local\";\"\";\"\";\"RDP\";\"3390\";\"Datacenter\"" }, File.ReadAllLines(csv));
@@ -312,6 +318,7 @@ namespace vCCTests
                 ExternalAppParams app = Assert.Single(store.GetSubExternalApps(0));
                 Assert.Equal("Ping", app.DisplayName);
                 Assert.Equal("%ComputerName%", app.Arguments);
+                Assert.Equal(credId, store.GetConnection(webId).SecurityParams.CredentialsId);
                 return 0;
             });
         }

@@ -339,11 +339,13 @@ namespace vCCTests
         [Fact]
         public void CopyPasteAndDragDrop_CopyAConnectionIntoAFolderAndMoveItOut()
         {
-            int datacenterId = 0, archiveId = 0;
+            int datacenterId = 0, archiveId = 0, adminsId = 0;
             Seed(store =>
             {
                 datacenterId = store.AddNewFolder(0, Folder("Datacenter", FolderTypes.ConnectionFolder));
                 archiveId = store.AddNewFolder(0, Folder("Archive", FolderTypes.ConnectionFolder));
+                adminsId = store.AddNewFolder(0, Folder("Admins", FolderTypes.CredFolder));
+                store.AddNewCredential(0, new CredentialsParams { Name = "admin-cred", UserName = "administrator", Domain = "CORP", Password = vSecureIT2.SetClearTextPassword("S3cret!") });
                 ConnectionParams conn = Connection("Web server", "web01.corp.local");
                 conn.RDPParams.Port = "3390";
                 store.AddNewConnection(datacenterId, conn);
@@ -353,6 +355,13 @@ namespace vCCTests
                 MenuItem(ContextMenu(tree, Node(tree, "Connections", "Datacenter", "Web server")).Items, "&Copy").PerformClick();
                 MenuItem(ContextMenu(tree, Node(tree, "Connections", "Archive")).Items, "&Paste").PerformClick();
                 Assert.True(TestProgram.PumpUntil(() => Node(tree, "Connections", "Archive").Nodes.Count == 1 && tree.TreeViewDataItems.Enabled));
+                // A credential copied onto a credentials folder.
+                Assert.Empty(TestProgram.RunWithModalWindows(form => form is DialogProgessInfo, desktop, () =>
+                {
+                    MenuItem(ContextMenu(tree, Node(tree, "Credentials", "admin-cred")).Items, "&Copy").PerformClick();
+                    MenuItem(ContextMenu(tree, Node(tree, "Credentials", "Admins")).Items, "&Paste").PerformClick();
+                    Assert.True(TestProgram.PumpUntil(() => Node(tree, "Credentials", "Admins").Nodes.Count == 1 && tree.TreeViewDataItems.Enabled));
+                }));
 
                 // Drag the original from its folder and drop it on the root.
                 tree.TreeViewDataItems.ExpandAll();
@@ -377,6 +386,8 @@ namespace vCCTests
                 Assert.Equal("web01.corp.local", conn.GeneralParams.ServerName);
                 Assert.Equal("3390", conn.RDPParams.Port);
             }
+            CredentialsParams creds = Assert.Single(Read(store => store.GetSubCredentials(adminsId)));
+            Assert.Equal(new[] { "admin-cred", "administrator", "CORP", "S3cret!" }, new[] { creds.Name, creds.UserName, creds.Domain, vSecureIT2.GetClearTextPassword(creds.Password) });
         }
 
         [Fact]

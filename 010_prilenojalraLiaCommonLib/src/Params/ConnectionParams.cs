@@ -301,6 +301,7 @@ namespace prileno.jalraLiaCommonLib.Params
                 
             o.SSHParams      = (ConnectionSSHParams)this.SSHParams.Clone();
             o.TelnetParams   = (ConnectionTelnetParams)this.TelnetParams.Clone();
+            o.VNCParams      = (ConnectionVNCParams)this.VNCParams.Clone();
 
             return o;
         }
