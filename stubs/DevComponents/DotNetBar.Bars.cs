@@ -137,8 +137,11 @@ namespace DevComponents.DotNetBar
     }
   }
 
+  // Its bars are those of its dock sites; the shortcuts of their buttons work anywhere in the parent form.
   public class DotNetBarManager : Component
   {
+    private Form m_ParentForm;
+
     public delegate void LocalizeStringEventHandler(object sender, LocalizeEventArgs e);
 
     public delegate void PopupOpenEventHandler(object sender, PopupOpenEventArgs e);
@@ -155,7 +158,6 @@ namespace DevComponents.DotNetBar
     public bool EnableFullSizeDock { get; set; }
     public bool ShowCustomizeContextMenu { get; set; }
     public string LicenseKey { get; set; }
-    public Form ParentForm { get; set; }
     public eDotNetBarStyle Style { get; set; }
     public DockSite TopDockSite { get; set; }
     public DockSite BottomDockSite { get; set; }
@@ -165,6 +167,17 @@ namespace DevComponents.DotNetBar
     public DockSite ToolbarBottomDockSite { get; set; }
     public DockSite ToolbarLeftDockSite { get; set; }
     public DockSite ToolbarRightDockSite { get; set; }
+
+    public Form ParentForm
+    {
+      get { return m_ParentForm; }
+      set
+      {
+        m_ParentForm = value;
+        m_ParentForm.KeyPreview = true;
+        m_ParentForm.KeyDown += ParentForm_KeyDown;
+      }
+    }
 
     // The line, offset and visibility of every bar in the dock sites, as XML.
     public string LayoutDefinition
@@ -193,6 +206,23 @@ namespace DevComponents.DotNetBar
     {
       return new[] { TopDockSite, BottomDockSite, LeftDockSite, RightDockSite, ToolbarTopDockSite, ToolbarBottomDockSite, ToolbarLeftDockSite, ToolbarRightDockSite }
         .Where(site => site != null).SelectMany(site => site.Controls.OfType<Bar>());
+    }
+
+    private static IEnumerable<BaseItem> AllItems(IEnumerable<BaseItem> items)
+    {
+      return items.SelectMany(item => new[] { item }.Concat(AllItems(item.SubItems.Cast<BaseItem>())));
+    }
+
+    // Clicks the button of the pressed shortcut; the control with the focus gets only the keys of AutoDispatchShortcuts.
+    private void ParentForm_KeyDown(object sender, KeyEventArgs e)
+    {
+      eShortcut shortcut = (eShortcut)e.KeyData;
+      ButtonItem button = AllItems(Bars().SelectMany(bar => bar.Items.Cast<BaseItem>())).OfType<ButtonItem>()
+        .FirstOrDefault(item => item.Enabled && item.Visible && item.Shortcuts.Contains(shortcut));
+      if (button == null)
+        return;
+      button.View.PerformClick();
+      e.SuppressKeyPress = !AutoDispatchShortcuts.Contains(shortcut);
     }
   }
 

@@ -242,7 +242,7 @@ namespace DevComponents.DotNetBar
   {
     private readonly ToolStripTextBox m_TextBox;
 
-    public TextBoxItem() : this(new ToolStripTextBox())
+    public TextBoxItem() : this(new TextBoxView())
     {
     }
 
@@ -256,8 +256,8 @@ namespace DevComponents.DotNetBar
 
     public int TextBoxWidth
     {
-      get { return m_TextBox.Width; }
-      set { m_TextBox.Width = value; }
+      get { return m_TextBox.TextBox.Width; }
+      set { m_TextBox.TextBox.Width = value; }
     }
 
     public Color WatermarkColor { get; set; }
@@ -265,6 +265,15 @@ namespace DevComponents.DotNetBar
     public void Focus()
     {
       m_TextBox.Focus();
+    }
+
+    // Keeps the width of its box, as on Windows; Mono's text box would take the width of its text.
+    private class TextBoxView : ToolStripTextBox
+    {
+      public override Size GetPreferredSize(Size constrainingSize)
+      {
+        return new Size(TextBox.Width, base.GetPreferredSize(constrainingSize).Height);
+      }
     }
   }
 

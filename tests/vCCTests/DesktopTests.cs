@@ -8,8 +8,10 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
 using prileno.CommonLib.License;
 using prileno.jalraLiaCommonLib;
+using prileno.jalraLiaCommonLib.Params;
 using prileno.jalraLiaCommonLib.Providers;
 using prileno.vCCAPI;
 using prileno.vCCAPI.Common;
@@ -85,6 +87,81 @@ namespace vCCTests
                     Assert.Equal("&Help", help.Text);
                     Assert.Contains("&About", help.SubItems.Cast<BaseItem>().Select(i => i.Text));
                 });
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// A key pressed in the focused control, as the message loop hands it on: the control's
+        /// PreProcessMessage (shortcut keys), then its window procedure (KeyPreview, KeyDown).
+        /// </summary>
+        private static void Press(Control focused, Keys key)
+        {
+            Message message = Message.Create(focused.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)key, IntPtr.Zero);
+            if (focused.PreProcessControlMessage(ref message) != PreProcessControlState.MessageProcessed)
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { message });
+        }
+
+        /// <summary>
+        /// F2 in the tree starts renaming the selected item; a credential chosen with the keyboard
+        /// from the list of a connection's Credentials page is stored at OK.
+        /// </summary>
+        [Fact]
+        public void Desktop_F2StartsRenamingAndACredentialChosenFromTheListIsStored()
+        {
+            string folder = TestProgram.NewFolder();
+            string settingsFile = TestProgram.WriteFileEnvironment(folder);
+            try
+            {
+                TestProgram.StartBeforeTheLicenceCheck(folder);
+                TestProgram.PassTheLicenceCheck();
+                XMLStoreProvider store = new XMLStoreProvider(settingsFile, false, false);
+                store.OpenConnection();
+                CredentialsParams credential = new CredentialsParams();
+                credential.Name = "Domain admin";
+                credential.Password = prileno.vSIT2.vSecureIT2.SetClearTextPassword("S3cret!");
+                int credId = store.AddNewCredential(0, credential);
+                ConnectionParams conn = new ConnectionParams();
+                conn.GeneralParams.ConnectionName = "Web server";
+                int connId = store.AddNewConnection(0, conn);
+                store.CloseConnection();
+
+                TestProgram.RunDesktop(desktop =>
+                {
+                    TopicTreeViewControl tree = TestProgram.FindFirst<TopicTreeViewControl>(desktop);
+                    TreeNode node = tree.TreeViewDataItems.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Web server");
+                    tree.FirstSelectedNode = node;
+                    tree.TreeViewDataItems.Focus();
+                    Press(tree.TreeViewDataItems, Keys.F2);
+                    Assert.True(node.IsEditing);
+                    node.EndEdit(true);
+
+                    // Object ▸ Properties, Credentials page: personal, the list opened with F4, Down and Enter, then OK.
+                    Assert.Empty(TestProgram.RunWithModalWindows(form =>
+                    {
+                        if (!(form is prileno.jalraLiaControls.Dialogs.ConnectionDialog))
+                            return false;
+                        object pages = TestProgram.Field(form, "m_connectionPropertiesControl");
+                        ((DevComponents.AdvTree.AdvTree)TestProgram.Field(pages, "treeNav")).SelectedNode = (DevComponents.AdvTree.Node)TestProgram.Field(pages, "nodeCredsGeneral");
+                        TestProgram.Find<RadioButton>(form, "rbPersonal").Checked = true;
+                        ComboTree list = TestProgram.Find<ComboTree>(form, "comboTreePersonalCreds");
+                        list.Focus();
+                        Press(list, Keys.F4);
+                        Control listTree = (Control)TestProgram.Field(list, "m_Tree");
+                        Press(listTree, Keys.Down);
+                        Press(listTree, Keys.Enter);
+                        TestProgram.Find<Button>(form, "m_bOK").PerformClick();
+                        return true;
+                    }, desktop, () => ((ToolStripItem)TestProgram.Field(TestProgram.Field(desktop, "buttonItemProperties"), "m_View")).PerformClick()));
+                });
+
+                store = new XMLStoreProvider(settingsFile, false, false);
+                store.OpenConnection();
+                Assert.Equal(credId, store.GetConnection(connId).SecurityParams.CredentialsId);
+                store.CloseConnection();
             }
             finally
             {

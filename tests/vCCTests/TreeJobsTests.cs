@@ -460,7 +460,10 @@ namespace vCCTests
                 TestProgram.ClickAdministration(desktop, "&Find");
                 FindInTreeViewControl find = AllControls(desktop).OfType<FindInTreeViewControl>().Single();
                 DataGridView grid = (DataGridView)TestProgram.Field(find, "dataGridViewX1");
-                ((BaseItem)TestProgram.Field(find, "textBoxItemFindWhat")).Text = "mail";
+                // The bar shows the box; the text is typed into it.
+                TextBox findWhat = TestProgram.FindFirst<TextBox>(find);
+                Assert.NotEqual(0, findWhat.Width);
+                findWhat.Text = "mail";
                 // Names only at first; then in names and descriptions.
                 Assert.Equal(new[] { "Mail client" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ItemText"].Value).ToArray());
                 ComboBoxItem fields = (ComboBoxItem)TestProgram.Field(find, "comboBoxItemAttribute");

@@ -60,6 +60,8 @@ namespace prileno.vCCDesktopFrontend.Controls
             // 
             // contextMenuStrip1
             // 
+            // The shortcut is set before the item joins the menu: Mono registers it only then.
+            this.treeNodeItemInfoToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F12;
             this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.newToolStripMenuItem,
             this.toolStripSeparator1,
@@ -219,7 +221,6 @@ namespace prileno.vCCDesktopFrontend.Controls
             // treeNodeItemInfoToolStripMenuItem
             // 
             this.treeNodeItemInfoToolStripMenuItem.Name = "treeNodeItemInfoToolStripMenuItem";
-            this.treeNodeItemInfoToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F12;
             this.treeNodeItemInfoToolStripMenuItem.Size = new System.Drawing.Size(201, 22);
             this.treeNodeItemInfoToolStripMenuItem.Tag = "Always";
             this.treeNodeItemInfoToolStripMenuItem.Text = "TreeNodeItem-Info";
