@@ -71,6 +71,7 @@ namespace vCCTests
             // A new user's profile, instead of the one of the account running the tests.
             m_PreviousProfile = ProfileField.GetValue(null);
             ProfileData.UserProfileData = new Hashtable();
+            ProfileData.UserProfileData["MaxConnectedServers"] = "50";
 
             // The desktop's start in file mode: resources, logs, the module, the logged on user.
             GetXmlConfiguration.FileMode = true;
@@ -119,6 +120,7 @@ namespace vCCTests
             module.ModuleData.ModuleStructData = new List<XmlDataDocument> { structure };
 
             Type accessor = typeof(ModuleAccessor);
+            accessor.GetField("m_License", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, LicenseHandler.readLicense(TestProgram.UNSIGNED_LICENSE));
             accessor.GetField("m_Modules", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new List<IModuleComplete> { module });
             accessor.GetField("m_AllModules", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new List<IModuleComplete> { module });
             ModuleAccessor.ClearCache();
