@@ -260,6 +260,39 @@ namespace vCCTests
         }
 
         [Fact]
+        public void NewFolder_StaysOpenAfterItsMessageOnAnEmptyNameAndStoresTheCorrectedName()
+        {
+            Run((desktop, tree) =>
+            {
+                List<string> seen = new List<string>();
+                Assert.Empty(New(desktop, tree, Node(tree, "Connections"), "Folder", form =>
+                {
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        seen.Add((string)TestProgram.Field(form, "msgbox_text"));
+                        return Answer(form, DialogResult.OK);
+                    }
+                    if (seen.Count == 0)
+                    {
+                        // OK on an empty name, pressed after this turn so that the message can be answered.
+                        Type(form, "m_tbName", "");
+                        seen.Add("empty");
+                        form.BeginInvoke(new MethodInvoker(() => PressOK(form)));
+                    }
+                    else if (seen.Count == 2)
+                    {
+                        seen.Add("corrected");
+                        Type(form, "m_tbName", "Datacenter");
+                        PressOK(form);
+                    }
+                    return true;
+                }));
+                Assert.Equal(new[] { "empty", "The name '' is too short. The minimum length is 1 characters.", "corrected" }, seen);
+            });
+            Assert.Equal("Datacenter", Assert.Single(Read(store => store.GetSubFolders(0, FolderTypes.ConnectionFolder))).Name);
+        }
+
+        [Fact]
         public void Rename_StoresTheNewNameOfEachKindOfItem()
         {
             Seed(store =>

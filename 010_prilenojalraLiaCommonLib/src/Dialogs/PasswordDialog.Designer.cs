@@ -66,6 +66,7 @@ namespace prileno.jalraLiaCommonLib.Dialogs
 				return;
 			}
 			m_Password = m_tbPassword.Text;
+			this.DialogResult = DialogResult.OK;
 		}
 
 		/// <summary>
@@ -164,7 +165,6 @@ namespace prileno.jalraLiaCommonLib.Dialogs
 			// 
 			// m_bOK
 			// 
-			this.m_bOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.m_bOK.Location = new System.Drawing.Point(270, 76);
 			this.m_bOK.Name = "m_bOK";
 			this.m_bOK.Size = new System.Drawing.Size(75, 23);

@@ -348,14 +348,14 @@ namespace prileno.jalraLiaControls.Dialogs
 
             if (ValidateData(m_connectionPropertiesControl.ConnectionParams))
             {
-                SaveData(m_connectionPropertiesControl.ConnectionParams);
-
+                // Set before saving, as the button's DialogResult was, so a failed save still closes.
                 this.DialogResult = DialogResult.OK;
+                SaveData(m_connectionPropertiesControl.ConnectionParams);
 			}
             else
             {
-                // The OK button carries DialogResult.OK from the designer and would close the
-                // dialog; resetting to None keeps it open after a failed validation.
+                // The OK button carries no DialogResult of its own, so the dialog stays open after
+                // a failed validation.
                 this.DialogResult = DialogResult.None;
             }
         }
@@ -550,7 +550,6 @@ namespace prileno.jalraLiaControls.Dialogs
             // 
             // m_bOK
             // 
-            this.m_bOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.m_bOK.Location = new System.Drawing.Point(555, 437);
             this.m_bOK.Name = "m_bOK";
             this.m_bOK.Size = new System.Drawing.Size(75, 23);

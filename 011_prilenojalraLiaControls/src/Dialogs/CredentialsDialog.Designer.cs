@@ -55,7 +55,6 @@ namespace prileno.jalraLiaControls.Dialogs
             // m_bOK
             // 
             this.m_bOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.m_bOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.m_bOK.Location = new System.Drawing.Point(367, 413);
             this.m_bOK.Name = "m_bOK";
             this.m_bOK.Size = new System.Drawing.Size(75, 23);

@@ -463,8 +463,8 @@ namespace prileno.jalraLiaControls.Dialogs
                 this.DialogResult = DialogResult.OK;
                 return;
             }
-            // The designer sets m_bOK to DialogResult.OK, so clicking it would close the form.
-            // Setting None here keeps the dialog open when validation fails.
+            // m_bOK carries no DialogResult of its own, so the dialog stays open when validation
+            // fails.
             this.DialogResult = DialogResult.None;
         }
 

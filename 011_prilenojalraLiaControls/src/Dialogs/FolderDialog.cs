@@ -82,7 +82,6 @@ namespace prileno.jalraLiaControls.Dialogs
             // m_bOK
             // 
             this.m_bOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.m_bOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.m_bOK.Location = new System.Drawing.Point(404, 411);
             this.m_bOK.Name = "m_bOK";
             this.m_bOK.Size = new System.Drawing.Size(75, 23);
@@ -425,8 +424,8 @@ namespace prileno.jalraLiaControls.Dialogs
         #region m_bOK_Click
 
         /// <summary>
-        /// m_bOK carries DialogResult.OK, which would close the form. Resetting it to None keeps
-        /// the dialog open when validation fails.
+        /// m_bOK carries no DialogResult of its own: only a valid input sets OK, which closes the
+        /// form, so the dialog stays open when validation fails.
         /// </summary>
         private void m_bOK_Click(object sender, EventArgs e)
         {
