@@ -1,7 +1,7 @@
 // Stand-in for the Citrix ICA client ActiveX control and its Windows Forms wrapper (AxWFICALib).
 // There is no ActiveX here and no ICA is spoken: the control opens a plain TCP connection to the
 // address and port it is given and reports what really happened through its events; it shows a
-// plain panel with the address.
+// plain panel with the address, the state and the scaling.
 namespace AxWFICALib
 {
     using System;
@@ -57,6 +57,8 @@ namespace AxWFICALib
         private SynchronizationContext  m_context;
         private bool                    m_connected;
         private string                  m_status        = "Not connected";
+        private bool                    m_scaling;
+        private bool                    m_scaleToFit;
 
         public event EventHandler OnConnect;
         public event AxICAClientDisconnectEventHandler OnDisconnect;
@@ -83,6 +85,33 @@ namespace AxWFICALib
         {
             get { return m_icaPortNumber; }
             set { m_icaPortNumber = value; }
+        }
+
+        /// <summary>
+        /// Scales the session with the current scaling mode.
+        /// </summary>
+        public void ScaleEnable()
+        {
+            m_scaling = true;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Shows the session in its own size.
+        /// </summary>
+        public void ScaleDisable()
+        {
+            m_scaling = false;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// The scaling mode becomes: scaled to fit the control.
+        /// </summary>
+        public void ScaleToFit()
+        {
+            m_scaleToFit = true;
+            Invalidate();
         }
 
         /// <summary>
@@ -223,7 +252,8 @@ namespace AxWFICALib
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            TextRenderer.DrawText(e.Graphics, m_address + Environment.NewLine + m_status, Font, ClientRectangle, ForeColor,
+            string scaling = "Scaling " + (m_scaling ? (m_scaleToFit ? "to fit" : "on") : "off");
+            TextRenderer.DrawText(e.Graphics, m_address + Environment.NewLine + m_status + Environment.NewLine + scaling, Font, ClientRectangle, ForeColor,
                 TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
         }
 

@@ -1,7 +1,8 @@
 // Stand-in for AxMSTSCLib (the Windows Forms wrapper of the Remote Desktop ActiveX control,
 // mstscax.dll). There is no ActiveX here and no RDP is spoken: the control opens a plain TCP
 // connection to the server and port it is given and reports what really happened through the
-// members and events of the ActiveX; it shows a plain panel with the server name.
+// members and events of the ActiveX; it shows a plain panel with the server name, the state and
+// the console and smart-sizing settings.
 namespace AxMSTSCLib
 {
     using System;
@@ -50,7 +51,7 @@ namespace AxMSTSCLib
         private string                  m_server            = string.Empty;
         private string                  m_userName          = string.Empty;
         private string                  m_domain            = string.Empty;
-        private RdpAdvancedSettings     m_advancedSettings  = new RdpAdvancedSettings();
+        private RdpAdvancedSettings     m_advancedSettings;
         private RdpSecuredSettings      m_securedSettings   = new RdpSecuredSettings();
         /// <summary>
         /// The open or opening connection; null when not connected.
@@ -65,6 +66,7 @@ namespace AxMSTSCLib
 
         public AxMsRdpClient()
         {
+            m_advancedSettings = new RdpAdvancedSettings(this);
             SetStyle(ControlStyles.ResizeRedraw, true);
             BackColor = SystemColors.AppWorkspace;
         }
@@ -258,7 +260,8 @@ namespace AxMSTSCLib
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            TextRenderer.DrawText(e.Graphics, m_server + Environment.NewLine + m_status, Font, ClientRectangle, ForeColor,
+            string settings = (m_advancedSettings.ConnectToServerConsole ? "Console session" : "New session") + ", smart sizing " + (m_advancedSettings.SmartSizing ? "on" : "off");
+            TextRenderer.DrawText(e.Graphics, m_server + Environment.NewLine + m_status + Environment.NewLine + settings, Font, ClientRectangle, ForeColor,
                 TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
         }
 
@@ -274,8 +277,19 @@ namespace AxMSTSCLib
 
         private class RdpAdvancedSettings : IMsRdpClientAdvancedSettings
         {
-            private string  m_clearTextPassword = string.Empty;
-            private int     m_rdpPort           = 3389;
+            private readonly Control    m_owner;
+            private string              m_clearTextPassword = string.Empty;
+            private int                 m_rdpPort           = 3389;
+            private bool                m_connectToServerConsole;
+            private bool                m_smartSizing;
+
+            /// <summary>
+            /// The owner's panel shows the console and smart-sizing settings.
+            /// </summary>
+            public RdpAdvancedSettings(Control owner)
+            {
+                m_owner = owner;
+            }
 
             public string ClearTextPassword
             {
@@ -286,6 +300,18 @@ namespace AxMSTSCLib
             {
                 get { return m_rdpPort; }
                 set { m_rdpPort = value; }
+            }
+
+            public bool ConnectToServerConsole
+            {
+                get { return m_connectToServerConsole; }
+                set { m_connectToServerConsole = value; m_owner.Invalidate(); }
+            }
+
+            public bool SmartSizing
+            {
+                get { return m_smartSizing; }
+                set { m_smartSizing = value; m_owner.Invalidate(); }
             }
         }
 

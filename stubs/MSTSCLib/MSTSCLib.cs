@@ -16,6 +16,16 @@ namespace MSTSCLib
         /// The TCP port the client connects to; 3389 unless set.
         /// </summary>
         int RDPPort { get; set; }
+
+        /// <summary>
+        /// Connects to the console session of the server instead of a new session.
+        /// </summary>
+        bool ConnectToServerConsole { get; set; }
+
+        /// <summary>
+        /// Scales the remote desktop to the control.
+        /// </summary>
+        bool SmartSizing { get; set; }
     }
 
     /// <summary>

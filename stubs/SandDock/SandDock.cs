@@ -31,6 +31,23 @@ namespace TD.SandDock
 
     public delegate void DockControlClosingEventHandler(object sender, DockControlClosingEventArgs e);
 
+    public delegate void ShowControlContextMenuEventHandler(object sender, ShowControlContextMenuEventArgs e);
+
+    /// <summary>Data of ShowControlContextMenu: the dock control and where its menu goes.</summary>
+    public class ShowControlContextMenuEventArgs : EventArgs
+    {
+        public ShowControlContextMenuEventArgs(DockControl dockControl, Point position)
+        {
+            DockControl = dockControl;
+            Position = position;
+        }
+
+        public DockControl DockControl { get; }
+
+        /// <summary>In client coordinates of the dock control.</summary>
+        public Point Position { get; }
+    }
+
     /// <summary>Data of the Closing event; Cancel keeps the control open.</summary>
     public class DockControlClosingEventArgs : CancelEventArgs
     {
@@ -49,6 +66,14 @@ namespace TD.SandDock
     public class SandDockManager : Component
     {
         private DocumentContainer m_documentContainer;
+
+        /// <summary>Raised on a right-click of a document's tab; the handler shows a menu for it.</summary>
+        public event ShowControlContextMenuEventHandler ShowControlContextMenu;
+
+        internal void OnShowControlContextMenu(ShowControlContextMenuEventArgs e)
+        {
+            ShowControlContextMenu?.Invoke(this, e);
+        }
 
         /// <summary>
         /// Takes the docking library's own product key, which only unlocks the library itself
@@ -734,6 +759,18 @@ namespace TD.SandDock
             if (index < 0) return;
             if (onClose) m_windows[index].Close();
             else m_windows[index].Activate();
+        }
+
+        /// <summary>A right-click on a tab asks for the document's menu.</summary>
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            int index = e.Button == MouseButtons.Right ? HitTest(e.Location, out bool onClose) : -1;
+            if (index >= 0 && Manager != null)
+            {
+                DockControl document = m_windows[index];
+                Manager.OnShowControlContextMenu(new ShowControlContextMenuEventArgs(document, new Point(e.X - document.Left, e.Y - document.Top)));
+            }
         }
 
         protected override void OnDragOver(DragEventArgs e)

@@ -53,6 +53,7 @@ namespace vCCTests
                     Assert.Null(docs[1].ConnectionParams.Credentials);
                     Assert.Equal(ConnectionProtocol.RDP, docs[1].ConnectionParams.ConnProtocol);
                     Assert.Equal(DockSituation.Floating, docs[2].DockControl.DockSituation);
+                    Assert.Equal(new Size(1024, 768), docs[2].DockControl.GetFloatingForm().ClientSize);
                     Assert.True(server.WaitForClients(3));
                     MenuHandler.ConnectionManager.DisconnectAll();
                 });
@@ -135,6 +136,9 @@ namespace vCCTests
                     tree.SelectTreeNodeItem(stored);
                     TestProgram.ClickAdministration(tree.FindForm(), "&Quick connect");
                     QuickConnectControl quickConnect = TestProgram.FindFirst<QuickConnectControl>(MenuHandler.ConnectionUserControl);
+                    // Without a server name the start is refused and leaves no tab.
+                    TestProgram.Find<Button>(quickConnect, "buttonXConnect").PerformClick();
+                    Assert.Empty(MenuHandler.ConnectionManager.ConnectionDocuments);
                     TestProgram.Find<ComboBox>(quickConnect, "comboBoxServerName").Text = "127.0.0.1:" + server.Port;
                     TestProgram.Find<Button>(quickConnect, "buttonXConnect").PerformClick();
 
@@ -255,6 +259,9 @@ namespace vCCTests
                     ClickContextMenu(tree, connId, "Connect");
                     ConnectionControl session = (ConnectionControl)Assert.Single(MenuHandler.ConnectionManager.ConnectionDocuments);
                     Control client = (Control)session.ClientControl;
+                    // The user sees the session (connected and drawn) before taking pictures of it.
+                    Assert.True(server.WaitForClients(1));
+                    TestProgram.PumpUntil(() => false, 1);
                     string settingsFolder = Path.GetDirectoryName(GetXmlConfiguration.SettingsFilePath);
 
                     // Each file is confirmed in the program's save dialog.
@@ -277,14 +284,47 @@ namespace vCCTests
 
                     Assert.Equal(Path.Combine(settingsFolder, "screens"), Path.GetDirectoryName(saved[0]));
                     Assert.StartsWith("screen_Terminal server_", Path.GetFileName(saved[0]));
-                    using (Image image = Image.FromFile(saved[0]))
+                    using (Bitmap image = new Bitmap(saved[0]))
+                    {
                         Assert.Equal(client.Size, image.Size);
+                        // The session's content is in it (the client's panel text): not one flat colour.
+                        Assert.Contains(Enumerable.Range(0, image.Width * image.Height), i => image.GetPixel(i % image.Width, i / image.Width) != image.GetPixel(0, 0));
+                    }
                     Assert.Equal(Path.Combine(settingsFolder, "videos"), Path.GetDirectoryName(saved[1]));
                     byte[] header = File.ReadAllBytes(saved[1]).Take(12).ToArray();
                     Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(header, 0, 4));
                     Assert.Equal("AVI ", System.Text.Encoding.ASCII.GetString(header, 8, 4));
                     MenuHandler.ConnectionManager.DisconnectAll();
                 }, null, "ScreenshotUseDefaultLocation", "VideoRecordingUseDefaultLocation");
+            }
+        }
+
+        [Fact]
+        public void SessionTabMenuConsoleAndSmartSizing_ReachTheSessionAndItsClient()
+        {
+            using (LoopbackServer server = new LoopbackServer())
+            {
+                RunProgram(tree =>
+                {
+                    int connId = AddConnection(0, "Terminal server", server.Port, 0);
+                    ClickContextMenu(tree, connId, "Connect options", "Connect to console");
+                    ConnectionControl session = (ConnectionControl)Assert.Single(MenuHandler.ConnectionManager.ConnectionDocuments);
+                    MSTSCLib.IMsRdpClientAdvancedSettings settings = ((AxMSTSCLib.AxMsRdpClient)TestProgram.Field(session.ClientControl, "axMsRdpClient")).AdvancedSettings2;
+                    Assert.True(settings.ConnectToServerConsole);
+                    Assert.True(settings.SmartSizing);
+                    ToolbarButton(session, "btnRdpSmartSizing").PerformClick();
+                    Assert.False(settings.SmartSizing);
+                    Assert.True(server.WaitForClients(1));
+
+                    // A right-click on the session's tab (the overview's tab comes first) shows its menu.
+                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(session.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
+                    ContextMenuStrip menu = (ContextMenuStrip)TestProgram.Field(session, "contextMenuStrip1");
+                    Assert.True(menu.Visible);
+                    FindItem(menu.Items, "disconnectToolStripMenuItem").PerformClick();
+                    Assert.True(TestProgram.PumpUntil(() => !MenuHandler.ConnectionManager.IsConnectionOpened(connId), 10));
+                    Assert.True(server.WaitForClosed(1));
+                });
             }
         }
 

@@ -96,6 +96,22 @@ namespace prileno.jalraLiaCommonLib.Controls
 
 		#region Private Methods
 
+		/// <summary>
+		/// Smart sizing scales the session to fit the control.
+		/// </summary>
+		protected override void ApplySmartSize()
+		{
+			if (SmartSize)
+			{
+				axICAClient.ScaleEnable();
+				axICAClient.ScaleToFit();
+			}
+			else
+			{
+				axICAClient.ScaleDisable();
+			}
+		}
+
 		private void axICAClient_OnConnect(object sender, EventArgs e)
 		{
 			RaiseConnected();

@@ -106,6 +106,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 
 			axMsRdpClient.Server = connParams.GeneralParams.ServerName;
 			axMsRdpClient.AdvancedSettings2.RDPPort = int.Parse(connParams.RDPParams.Port);
+			axMsRdpClient.AdvancedSettings2.ConnectToServerConsole = connParams.RDPParams.Console;
 			if (credParams != null)
 			{
 				axMsRdpClient.UserName = credParams.UserName;
@@ -155,6 +156,11 @@ namespace prileno.jalraLiaCommonLib.Controls
 		#endregion
 
 		#region Private Methods
+
+		protected override void ApplySmartSize()
+		{
+			axMsRdpClient.AdvancedSettings2.SmartSizing = SmartSize;
+		}
 
 		private void axMsRdpClient_OnConnected(object sender, EventArgs e)
 		{

@@ -42,17 +42,25 @@ namespace prileno.jalraLiaCommonLib.Controls
 		}
 
 		/// <summary>
-		/// Scales the remote desktop to the control instead of showing it in its own size.
+		/// Scales the remote desktop to the control instead of showing it in its own size; the
+		/// client control gets the setting at once (ApplySmartSize).
 		/// </summary>
 		public bool SmartSize
 		{
 			get { return m_SmartSize; }
-			set { m_SmartSize = value; }
+			set { m_SmartSize = value; ApplySmartSize(); }
 		}
 
 		#endregion
 
 		#region Protected Methods
+
+		/// <summary>
+		/// Hands SmartSize to the client control.
+		/// </summary>
+		protected virtual void ApplySmartSize()
+		{
+		}
 
 		/// <summary>
 		/// With AutoSize the desktop takes the screen in full screen and the control's size

@@ -6,7 +6,8 @@ using System.Windows.Forms;
 namespace prileno.jalraLiaCommonLib.Helper
 {
 	/// <summary>
-	/// Takes pictures of a control as it is drawn, also when it is covered or on a hidden tab.
+	/// Takes pictures of a control's area on the screen, as the user sees it (ActiveX content and
+	/// child controls included).
 	/// </summary>
 	public static class ScreenCapture
 	{
@@ -56,7 +57,10 @@ namespace prileno.jalraLiaCommonLib.Helper
 				return null;
 
 			Bitmap image = new Bitmap(control.Width, control.Height);
-			control.DrawToBitmap(image, new Rectangle(0, 0, control.Width, control.Height));
+			using (Graphics g = Graphics.FromImage(image))
+			{
+				g.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, control.Size);
+			}
 			return image;
 		}
 	}

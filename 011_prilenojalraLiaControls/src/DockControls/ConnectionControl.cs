@@ -211,7 +211,8 @@ namespace prileno.jalraLiaControls.DockControls
             }
             else if (connectionParams.ConnPlace == ConnectionPlace.SeparateWindow)
 			{
-				this.Size = new Size(connectionParams.GeneralParams.ResolutionX, connectionParams.GeneralParams.ResolutionY);
+				// The control fills its dock control, so the dock control (the window) takes the size.
+				m_DockControl.Size = new Size(connectionParams.GeneralParams.ResolutionX, connectionParams.GeneralParams.ResolutionY);
             }
 
 			m_CloseTimer = new System.Timers.Timer();

@@ -172,7 +172,11 @@ namespace prileno.jalraLiaControls.TabPages
 			AddHistoryItem(connParams, false);
 
 			connDoc.SelectDocument();
-			connDoc.Connect(connParams);
+			// A start that the client refuses closes its document, as a refused connection does.
+			if (!connDoc.Connect(connParams))
+			{
+				connDoc.CloseDocument();
+			}
 		}
 
 		/// <summary>

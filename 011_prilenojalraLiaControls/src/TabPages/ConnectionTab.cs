@@ -78,6 +78,7 @@ namespace prileno.jalraLiaControls.TabPages
 		{
 			m_SandDockManager = new SandDockManager();
 			m_SandDockManager.DockSystemContainer = this;
+			m_SandDockManager.ShowControlContextMenu += new ShowControlContextMenuEventHandler(SandDockManager_ShowControlContextMenu);
 
 			m_QuickConnectWindow = CreateToolWindow(Resources.QuickConnectDialog_Title_Text);
 			m_HistoryWindow = CreateToolWindow(Resources.ConnectionHistory_Text);
@@ -244,6 +245,19 @@ namespace prileno.jalraLiaControls.TabPages
 			document.Enter += new EventHandler(DockControl_Enter);
 			document.OpenDocument(WindowOpenMethod.OnScreenActivate);
 			return extAppControl;
+		}
+
+		/// <summary>
+		/// A right-click on a document's tab shows the menu of its content (a session or the
+		/// overview).
+		/// </summary>
+		private void SandDockManager_ShowControlContextMenu(object sender, ShowControlContextMenuEventArgs e)
+		{
+			IDockContextMenu content = (e.DockControl.Controls.Count > 0) ? e.DockControl.Controls[0] as IDockContextMenu : null;
+			if (content != null)
+			{
+				content.ContextMenuStrip.Show(e.DockControl, e.Position);
+			}
 		}
 
 		public void StartExtApp(IExtAppDocument document, ExternalAppParams extappParams, bool noArgs)
