@@ -155,6 +155,10 @@ namespace vCCTests
             }
             if (form.GetType().Name == "DialogForm" && TestProgram.Field(form, "owner") is SaveFileDialog && m_SaveAs != null)
             {
+                // Mono's dialog opens in the folder it used last (kept in ~/.mono) and refuses to save while
+                // that folder does not exist: it is shown the file's folder first.
+                object fileView = TestProgram.Field(TestProgram.Field(form, "owner"), "mwfFileView");
+                fileView.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(fileView, new object[] { null, Path.GetDirectoryName(m_SaveAs) });
                 form.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = m_SaveAs;
                 form.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
                 return true;
