@@ -166,8 +166,10 @@ namespace vCCTests
             List<Exception> uiErrors = new List<Exception>();
             ThreadExceptionEventHandler onUiError = (sender, e) => uiErrors.Add(e.Exception);
             Application.ThreadException += onUiError;
-            PostToThisThread();
+            // Taken before PostToThisThread, whose new control installs a WinForms context on this thread
+            // (Mono's AutoInstall) that would stay behind for the test runner's own awaits.
             SynchronizationContext previous = SynchronizationContext.Current;
+            PostToThisThread();
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try
             {
