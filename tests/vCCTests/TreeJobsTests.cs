@@ -395,6 +395,8 @@ namespace vCCTests
                     MenuItem(ContextMenu(tree, Node(tree, "Credentials", "Admins")).Items, "&Paste").PerformClick();
                     Assert.True(TestProgram.PumpUntil(() => Node(tree, "Credentials", "Admins").Nodes.Count == 1 && tree.TreeViewDataItems.Enabled));
                 }));
+                // The pastes' checks leave the module's page on the detail form that is shown.
+                Assert.Contains(MenuHandler.ConnectionUserControl, AllControls(desktop));
 
                 // Drag the original from its folder and drop it on the root.
                 tree.TreeViewDataItems.ExpandAll();

@@ -696,7 +696,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 }
                 else
                 {
-                    detailFormCopy = new DetailFormObject(objecttype, currentItemFrom, this, m_TreeNodeHelper, m_NodeObjectTypes, null, true);
+                    detailFormCopy = new DetailFormObject(objecttype, currentItemFrom, this, m_TreeNodeHelper, m_NodeObjectTypes, null, false);
                 }
 
                 // Check is Copy allowed for the Node
