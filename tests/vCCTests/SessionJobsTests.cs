@@ -105,9 +105,16 @@ namespace vCCTests
                     Assert.True(server.WaitForClients(2));
                     Assert.True(server.WaitForClosed(1));
 
+                    // With a second session of the connection open, closing one leaves Disconnect in its tree menu.
+                    ClickContextMenu(tree, connId, "Connect as", "Without credentials");
+                    Assert.True(server.WaitForClients(3));
                     ToolbarButton(reconnected, "btnDisconnect").PerformClick();
+                    ConnectionControl second = (ConnectionControl)Assert.Single(MenuHandler.ConnectionManager.GetOpenedConnections(connId));
+                    Assert.True(TreeMenuItem(tree, "Disconnect").Enabled);
+                    ToolbarButton(second, "btnDisconnect").PerformClick();
                     Assert.True(TestProgram.PumpUntil(() => !MenuHandler.ConnectionManager.IsConnectionOpened(connId), 10));
-                    Assert.True(server.WaitForClosed(2));
+                    Assert.False(TreeMenuItem(tree, "Disconnect").Enabled);
+                    Assert.True(server.WaitForClosed(3));
                 });
             }
         }
@@ -612,6 +619,17 @@ namespace vCCTests
             Assert.True(item.Enabled, path.Last() + " is disabled");
             item.PerformClick();
             menu.Close();
+        }
+
+        /// <summary>
+        /// An entry of the tree's menu as the selected item's menu stands, shown again without a new selection.
+        /// </summary>
+        private static ToolStripMenuItem TreeMenuItem(TopicTreeViewControl tree, string text)
+        {
+            ContextMenuStrip menu = (ContextMenuStrip)TestProgram.Field(tree, "contextMenuStrip1");
+            menu.Show(tree.TreeViewDataItems, new Point(10, 10));
+            menu.Close();
+            return menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
         }
 
         /// <summary>

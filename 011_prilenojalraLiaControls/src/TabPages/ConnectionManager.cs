@@ -297,26 +297,28 @@ namespace prileno.jalraLiaControls.TabPages
 		}
 
 		/// <summary>
-		/// Called once while the document closes: the session ends and the document leaves the
-		/// lists, the overview and the crash-restore states; the history gets the disconnect.
+		/// Called once while the document closes: ConnectionClosing is raised while the document is
+		/// still listed (its handlers count it among the open ones), then the session ends and the
+		/// document leaves the lists, the overview and the crash-restore states; the history gets the disconnect.
 		/// </summary>
 		private void DocumentClosing(IConnectionDocument connDoc)
 		{
-			if (!m_ConnectionDocuments.Remove(connDoc))
+			if (!m_ConnectionDocuments.Contains(connDoc))
 			{
 				return;
 			}
+
+			if (ConnectionClosing != null)
+			{
+				ConnectionClosing(connDoc);
+			}
+			m_ConnectionDocuments.Remove(connDoc);
 
 			connDoc.Disconnect();
 			m_OverviewDocument.RemoveThumbnail(connDoc);
 
 			StoreManager.ConnStates.Remove(new ConnStateParams(connDoc.ConnectionParams));
 			AddHistoryItem(connDoc.ConnectionParams, true);
-
-			if (ConnectionClosing != null)
-			{
-				ConnectionClosing(connDoc);
-			}
 		}
 
 		private void DocumentRefreshThumbnail(IConnectionDocument connDoc)
