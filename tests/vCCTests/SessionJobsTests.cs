@@ -294,6 +294,18 @@ namespace vCCTests
                     byte[] header = File.ReadAllBytes(saved[1]).Take(12).ToArray();
                     Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(header, 0, 4));
                     Assert.Equal("AVI ", System.Text.Encoding.ASCII.GetString(header, 8, 4));
+
+                    // Right-click on its tab behind another session ▸ Screenshot: the session comes to the
+                    // front and the picture has no menu on it (nothing lighter than the session's background).
+                    ClickContextMenu(tree, connId, "Connect with protocol", "VNC");
+                    TestProgram.PumpUntil(() => false, 1);
+                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(session.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
+                    TestProgram.PumpUntil(() => false, 1);
+                    FindItem(((ContextMenuStrip)TestProgram.Field(session, "contextMenuStrip1")).Items, "screenshotToolStripMenuItem").PerformClick();
+                    Assert.True(session.DockControl.Visible);
+                    using (Bitmap image = new Bitmap(saved[2]))
+                        Assert.DoesNotContain(Enumerable.Range(0, image.Width * image.Height), i => image.GetPixel(i % image.Width, i / image.Width).GetBrightness() > image.GetPixel(0, 0).GetBrightness());
                     MenuHandler.ConnectionManager.DisconnectAll();
                 }, null, "ScreenshotUseDefaultLocation", "VideoRecordingUseDefaultLocation");
             }
@@ -342,9 +354,15 @@ namespace vCCTests
                     TestProgram.ClickAdministration(tree.FindForm(), "&Overview");
                     OverviewControl overview = TestProgram.FindFirst<OverviewControl>(MenuHandler.ConnectionUserControl);
                     ToolStrip toolbar = TestProgram.Find<ToolStrip>(overview, "toolStripMain");
+                    // The user sees the overview (drawn over the sessions) before refreshing its tiles.
+                    TestProgram.PumpUntil(() => false, 1);
                     FindItem(toolbar.Items, "btnRefreshThumbnails").PerformClick();
                     ListView thumbnails = TestProgram.Find<ListView>(overview, "lvThumbnails");
                     Assert.Equal(new[] { "Mail", "Web" }, thumbnails.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+                    // Each tile shows its session (the client's background), not the overview in front of it.
+                    ImageList tiles = (ImageList)TestProgram.Field(overview, "imageList1");
+                    Assert.All(tiles.Images.Cast<Bitmap>(), tile => Assert.Equal(SystemColors.AppWorkspace.ToArgb(), tile.GetPixel(tile.Width / 2, tile.Height * 3 / 4).ToArgb()));
+                    Assert.True(overview.Visible);
 
                     FindItem(toolbar.Items, "btnReconnectAllActiveSessions").PerformClick();
                     Assert.True(server.WaitForClients(4));

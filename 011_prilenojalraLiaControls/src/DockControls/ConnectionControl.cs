@@ -1772,6 +1772,9 @@ namespace prileno.jalraLiaControls.DockControls
 		{
 			try
 			{
+				// The picture is copied from the screen: DoEvents first lets a closed menu leave it
+				// and the session repaint there.
+				Application.DoEvents();
 				Image image = prileno.jalraLiaCommonLib.Helper.ScreenCapture.CaptureWindowNoThumb((Control)m_clientCtrl);
 				string dir = string.Empty;
 
@@ -1863,6 +1866,8 @@ namespace prileno.jalraLiaControls.DockControls
 
 				m_screenRecorder = new ScreenRecorder(filename, (Control)m_clientCtrl, size, fps, "wmv3");
 				m_screenRecorder.StatusChanged += new ScreenRecorder.StatusChangedEventHandler(ScreenRecorder_StatusChanged);
+				// As for a screenshot, the first frame is taken once a closed menu has left the screen.
+				Application.DoEvents();
 				m_screenRecorder.Start();
 			}
 			else

@@ -405,6 +405,10 @@ namespace prileno.jalraLiaControls.TabPages
 		{
 			foreach (IConnectionDocument connDoc in m_ConnectionDocuments)
 			{
+				// The picture is copied from the screen, so each session is brought to the front and
+				// drawn for it; the callers show the overview again afterwards.
+				connDoc.DockControl.Activate();
+				System.Windows.Forms.Application.DoEvents();
 				m_OverviewDocument.RefreshThumbnail(connDoc);
 			}
 		}
