@@ -106,8 +106,22 @@ namespace vCCTests
         }
 
         /// <summary>
+        /// Messages posted to the loop that pumps the control, as Mono's X11 driver hands them on: a left click at (x, y) and keys.
+        /// </summary>
+        private static void Post(Control control, int x, int y, params Keys[] keys)
+        {
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            MethodInfo post = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+            post.Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, 0x201 /* WM_LBUTTONDOWN */), (IntPtr)1, (IntPtr)(y << 16 | x) });
+            post.Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, 0x202 /* WM_LBUTTONUP */), IntPtr.Zero, (IntPtr)(y << 16 | x) });
+            foreach (Keys key in keys)
+                post.Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, 0x100 /* WM_KEYDOWN */), (IntPtr)key, IntPtr.Zero });
+        }
+
+        /// <summary>
         /// F2 in the tree starts renaming the selected item; a credential chosen with the keyboard
-        /// from the list of a connection's Credentials page is stored at OK.
+        /// from the list of a connection's Credentials page is stored at OK, and so are an external
+        /// application chosen with the mouse and the port then typed into the box below the list.
         /// </summary>
         [Fact]
         public void Desktop_F2StartsRenamingAndACredentialChosenFromTheListIsStored()
@@ -126,7 +140,9 @@ namespace vCCTests
                 int credId = store.AddNewCredential(0, credential);
                 ConnectionParams conn = new ConnectionParams();
                 conn.GeneralParams.ConnectionName = "Web server";
+                conn.GeneralParams.DefaultProtocol = ConnectionProtocol.ExtApp;
                 int connId = store.AddNewConnection(0, conn);
+                int appId = store.AddNewExternalApplication(0, new ExternalAppParams { DisplayName = "Port check", FileName = "/bin/true" });
                 store.CloseConnection();
 
                 TestProgram.RunDesktop(desktop =>
@@ -139,12 +155,29 @@ namespace vCCTests
                     Assert.True(node.IsEditing);
                     node.EndEdit(true);
 
-                    // Object ▸ Properties, Credentials page: personal, the list opened with F4, Down and Enter, then OK.
+                    // Object ▸ Properties, Credentials page: personal, the list opened with F4, Down and Enter;
+                    // External application page: the list clicked open, the application clicked, the Port box
+                    // clicked and 2222 typed, each step through the dialog's message loop (a tick apart); then OK.
+                    int step = 0;
                     Assert.Empty(TestProgram.RunWithModalWindows(form =>
                     {
                         if (!(form is prileno.jalraLiaControls.Dialogs.ConnectionDialog))
                             return false;
                         object pages = TestProgram.Field(form, "m_connectionPropertiesControl");
+                        object page = TestProgram.Field(pages, "m_pageExtAppConnection");
+                        ComboTree apps = (ComboTree)TestProgram.Field(page, "comboTreeExtApp");
+                        if (step++ > 0)
+                        {
+                            TreeView appTree = (TreeView)TestProgram.Field(apps, "m_Tree");
+                            System.Drawing.Rectangle bounds = appTree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Port check").Bounds;
+                            if (step == 2)
+                                Post(appTree, bounds.X + 5, bounds.Y + bounds.Height / 2);
+                            else if (step == 3)
+                                Post((TextBox)TestProgram.Field(page, "txtPort"), 5, 5, Keys.D2, Keys.D2, Keys.D2, Keys.D2);
+                            else
+                                TestProgram.Find<Button>(form, "m_bOK").PerformClick();
+                            return true;
+                        }
                         ((DevComponents.AdvTree.AdvTree)TestProgram.Field(pages, "treeNav")).SelectedNode = (DevComponents.AdvTree.Node)TestProgram.Field(pages, "nodeCredsGeneral");
                         TestProgram.Find<RadioButton>(form, "rbPersonal").Checked = true;
                         ComboTree list = TestProgram.Find<ComboTree>(form, "comboTreePersonalCreds");
@@ -153,7 +186,8 @@ namespace vCCTests
                         Control listTree = (Control)TestProgram.Field(list, "m_Tree");
                         Press(listTree, Keys.Down);
                         Press(listTree, Keys.Enter);
-                        TestProgram.Find<Button>(form, "m_bOK").PerformClick();
+                        ((DevComponents.AdvTree.AdvTree)TestProgram.Field(pages, "treeNav")).SelectedNode = (DevComponents.AdvTree.Node)TestProgram.Field(pages, "nodeExtAppConnection");
+                        Post(apps, 5, 5);
                         return true;
                     }, desktop, () => ((ToolStripItem)TestProgram.Field(TestProgram.Field(desktop, "buttonItemProperties"), "m_View")).PerformClick()));
                 });
@@ -161,6 +195,8 @@ namespace vCCTests
                 store = new XMLStoreProvider(settingsFile, false, false);
                 store.OpenConnection();
                 Assert.Equal(credId, store.GetConnection(connId).SecurityParams.CredentialsId);
+                Assert.Equal(appId, store.GetConnection(connId).ExtAppParams.ExternalAppId);
+                Assert.Equal(2222, store.GetConnection(connId).ExtAppParams.Port);
                 store.CloseConnection();
             }
             finally
