@@ -113,6 +113,16 @@ namespace DevComponents.DotNetBar
       ApplyCustomColor();
     }
 
+    // DotNetBar draws the text nearer the border than a Button: Mono's theme keeps it 4 pixels in and leaves out
+    // a line that does not fit whole, so a 21 pixel high button (New, Edit of the credentials) was blank.
+    // Mono would move an image with the padding, so a button without text keeps none.
+    protected override void OnTextChanged(EventArgs e)
+    {
+      base.OnTextChanged(e);
+      if (Text.Length > 0)
+        Padding = new Padding(0, -1, 0, -1);
+    }
+
     protected override void OnClick(EventArgs e)
     {
       if (m_SubItems.Count > 0 && PointToClient(Cursor.Position).X >= Width - SplitWidth)

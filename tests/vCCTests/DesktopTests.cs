@@ -180,6 +180,13 @@ namespace vCCTests
                         }
                         ((DevComponents.AdvTree.AdvTree)TestProgram.Field(pages, "treeNav")).SelectedNode = (DevComponents.AdvTree.Node)TestProgram.Field(pages, "nodeCredsGeneral");
                         TestProgram.Find<RadioButton>(form, "rbPersonal").Checked = true;
+                        // The New button beside the list shows its text across its middle row.
+                        Button newButton = TestProgram.Find<Button>(form, "btnNew");
+                        using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(newButton.Width, newButton.Height))
+                        {
+                            newButton.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, picture.Width, picture.Height));
+                            Assert.Contains(Enumerable.Range(4, picture.Width - 8), x => picture.GetPixel(x, picture.Height / 2).GetBrightness() < 0.5f);
+                        }
                         ComboTree list = TestProgram.Find<ComboTree>(form, "comboTreePersonalCreds");
                         list.Focus();
                         Press(list, Keys.F4);
