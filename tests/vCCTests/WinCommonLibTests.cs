@@ -99,6 +99,7 @@ namespace vCCTests
         private static void RunOnUiContext(Action<TSCForm> test)
         {
             SynchronizationContext previous = SynchronizationContext.Current;
+            TestProgram.PostToThisThread();
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try
             {
