@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevComponents.DotNetBar.Rendering;
@@ -52,6 +53,13 @@ namespace DevComponents.DotNetBar
     }
 
     public bool WordWrap { get; set; }
+
+    // Text markup (<b>, <a href="#">) is shown as plain text, without its tags.
+    public override string Text
+    {
+      get { return base.Text; }
+      set { base.Text = Regex.Replace(value ?? string.Empty, "<[^>]+>", string.Empty); }
+    }
 
     public StringAlignment TextAlignment
     {
@@ -237,7 +245,7 @@ namespace DevComponents.DotNetBar
 
     protected override void OnPaint(PaintEventArgs e)
     {
-      Style.Paint(e.Graphics, ClientRectangle, Text, Font);
+      Style.Paint(e.Graphics, ClientRectangle, Regex.Replace(Text, "<[^>]+>", string.Empty), Font);
       base.OnPaint(e);
     }
   }
