@@ -87,6 +87,17 @@ namespace vCCTests
             return menu;
         }
 
+        /// <summary>
+        /// Selects the node and presses the keys in the tree as Mono hands them on: the modifiers held are in the key data.
+        /// </summary>
+        private static void Press(TopicTreeViewControl tree, TreeNode node, Keys keys)
+        {
+            tree.FirstSelectedNode = node;
+            Message message = Message.Create(tree.TreeViewDataItems.Handle, (keys & Keys.Alt) != 0 ? 0x104 /* WM_SYSKEYDOWN */ : 0x100 /* WM_KEYDOWN */, (IntPtr)keys, IntPtr.Zero);
+            if (tree.TreeViewDataItems.PreProcessControlMessage(ref message) != PreProcessControlState.MessageProcessed)
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree.TreeViewDataItems, new object[] { message });
+        }
+
         private static ToolStripItem MenuItem(ToolStripItemCollection items, string text)
         {
             return items.Cast<ToolStripItem>().Single(i => i.Text == text);
@@ -394,6 +405,10 @@ namespace vCCTests
                     MenuItem(ContextMenu(tree, Node(tree, "Credentials", "admin-cred")).Items, "&Copy").PerformClick();
                     MenuItem(ContextMenu(tree, Node(tree, "Credentials", "Admins")).Items, "&Paste").PerformClick();
                     Assert.True(TestProgram.PumpUntil(() => Node(tree, "Credentials", "Admins").Nodes.Count == 1 && tree.TreeViewDataItems.Enabled));
+                    // And once more with Ctrl+C and Ctrl+V.
+                    Press(tree, Node(tree, "Credentials", "admin-cred"), Keys.Control | Keys.C);
+                    Press(tree, Node(tree, "Credentials", "Admins"), Keys.Control | Keys.V);
+                    Assert.True(TestProgram.PumpUntil(() => Node(tree, "Credentials", "Admins").Nodes.Count == 2 && tree.TreeViewDataItems.Enabled));
                 }));
                 // The pastes' checks leave the module's page on the detail form that is shown.
                 Assert.Contains(MenuHandler.ConnectionUserControl, AllControls(desktop));
@@ -409,10 +424,18 @@ namespace vCCTests
                 Invoke(tree, "m_treeViewDataItems_DragDrop", tree.TreeViewDataItems, drag);
                 Assert.Empty(Children(Node(tree, "Connections", "Datacenter")));
                 Assert.Equal(new[] { "Archive", "Datacenter", "Web server" }, Children(Node(tree, "Connections")));
+
+                // Ctrl+X and Ctrl+V move the copy into the emptied folder; Alt+Enter opens a connection's properties.
+                Press(tree, Node(tree, "Connections", "Archive", "Web server"), Keys.Control | Keys.X);
+                Press(tree, Node(tree, "Connections", "Datacenter"), Keys.Control | Keys.V);
+                Assert.True(TestProgram.PumpUntil(() => Node(tree, "Connections", "Datacenter").Nodes.Count == 1 && tree.TreeViewDataItems.Enabled));
+                Assert.Empty(Children(Node(tree, "Connections", "Archive")));
+                Assert.Equal(new[] { "ConnectionDialog" }, TestProgram.RunWithModalWindows(form => false, desktop,
+                    () => Press(tree, Node(tree, "Connections", "Web server"), Keys.Alt | Keys.Enter)).Select(w => w.Split(':')[0]));
             });
 
-            Assert.Empty(Read(store => store.GetSubConnections(datacenterId)));
-            ConnectionParams copy = Assert.Single(Read(store => store.GetSubConnections(archiveId)));
+            Assert.Empty(Read(store => store.GetSubConnections(archiveId)));
+            ConnectionParams copy = Assert.Single(Read(store => store.GetSubConnections(datacenterId)));
             ConnectionParams moved = Assert.Single(Read(store => store.GetSubConnections(0)));
             Assert.NotEqual(moved.Id, copy.Id);
             foreach (ConnectionParams conn in new[] { copy, moved })
@@ -421,8 +444,11 @@ namespace vCCTests
                 Assert.Equal("web01.corp.local", conn.GeneralParams.ServerName);
                 Assert.Equal("3390", conn.RDPParams.Port);
             }
-            CredentialsParams creds = Assert.Single(Read(store => store.GetSubCredentials(adminsId)));
-            Assert.Equal(new[] { "admin-cred", "administrator", "CORP", "S3cret!" }, new[] { creds.Name, creds.UserName, creds.Domain, vSecureIT2.GetClearTextPassword(creds.Password) });
+            // The second copy in the folder is numbered.
+            List<CredentialsParams> credsCopies = Read(store => store.GetSubCredentials(adminsId));
+            Assert.Equal(new[] { "admin-cred", "admin-cred2" }, credsCopies.Select(c => c.Name).OrderBy(n => n));
+            foreach (CredentialsParams creds in credsCopies)
+                Assert.Equal(new[] { "administrator", "CORP", "S3cret!" }, new[] { creds.UserName, creds.Domain, vSecureIT2.GetClearTextPassword(creds.Password) });
         }
 
         [Fact]

@@ -454,14 +454,14 @@ namespace prileno.vCCDesktopFrontend.Controls
                         DeleteTreeNode();
                 }                              
             }
-            if ((e.KeyValue == (int)Keys.C) && (m_CurrentMenuData.MenuCopy))
+            if ((e.KeyCode == Keys.C) && (m_CurrentMenuData.MenuCopy))
                 menuItemCopy_Click(null, null);
-            if ((e.KeyValue == ((int)Keys.V)) && (m_CurrentMenuData.MenuPaste))
+            if ((e.KeyCode == Keys.V) && (m_CurrentMenuData.MenuPaste))
                menuItemPaste_Click(null, null);
-            if ((e.KeyValue == ((int)Keys.X)) && (m_CurrentMenuData.MenuCut))
+            if ((e.KeyCode == Keys.X) && (m_CurrentMenuData.MenuCut))
                 menuItemCut_Click(null, null);
             // Alt+Enter opens the properties; Enter alone behaves like a double-click.
-            if ((e.Modifiers == Keys.Alt) && (e.KeyValue == 13))
+            if ((e.Modifiers == Keys.Alt) && (e.KeyCode == Keys.Enter))
             {
                 propertiesToolStripMenuItem_Click(null, null);
             }
