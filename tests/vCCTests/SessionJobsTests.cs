@@ -302,17 +302,30 @@ namespace vCCTests
                     Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(header, 0, 4));
                     Assert.Equal("AVI ", System.Text.Encoding.ASCII.GetString(header, 8, 4));
 
-                    // Right-click on its tab behind another session ▸ Screenshot: the session comes to the
-                    // front and the picture has no menu on it (nothing lighter than the session's background).
+                    // Right-click on its tab behind another session ▸ Screenshot, in front ▸ Screenshot, behind
+                    // ▸ Start recording: the session comes to the front, and the pictures and the first frame
+                    // are the ones its toolbar took (the session as shown, no menu on them).
                     ClickContextMenu(tree, connId, "Connect with protocol", "VNC");
-                    TestProgram.PumpUntil(() => false, 1);
-                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(session.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
-                    TestProgram.PumpUntil(() => false, 1);
-                    FindItem(((ContextMenuStrip)TestProgram.Field(session, "contextMenuStrip1")).Items, "screenshotToolStripMenuItem").PerformClick();
-                    Assert.True(session.DockControl.Visible);
-                    using (Bitmap image = new Bitmap(saved[2]))
-                        Assert.DoesNotContain(Enumerable.Range(0, image.Width * image.Height), i => image.GetPixel(i % image.Width, i / image.Width).GetBrightness() > image.GetPixel(0, 0).GetBrightness());
+                    foreach (Tuple<int, string> click in new[] { Tuple.Create(1, "screenshotToolStripMenuItem"), Tuple.Create(0, "screenshotToolStripMenuItem"), Tuple.Create(1, "startRecordingToolStripMenuItem") })
+                    {
+                        MenuHandler.ConnectionManager.ConnectionDocuments[click.Item1].DockControl.Activate();
+                        TestProgram.PumpUntil(() => false, 1);
+                        typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(session.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
+                        TestProgram.PumpUntil(() => false, 1);
+                        FindItem(((ContextMenuStrip)TestProgram.Field(session, "contextMenuStrip1")).Items, click.Item2).PerformClick();
+                        Assert.True(session.DockControl.Visible);
+                    }
+                    ToolbarButton(session, "btnRecord").PerformClick();
+                    Assert.True(TestProgram.PumpUntil(() => saved.Count == 5, 20));
+                    Assert.All(saved.GetRange(2, 2), shot => Assert.Equal(File.ReadAllBytes(saved[0]), File.ReadAllBytes(shot)));
+                    Func<string, byte[]> firstFrame = path =>
+                    {
+                        byte[] video = File.ReadAllBytes(path);
+                        int chunk = System.Text.Encoding.ASCII.GetString(video).IndexOf("00dc");
+                        return video.Skip(chunk + 8).Take(BitConverter.ToInt32(video, chunk + 4)).ToArray();
+                    };
+                    Assert.Equal(firstFrame(saved[1]), firstFrame(saved[4]));
                     MenuHandler.ConnectionManager.DisconnectAll();
                 }, null, "ScreenshotUseDefaultLocation", "VideoRecordingUseDefaultLocation");
             }
@@ -366,9 +379,17 @@ namespace vCCTests
                     FindItem(toolbar.Items, "btnRefreshThumbnails").PerformClick();
                     ListView thumbnails = TestProgram.Find<ListView>(overview, "lvThumbnails");
                     Assert.Equal(new[] { "Mail", "Web" }, thumbnails.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
-                    // Each tile shows its session (the client's background), not the overview in front of it.
+                    // A right-click on the tab of a session behind the overview, its menu closed with Escape,
+                    // leaves the overview in front, so no tile is taken with the menu over it.
+                    ConnectionControl web = (ConnectionControl)MenuHandler.ConnectionManager.ConnectionDocuments[0];
+                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(web.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
+                    TestProgram.PumpUntil(() => false, 1);
+                    ((ContextMenuStrip)TestProgram.Field(web, "contextMenuStrip1")).Close(ToolStripDropDownCloseReason.Keyboard);
+                    // Each tile shows its session (the client's background, also where the menu was), not
+                    // the overview in front of it.
                     ImageList tiles = (ImageList)TestProgram.Field(overview, "imageList1");
-                    Assert.All(tiles.Images.Cast<Bitmap>(), tile => Assert.Equal(SystemColors.AppWorkspace.ToArgb(), tile.GetPixel(tile.Width / 2, tile.Height * 3 / 4).ToArgb()));
+                    Assert.All(tiles.Images.Cast<Bitmap>(), tile => Assert.Equal(new[] { SystemColors.AppWorkspace.ToArgb(), SystemColors.AppWorkspace.ToArgb() }, new[] { tile.GetPixel(tile.Width / 2, tile.Height / 4).ToArgb(), tile.GetPixel(tile.Width / 2, tile.Height * 3 / 4).ToArgb() }));
                     Assert.True(overview.Visible);
 
                     FindItem(toolbar.Items, "btnReconnectAllActiveSessions").PerformClick();

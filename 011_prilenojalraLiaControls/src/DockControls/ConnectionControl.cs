@@ -1772,8 +1772,11 @@ namespace prileno.jalraLiaControls.DockControls
 		{
 			try
 			{
-				// The picture is copied from the screen: DoEvents first lets a closed menu leave it
-				// and the session repaint there.
+				// The picture is copied from the screen: the session (its tab's menu may belong to one
+				// behind another) is brought to the front and repainted over a closed menu before the
+				// copy; under Mono Refresh paints the client itself and DoEvents its child controls.
+				m_DockControl.Activate();
+				((Control)m_clientCtrl).Refresh();
 				Application.DoEvents();
 				Image image = prileno.jalraLiaCommonLib.Helper.ScreenCapture.CaptureWindowNoThumb((Control)m_clientCtrl);
 				string dir = string.Empty;
@@ -1866,7 +1869,9 @@ namespace prileno.jalraLiaControls.DockControls
 
 				m_screenRecorder = new ScreenRecorder(filename, (Control)m_clientCtrl, size, fps, "wmv3");
 				m_screenRecorder.StatusChanged += new ScreenRecorder.StatusChangedEventHandler(ScreenRecorder_StatusChanged);
-				// As for a screenshot, the first frame is taken once a closed menu has left the screen.
+				// As for a screenshot, the first frame is of the session in front and repainted.
+				m_DockControl.Activate();
+				((Control)m_clientCtrl).Refresh();
 				Application.DoEvents();
 				m_screenRecorder.Start();
 			}

@@ -248,15 +248,14 @@ namespace prileno.jalraLiaControls.TabPages
 		}
 
 		/// <summary>
-		/// A right-click on a document's tab brings the document to the front and shows the menu
-		/// of its content (a session or the overview), so the menu acts on what is in view.
+		/// A right-click on a document's tab shows the menu of its content (a session or the
+		/// overview).
 		/// </summary>
 		private void SandDockManager_ShowControlContextMenu(object sender, ShowControlContextMenuEventArgs e)
 		{
 			IDockContextMenu content = (e.DockControl.Controls.Count > 0) ? e.DockControl.Controls[0] as IDockContextMenu : null;
 			if (content != null)
 			{
-				e.DockControl.Activate();
 				content.ContextMenuStrip.Show(e.DockControl, e.Position);
 			}
 		}
