@@ -95,17 +95,6 @@ namespace vCCTests
         }
 
         /// <summary>
-        /// A key pressed in the focused control, as the message loop hands it on: the control's
-        /// PreProcessMessage (shortcut keys), then its window procedure (KeyPreview, KeyDown).
-        /// </summary>
-        private static void Press(Control focused, Keys key)
-        {
-            Message message = Message.Create(focused.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)key, IntPtr.Zero);
-            if (focused.PreProcessControlMessage(ref message) != PreProcessControlState.MessageProcessed)
-                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { message });
-        }
-
-        /// <summary>
         /// Messages posted to the loop that pumps the control, as Mono's X11 driver hands them on: a left click at (x, y) and keys.
         /// </summary>
         private static void Post(Control control, int x, int y, params Keys[] keys)
@@ -151,7 +140,7 @@ namespace vCCTests
                     TreeNode node = tree.TreeViewDataItems.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Web server");
                     tree.FirstSelectedNode = node;
                     tree.TreeViewDataItems.Focus();
-                    Press(tree.TreeViewDataItems, Keys.F2);
+                    TestProgram.Press(tree.TreeViewDataItems, Keys.F2);
                     Assert.True(node.IsEditing);
                     node.EndEdit(true);
 
@@ -189,10 +178,10 @@ namespace vCCTests
                         }
                         ComboTree list = TestProgram.Find<ComboTree>(form, "comboTreePersonalCreds");
                         list.Focus();
-                        Press(list, Keys.F4);
+                        TestProgram.Press(list, Keys.F4);
                         Control listTree = (Control)TestProgram.Field(list, "m_Tree");
-                        Press(listTree, Keys.Down);
-                        Press(listTree, Keys.Enter);
+                        TestProgram.Press(listTree, Keys.Down);
+                        TestProgram.Press(listTree, Keys.Enter);
                         ((DevComponents.AdvTree.AdvTree)TestProgram.Field(pages, "treeNav")).SelectedNode = (DevComponents.AdvTree.Node)TestProgram.Field(pages, "nodeExtAppConnection");
                         Post(apps, 5, 5);
                         return true;

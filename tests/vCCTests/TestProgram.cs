@@ -192,6 +192,18 @@ namespace vCCTests
         }
 
         /// <summary>
+        /// A key pressed in the focused control, as the message loop hands it on: the control's
+        /// PreProcessMessage (shortcut keys), then its window procedure (KeyPreview, KeyDown).
+        /// The modifiers held are in the key data, as Mono hands them on.
+        /// </summary>
+        internal static void Press(Control focused, Keys key)
+        {
+            Message message = Message.Create(focused.Handle, (key & Keys.Alt) != 0 ? 0x104 /* WM_SYSKEYDOWN */ : 0x100 /* WM_KEYDOWN */, (IntPtr)key, IntPtr.Zero);
+            if (focused.PreProcessControlMessage(ref message) != PreProcessControlState.MessageProcessed)
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { message });
+        }
+
+        /// <summary>
         /// Mono's WindowsFormsSynchronizationContext posts through one control, made on the thread
         /// that first used it; xunit may run this test on another thread, whose loop would never
         /// get the posts (the desktop's module loading would not complete).

@@ -88,14 +88,12 @@ namespace vCCTests
         }
 
         /// <summary>
-        /// Selects the node and presses the keys in the tree as Mono hands them on: the modifiers held are in the key data.
+        /// Selects the node and presses the keys in the tree.
         /// </summary>
         private static void Press(TopicTreeViewControl tree, TreeNode node, Keys keys)
         {
             tree.FirstSelectedNode = node;
-            Message message = Message.Create(tree.TreeViewDataItems.Handle, (keys & Keys.Alt) != 0 ? 0x104 /* WM_SYSKEYDOWN */ : 0x100 /* WM_KEYDOWN */, (IntPtr)keys, IntPtr.Zero);
-            if (tree.TreeViewDataItems.PreProcessControlMessage(ref message) != PreProcessControlState.MessageProcessed)
-                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree.TreeViewDataItems, new object[] { message });
+            TestProgram.Press(tree.TreeViewDataItems, keys);
         }
 
         private static ToolStripItem MenuItem(ToolStripItemCollection items, string text)
