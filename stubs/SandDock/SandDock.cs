@@ -583,7 +583,7 @@ namespace TD.SandDock
                 window.Visible = true;
                 if (m_windows.Count > 0)
                 {
-                    SelectWindow(m_windows[m_windows.Count - 1]);
+                    SelectWindow(window == m_selected ? m_windows[m_windows.Count - 1] : m_selected);
                 }
                 else
                 {

@@ -348,7 +348,15 @@ namespace vCCTests
                     Assert.False(settings.SmartSizing);
                     Assert.True(server.WaitForClients(1));
 
-                    // A right-click on the session's tab (the overview's tab comes first) shows its menu.
+                    // With Web in front, Terminal server behind it is disconnected through a right-click on its tab
+                    // (the overview's tab comes first) ▸ Disconnect, and Mail through the tree's Disconnect: Web
+                    // stays in front; disconnecting Web brings another session (Files) to the front.
+                    int webId = AddConnection(0, "Web", server.Port, 0), mailId = AddConnection(0, "Mail", server.Port, 0);
+                    ClickContextMenu(tree, webId, "Connect");
+                    ClickContextMenu(tree, mailId, "Connect");
+                    ClickContextMenu(tree, AddConnection(0, "Files", server.Port, 0), "Connect");
+                    IConnectionDocument web = Assert.Single(MenuHandler.ConnectionManager.GetOpenedConnections(webId));
+                    web.DockControl.Activate();
                     typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(session.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
                     ContextMenuStrip menu = (ContextMenuStrip)TestProgram.Field(session, "contextMenuStrip1");
@@ -356,6 +364,14 @@ namespace vCCTests
                     FindItem(menu.Items, "disconnectToolStripMenuItem").PerformClick();
                     Assert.True(TestProgram.PumpUntil(() => !MenuHandler.ConnectionManager.IsConnectionOpened(connId), 10));
                     Assert.True(server.WaitForClosed(1));
+                    Assert.True(web.DockControl.Visible);
+                    ClickContextMenu(tree, mailId, "Disconnect");
+                    Assert.True(TestProgram.PumpUntil(() => !MenuHandler.ConnectionManager.IsConnectionOpened(mailId), 10));
+                    Assert.True(web.DockControl.Visible);
+                    ClickContextMenu(tree, webId, "Disconnect");
+                    Assert.True(TestProgram.PumpUntil(() => !MenuHandler.ConnectionManager.IsConnectionOpened(webId), 10));
+                    Assert.True(Assert.Single(MenuHandler.ConnectionManager.ConnectionDocuments).DockControl.Visible);
+                    MenuHandler.ConnectionManager.DisconnectAll();
                 });
             }
         }
