@@ -391,6 +391,29 @@ namespace vCCTests
                     ImageList tiles = (ImageList)TestProgram.Field(overview, "imageList1");
                     Assert.All(tiles.Images.Cast<Bitmap>(), tile => Assert.Equal(new[] { SystemColors.AppWorkspace.ToArgb(), SystemColors.AppWorkspace.ToArgb() }, new[] { tile.GetPixel(tile.Width / 2, tile.Height / 4).ToArgb(), tile.GetPixel(tile.Width / 2, tile.Height * 3 / 4).ToArgb() }));
                     Assert.True(overview.Visible);
+                    // Its tab ▸ Screenshot, the saved box closed after more than the tile's 100 ms, back to the
+                    // overview: the session's tile shows it without the box.
+                    Func<Bitmap> webTile = () => (Bitmap)tiles.Images[thumbnails.Items.Cast<ListViewItem>().Single(i => i.Tag == web).ImageKey];
+                    Bitmap before = new Bitmap(webTile());
+                    int seen = 0;
+                    m_Answer = form =>
+                    {
+                        if (!(form is prileno.jalraLiaControls.Dialogs.ScreenshotVideoSaveDialog))
+                            return false;
+                        if (++seen == 2)
+                            form.Close();
+                        return true;
+                    };
+                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(web.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
+                    TestProgram.PumpUntil(() => false, 1);
+                    FindItem(((ContextMenuStrip)TestProgram.Field(web, "contextMenuStrip1")).Items, "screenshotToolStripMenuItem").PerformClick();
+                    Assert.Equal(2, seen);
+                    TestProgram.ClickAdministration(tree.FindForm(), "&Overview");
+                    TestProgram.PumpUntil(() => false, 1);
+                    Bitmap after = webTile();
+                    // (Inside its edge, whose half transparent pixels vary by a shade from one tile to the next.)
+                    Assert.DoesNotContain(Enumerable.Range(1, after.Width - 2).SelectMany(x => Enumerable.Range(1, after.Height - 2).Select(y => new Point(x, y))), p => after.GetPixel(p.X, p.Y) != before.GetPixel(p.X, p.Y));
 
                     FindItem(toolbar.Items, "btnReconnectAllActiveSessions").PerformClick();
                     Assert.True(server.WaitForClients(4));

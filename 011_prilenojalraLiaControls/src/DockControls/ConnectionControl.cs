@@ -1775,10 +1775,17 @@ namespace prileno.jalraLiaControls.DockControls
 				// The picture is copied from the screen: the session (its tab's menu may belong to one
 				// behind another) is brought to the front and repainted over a closed menu before the
 				// copy; under Mono Refresh paints the client itself and DoEvents its child controls.
+				// Its Overview tile is taken then too, not 100 ms after the activation, when the
+				// confirmation box below lies over the session.
 				m_DockControl.Activate();
 				((Control)m_clientCtrl).Refresh();
 				Application.DoEvents();
 				Image image = prileno.jalraLiaCommonLib.Helper.ScreenCapture.CaptureWindowNoThumb((Control)m_clientCtrl);
+				m_DocumentActivatedTimer.Stop();
+				if (this.DocumentRefreshThumbnail != null)
+				{
+					this.DocumentRefreshThumbnail(this);
+				}
 				string dir = string.Empty;
 
 				if (ProfileData.GetValueAsBoolean(ProfileKeys.ScreenshotUseDefaultLocation))
