@@ -482,6 +482,7 @@ namespace vCCTests
         public void Refresh_ShowsWhatTheStoreHoldsAndKeepsTheSelection()
         {
             int folderId = 0;
+            Control[] detailControls = null;
             Seed(store => folderId = store.AddNewFolder(0, Folder("Datacenter", FolderTypes.ConnectionFolder)));
             Run((desktop, tree) =>
             {
@@ -495,7 +496,16 @@ namespace vCCTests
                 Click(desktop, "buttonItemRefreshView");
                 Assert.Equal(new[] { "Web server" }, Children(Node(tree, "Connections", "Datacenter")));
                 Assert.Same(Node(tree, "Connections", "Datacenter"), tree.FirstSelectedNode);
+
+                // The detail form of the selection, left without Dispose to the finalizer (its window gone, then
+                // Dispose(false) on the finalizer's thread), leaves its controls alone; closing the program disposes them (issue 37).
+                DetailFormTemplate details = (DetailFormTemplate)((DetailFormObject)TestProgram.Field(tree, "m_DetailFormTemplate")).DetailUserControl;
+                detailControls = details.Controls.Cast<Control>().ToArray();
+                typeof(Control).GetMethod("DestroyHandle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(details, null);
+                typeof(DetailFormTemplate).GetMethod("Dispose", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(details, new object[] { false });
+                Assert.DoesNotContain(detailControls, c => c.IsDisposed);
             });
+            Assert.All(detailControls, c => Assert.True(c.IsDisposed));
         }
 
         [Fact]

@@ -983,10 +983,10 @@ namespace prileno.vCCDesktopFrontend.Controls
                 }
                 if (m_LastExecutedTabPage != null) { m_LastExecutedTabPage = null; }
                 if (m_TreeViewControl != null) { m_TreeViewControl = null; }
-            }
-            foreach (Control c in this.Controls)
-            {
-                c.Dispose();
+                foreach (Control c in this.Controls)
+                {
+                    c.Dispose();
+                }
             }
             m_TreeNodeHelper = null;
             m_TreeNodeItem = null;
