@@ -498,7 +498,7 @@ namespace vCCTests
                 Assert.Same(Node(tree, "Connections", "Datacenter"), tree.FirstSelectedNode);
 
                 // The detail form of the selection, left without Dispose to the finalizer (its window gone, then
-                // Dispose(false) on the finalizer's thread), leaves its controls alone; closing the program disposes them (issue 37).
+                // Dispose(false) as the finalizer calls it), leaves its controls alone; closing the program disposes them.
                 DetailFormTemplate details = (DetailFormTemplate)((DetailFormObject)TestProgram.Field(tree, "m_DetailFormTemplate")).DetailUserControl;
                 detailControls = details.Controls.Cast<Control>().ToArray();
                 typeof(Control).GetMethod("DestroyHandle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(details, null);
