@@ -86,7 +86,7 @@ namespace DevComponents.DotNetBar
     }
   }
 
-  // A button; with SubItems its right part opens them as a menu.
+  // A button; with SubItems a click on its right part opens them as a menu (Enter, Escape or a click elsewhere clicks it).
   public class ButtonX : Button
   {
     private const int SplitWidth = 16;
@@ -133,7 +133,8 @@ namespace DevComponents.DotNetBar
 
     protected override void OnClick(EventArgs e)
     {
-      if (m_SubItems.Count > 0 && PointToClient(Cursor.Position).X >= Width - SplitWidth)
+      Point pointer = PointToClient(Cursor.Position);
+      if (m_SubItems.Count > 0 && ClientRectangle.Contains(pointer) && pointer.X >= Width - SplitWidth)
       {
         m_Menu.Show(this, 0, Height);
         return;

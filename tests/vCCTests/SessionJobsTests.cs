@@ -417,7 +417,7 @@ namespace vCCTests
                         if (!(form is prileno.jalraLiaControls.Dialogs.ScreenshotVideoSaveDialog))
                             return false;
                         if (++seen == 2)
-                            form.Close();
+                            ((Button)TestProgram.Field(form, "buttonXOk")).PerformClick();
                         return true;
                     };
                     typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
