@@ -310,10 +310,9 @@ namespace vCCTests
                     {
                         MenuHandler.ConnectionManager.ConnectionDocuments[click.Item1].DockControl.Activate();
                         TestProgram.PumpUntil(() => false, 1);
-                        typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                            .Invoke(session.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
+                        ContextMenuStrip menu = RightClickTab(session);
                         TestProgram.PumpUntil(() => false, 1);
-                        FindItem(((ContextMenuStrip)TestProgram.Field(session, "contextMenuStrip1")).Items, click.Item2).PerformClick();
+                        FindItem(menu.Items, click.Item2).PerformClick();
                         Assert.True(session.DockControl.Visible);
                     }
                     ToolbarButton(session, "btnRecord").PerformClick();
@@ -357,9 +356,7 @@ namespace vCCTests
                     ClickContextMenu(tree, AddConnection(0, "Files", server.Port, 0), "Connect");
                     IConnectionDocument web = Assert.Single(MenuHandler.ConnectionManager.GetOpenedConnections(webId));
                     web.DockControl.Activate();
-                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(session.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
-                    ContextMenuStrip menu = (ContextMenuStrip)TestProgram.Field(session, "contextMenuStrip1");
+                    ContextMenuStrip menu = RightClickTab(session);
                     Assert.True(menu.Visible);
                     FindItem(menu.Items, "disconnectToolStripMenuItem").PerformClick();
                     Assert.True(TestProgram.PumpUntil(() => !MenuHandler.ConnectionManager.IsConnectionOpened(connId), 10));
@@ -398,10 +395,9 @@ namespace vCCTests
                     // A right-click on the tab of a session behind the overview, its menu closed with Escape,
                     // leaves the overview in front, so no tile is taken with the menu over it.
                     ConnectionControl web = (ConnectionControl)MenuHandler.ConnectionManager.ConnectionDocuments[0];
-                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(web.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
+                    ContextMenuStrip webMenu = RightClickTab(web);
                     TestProgram.PumpUntil(() => false, 1);
-                    ((ContextMenuStrip)TestProgram.Field(web, "contextMenuStrip1")).Close(ToolStripDropDownCloseReason.Keyboard);
+                    webMenu.Close(ToolStripDropDownCloseReason.Keyboard);
                     // Each tile shows its session (the client's background, also where the menu was), not
                     // the overview in front of it.
                     ImageList tiles = (ImageList)TestProgram.Field(overview, "imageList1");
@@ -420,10 +416,9 @@ namespace vCCTests
                             ((Button)TestProgram.Field(form, "buttonXOk")).PerformClick();
                         return true;
                     };
-                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(web.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
+                    RightClickTab(web);
                     TestProgram.PumpUntil(() => false, 1);
-                    FindItem(((ContextMenuStrip)TestProgram.Field(web, "contextMenuStrip1")).Items, "screenshotToolStripMenuItem").PerformClick();
+                    FindItem(webMenu.Items, "screenshotToolStripMenuItem").PerformClick();
                     Assert.Equal(2, seen);
                     TestProgram.ClickAdministration(tree.FindForm(), "&Overview");
                     TestProgram.PumpUntil(() => false, 1);
@@ -708,6 +703,16 @@ namespace vCCTests
             menu.Show(tree.TreeViewDataItems, new Point(10, 10));
             menu.Close();
             return menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
+        }
+
+        /// <summary>
+        /// A right-click on the first session tab (the overview's tab comes first) of the session's document area; the session's tab menu.
+        /// </summary>
+        private static ContextMenuStrip RightClickTab(IConnectionDocument session)
+        {
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(session.DockControl.Parent, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 170, 10, 0) });
+            return (ContextMenuStrip)TestProgram.Field(session, "contextMenuStrip1");
         }
 
         /// <summary>
