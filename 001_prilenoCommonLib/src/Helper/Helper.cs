@@ -320,11 +320,11 @@ namespace prileno.CommonLib.Helper
                 {
                     origPart = one;
                     if (replaceString != null)
-                        newStr = one.Replace(pwdPart, replaceString);
+                        newStr = one.Substring(0, one.Length - pwdPart.Length) + replaceString;
                     else if (decrypt)
-                        newStr = one.Replace(pwdPart, SecretKey.DecryptData(pwdPart));
+                        newStr = one.Substring(0, one.Length - pwdPart.Length) + SecretKey.DecryptData(pwdPart);
                     else
-                        newStr = one.Replace(pwdPart, SecretKey.EncryptData(pwdPart));
+                        newStr = one.Substring(0, one.Length - pwdPart.Length) + SecretKey.EncryptData(pwdPart);
 
                     break;
                 }
