@@ -108,6 +108,7 @@ namespace prileno.CommonLib.Helper {
                         } catch (Exception) {
                             // can't do anything
                         }
+                        this.m_tokenHandle = IntPtr.Zero;
                     }
                     throw;
                 }
