@@ -82,9 +82,9 @@ namespace prileno.CommonLib.Helper
 
             for (int i = 0; i < encodedBytes.Length; i++)
             {
-                // The hex digits are not zero-padded, so a byte below 0x10 gives a single digit,
-                // e.g. a tab becomes "%9".
-                sb.AppendFormat("%{0}", Convert.ToString(encodedBytes[i], 16));
+                // The hex digits are zero-padded, so a byte below 0x10 still gives two digits,
+                // e.g. a tab becomes "%09".
+                sb.AppendFormat("%{0}", Convert.ToString(encodedBytes[i], 16).PadLeft(2, '0'));
             }
 
             return sb.ToString();
