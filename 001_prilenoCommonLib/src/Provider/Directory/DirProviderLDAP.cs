@@ -348,6 +348,10 @@ namespace prileno.CommonLib.Provider.Directory
 
 				if(findAll)
 				{
+					if(m_objSearchResult != null)
+					{
+						m_objSearchResult.Dispose();
+					}
 					m_objSearchResult	= oSearch.FindAll();
 					// Exactly one of m_objSearchResult and m_objSearchResultOne is set after a
 					// search. The accessors test the collection first, so a stale collection must
@@ -723,12 +727,12 @@ namespace prileno.CommonLib.Provider.Directory
 
 			if(m_objSearchResult != null)
 			{
-				// NativeGuid is a hex string, which the Guid constructor parses.
-				result = new Guid(m_objSearchResult[m_currentSearchResultIndex-1].GetDirectoryEntry().NativeGuid);
+				// Guid gives the object's GUID in its standard byte order.
+				result = m_objSearchResult[m_currentSearchResultIndex-1].GetDirectoryEntry().Guid;
 			}
 			else if(m_objSearchResultOne != null)
 			{
-				result = new Guid(m_objSearchResultOne.GetDirectoryEntry().NativeGuid);
+				result = m_objSearchResultOne.GetDirectoryEntry().Guid;
 			}
 
 			return result;
@@ -1088,7 +1092,7 @@ namespace prileno.CommonLib.Provider.Directory
 
 		public override Guid GetUniqueIdentifierForObject()
 		{
-			return new Guid(m_directoryEntry.NativeGuid);
+			return m_directoryEntry.Guid;
 		}
 
 		public override void SetStringPropertyForObject(String propName, String propValue)
