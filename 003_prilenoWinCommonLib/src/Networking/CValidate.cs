@@ -148,9 +148,17 @@ namespace prileno.WinCommonLib.Networking
                 b = Conversions.ToByte(strAddressSplitted[0]);
                 if (b == 0)
                     return false;
+                uint mask = (uint)b << 24;
                 b = Conversions.ToByte(strAddressSplitted[1]);
+                mask |= (uint)b << 16;
                 b = Conversions.ToByte(strAddressSplitted[2]);
+                mask |= (uint)b << 8;
                 b = Conversions.ToByte(strAddressSplitted[3]);
+                mask |= b;
+                // The ones of a mask must be contiguous from the top bit down.
+                uint inv = ~mask;
+                if ((inv & (inv + 1)) != 0)
+                    return false;
                 returnValue = true;
             }
             catch (Exception ex)
