@@ -704,9 +704,6 @@ namespace prileno.vCCDesktop
 
       // also for modules
       ConfigDb.CurrentUserName = vCCUser.GetUserIdentity().FullName;
-
-      // for demo version start as a fixed user
-      ConfigDb.CurrentUserName = "demo.user@corp.example";
     }
 
     protected override void WndProc(ref System.Windows.Forms.Message m)
