@@ -223,9 +223,9 @@ namespace prileno.vCCDesktop
                       ButtonItem _TempSubItem = new ButtonItem(folder.MenuText);
                       _TempSubItem.Text = folder.MenuText;
                       _TempSubItem.Image = ModuleAccessor.GetImage16FromModule(folder.FromModule, folder.IconPath);
-                      // The sub item's tag is the parent menu item, not the child, so a click
-                      // handler reading the tag sees the parent's settings.
-                      _TempSubItem.Tag = item;
+                      // The sub item's tag is the child menu item, so a click
+                      // handler reading the tag sees the child's settings.
+                      _TempSubItem.Tag = folder;
 
                       if (string.IsNullOrEmpty(folder.StartFunction) == false)
                       {
