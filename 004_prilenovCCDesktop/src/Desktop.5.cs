@@ -434,6 +434,7 @@ namespace prileno.vCCDesktop
                 // module vetoes apply as on a normal close.
                 if (_Close())
                 {
+                    m_CloseAlreadyConfirmed = true;
                     RestartApplication();
                 }
             }
@@ -493,11 +494,14 @@ namespace prileno.vCCDesktop
             StaticRestartApplication();
         }
 
+        private bool m_CloseAlreadyConfirmed;
+
         public void ExitApplication()
         {
             // call form close without the possibility to cancel the closing procedure
             if (_Close())
             {
+                m_CloseAlreadyConfirmed = true;
                 Close();
             }
         }
@@ -577,7 +581,7 @@ namespace prileno.vCCDesktop
                 return;
 
             // if vCC is unloaded --> close
-            if (!_Close())
+            if (!m_CloseAlreadyConfirmed && !_Close())
             {
                 e.Cancel = true;
                 return;
