@@ -160,6 +160,14 @@ namespace prileno.vCCDesktop
             // This runs on the UI thread once module loading and log cleanup have finished. All
             // role checks and dialogs depend on the modules being loaded, so they are done here
             // and not in Desktop_Load.
+            if (e.Error != null)
+            {
+                vCCException.LogError(vCCExceptionType.Error, e.Error, vCCExceptionSource.Module, "Module initialization failed", true);
+                Cursor.Current = Cursors.Default;
+                Close();
+                return;
+            }
+
             Cursor.Current = Cursors.WaitCursor;
 
             string configUserDirectory = GetXmlConfiguration.ConfigurationFolderUser;
@@ -497,6 +505,8 @@ namespace prileno.vCCDesktop
 
                 // build the main navigation pane (tree)
                 BuildNavigationPane();
+                navigationPane1.PanelChanging -= new DevComponents.DotNetBar.PanelChangingEventHandler(navigationPane1_PanelChanging);
+                navigationPane1.ItemClick -= new System.EventHandler(this.navigationPane1_ItemClick);
                 navigationPane1.PanelChanging += new DevComponents.DotNetBar.PanelChangingEventHandler(navigationPane1_PanelChanging);
                 navigationPane1.ItemClick += new System.EventHandler(this.navigationPane1_ItemClick);
 
