@@ -1010,9 +1010,12 @@ namespace prileno.vCCDesktop.Dialogs
 						textBoxPassword.Focus();
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				// Nothing here
+				// Any unexpected failure is logged and reported to the user.
+				vCCException.LogError(vCCExceptionType.ErrorError, ex, vCCExceptionSource.ClassDialogLogin, GetResources.ResError("DialogLogin.GeneralLogOn.Text"));
+				MessageBox.Show(this, GetResources.ResError("DialogLogin.labelLoginMessage.Text"),
+								GetResources.ResError("Dialog.Error.Title"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 			}
 			finally
 			{
