@@ -152,15 +152,16 @@ namespace prileno.vCCCommonLib.Configuration
 
                 if (index.Length == 2)
                 {
-                    // Keys are matched without regard to case but are not trimmed, so a space
-                    // around a key prevents a match.
-                    switch (index[0].ToUpper())
+                    // Keys are matched without regard to case and are trimmed, so spaces
+                    // around a key do not prevent a match.
+                    switch (index[0].Trim().ToUpper())
                     {
                         case "SERVER":
                             this.SQLServer = index[1];
                             break;
                         case "UID":
                         case "USERID":
+                        case "USER ID":
                             this.User = index[1];
                             break;
                         case "PWD":
@@ -172,8 +173,9 @@ namespace prileno.vCCCommonLib.Configuration
                             break;
                         case "INTEGRATED SECURITY":
                         case "TRUSTED_CONNECTION":
-                            // Any value, even "false", turns integrated sign-in on.
-                            this.Integrated = true;
+                            // Any value except "false" or "no" turns integrated sign-in on.
+                            string integratedValue = index[1].Trim().ToUpper();
+                            this.Integrated = !(integratedValue == "FALSE" || integratedValue == "NO");
                             break;
                     }
                 }
