@@ -288,7 +288,7 @@ namespace prileno.vCCCommonLib.Configuration
 
 				// The key keeps its written case and spacing and only the value is swapped; e.g.
 				// "Pwd=abc" becomes "Pwd=" followed by the transformed text.
-				return connectionString.Replace((foundPart[0] + "=" + pwdOld), (foundPart[0] + "=" + pwdNew));
+				return connectionString.Replace((foundPart[0] + "=" + foundPart[1]), (foundPart[0] + "=" + pwdNew));
 			}
 			return connectionString;
 		}
@@ -454,15 +454,16 @@ namespace prileno.vCCCommonLib.Configuration
 					string[] nameValue = connectionSegment.Split(new char[] { '=' }, 2);
 					if (nameValue.Length == 2)
 					{
-						// Keys are upper-cased but not trimmed, and only the spellings listed are
-						// recognised; e.g. "User ID" does not set User.
-						switch (nameValue[0].ToUpper())
+						// Keys are upper-cased and trimmed, so spaces around a key do not prevent
+						// a match.
+						switch (nameValue[0].Trim().ToUpper())
 						{
 							case "SERVER":
 								ep.SQLServer = nameValue[1];
 								break;
 							case "UID":
 							case "USERID":
+							case "USER ID":
 								ep.User = nameValue[1];
 								break;
 							case "PWD":
@@ -474,10 +475,9 @@ namespace prileno.vCCCommonLib.Configuration
 								break;
 							case "INTEGRATED SECURITY":
 							case "TRUSTED_CONNECTION":
-								// Set whenever the key is present, whatever its value, so
-								// "Integrated Security=false" also sets it, unlike
-								// IsIntegratedSecurityEnabled.
-								ep.Integrated = true;
+								// Any value except "false" or "no" turns integrated sign-in on.
+								string integratedValue = nameValue[1].Trim().ToUpper();
+								ep.Integrated = !(integratedValue == "FALSE" || integratedValue == "NO");
 								break;
 						}
 					}
