@@ -159,6 +159,7 @@ namespace prileno.vCCCommonLib.Configuration
                 // asked to exit.
                 vCCException.LogError(vCCExceptionType.Error, e, vCCExceptionSource.vCC, string.Format(GetResources.Res("ProfileData_Corrupt"), ProfileFilePath), true);
                 Application.Exit();
+                return new Hashtable();
             }
 
             //
