@@ -190,6 +190,7 @@ namespace prileno.vCCCommonLib.Controls.ImportExport
 			this.checkBoxCompare.TabIndex = 10;
 			this.checkBoxCompare.Text = "Compare to existing data";
 			this.checkBoxCompare.UseVisualStyleBackColor = true;
+			this.checkBoxCompare.CheckedChanged += new System.EventHandler(this.checkBoxOppose_CheckedChanged);
 			this.checkBoxCompare.Visible = false;
 			// 
 			// SelectStandardFolderControl
