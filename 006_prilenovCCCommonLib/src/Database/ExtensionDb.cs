@@ -265,9 +265,11 @@ namespace prileno.vCCCommonLib.Database
                 catch (Exception)
                 {
                 }
-                // A data item id returned twice makes Dictionary.Add throw.
-                dataItems.Add(dbProvider.GetInt32FromReader("DataItemId"),
-                              extensionValue);
+                // A data item id returned twice keeps its first value.
+                DataItemId dataItemId = dbProvider.GetInt32FromReader("DataItemId");
+                if (!dataItems.ContainsKey(dataItemId))
+                    dataItems.Add(dataItemId,
+                                  extensionValue);
             }
             dbProvider.CloseConnection();
             return dataItems;
