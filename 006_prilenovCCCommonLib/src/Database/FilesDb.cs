@@ -68,9 +68,9 @@ namespace prileno.vCCCommonLib.Database
 
                 if (File.Exists(fileName))
                 {
-                    // These are equality tests, so a file with several attributes combined keeps
-                    // its read-only flag.
-                    if (File.GetAttributes(fileName) == FileAttributes.ReadOnly || File.GetAttributes(fileName) == FileAttributes.Archive)
+                    // These are flag tests, so a file with several attributes combined also has
+                    // its read-only flag cleared.
+                    if ((File.GetAttributes(fileName) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly || (File.GetAttributes(fileName) & FileAttributes.Archive) == FileAttributes.Archive)
                     {
                         File.SetAttributes(fileName, FileAttributes.Normal);
                     }
