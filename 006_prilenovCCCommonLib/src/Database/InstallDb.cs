@@ -481,11 +481,11 @@ namespace prileno.vCCCommonLib.Database
                 }
                 catch (Exception e)
                 {
-                    // The error dialog is shown before the silent flag is checked.
-                    MySqlError mysqlError = new MySqlError(sql, e.Message, m_lastUsedFile);
-                    mysqlError.ShowDialog();
+                    // The error dialog is shown only when not installing silently.
                     if (!this.m_SilentInstallation)
                     {
+                        MySqlError mysqlError = new MySqlError(sql, e.Message, m_lastUsedFile);
+                        mysqlError.ShowDialog();
                         if (mysqlError.CloseWindow == 0)
                             throw e;
 
