@@ -98,8 +98,8 @@ namespace prileno.vCCCommonLib.Database
             ListOfValues tmpValues = null;
             // Both lists are created before the query, so after this call neither is null, even
             // when no rows are returned.
-            m_CustomModules = new List<ListOfValues>();
-            m_DeactivatedModules = new List<ListOfValues>();
+            List<ListOfValues> customModules = new List<ListOfValues>();
+            List<ListOfValues> deactivatedModules = new List<ListOfValues>();
             IDbProvider myDbProvider = GetDbProvider.GetProvider();
 
             myDbProvider.SetCommand("vCCGetCustomModules");
@@ -111,12 +111,12 @@ namespace prileno.vCCCommonLib.Database
                 // the custom list with "False" as its third value.
                 if (!myDbProvider.GetBooleanFromReader("Active")) // store inactive modules in separate list
                 {
-                    if (m_DeactivatedModules == null)
+                    if (deactivatedModules == null)
                     {
-                        m_DeactivatedModules = new List<ListOfValues>();
+                        deactivatedModules = new List<ListOfValues>();
                     }
                     tmpValues = new ListOfValues(myDbProvider.GetInt32FromReader("Id"), myDbProvider.GetStringFromReader("DllName"));
-                    m_DeactivatedModules.Add(tmpValues);
+                    deactivatedModules.Add(tmpValues);
                 }
                 if (myDbProvider.GetBooleanFromReader("Custom"))
                 {
@@ -124,14 +124,17 @@ namespace prileno.vCCCommonLib.Database
                     // ExtensionObject holds the OnlyForUser text.
                     tmpValues = new ListOfValues(myDbProvider.GetInt32FromReader("Id"), myDbProvider.GetStringFromReader("DllName"), myDbProvider.GetBooleanFromReader("Active").ToString());
                     tmpValues.ExtensionObject = myDbProvider.GetStringFromReader("OnlyForUser");
-                    m_CustomModules.Add(tmpValues);
+                    customModules.Add(tmpValues);
                 }
             }
 
             myDbProvider.CloseReader();
             myDbProvider.CloseConnection();
 
-            return m_CustomModules;
+            m_DeactivatedModules = deactivatedModules;
+            m_CustomModules = customModules;
+
+            return customModules;
         }
 
         /// <summary>
