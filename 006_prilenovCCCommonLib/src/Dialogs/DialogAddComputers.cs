@@ -106,9 +106,9 @@ namespace prileno.vCCCommonLib.Dialogs
             textBoxCheckName.TextChanged += new EventHandler(textBoxCheckName_TextChanged);
             splitterAD.SplitterMoved += new SplitterEventHandler(splitterAD_SplitterMoved);
             buttonCheckNames.Enabled = false;
-            // This runs after the copy loop above. OK therefore starts disabled even when given
-            // items were copied, and the next item added enables it.
-            buttonOK.Enabled = false;
+            // This runs after the copy loop above. OK therefore starts enabled only when given
+            // items were copied; otherwise the next item added enables it.
+            buttonOK.Enabled = m_ListViewSelectedItems.Items.Count > 0;
 
             LocalizeForm();
 
