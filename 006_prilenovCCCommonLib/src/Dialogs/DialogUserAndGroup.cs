@@ -398,7 +398,7 @@ namespace prileno.vCCCommonLib.Dialogs
 				richTextBox.TextChanged -= m_TextChangedEventHandler;
 				richTextBox.Text		= string.Empty;
 				richTextBox.Rtf			= richTextBox.Rtf.Substring(0, richTextBox.Rtf.Length - 9)
-										  + @"\ul " + tempText + @"\par" + "\r\n" + "}" + "\r\n";
+										  + @"\ul " + EscapeRtf(tempText) + @"\par" + "\r\n" + "}" + "\r\n";
 				richTextBox.TextChanged	+= m_TextChangedEventHandler;
 				m_itemVerified			= true;
 				buttonCheckName.Enabled = false;
@@ -413,6 +413,10 @@ namespace prileno.vCCCommonLib.Dialogs
 				buttonCheckName.Enabled = false;
 				m_ListViewSelectedItem	= null;
 			}
+		}
+		private static string EscapeRtf(string text)
+		{
+			return text.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}");
 		}
 		private void SetTextBoxUnVerified()
 		{
@@ -449,7 +453,7 @@ namespace prileno.vCCCommonLib.Dialogs
 			richTextBox.TextChanged -= m_TextChangedEventHandler;
 			richTextBox.Text		= string.Empty;
 			richTextBox.Rtf			= richTextBox.Rtf.Substring(0, richTextBox.Rtf.Length - 9)
-										  + @"" + tempText + @"\par" + "\r\n" + "}" + "\r\n";
+										  + @"" + EscapeRtf(tempText) + @"\par" + "\r\n" + "}" + "\r\n";
 			richTextBox.TextChanged	+= m_TextChangedEventHandler;	
 			// The caret is restored, clamped to the shortened text.
 			if(currentPosition > richTextBox.Text.Length)
