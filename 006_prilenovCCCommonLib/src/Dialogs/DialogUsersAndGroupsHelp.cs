@@ -190,9 +190,10 @@ namespace prileno.vCCCommonLib.Dialogs
             if (((RadioButton)sender).Checked == true)
             {
                 m_adBrowseType = (ADBrowseType)((RadioButton)sender).Tag;
-                // Reloads the list for the current node in the new mode; SelectedNode can be null
-                // here, which GetSecurityObjects does not guard.
-                TreeView_AfterSelect(null, new TreeViewEventArgs(m_adBrowser.TreeView.SelectedNode));
+                // Reloads the list for the current node in the new mode; with no node selected
+                // there is nothing to reload.
+                if (m_adBrowser.TreeView.SelectedNode != null)
+                    TreeView_AfterSelect(null, new TreeViewEventArgs(m_adBrowser.TreeView.SelectedNode));
             }
         }
 
