@@ -385,7 +385,7 @@ namespace prileno.vCCCommonLib.Factory
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_ObjectType.GetHashCode();
         }
 
         public int HelpTopicId
