@@ -100,13 +100,13 @@ namespace prileno.vCCCommonLib.Factory.Security
 		/// </summary>
 		public Object Clone()
 		{
-			// CategoryName and ChildFunctions are never set by the constructor. Cloning an
-			// instance where either is still null throws a NullReferenceException.
+			// CategoryName and ChildFunctions are never set by the constructor. Where either is
+			// still null, the clone keeps it null.
 			SecurityFunction toReturn = new SecurityFunction(SecFunctionUniqueId, (string) DisplayText.Clone());
-			toReturn.CategoryName = (string) CategoryName.Clone();
+			toReturn.CategoryName = CategoryName == null ? null : (string) CategoryName.Clone();
 			// ArrayList.Clone is shallow, so the clone gets its own list, but that list holds the
 			// same child SecurityFunction objects as the original.
-			toReturn.ChildFunctions = (ArrayList) ChildFunctions.Clone();
+			toReturn.ChildFunctions = ChildFunctions == null ? null : (ArrayList) ChildFunctions.Clone();
 			return toReturn;
 		}
 
