@@ -144,9 +144,8 @@ namespace prileno.vCCCommonLib.Factory.Security
         public object Clone()
         {
             SecurityObjectType returnValue = new SecurityObjectType(this.TypeId, this.TabPageRestriction);
-            // Copies ids only, so external identifiers held in SecurityForDataItemsAll are not
-            // carried into the clone.
-            returnValue.SecurityForDataItems = (ArrayList) this.SecurityForDataItems.Clone();
+            // Copies the data items, including their external identifiers, into a new list.
+            returnValue.SecurityForDataItemsAll = new List<SecurityDataItem>(this.m_SecurityForDataItems);
             return returnValue;
         }
 
