@@ -253,10 +253,10 @@ namespace prileno.vCCCommonLib.Factory
 		{
 			TabPageType tempTabPageType = obj as TabPageType;
 
-			// Types of different ObjectType always yield -1 in either direction, so only types
-			// sharing an ObjectType get a real order.
+			// Types of different ObjectType are ordered by ObjectType; types
+			// sharing an ObjectType are ordered by OrderNum.
 			if( m_ObjectType != tempTabPageType.ObjectType )
-				return -1;
+				return m_ObjectType.CompareTo( tempTabPageType.ObjectType );
 
 			// Example: OrderNum 2 against 5 gives a negative result, so the 2 sorts first.
 			return this.OrderNum.CompareTo(tempTabPageType.OrderNum);
