@@ -450,8 +450,11 @@ namespace prileno.vCCCommonLib.Factory
         {
             // Also reloads when the previous load produced no pages, keeping the earlier type list
             // if there is one.
-            if (m_TabData == null || m_TabData.TabPages.Count == 0)
+            if (m_TabData == null || m_TabData.TabPages == null || m_TabData.TabPages.Count == 0)
                 this.m_TabData = LoadTabPages(this, null, m_TabData == null ? null : m_TabData.TabPagesTypes, true);
+
+            if (m_TabData.TabPages == null)
+                return null;
 
             for (int i = 0; i < m_TabData.TabPages.Count; i++)
             {
@@ -531,7 +534,7 @@ namespace prileno.vCCCommonLib.Factory
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_Id.GetHashCode() ^ m_ObjectType.GetHashCode();
         }
     }
 }
