@@ -41,7 +41,7 @@ namespace prileno.vCCCommonLib.Helper
                     // value.
                     if (grid.GetCellStyleDisplay(r.Index, key).DataType ==typeof(bool))
 				    {
-				        if (grid.GetDataDisplay(r.Index, colNameValue).ToString() == "0")
+				        if (grid.GetDataDisplay(r.Index, colNameValue).ToString() != "0")
                             value = true.ToString();
 				        else
 				            value = false.ToString();
