@@ -49,8 +49,8 @@ namespace prileno.vCCCommonLib.Helper
         /// <param name="list"></param>
         public void PrintDocument(List<List<TabPagePrintLine>> list)
         {
-            // The three files are loaded in the order xsl, css, print css. A null from any of them
-            // reaches the overload below, where decoding it throws.
+            // The three files are loaded in the order xsl, css, print css. If any of them is null
+            // the error has already been logged and nothing is printed.
             byte[] xslBytes = null;
             byte[] cssBytes = null;
             byte[] cssPrintBytes = null;
@@ -59,6 +59,10 @@ namespace prileno.vCCCommonLib.Helper
                 xslBytes = GetPrintFile(FileTypes.DefaultXsl);
                 cssBytes = GetPrintFile(FileTypes.DefaultCss);
                 cssPrintBytes = GetPrintFile(FileTypes.DefaultPrintCss);
+                if (xslBytes == null || cssBytes == null || cssPrintBytes == null)
+                {
+                    return;
+                }
                 // Whether the generated XML is kept after the browser closes comes from a
                 // preference and defaults to false.
                 PrintDocument(list, GetPreferences.GetValueAsBoolean(PreferencesTypes.PrintingKeepFiles, false), cssBytes, cssPrintBytes, xslBytes);
