@@ -225,7 +225,7 @@ namespace prileno.vCCCommonLib.Helper
 			// Each leading N inverts the rest, so "NN[1]" evaluates the same as "[1]".
 			if(andString.StartsWith("N"))
 			{
-				val = CheckInAnd(andString.Substring(1));
+				val = CheckInAnd(andString.Substring(1).Trim());
 				if(val == "T")
 					return "F";
 				else
