@@ -918,7 +918,7 @@ namespace prileno.vCCCommonLib.Helper
 
 			foreach (ChildNodeObjectType childType in rootType.RequiredCategories)
 			{
-				NodeObjectType currentType = objectTypes.GetItem(childType.ObjectType);
+				NodeObjectType currentType = objectTypes.GetItem(childType.ChildObjectType);
 
 				if (currentType.Category || !string.IsNullOrEmpty(currentType.TextForNewItem))
 				{
