@@ -386,9 +386,9 @@ namespace prileno.vCCCommonLib.Helper
             XmlNode newNode = node.CloneNode(true);
             newNode.InnerXml = node.InnerXml;
             if (leaf) 
-                newNode.InnerXml = insValue;
+                newNode.InnerText = insValue;
             if (attribute)
-                ((XmlAttribute)node).ParentNode.Attributes.Append((XmlAttribute)newNode);
+                ((XmlAttribute)node).OwnerElement.Attributes.Append((XmlAttribute)newNode);
             else
             {
                 newNode.Attributes.RemoveNamedItem("xsi:nil");
@@ -473,7 +473,7 @@ namespace prileno.vCCCommonLib.Helper
                 {
                     // lines is the index of the last attribute visited. null means no attributes
                     // are left.
-                    if (lines < ((XmlAttribute)node).OwnerElement.Attributes.Count)
+                    if (lines + 1 < ((XmlAttribute)node).OwnerElement.Attributes.Count)
                     {   
                         lines++;
                         return ((XmlAttribute)node).OwnerElement.Attributes[lines];
@@ -494,7 +494,7 @@ namespace prileno.vCCCommonLib.Helper
                     newNode = node.FirstChild;
             }
             while (newNode != null && newNode.NodeType == XmlNodeType.Comment)
-                newNode = node.NextSibling;
+                newNode = newNode.NextSibling;
 
             if( newNode != null ) 
                 newNode.Attributes.RemoveNamedItem( "xsi:nil" );
