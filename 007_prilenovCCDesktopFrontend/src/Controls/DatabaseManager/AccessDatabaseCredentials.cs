@@ -524,14 +524,14 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                 this.Cursor = Cursors.WaitCursor;
 
                 string msg = string.Empty;
-                // The test always builds a user/password string from the text boxes, unencrypted.
-                // The integrated checkbox and the pasted string play no part here.
+                // The test builds the string from the fields, unencrypted, following the integrated
+                // checkbox. The pasted string plays no part here.
                 string sConnectionString = ConnectionHelper.RecreateConnectionString(this.m_OldConnectionString,
                     textBoxDatabaseServer.Text,
                     textBoxDatabaseName.Text,
-                    textBoxAccessUsername.Text,
-                    textBoxAccessPassword.Text,
-                    false,
+                    checkBoxIntegrated.Checked ? String.Empty : textBoxAccessUsername.Text,
+                    checkBoxIntegrated.Checked ? String.Empty : textBoxAccessPassword.Text,
+                    checkBoxIntegrated.Checked,
                     false);
                 // The failure text from CheckConnectionString is appended to the error message.
                 if (GetDbProvider.CheckConnectionString(sConnectionString, ref msg) == true)
