@@ -85,8 +85,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
             m_DatabaseManagerData.CreateConnectionProperties.Password = this.textBoxPassword.Text;
             m_DatabaseManagerData.CreateConnectionProperties.User = this.textBoxUsername.Text;
 
-            if (radioButtonCreateNew.Checked)
-                m_DatabaseManagerData.CreateNewDatabase = true;
+            m_DatabaseManagerData.CreateNewDatabase = radioButtonCreateNew.Checked;
 
 
 
