@@ -106,6 +106,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
                     if (System.IO.File.Exists(filePathDest))
                     {
                         this.radioButtonCreateExpress.Enabled = true;
+                        this.sqlExprFileLocation = filePathDest;
                     }
                     else
                     {
