@@ -320,6 +320,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 					backgroundWorkerInstall.ReportProgress(1,data);
 					// Returning without e.Cancel stops all later steps; their rows stay at
 					// NotStarted.
+					m_ProcessRunning = false;
 					return;
 				}finally
 				{
@@ -385,6 +386,7 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 					data.StatusIndex		= 3;
 					data.ExceptionText		= ex.Message + "\r\n\r\n" + ex.StackTrace;
 					backgroundWorkerInstall.ReportProgress(1,data);
+					m_ProcessRunning = false;
 					return;
 				}
 			}
@@ -449,12 +451,14 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 					// NotStarted.
 					if (data.StatusIndex == 3)
 					{
+						m_ProcessRunning = false;
 						return;
 					}
 				}
 			}
 			// This is cleared only when the loop completes; the early returns above leave it set.
 			InstallDb.InstallAccessPassword	= string.Empty;
+			m_ProcessRunning = false;
 		}
 
 		/// <summary>
@@ -734,9 +738,9 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 				backgroundWorkerInstall.CancelAsync();
 
 				// This blocks the UI thread, polling every 500 ms, until DoWork reaches one of its
-				// cancellation checks. A step that is already running finishes first. Progress and
+				// cancellation checks or ends. A step that is already running finishes first. Progress and
 				// completion events queued for the UI thread wait until the loop ends.
-				while (! m_ProcessCanceled)
+				while (! m_ProcessCanceled && m_ProcessRunning)
 				{
 					System.Threading.Thread.Sleep(500);
 				}
