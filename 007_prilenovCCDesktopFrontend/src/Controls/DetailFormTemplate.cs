@@ -132,7 +132,11 @@ namespace prileno.vCCDesktopFrontend.Controls
             {
                 if (m_TabPages != null)
                 {
-                    return m_TabPages[tabControlDetails.SelectedIndex];
+                    CustomTabPage selectedTab = tabControlDetails.SelectedTab as CustomTabPage;
+                    if (selectedTab != null)
+                    {
+                        return m_TabPages[selectedTab.InternalIndex];
+                    }
                 }
                 return null;
             }
@@ -428,7 +432,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             catch (Exception ex)
             {
                 vCCException.LogError(vCCExceptionType.Error, ex, vCCExceptionSource.Program,
-                                      "Error while updating the lock-status on TabPage: " + ((TabPageType)((ITabPageBase) m_TabPages[tabControlDetails.SelectedIndex]).TabPageData.TabPageType).ControlFullName,
+                                      "Error while updating the lock-status on TabPage: " + (SelectedTabPage == null ? string.Empty : ((TabPageType)((ITabPageBase)SelectedTabPage).TabPageData.TabPageType).ControlFullName),
                                       true);
             }
         }
@@ -508,14 +512,13 @@ namespace prileno.vCCDesktopFrontend.Controls
             if(m_TabPages == null) { return;}
             ITabPageType tabPageType = UserSettingsDb.GetUserTabPageSelection(m_NodeObjectType.TopicType, m_NodeObjectType.ObjectType, prileno.vCCAPI.User.vCCUser.GetUserIdentity().FullName);
             int tabIndex = GetVirtualTabPageIndex(tabPageType);
-
-            m_ActiveTabPageType = tabPageType;
+            int storedInternalIndex = GetInternalTabPageIndex(tabPageType);
 
             //Try to select the last tabpage for this datatype
             try
             {
-                if (m_TabPages[tabIndex] is ITabPageDynamicVisible
-                    && !((ITabPageDynamicVisible)m_TabPages[tabIndex]).TabPageVisible())
+                if (m_TabPages[storedInternalIndex] is ITabPageDynamicVisible
+                    && !((ITabPageDynamicVisible)m_TabPages[storedInternalIndex]).TabPageVisible())
                 {
                     tabIndex = 0;
                     tabPageType = ((ITabPageBase)m_TabPages[tabIndex]).TabPageData.TabPageType;
@@ -524,6 +527,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             catch (Exception)
             {
             }
+            m_ActiveTabPageType = tabPageType;
             this.tabControlDetails.SelectedIndex = tabIndex;
             this.tabControlDetails.SelectedIndexChanged += new EventHandler(tabControlDetails_SelectedIndexChanged);
 
@@ -888,7 +892,7 @@ namespace prileno.vCCDesktopFrontend.Controls
         /// </summary>
         public void EnterHelp()
         {
-            if (m_TabPages != null)
+            if (m_TabPages != null && m_TabPages.Count > 0)
             {
                 int index = GetInternalTabPageIndex(m_ActiveTabPageType);
                 object outTabPage = m_TabPages[index];
