@@ -133,7 +133,7 @@ namespace prileno.vCCDesktopFrontend.Controls.Print
 			// The handler can run before any pages are set.
 			if (m_PrintableTabPages != null)
 			{
-				for (int i = 0; i < m_PrintableTabPages.Count; i++)
+				for (int i = 0; i < listViewTabPages.Items.Count; i++)
 				{
 					if (listViewTabPages.Items[i].Checked)
 					{
