@@ -686,6 +686,8 @@ namespace prileno.vCCDesktopFrontend.Controls
 			List<TreeNodeItem> deleteItemList = new List<TreeNodeItem>();
 			deleteItemList.Add((TreeNodeItem)deleteItem);
 			DeleteTreeNode(deleteItemList, false);
+			if (backgroundWorkerDeleteItems.IsBusy)
+				m_DeleteItemList = deleteItemList;
 		}
 
 		/// <summary>
