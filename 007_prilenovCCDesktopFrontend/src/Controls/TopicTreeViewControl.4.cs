@@ -586,6 +586,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                   m_ProgressInfo.Close();
               Cursor = Cursors.Default;
               Cursor.Current = Cursors.Default;
+              m_CreateNodesActive = false;
               return;
           }
           
