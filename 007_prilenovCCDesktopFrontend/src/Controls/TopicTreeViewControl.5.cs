@@ -698,13 +698,15 @@ namespace prileno.vCCDesktopFrontend.Controls
 			}
 
 
+			bool saving = false;
 			try
 			{
 				this.Cursor = Cursors.WaitCursor;
 
 
-				// Any exception during the check or the save is swallowed, and the method then
-				// returns true.
+				// An exception during the check is swallowed, and the method then returns true.
+				// One during the save returns false, so the user stays on the item and can save
+				// again or discard the changes.
 				bool changed = m_DetailFormTemplate.TreeNodeItemChanged(true);
 
 				if (changed)
@@ -716,6 +718,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 					// true. Cancel returns false and keeps the user on the item.
 					if (res == DialogResult.Yes)
 					{
+						saving = true;
 						bool resSave = m_DetailFormTemplate.TreeNodeItemSave();
 
 						//Prüfen, ob der Text den der Anwender für den Baumknon angenommen hat,
@@ -737,6 +740,8 @@ namespace prileno.vCCDesktopFrontend.Controls
 			}
 			catch (Exception)
 			{
+				if (saving)
+					return false;
 			}
 			finally
 			{
