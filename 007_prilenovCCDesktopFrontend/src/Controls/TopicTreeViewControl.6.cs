@@ -454,6 +454,7 @@ namespace prileno.vCCDesktopFrontend.Controls
             m_CurrentMenuData.MenuEdit = false;
             m_CurrentMenuData.MenuNew = false;
             m_CurrentMenuData.MenuSave = false;
+            m_CurrentMenuData.MenuCut = false;
 
             var lbReleased = false;
 
