@@ -301,6 +301,10 @@ namespace prileno.vCCDesktopFrontend.Controls
         /// </summary>
         void m_treeViewDataItems_DoubleClick(object sender, EventArgs e)
         {
+            if (FirstSelectedNode == null)
+            {
+                return;
+            }
             TreeNodeItem defaultItem = (TreeNodeItem)FirstSelectedNode.Tag;
             NodeObjectType objectType = m_NodeObjectTypes.GetItem(defaultItem.ObjectType);
 
@@ -616,7 +620,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 
             // The selection is read before the children are cleared, because clearing can remove
             // the selected node from the tree.
-            TreeNodeItem oldSelected = (TreeNodeItem)FirstSelectedNode.Tag;
+            TreeNodeItem oldSelected = FirstSelectedNode != null ? (TreeNodeItem)FirstSelectedNode.Tag : null;
 
             m_treeViewDataItems.SuspendLayout();
 
