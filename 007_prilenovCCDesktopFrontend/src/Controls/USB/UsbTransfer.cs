@@ -336,6 +336,8 @@ namespace prileno.vCCDesktopFrontend.Controls.USB
 
             exceptionOnCopy = null;
 
+            m_FileCounter = 0;
+
             // RunWorkerAsync throws if the worker is still busy, so the step must not be
             // reactivated during a copy.
             backgroundWorkerCopyFiles.RunWorkerAsync(Thread.CurrentThread.CurrentUICulture);
