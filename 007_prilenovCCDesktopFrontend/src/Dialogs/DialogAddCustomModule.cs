@@ -113,7 +113,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
         for (; fileName.IndexOf("\\") >= 0; fileName = fileName.Substring(fileName.IndexOf("\\") + 1, fileName.Length - fileName.IndexOf("\\") - 1))
         {
         }
-        FileInfo downloadFile = new FileInfo(fileName);
+        FileInfo downloadFile = new FileInfo(fd.FileName);
 
         if (downloadFile.DirectoryName != System.IO.Directory.GetCurrentDirectory())
         {
