@@ -785,7 +785,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
 		private void listBoxUserRoles_KeyUp(object sender, KeyEventArgs e)
 		{
-			if(e.KeyCode == System.Windows.Forms.Keys.Delete)
+			if(e.KeyCode == System.Windows.Forms.Keys.Delete && m_CurrentRole != null)
 			{
 				// The Delete key deletes the selected user role, after the same confirmation as
 				// the Delete button.
@@ -815,9 +815,12 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 				{
 					return;
 				}
-				// Re-reads the current role from the user list, which a new role may just have
-				// joined.
-				CheckButtonStates();
+				// On the user-defined tab, re-reads the current role from the user list, which a
+				// new role may just have joined.
+				if (tabControlRoles.SelectedTab == tabPageUserdefined)
+				{
+					CheckButtonStates();
+				}
 				// When a role was created (role is null) and a current role exists, Apply is
 				// enabled.
 				if ((m_CurrentRole != null)&& !m_CurrentRole.Equals(role))
@@ -915,10 +918,9 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 				{   
 					listBoxUserRoles.SelectedIndex=0;
 					buttonDeleteRole.Enabled=true;
-					// Attached only when user roles exist, and after the initial selection, for
-					// the same reason.
-					listBoxUserRoles.SelectedIndexChanged+=new EventHandler(listBoxUserRoles_SelectedIndexChanged);
 				}
+				// Attached after any initial selection, for the same reason.
+				listBoxUserRoles.SelectedIndexChanged+=new EventHandler(listBoxUserRoles_SelectedIndexChanged);
 			}
 			catch (System.Exception e)
 			{
@@ -1012,6 +1014,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			catch (System.Exception e)
 			{   
 				vCCException.LogError(vCCExceptionType.Unidentified, e, vCCExceptionSource.EM, string.Empty, true);
+				return false;
 			}
 			finally
 			{
