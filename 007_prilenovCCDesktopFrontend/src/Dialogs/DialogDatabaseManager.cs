@@ -1197,6 +1197,10 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                         ReconnectToInitialDatabase();
                     }
                 }
+                else
+                {
+                    ReconnectToInitialDatabase();
+                }
 
                 ConfigDb.CurrentVersion = string.Empty;
             }
@@ -1921,6 +1925,11 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                             if (result == DialogResult.Retry)
                             {
                                 this.LoadConnectionList();
+                                ConnectionStringsSection retrySection = progress.DatabaseManagerData.AccessConnectionProperties.UseForAll ? m_csSectionAll : m_csSectionUser;
+                                if (retrySection.ConnectionStrings[newname] == null)
+                                {
+                                    retrySection.ConnectionStrings.Add(new ConnectionStringSettings(newname, databaseManagerData.AccessConnectionProperties.ConnectionString, databaseManagerData.AccessConnectionProperties.Type.ToString()));
+                                }
                                 tryAgain = true;
                             }
                         }
@@ -2039,6 +2048,11 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                         if (result == DialogResult.Retry)
                         {
                             this.LoadConnectionList();
+                            ConnectionStringsSection retrySection = databaseManagerData.AccessConnectionProperties.UseForAll ? m_csSectionAll : m_csSectionUser;
+                            if (retrySection.ConnectionStrings["vCC:" + newTempEnv] == null)
+                            {
+                                retrySection.ConnectionStrings.Add(new ConnectionStringSettings("vCC:" + newTempEnv, databaseManagerData.AccessConnectionProperties.ConnectionString, databaseManagerData.AccessConnectionProperties.Type.ToString()));
+                            }
                             tryAgain = true;
                         }
                     }
