@@ -250,7 +250,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			// stays selected.
 			for (num = 0; num < topics.Count; num++)
 			{
-				TreeNode treeNode = m_treeViewsAuth[num].Nodes[0];
+				TreeNode treeNode = (m_treeViewsAuth[num].Nodes.Count > 0) ? m_treeViewsAuth[num].Nodes[0] : null;
 				if (treeNode != null && TriStateTreeView.GetChecked(treeNode) != TriCheckState.Unchecked)
 				{
 					comboBoxTopics.SelectedIndex = num;
