@@ -160,6 +160,8 @@ namespace prileno.jalraLiaCommonLib.Controls
         {
             // A tagged item that is not an ExtApp, such as a folder, leaves the selection
             // unchanged and the drop-down open.
+            if (treeView1.SelectedNode == null)
+                return;
             if (treeView1.SelectedNode.Tag is prileno.vCCAPI.ITreeNodeItem)
             {
                 prileno.vCCAPI.ITreeNodeItem item = (prileno.vCCAPI.ITreeNodeItem)treeView1.SelectedNode.Tag;
@@ -216,6 +218,8 @@ namespace prileno.jalraLiaCommonLib.Controls
 
         void treeView2_DoubleClick(object sender, EventArgs e)
         {
+            if (treeView2.SelectedNode == null)
+                return;
             if (treeView2.SelectedNode.Tag is prileno.vCCAPI.ITreeNodeItem)
             {
                 prileno.vCCAPI.ITreeNodeItem item = (prileno.vCCAPI.ITreeNodeItem)treeView2.SelectedNode.Tag;
