@@ -46,6 +46,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
 
         private bool m_AutoFillServerName;
         private bool m_ServerNameEntered;
+        private string m_ServerNameSuffix;
 
         private bool m_Modify;
 
@@ -77,6 +78,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
             // Must exist before FillAppLists, which reads the pre and post application ids from
             // it.
             m_Params = new ConnectionGeneralParams();
+            m_ServerNameSuffix = m_Params.ServerName;
 
             FillAppLists();
 
@@ -229,6 +231,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
             set
             {
                 m_Params = value;
+                m_ServerNameSuffix = value.ServerName;
 
                 // The image list is rebuilt on every assignment. The two RemoveAt(1) calls drop
                 // the entries originally at positions 1 and 2, and they throw if the list has
@@ -382,12 +385,12 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
         /// </summary>		
         private void txtName_TextChanged(object sender, System.EventArgs e)
         {
-            // Auto-fill builds the server name as the display name plus m_Params.ServerName:
+            // Auto-fill builds the server name as the display name plus the assigned ServerName:
             // "srv01" with ".corp" gives "srv01.corp". It stops for good once the server box has
             // been entered, because nothing shown resets m_ServerNameEntered.
             if (m_AutoFillServerName == true
                 && m_ServerNameEntered == false)
-                txtComputerName.Text = txtName.Text + m_Params.ServerName;
+                txtComputerName.Text = txtName.Text + m_ServerNameSuffix;
 
             // Raised on every keystroke, not only when focus is lost.
             if (DisplayNameChanged != null)
