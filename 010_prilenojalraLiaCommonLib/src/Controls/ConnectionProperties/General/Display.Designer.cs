@@ -123,7 +123,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.General
                 {
                     this.rbWinLocationSeparate.Checked = true;
                 }
-                else if (value.ConnectionPlace == ConnectionPlace.SeparateWindow)
+                else if (value.ConnectionPlace == ConnectionPlace.SeparateWindow || value.ConnectionPlace == ConnectionPlace.FullScreen)
                 {
                     this.rbWinLocationSeparate.Checked = true;
                 }
