@@ -616,7 +616,9 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.VNC
                 m_Params.CopyRect = chkCopyRect.Checked;
                 m_Params.SharedConnection = chkSharedConnection.Checked;
                 m_Params.ProxyType = (VNCProxyType)cbProxyType.SelectedIndex;
-                m_Params.ProxyPort = Convert.ToInt32(txtProxyPort.Text);
+                int proxyPort;
+                if (int.TryParse(txtProxyPort.Text, out proxyPort))
+                    m_Params.ProxyPort = proxyPort;
                 m_Params.ProxyIP = txtProxyIp.Text;
                 m_Params.ProxyCredentialsId = ((ITreeNodeItem)comboTreeCredentials.SelectedNode.Tag).Id;
                 m_Params.DSMKeyPath = txtEncryptionKeyPath.Text;
