@@ -468,7 +468,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 
             // Removed pages are not disposed. They stay in their fields and come back with their
             // edits when their node is picked again.
-            for (int i = 0; i < panelContent.Controls.Count; i++)
+            for (int i = panelContent.Controls.Count - 1; i >= 0; i--)
             {
                 panelContent.Controls.RemoveAt(i);
             }
