@@ -176,6 +176,10 @@ namespace prileno.jalraLiaCommonLib.Controls
     /// </summary>
     private void treeView1_DoubleClick( object sender, EventArgs e )
     {
+      if ( treeView1.SelectedNode == null )
+      {
+        return;
+      }
       if ( treeView1.SelectedNode.Tag is ITreeNodeItem )
       {
         ITreeNodeItem item = (ITreeNodeItem)treeView1.SelectedNode.Tag;
@@ -234,6 +238,10 @@ namespace prileno.jalraLiaCommonLib.Controls
 
     private void treeView2_DoubleClick( object sender, EventArgs e )
     {
+      if ( treeView2.SelectedNode == null )
+      {
+        return;
+      }
       if ( treeView2.SelectedNode.Tag is ITreeNodeItem )
       {
         ITreeNodeItem item = (ITreeNodeItem)treeView2.SelectedNode.Tag;
