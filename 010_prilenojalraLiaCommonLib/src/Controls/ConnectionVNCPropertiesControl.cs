@@ -288,7 +288,11 @@ namespace prileno.jalraLiaCommonLib.Controls
 				this.m_Params.SwapButtons = this.m_cbSwapButtons.Checked;
 				this.m_Params.Clipboard = this.m_cbClipboard.Checked;
 				this.m_Params.ProxyType = (prileno.jalraLiaCommonLib.Params.VNCProxyType)this.comboBoxProxyType.SelectedIndex;
-				this.m_Params.ProxyPort = System.Convert.ToInt32(this.maskedTextBoxProxyPort.Text);
+				int proxyPort;
+				if (int.TryParse(this.maskedTextBoxProxyPort.Text, out proxyPort))
+				{
+					this.m_Params.ProxyPort = proxyPort;
+				}
 				this.m_Params.ProxyIP = this.textBoxProxyIPAdress.Text;
 				this.m_Params.ProxyCredentialsId = this.m_SelectedCredId;
 				this.m_Params.DSMKeyPath = this.textBoxDSMKeyPath.Text;
