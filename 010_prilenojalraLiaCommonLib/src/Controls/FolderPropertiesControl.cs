@@ -253,6 +253,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 			if (comboTreePersonalCreds.SelectedNode != null)
 			{
 				nodeID = ((ITreeNodeItem)comboTreePersonalCreds.SelectedNode.Tag).Id;
+				m_SelectedPersonalPrivate = ((ITreeNodeItem)comboTreePersonalCreds.SelectedNode.Tag).ObjectType == ObjectTypes.jalraLia_CredentialsPrivate;
 			}
 			// With nothing selected, or an id not above 0, there is nothing to edit.
 			if (nodeID > 0)
@@ -604,8 +605,10 @@ namespace prileno.jalraLiaCommonLib.Controls
 			{
 				// Edit is only enabled with a selected node whose id is above 0, which this cast
 				// relies on. A true result from the delegate rebuilds both lists.
-				if (m_Edit_Credential.Invoke(((ITreeNodeItem)comboTreePersonalCreds.SelectedNode.Tag).Id))
+				int editCredId = ((ITreeNodeItem)comboTreePersonalCreds.SelectedNode.Tag).Id;
+				if (m_Edit_Credential.Invoke(editCredId))
 				{
+					m_FolderParams.CredentialsId = editCredId;
 					FillCredLists();
 				}
 			}
