@@ -277,8 +277,9 @@ public class CryptoHelper
 			throw new Win32Exception(dwErrorCode);
 		}
 
-		byte[] bSID = new byte[cbSize-8];
-		Array.Copy(userTokeBytes, 8, bSID, 0, cbSize-8);
+		int headerSize = IntPtr.Size * 2;
+		byte[] bSID = new byte[cbSize - (uint)headerSize];
+		Array.Copy(userTokeBytes, headerSize, bSID, 0, cbSize - (uint)headerSize);
 
 		return bSID;
 	}
