@@ -80,11 +80,11 @@ namespace prileno.jalraLiaCommonLib.Interfaces
         }
 
         /// <summary>
-        /// Uses reference hashing, so two equal records usually give different hashes.
+        /// Hashes item and credential ids, matching the fields compared by Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return unchecked((ItemId * 397) ^ CredId);
         }
         #endregion
 
