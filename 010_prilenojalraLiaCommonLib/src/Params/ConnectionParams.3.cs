@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Reflection;
 
 using prileno.vCCCommonLib;
@@ -148,8 +149,7 @@ namespace prileno.jalraLiaCommonLib.Params
 		}
 		
 		/// <summary>
-		/// Arrays compare by reference here, so a clone compares equal while two separately built
-		/// copies do not. A null SizePos in this instance would throw.
+		/// Arrays compare element by element, and a null field is equal only to a null field.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
@@ -157,7 +157,7 @@ namespace prileno.jalraLiaCommonLib.Params
 				return false;
 			
 			foreach (FieldInfo field in typeof(ConnectionParams).GetFields())
-				if (!field.GetValue(this).Equals(field.GetValue(obj)))
+				if (!StructuralComparisons.StructuralEqualityComparer.Equals(field.GetValue(this), field.GetValue(obj)))
 					return false;
 			
 			return true;
