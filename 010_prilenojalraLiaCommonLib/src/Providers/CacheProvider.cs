@@ -361,7 +361,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 				List<CredentialsParams> credList = GetCredentialListFromCache(parentId);
 				if (credList == null)
 					return;
-				foreach (CredentialsParams cp in credList)
+				foreach (CredentialsParams cp in credList.ToArray())
 				{
 					cp.SortAlpha = sorted;
 					SetCredentialsInCache(cp);
@@ -372,7 +372,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 				List<ConnectionParams> connList = GetConnectionListFromCache(parentId);
 				if (connList == null)
 					return;
-				foreach (ConnectionParams cp in connList)
+				foreach (ConnectionParams cp in connList.ToArray())
 				{
 					cp.SortAlpha = sorted;
 					SetConnectionInCache(cp);
@@ -383,7 +383,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 				List<ExternalAppParams> appList = GetExternalAppListFromCache(parentId);
 				if (appList == null)
 					return;
-				foreach (ExternalAppParams cp in appList)
+				foreach (ExternalAppParams cp in appList.ToArray())
 				{
 					cp.SortAlpha = sorted;
 					SetExternalAppInCache(cp);
@@ -445,7 +445,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 				List<ConnectionParams> connList = GetConnectionListFromCache(parentId);
 				if (connList == null)
 					return;
-				foreach (ConnectionParams cp in connList)
+				foreach (ConnectionParams cp in connList.ToArray())
 				{
 					cp.GeneralParams.InheritedTabColor = color;
 					SetConnectionInCache(cp);
