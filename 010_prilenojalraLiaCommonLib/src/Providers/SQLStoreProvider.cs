@@ -1912,9 +1912,9 @@ namespace prileno.jalraLiaCommonLib.Providers
       }
 
       string strConUser = string.Empty;
-      // The console user is filled in only when this preference is true. Otherwise an empty string
-      // is stored.
-      if (GetPreferences.GetValueAsBoolean(PreferencesTypes.Administrator_HideUserName))
+      // The console user is filled in only when logging it is on and this preference is false.
+      // Otherwise an empty string is stored.
+      if (GetPreferences.GetValueAsBoolean(PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory) && !GetPreferences.GetValueAsBoolean(PreferencesTypes.Administrator_HideUserName))
       {
         strConUser = vCCUser.GetUserIdentity().FullName;
       }
