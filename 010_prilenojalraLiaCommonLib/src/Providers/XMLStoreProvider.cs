@@ -372,7 +372,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 								{
 									double dConfVersion = 0;
 									if (encXmlDoc.DocumentElement.HasAttribute("ConfVersion"))
-										dConfVersion = Convert.ToDouble(encXmlDoc.DocumentElement.Attributes["ConfVersion"].Value);
+										dConfVersion = Convert.ToDouble(encXmlDoc.DocumentElement.Attributes["ConfVersion"].Value, System.Globalization.CultureInfo.InvariantCulture);
 									// Only lists with a ConfVersion above 1.3 carry a "Protected"
 									// attribute that must be authenticated. On success the call
 									// can replace m_mRemoteSecret, which is later used to decrypt
@@ -550,6 +550,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 			catch (Exception ex)
 			{
 				MessageHandler.ShowMessage("Error open connection to xml file", MessageTypes.Error, ex, true, true);
+				m_XmlDoc = null;
 				return SPResult.Fail;
 			}
 
@@ -623,6 +624,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 					SetElementText(credNode, "Password", vSecureIT2.Encrypt(vSecureIT2.GetClearTextPassword(Convert.FromBase64String(GetElementText(credNode, "Password")))));
 				}
 				SPResult result = CryptoHelper.EncryptWithPassword(m_XmlDoc, fileName);
+				m_bNeedSave = false;
 				CloseConnection();
 				// Dropping the document is required because its passwords were rewritten into the
 				// export form above. Keeping it would let a later save write that form into the
@@ -2212,6 +2214,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 			connParams.Id = itemId;
 			AddNewConnectionCommonParams(connParams);
 			m_bNeedSave = true;
+			cp.RemoveConnectionFromCache(itemId);
 
 			return itemId;
 		}
