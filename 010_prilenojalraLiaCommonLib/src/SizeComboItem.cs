@@ -53,7 +53,7 @@ namespace prileno.jalraLiaCommonLib
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return unchecked((m_resX * 397) ^ m_resY);
         }
 
         #region IComparable Members
