@@ -723,6 +723,18 @@ namespace prileno.jalraLiaCommonLib
             fromProvider.OpenConnection();
             rootFolder1 = fromProvider.GetFolder(0);
             fromProvider.CloseConnection();
+            // A missing connection root falls back to the target's current root folder, read
+            // before the target is cleared.
+            if (rootFolder1 == null)
+            {
+                toProvider.OpenConnection();
+                rootFolder1 = toProvider.GetFolder(0);
+                toProvider.CloseConnection();
+                if (rootFolder1 == null) rootFolder1 = new FolderParams();
+                rootFolder1.CredentialsId = 0;
+                rootFolder1.LastUpdate = DateTime.Now;
+                rootFolder1.LastUpdateBy = ConfigDb.CurrentUserName;
+            }
             FolderParams rootFolder2 = null;
             fromProvider.OpenConnection();
             rootFolder2 = fromProvider.GetFolder(-1);
