@@ -325,7 +325,7 @@ namespace prileno.jalraLiaControls.Dialogs
 
             if (!bReadCsv)
             {
-                listView.Items.Clear();
+                listView.Invoke((MethodInvoker)delegate { listView.Items.Clear(); });
                 MessageHandler.ShowMessage(Resources.MessageBox_AddServersFromCSV_Error, MessageTypes.Error);
             }
 
