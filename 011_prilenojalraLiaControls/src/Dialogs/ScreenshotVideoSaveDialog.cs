@@ -346,7 +346,7 @@ namespace prileno.jalraLiaControls.Dialogs
             labelXVideoProcessing.Visible = isworking;
             labelXVideoProcessing.Enabled = isworking;
             // While processing, OK is hidden and disabled, so the only way to close is the window
-            // frame. FormClosing blocks that until the recorder is Idle or Done.
+            // frame. FormClosing blocks that until the recorder is Idle, Done or Error.
             buttonXOk.Visible = !isworking;
             buttonXOk.Enabled = !isworking;
             pictureBoxLoading.Visible = isworking;
@@ -450,7 +450,7 @@ namespace prileno.jalraLiaControls.Dialogs
         {
             // IsVideo is checked first, so Recorder is only read for recordings. Any recording
             // dialog must therefore have Recorder set, or closing it throws.
-            if (IsVideo && Recorder.Status != ScreenRecorder.ScreenRecordingStatus.Idle && Recorder.Status != ScreenRecorder.ScreenRecordingStatus.Done)
+            if (IsVideo && Recorder.Status != ScreenRecorder.ScreenRecordingStatus.Idle && Recorder.Status != ScreenRecorder.ScreenRecordingStatus.Done && Recorder.Status != ScreenRecorder.ScreenRecordingStatus.Error)
             {
                 MessageHandler.ShowMessage(Resources.MessageBox_Video_WaitForVideoToFinishProcessing, MessageTypes.Error);
                 e.Cancel = true;
