@@ -931,9 +931,10 @@ namespace prileno.jalraLiaControls.DockControls
                 string sVersion = RdpClientControl.GetVersion();
                 if (sVersion != null)
                 {
-                    // Only the first character of the version string is compared. For example,
-                    // "6.1.7601" and "7.0" give '6' and '7' and pass.
-                    if (sVersion[0] >= '6') // RDP6/7 only supports NLA
+                    // The major version before the first dot is compared. For example,
+                    // "6.1.7601", "7.0" and "10.0" give 6, 7 and 10 and pass.
+                    int rdpMajor;
+                    if (int.TryParse(sVersion.Split('.')[0], out rdpMajor) ? rdpMajor >= 6 : sVersion[0] >= '6') // RDP6/7 only supports NLA
                     {
                         reflectionImageRDP.Image = imageList1.Images[0];
                         // The icon stays at success either way. NLA support only chooses which
