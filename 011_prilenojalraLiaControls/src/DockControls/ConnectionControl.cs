@@ -1056,9 +1056,12 @@ namespace prileno.jalraLiaControls.DockControls
 			System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo();
 			psi.FileName = SSHTelnetClientControlPutty.PuttyPath;
 			System.Diagnostics.Process proc = System.Diagnostics.Process.Start(psi);
-			// WaitForExit blocks the UI thread until the launched program exits. The tab does not
-			// respond to input during that time.
-			proc.WaitForExit();
+			// The launched program runs on its own, so the UI thread does not wait for it. Only
+			// the local process handle is released here.
+			if (proc != null)
+			{
+				proc.Dispose();
+			}
 		}
 
 		private void SshCopy()
