@@ -444,6 +444,7 @@ namespace prileno.jalraLiaControls.DockControls
     {
       if (dataGridViewX1.SelectedRows.Count == 0)
       {
+        contextMenuStrip1.Items.Clear();
         buttonItemGoto.Enabled = false;
         buttonItemConnect.Visible = false;
         buttonItemStart.Visible = false;
