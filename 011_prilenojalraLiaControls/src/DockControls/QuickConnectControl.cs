@@ -861,9 +861,10 @@ namespace prileno.jalraLiaControls.DockControls
         m_ConnParams.GeneralParams.ConnectionPlace = (ConnectionPlace)this.comboBoxDisplay.SelectedIndex;
       }
       // With no port typed, the ConnectionParams default port is left unchanged.
-      if (port != string.Empty)
+      int parsedPort;
+      if (port != string.Empty && int.TryParse(port, out parsedPort))
       {
-        m_ConnParams.Port = int.Parse(port);
+        m_ConnParams.Port = parsedPort;
       }
 
       if (selectedCredId > 0)
