@@ -142,6 +142,8 @@ namespace prileno.jalraLiaControls.DockControls
 		public void RefreshServerLogDocument(int id, string serverName)
 		{
 			m_ServerId = id;
+			// An open edit panel belongs to the previous server's entry, so it is closed here.
+			this.panelEx1.Visible = false;
 
 			// In offline mode the id kept in m_ServerId is still stored, but the control is shown
 			// as disabled as if no server were chosen.
