@@ -1442,11 +1442,12 @@ namespace prileno.jalraLiaControls.TabPages
 				// Listen für Connection-Übergänge setzen
 				m_ConnectionManager.ConnectionOpening += new ConnectionManagerEventHandlerDelegate(ConnectionOpening);
 				m_ConnectionManager.ConnectionClosing += new ConnectionManagerEventHandlerDelegate(ConnectionClosing);
+				m_MenuItems = new List<ToolStripMenuItem>();
 			}
 			else
 			{
-				// This branch is the only path that fills a list. The other builders use
-				// m_MenuItems directly, so they assume ContextMenuItems has already created it.
+				// The list is created on the first call and cleared on later ones, so the
+				// builders can use m_MenuItems directly.
 				m_MenuItems.Clear();
 			}
 
@@ -1464,6 +1465,7 @@ namespace prileno.jalraLiaControls.TabPages
                 // Listen für Connection-Übergänge setzen
                 m_ConnectionManager.ConnectionOpening += new ConnectionManagerEventHandlerDelegate(ConnectionOpening);
                 m_ConnectionManager.ConnectionClosing += new ConnectionManagerEventHandlerDelegate(ConnectionClosing);
+                m_MenuItems = new List<ToolStripMenuItem>();
             }
             else
             {
