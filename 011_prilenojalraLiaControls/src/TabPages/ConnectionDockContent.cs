@@ -613,7 +613,8 @@ namespace prileno.jalraLiaControls.TabPages
                 renderStyle = this.DockPanel.Skin.DockPaneStripSkin.DocumentGradient.ActiveTabGradient;
             }
 
-            this.toolStripMain.Renderer = new GradientToolStripRenderer(renderStyle.EndColor, renderStyle.StartColor, renderStyle.TextColor);
+            if (renderStyle != null)
+                this.toolStripMain.Renderer = new GradientToolStripRenderer(renderStyle.EndColor, renderStyle.StartColor, renderStyle.TextColor);
 
 
         }
@@ -879,8 +880,9 @@ namespace prileno.jalraLiaControls.TabPages
             psi.FileName = SSHTelnetClientControlPutty.PuttyPath;
 
 
-            Process p = Process.Start(psi);
-            p.WaitForExit();
+            using (Process p = Process.Start(psi))
+            {
+            }
         }
 
         /// <summary>
@@ -1259,7 +1261,7 @@ namespace prileno.jalraLiaControls.TabPages
                     {
                         if (screen.Bounds.Y == previousScreen.Bounds.Y && screen.Bounds.Height == previousScreen.Bounds.Height)
                         {
-                            totalDimension.Width = totalDimension.Width + screen.Bounds.Width + previousScreen.Bounds.Width;
+                            totalDimension.Width = totalDimension.Width + screen.Bounds.Width;
                             previousScreen = screen;
                             continue;
                         }
@@ -1271,6 +1273,7 @@ namespace prileno.jalraLiaControls.TabPages
                     }
                     else
                     {
+                        totalDimension.Width = screen.Bounds.Width;
                         previousScreen = screen;
                     }
                 }
