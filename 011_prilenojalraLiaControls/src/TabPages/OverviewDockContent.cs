@@ -347,6 +347,7 @@ namespace prileno.jalraLiaControls.TabPages
                 
                 // The gradient's end color goes in the first argument and its start color in the
                 // second.
+                if (tabActiveGradient != null)
                 toolStripMain.Renderer = new prileno.jalraLiaCommonLib.Helper.GradientToolStripRenderer(tabActiveGradient.EndColor,
                                                                                                      tabActiveGradient.StartColor,
                                                                                                      tabActiveGradient.TextColor);
