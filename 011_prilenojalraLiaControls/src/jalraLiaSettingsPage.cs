@@ -140,7 +140,11 @@ namespace prileno.jalraLiaControls
         {
             // An empty box becomes 0 and is rejected by the range check below. MaxLength 3 and the
             // KeyPress filter keep typed input to at most three digits.
-            Int32 newLimitInt = textBoxConnLimit.Text != "" ? Convert.ToInt32(textBoxConnLimit.Text) : 0;
+            Int32 newLimitInt;
+            if (!Int32.TryParse(textBoxConnLimit.Text, out newLimitInt))
+            {
+                newLimitInt = 0;
+            }
 
             if (newLimitInt < 1 || newLimitInt > 999)
             {
@@ -161,7 +165,8 @@ namespace prileno.jalraLiaControls
             // is saved as 0, which LoadPreferences reads back as off.
             if (checkBoxCHOlderThan.Checked)
             {
-                Int32 newLimitBoxCHInt = textBoxCHOlder.Text != "" ? Convert.ToInt32(textBoxCHOlder.Text) : 0;
+                Int32 newLimitBoxCHInt;
+                Int32.TryParse(textBoxCHOlder.Text, out newLimitBoxCHInt);
 
                 if (newLimitBoxCHInt < 1 || newLimitBoxCHInt > 999)
                 {
@@ -174,7 +179,8 @@ namespace prileno.jalraLiaControls
             }
             if (checkBoxCHMaximumEntries.Checked)
             {
-                Int32 newLimitBoxCHInt = textBoxCHMaxNum.Text != "" ? Convert.ToInt32(textBoxCHMaxNum.Text) : 0;
+                Int32 newLimitBoxCHInt;
+                Int32.TryParse(textBoxCHMaxNum.Text, out newLimitBoxCHInt);
 
                 if (newLimitBoxCHInt < 1 || newLimitBoxCHInt > 999)
                 {
