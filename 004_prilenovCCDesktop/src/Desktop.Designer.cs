@@ -37,7 +37,7 @@ namespace prileno.vCCDesktop
 		// Menu item '&Exit'
 		private	void buttonItemExit_Click(object sender, System.EventArgs e)
 		{
-			if (this._Close()) Close();
+			ExitApplication();
 		}
 
 		#endregion
