@@ -148,6 +148,14 @@ namespace vCCTests
         }
 
         [Fact]
+        public void ReplacePassword_ReplacesOnlyThePasswordValue()
+        {
+            // The password's text also stands in the key, and an empty password.
+            Assert.Equal("Server=db1;UID=sa;Password=*****", prileno.CommonLib.Helper.Helper.ReplacePassword("Server=db1;UID=sa;Password=Pass", "*****", true));
+            Assert.Equal("Server=db1;PWD=*****;Database=vCC", prileno.CommonLib.Helper.Helper.ReplacePassword("Server=db1;PWD=;Database=vCC", "*****", true));
+        }
+
+        [Fact]
         public void TransformPwdInConnection_RefusesAPasswordThatWasNotEncrypted()
         {
             Assert.Throws<vCCException>(() => GetDbProvider.TransformPwdInConnection("Server=db1;PWD=plain", true));
