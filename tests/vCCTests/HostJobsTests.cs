@@ -769,8 +769,17 @@ namespace vCCTests
         {
             OnTheDesktop((desktop, folder) =>
             {
-                Modal(form => false, desktop, () => Click(desktop, "buttonItemExit"));
+                // An external application still runs in a tab: the exit asks once and closes it.
+                MenuHandler.ConnectionManager.StartExtApp(new ExternalAppParams { DisplayName = "Editor", FileName = "/bin/sleep", Arguments = "5", MaximumWaitIntegrate = 0 }, false, 0);
+                List<string> questions = new List<string>();
+                Modal(form =>
+                {
+                    questions.Add(MessageText(form));
+                    Press(form, "Yes");
+                    return true;
+                }, desktop, () => Click(desktop, "buttonItemExit"));
 
+                Assert.Equal(new[] { "Do you really want to exit? All open connections will be closed." }, questions);
                 Assert.True(desktop.IsDisposed);
                 // The layout of the navigation pane and the bars is in the settings file, the window in the profile.
                 Assert.Contains("NavigationBarHeight", SettingsValue(GetXmlConfiguration.SettingsFilePath, PreferencesTypes.LayoutDefinitionNavigationPane));
