@@ -123,6 +123,33 @@ namespace vCCTests
         }
 
         [Fact]
+        public void GetXmlConfiguration_ReadsTheSignInOfADatabaseEnvironmentWrittenWithSpaces()
+        {
+            string password = GetDbProvider.TransformPwdInConnection("PWD=Secret#1", false).Substring("PWD=".Length);
+            WriteUserConfig("Central", "Server=db1; Database=vCC; User ID=sa; PWD= " + password + "; Integrated Security=false", "Database");
+            StartWithInstance("Central");
+            GetDbProvider.PwdStillDecrypted = false;
+            try
+            {
+                // As the environment manager's edit and the database update read it.
+                EnvironmentParams parsed = new EnvironmentParams();
+                parsed.GetPropertiesFromConnectionString(GetDbProvider.GetConnectionString());
+
+                foreach (EnvironmentParams environment in new[] { GetDbProvider.GetConnectionProperties(), parsed })
+                {
+                    Assert.Equal("vCC", environment.Database);
+                    Assert.Equal("sa", environment.User);
+                    Assert.Equal("Secret#1", environment.Password);
+                    Assert.False(environment.Integrated);
+                }
+            }
+            finally
+            {
+                GetDbProvider.PwdStillDecrypted = false;
+            }
+        }
+
+        [Fact]
         public void GetXmlConfiguration_ListsAProtectedFileAsFileEnvironmentWithItsProtection()
         {
             WriteUserConfig("Private", Path.Combine(m_Folder, "private.xml"), "FilePwd");
