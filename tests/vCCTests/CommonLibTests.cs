@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using prileno.vCCCommonLib.Configuration;
 using prileno.vCCCommonLib.ExceptionHandler;
+using prileno.vCCCommonLib.Factory.Security;
 using prileno.vCCCommonLib.Helper;
 using Xunit;
 
@@ -186,6 +187,23 @@ namespace vCCTests
         public void TransformPwdInConnection_RefusesAPasswordThatWasNotEncrypted()
         {
             Assert.Throws<vCCException>(() => GetDbProvider.TransformPwdInConnection("Server=db1;PWD=plain", true));
+        }
+
+        [Fact]
+        public void SecurityRole_TheCopyThatTheRoleDialogEditsKeepsTheExternalIdentifiersOfItsDataItems()
+        {
+            // As SecurityDb reads a stored role: type 1040 (vCC_TimeFrame) is allowed for the item {12,srv-01} only.
+            SecurityRoleXML stored = new SecurityRoleXML();
+            stored.m_SecurityForObjectTypes.Add("1040;0;{{12,srv-01}}");
+            SecurityRole role = new SecurityRole(3, "Operators", string.Empty, new ArrayList(), new ArrayList(), stored.GetSecurityForObjectTypes(), new ArrayList());
+
+            // As DialogSecurity opens the role, and SecurityDb writes it back on OK.
+            SecurityRole copy = (SecurityRole)role.Clone();
+            SecurityRoleXML written = new SecurityRoleXML();
+            written.InitializeSecurityRoleXML(copy);
+
+            Assert.True(copy.GetSecurityForObjectType(prileno.vCCAPI.ObjectTypes.vCC_TimeFrame).IsDataItemAllowed(12, "srv-01"));
+            Assert.Equal(new[] { "1040;0;{{12,srv-01}}" }, written.m_SecurityForObjectTypes.Cast<string>().ToArray());
         }
     }
 }
