@@ -378,6 +378,37 @@ namespace vCCTests
             Assert.Equal("Datacenter", Assert.Single(Read(store => store.GetSubFolders(0, FolderTypes.ConnectionFolder))).Name);
         }
 
+        /// <summary>
+        /// An item that a module deletes through the tree leaves the tree; the node selected
+        /// meanwhile stays.
+        /// </summary>
+        [Fact]
+        public void Delete_OfAnItemByTheModuleRemovesThatItemAndKeepsTheSelectedNode()
+        {
+            Seed(store =>
+            {
+                store.AddNewFolder(0, Folder("Datacenter", FolderTypes.ConnectionFolder));
+                ExternalAppParams app = new ExternalAppParams();
+                app.DisplayName = "PuTTY";
+                store.AddNewExternalApplication(0, app);
+            });
+            Run((desktop, tree) =>
+            {
+                tree.FirstSelectedNode = Node(tree, "Connections", "Datacenter");
+                ITreeNodeItem putty = (ITreeNodeItem)Node(tree, "External Applications", "PuTTY").Tag;
+                Assert.Empty(TestProgram.RunWithModalWindows(form => form is DialogProgessInfo, desktop, () =>
+                {
+                    tree.DeleteTreeNodeItem(putty);
+                    Assert.True(TestProgram.PumpUntil(() => !(bool)TestProgram.Field(tree, "m_DeleteNodesActive") && tree.TreeViewDataItems.Enabled));
+                }));
+                Assert.Empty(Children(Node(tree, "External Applications")));
+                Assert.Equal(new[] { "Datacenter" }, Children(Node(tree, "Connections")));
+            });
+
+            Assert.Empty(Read(store => store.GetSubExternalApps(0)));
+            Assert.Equal("Datacenter", Assert.Single(Read(store => store.GetSubFolders(0, FolderTypes.ConnectionFolder))).Name);
+        }
+
         [Fact]
         public void CopyPasteAndDragDrop_CopyAConnectionIntoAFolderAndMoveItOut()
         {
