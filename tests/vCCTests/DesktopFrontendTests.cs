@@ -139,6 +139,62 @@ namespace vCCTests
             Assert.False(environment.UseForAll);
         }
 
+        [Fact]
+        public void DialogDatabaseManager_KeepsTheNewFileEnvironmentWhenItsSaveIsRetried()
+        {
+            string settingsFile = Path.Combine(m_Folder, "Team", "settings.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(settingsFile));
+            DialogDatabaseManager manager = new DialogDatabaseManager(false);
+            ToolStripItem addFile = TestProgram.Find<Control>(manager, "splitButtonAdd").ContextMenuStrip.Items["fileConnectionToolStripMenuItem"];
+            int pagesDone = 0;
+            string failure = null;
+
+            // The configuration file cannot be written at first (a folder stands in its place);
+            // the user frees it and answers the error with Retry.
+            List<string> unexpected = TestProgram.RunWithModalWindows(form =>
+            {
+                DialogWizardTemplate wizard = form as DialogWizardTemplate;
+                if (form.GetType().Name == "MessageBoxForm" && failure == null)
+                {
+                    failure = (string)TestProgram.Field(form, "msgbox_text");
+                    Directory.Delete(m_ConfigFile);
+                    form.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Retry").PerformClick();
+                    return true;
+                }
+                if (wizard == null)
+                    return false;
+                FileConnection fileConnection = wizard.Controls.Find("FileConnection", true).OfType<FileConnection>().Single();
+                FileProtection fileProtection = wizard.Controls.Find("FileProtection", true).OfType<FileProtection>().Single();
+                if (pagesDone == 0 && fileConnection.Visible)
+                {
+                    TestProgram.Find<TextBox>(fileConnection, "textBoxConnectionName").Text = "Team";
+                    TestProgram.Find<TextBox>(fileConnection, "textBoxFileLocation").Text = settingsFile;
+                    pagesDone = 1;
+                    wizard.buttonNext.PerformClick();
+                }
+                else if (pagesDone == 1 && fileProtection.Visible)
+                {
+                    TestProgram.Find<CheckBox>(fileProtection, "checkBoxConnect").Checked = false;
+                    pagesDone = 2;
+                    File.Delete(m_ConfigFile);
+                    Directory.CreateDirectory(m_ConfigFile);
+                    wizard.buttonNext.PerformClick();
+                }
+                return true;
+            }, manager, () => addFile.PerformClick());
+            manager.Dispose();
+
+            Assert.Empty(unexpected);
+            Assert.NotNull(failure);
+            // The retried save writes the new environment.
+            XmlDocument config = new XmlDocument();
+            config.Load(m_ConfigFile);
+            XmlElement entry = (XmlElement)config.SelectSingleNode("/configuration/connectionStrings/add[@name='vCC:Team']");
+            Assert.NotNull(entry);
+            Assert.Equal(settingsFile, entry.GetAttribute("connectionString"));
+            Assert.Equal(EnvironmentType.File, GetXmlConfiguration.LoadConnectionsToList().Single(e => e.EnvironmentName == "Team").Type);
+        }
+
         private static ErrorLogItem NewErrorLogItem(int id, string title)
         {
             ErrorLogItem item = new ErrorLogItem();
