@@ -540,6 +540,27 @@ namespace vCCTests
         }
 
         [Fact]
+        public void RefreshOfABranchAndDoubleClick_WorkWhileNoNodeIsSelected()
+        {
+            int folderId = 0;
+            Seed(store => folderId = store.AddNewFolder(0, Folder("Datacenter", FolderTypes.ConnectionFolder)));
+            Run((desktop, tree) =>
+            {
+                tree.FirstSelectedNode = null;
+                // A double click on the empty area of the tree does nothing.
+                Invoke(tree, "m_treeViewDataItems_DoubleClick", tree.TreeViewDataItems, EventArgs.Empty);
+
+                // A connection written into the folder, e.g. by an import, which then refreshes the folder's branch.
+                StoreManager.StoreProvider.OpenConnection();
+                StoreManager.StoreProvider.AddNewConnection(folderId, Connection("Web server", "web01"));
+                StoreManager.StoreProvider.CloseConnection();
+                ((ITopicTreeView)tree).RefreshTree((ITreeNodeItem)Node(tree, "Connections", "Datacenter").Tag);
+                Assert.Equal(new[] { "Web server" }, Children(Node(tree, "Connections", "Datacenter")));
+                Assert.Null(tree.FirstSelectedNode);
+            });
+        }
+
+        [Fact]
         public void Find_ListsTheMatchingItemsAndGoesToTheChosenOne()
         {
             Seed(store =>
