@@ -234,6 +234,7 @@ namespace prileno.jalraLiaCommonLib.Controls.ConnectionProperties.Credentials
             if (comboTreePersonalCreds.SelectedNode != null)
             {
                 id = ((ITreeNodeItem)comboTreePersonalCreds.SelectedNode.Tag).Id;
+                m_SelectedPersonalPrivate = ((ITreeNodeItem)comboTreePersonalCreds.SelectedNode.Tag).ObjectType == ObjectTypes.jalraLia_CredentialsPrivate;
             }
             if (id > 0)
             {
