@@ -212,6 +212,61 @@ namespace vCCTests
         }
 
         [Fact]
+        public void ConnectionDialog_EmptiedVncProxyPort_KeepsTheStoredPortAndSaves()
+        {
+            ConnectionParams conn = new ConnectionParams();
+            conn.GeneralParams.ConnectionName = "Vnc server";
+            conn.GeneralParams.ServerName = "vnc01.corp.local";
+            conn.GeneralParams.DefaultProtocol = ConnectionProtocol.VNC;
+            conn.VNCParams.ProxyType = VNCProxyType.Socks5;
+            conn.VNCParams.ProxyPort = 1080;
+            StoreManager.StoreProvider.OpenConnection();
+            int connId = StoreManager.StoreProvider.AddNewConnection(0, conn);
+            StoreManager.StoreProvider.CloseConnection();
+            TreeNodeItem item = new TreeNodeItem();
+            item.Id = connId;
+            item.ObjectType = ObjectTypes.jalraLia_Connection;
+            item.Text = "Vnc server";
+            item.TreeNode = new TreeNode(item.Text) { Tag = item };
+
+            // Exceptions of the dialog's event handlers fail the test.
+            List<Exception> uiErrors = new List<Exception>();
+            ThreadExceptionEventHandler onUiError = (sender, e) => uiErrors.Add(e.Exception);
+            Application.ThreadException += onUiError;
+            try
+            {
+                using (ConnectionDialog dialog = new ConnectionDialog(0, item, null))
+                {
+                    dialog.ValidateNewData = new ValidateNewData((data, showWarning, showCancel) => ValidateResults.OK);
+                    dialog.Shown += (sender, e) => dialog.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        // On the VNC connection page the proxy port box is emptied and left.
+                        Control properties = FindControl(dialog, "m_connectionPropertiesControl");
+                        ((TreeView)FindControl(properties, "treeNav")).SelectedNode = (TreeNode)TestProgram.Field(properties, "nodeVncConnection");
+                        TextBox proxyIp = (TextBox)FindControl(dialog, "txtProxyIp");
+                        proxyIp.Focus();
+                        proxyIp.Text = "proxy.corp.local";
+                        Control proxyPort = FindControl(dialog, "txtProxyPort");
+                        proxyPort.Focus();
+                        proxyPort.Text = "";
+                        proxyIp.Focus();
+                        ((Button)FindControl(dialog, "m_bOK")).PerformClick();
+                    }));
+                    Assert.Equal(DialogResult.OK, dialog.StartDialog());
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= onUiError;
+            }
+
+            Assert.Empty(uiErrors);
+            ConnectionParams saved = ReadConnection(connId);
+            Assert.Equal("proxy.corp.local", saved.VNCParams.ProxyIP);
+            Assert.Equal(1080, saved.VNCParams.ProxyPort);
+        }
+
+        [Fact]
         public void ConnectionDialog_ForAQuickConnection_HandsTheChangesBackWithoutStoringThem()
         {
             ConnectionParams quick = new ConnectionParams();
@@ -226,6 +281,27 @@ namespace vCCTests
 
             Assert.Equal("adhoc02.corp.local", ((ConnectionParams)validated.NewExtensionObject).GeneralParams.ServerName);
             Assert.Empty(StoreManager.GetSubConnectionsSorted(0));
+
+            // The server name is filled from the name, also when the name is typed into again
+            // after its box was left.
+            ConnectionParams filled = new ConnectionParams();
+            filled.GeneralParams.ServerName = ".corp.local";
+            using (ConnectionDialog dialog = new ConnectionDialog(filled, true))
+            {
+                dialog.ValidateNewData = new ValidateNewData((data, showWarning, showCancel) => { validated = data; return ValidateResults.OK; });
+                dialog.Shown += (sender, e) => dialog.BeginInvoke(new MethodInvoker(() =>
+                {
+                    TextBox nameBox = (TextBox)FindControl(dialog, "txtName");
+                    nameBox.Focus();
+                    nameBox.Text = "web";
+                    FindControl(dialog, "txtWebUrl").Focus();
+                    nameBox.Focus();
+                    nameBox.Text = "web01";
+                    ((Button)FindControl(dialog, "m_bOK")).PerformClick();
+                }));
+                Assert.Equal(DialogResult.OK, dialog.StartDialog());
+            }
+            Assert.Equal("web01.corp.local", ((ConnectionParams)validated.NewExtensionObject).GeneralParams.ServerName);
         }
 
         [Fact]
