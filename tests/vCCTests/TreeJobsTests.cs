@@ -722,6 +722,59 @@ namespace vCCTests
         }
 
         [Fact]
+        public void Credentials_EditedFromTheFolderDialog_StayTheFoldersChoice()
+        {
+            int folderId = 0, oldCredId = 0, newCredId = 0;
+            Seed(store =>
+            {
+                CredentialsParams oldCreds = new CredentialsParams();
+                oldCreds.Name = "Old user";
+                oldCreds.Password = vSecureIT2.SetClearTextPassword("0ld!");
+                oldCredId = store.AddNewCredential(0, oldCreds);
+                CredentialsParams newCreds = new CredentialsParams();
+                newCreds.Name = "New user";
+                newCreds.Password = vSecureIT2.SetClearTextPassword("n3w!");
+                newCredId = store.AddNewCredential(0, newCreds);
+                FolderParams datacenter = Folder("Datacenter", FolderTypes.ConnectionFolder);
+                datacenter.CredentialsUsage = CredentialsUsage.Personal;
+                datacenter.CredentialsId = oldCredId;
+                folderId = store.AddNewFolder(0, datacenter);
+            });
+            Run((desktop, tree) =>
+            {
+                int step = 0;
+                // Folder properties: another credential chosen, edited with the dialog's Edit button.
+                Assert.Empty(Properties(desktop, tree, Node(tree, "Connections", "Datacenter"), form =>
+                {
+                    if (step == 0 && form is prileno.jalraLiaControls.Dialogs.FolderDialog)
+                    {
+                        DevComponents.DotNetBar.Controls.ComboTree personal = (DevComponents.DotNetBar.Controls.ComboTree)AllControls(form).Single(c => c.Name == "comboTreePersonalCreds");
+                        personal.SelectedNode = personal.Nodes.Cast<DevComponents.AdvTree.Node>().Single(n => n.Text == "New user");
+                        Button editButton = (Button)AllControls(form).Single(c => c.Name == "m_bEdit");
+                        form.BeginInvoke(new MethodInvoker(editButton.PerformClick));
+                        step = 1;
+                    }
+                    else if (step == 1 && form is prileno.jalraLiaControls.Dialogs.CredentialsDialog)
+                    {
+                        Type(form, "m_tbUserName", "operator");
+                        step = 2;
+                        return PressOK(form);
+                    }
+                    else if (step == 2 && form is prileno.jalraLiaControls.Dialogs.FolderDialog)
+                    {
+                        step = 3;
+                        return PressOK(form);
+                    }
+                    return true;
+                }));
+                Assert.Equal(3, step);
+            });
+
+            Assert.Equal("operator", Read(store => store.GetCredentials(newCredId)).UserName);
+            Assert.Equal(newCredId, Read(store => store.GetFolder(folderId)).CredentialsId);
+        }
+
+        [Fact]
         public void DefaultConnection_IsStoredAndUsedForNewConnections()
         {
             // The defaults live on in the process; the other tests get them back.
