@@ -117,7 +117,7 @@ namespace prileno.jalraLiaCommonLib.Params
         public override int GetHashCode()
         {
 
-            return base.GetHashCode();
+            return unchecked((m_resX * 397) ^ m_resY);
         }
 
         /// <summary>
