@@ -360,6 +360,55 @@ namespace vCCTests
         }
 
         [Fact]
+        public void Restore_ABackupWithoutTheConnectionRoot_AndAnMRemoteListOnACommaLocale()
+        {
+            string vrb = Path.Combine(m_Folder, "noroot.vrb");
+            string mRemote = Path.Combine(m_Folder, "mRemote.xml");
+            File.WriteAllText(mRemote, "<Connections Name=\"Connections\" ConfVersion=\"1.3\"><Node Name=\"Mail server\" Type=\"Connection\" Descr=\"\" Hostname=\"mail01.corp.local\" Protocol=\"SSH2\" PuttySession=\"Default Settings\" Port=\"2222\" Username=\"\" Domain=\"\" Password=\"\" /></Connections>");
+
+            RunModule((desktop, tree) =>
+            {
+                // A backup file whose root folders are absent, as the restore allows for an XML source.
+                Answering(desktop, () =>
+                {
+                    XMLStoreProvider backup = new XMLStoreProvider(vrb, true, true);
+                    backup.OpenConnection();
+                    ConnectionParams conn = new ConnectionParams();
+                    conn.GeneralParams.ConnectionName = "Web server";
+                    conn.GeneralParams.ServerName = "web01.corp.local";
+                    backup.AddNewConnection(backup.AddNewFolder(0, new FolderParams { Name = "Datacenter" }), conn);
+                    backup.CloseConnection();
+                });
+                Answering(desktop, () => MenuHandler.OnRestore(vrb, false));
+                Assert.Equal(new[] { "Datacenter" }, Node(tree, "Connections").Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+                // The version 1.3 of an mRemote list is read as 1.3, not 13, where the comma is the decimal separator.
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try
+                {
+                    Answering(desktop, () => MenuHandler.OnRestore(mRemote, false));
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+                Assert.Equal(new[] { "Mail server" }, Node(tree, "Connections").Nodes.Cast<TreeNode>().Select(n => n.Text));
+            });
+
+            Assert.Equal(new[] { "The restore replaces all current data. Do you want to continue?", "The restore was completed successfully.",
+                "The restore replaces all current data. Do you want to continue?", "The restore was completed successfully." }, m_Messages);
+            Read(store =>
+            {
+                Assert.NotNull(store.GetFolder(0));
+                ConnectionParams restored = Assert.Single(store.GetSubConnections(0));
+                Assert.Equal("mail01.corp.local", restored.GeneralParams.ServerName);
+                Assert.Equal("2222", restored.SSHParams.Port);
+                return 0;
+            });
+        }
+
+        [Fact]
         public void History_FiltersExportsAsCsvAndClears()
         {
             string csv = Path.Combine(m_Folder, "history.csv");
