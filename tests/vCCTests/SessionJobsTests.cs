@@ -325,6 +325,14 @@ namespace vCCTests
                         return video.Skip(chunk + 8).Take(BitConverter.ToInt32(video, chunk + 4)).ToArray();
                     };
                     Assert.Equal(firstFrame(saved[1]), firstFrame(saved[4]));
+
+                    // A video that cannot be written (its folder removed while recording): the dialog
+                    // then shows OK and closes.
+                    ToolbarButton(session, "btnRecord").PerformClick();
+                    Directory.Delete(Path.Combine(settingsFolder, "videos"), true);
+                    ToolbarButton(session, "btnRecord").PerformClick();
+                    Assert.True(TestProgram.PumpUntil(() => saved.Count == 6 && !Application.OpenForms.OfType<prileno.jalraLiaControls.Dialogs.ScreenshotVideoSaveDialog>().Any(), 20));
+                    Assert.False(File.Exists(saved[5]));
                     MenuHandler.ConnectionManager.DisconnectAll();
                 }, null, "ScreenshotUseDefaultLocation", "VideoRecordingUseDefaultLocation");
             }
