@@ -570,6 +570,19 @@ namespace vCCTests
 
             Assert.Equal("Please enter a valid number.", Assert.Single(m_Messages));
             Assert.False(ReadXml(m_SettingsFile)["Preferences"].HasAttribute(PreferencesTypes.jalraLia_LogConsoleUserInConnectionHistory.ToString()));
+
+            // Pasted text that is no number gets the same warning.
+            m_Messages.Clear();
+            TestProgram.StartBeforeTheLicenceCheck(m_Folder);
+            TestProgram.PassTheLicenceCheck();
+            RunModule((desktop, tree) => InOptions(desktop, options =>
+            {
+                Control<TextBox>(Page<jalraLiaSettingsPage>(options), "textBoxConnLimit").Text = "12a";
+                ((Button)TestProgram.Field(options, "buttonOK")).PerformClick();
+                Assert.True(options.Visible);
+                options.Close();
+            }));
+            Assert.Equal("Please enter a valid number.", Assert.Single(m_Messages));
         }
 
         [Fact]
