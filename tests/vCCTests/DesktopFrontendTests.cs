@@ -39,7 +39,7 @@ namespace vCCTests
             Directory.CreateDirectory(m_Folder);
             m_ConfigFile = Path.Combine(m_Folder, "jalraLia.config");
 
-            // Desktop.Main (004 Desktop.2.cs), in its order, up to the database manager.
+            // Desktop.Main (004 Desktop.Startup.cs), in its order, up to the database manager.
             CmdLineArguments cmdLine = new CmdLineArguments();
             cmdLine.ReadArguments(new string[] { "/configfile:" + m_ConfigFile, "/profilefile:" + Path.Combine(m_Folder, "profile.xml") });
             TraceLogAccessor.TraceLog = new TraceLogHelper(cmdLine.TraceFile);

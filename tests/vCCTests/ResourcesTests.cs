@@ -26,7 +26,7 @@ namespace vCCTests
     public class ResourcesTests
     {
         /// <summary>
-        /// The resource set-up of Desktop.Main (004 Desktop.2.cs), in its order.
+        /// The resource set-up of Desktop.Main (004 Desktop.Startup.cs), in its order.
         /// </summary>
         private static void SetUpResourcesLikeMain()
         {

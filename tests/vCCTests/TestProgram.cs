@@ -77,7 +77,7 @@ namespace vCCTests
         }
 
         /// <summary>
-        /// Main (Desktop.2.cs) before the licence check on the folder's file environment: resources,
+        /// Main (Desktop.Startup.cs) before the licence check on the folder's file environment: resources,
         /// profile, configuration, file mode, preferences.
         /// </summary>
         internal static void StartBeforeTheLicenceCheck(string folder)

@@ -94,9 +94,9 @@ namespace vCCTests
         }
 
         /// <summary>
-        /// The start function the desktop calls for a menu item (Desktop.5.cs ContextMenuAddOnItem_Clicked:
+        /// The start function the desktop calls for a menu item (Desktop.ToolbarTopicsAndClosing.cs ContextMenuAddOnItem_Clicked:
         /// the icon, plus the button unless the type is WithTopId), and for a drop-down button also the
-        /// "Popup" function Desktop.3.cs calls when it opens.
+        /// "Popup" function Desktop.NavigationPane.cs calls when it opens.
         /// </summary>
         private static void AssertStartFunctionsExist(AdministrationMenuItem item)
         {
