@@ -275,10 +275,10 @@ namespace prileno.CommonLib.Provider.Directory
                     {
                         // The slash is escaped for the search path. The second replace undoes
                         // double escaping when the name already held "\/".
-                        string tst = this.m_nodeName.Replace("/", @"\/");
-                        tst = tst.Replace(@"\\/", @"\/");
+                        string searchBase = this.m_nodeName.Replace("/", @"\/");
+                        searchBase = searchBase.Replace(@"\\/", @"\/");
 
-                        int childCount = m_dirProvider.SearchDirObject(this.m_searchFilter, tst, DirSearchType.OneLevel, new string[]{"objectClass","Name"});
+                        int childCount = m_dirProvider.SearchDirObject(this.m_searchFilter, searchBase, DirSearchType.OneLevel, new string[]{"objectClass","Name"});
                         // With zero hits m_childs is left unchanged, usually null, and the node
                         // still counts as loaded.
                         if ( childCount > 0 )
