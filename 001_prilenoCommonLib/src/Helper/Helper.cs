@@ -354,9 +354,9 @@ namespace prileno.CommonLib.Helper
             else
                 module = Assembly.GetExecutingAssembly();
 
-            Type reportViewType = module.GetType(classString, true, true);
+            Type classType = module.GetType(classString, true, true);
 
-            return Activator.CreateInstance(reportViewType);
+            return Activator.CreateInstance(classType);
         }
 
     }
