@@ -18,7 +18,7 @@ namespace prileno.WinCommonLib.Dialogs
         //*****************************************************************
         public dlgCopySingleFile()
         {
-            Load += dlgCopyFiles_Load;
+            Load += dlgCopySingleFile_Load;
             // The copy runs in Shown, so the label naming the source is already visible while the
             // copy blocks the UI thread.
             Shown += dlgCopySingleFile_Shown;
@@ -144,7 +144,7 @@ namespace prileno.WinCommonLib.Dialogs
             _cancelOption = cancelOption;
         }
 
-        private void dlgCopyFiles_Load(object sender, EventArgs e)
+        private void dlgCopySingleFile_Load(object sender, EventArgs e)
         {
             Text = My.Resources.Strings.dlgCopyFiles_Title_Text;
             // The source name is passed as the first format argument of the resource string.
