@@ -103,7 +103,7 @@ namespace prileno.WinCommonLib.Networking
 
         private byte[] Mac2Byte(string strMacAddress)
         {
-            byte[] returnValue = new byte[6];
+            byte[] returnValue = new byte[BYTELENGHT];
             string strByte, strTemp;
             try
             {
