@@ -21,7 +21,7 @@ namespace prileno.jalraLiaCommonLib.Controls
         /// <summary>
         /// Last port text that passed the range check, used to undo rejected input.
         /// </summary>
-        private String m_previousTelnetPort;
+        private String m_previousPort;
         private TreeNodeCollection appTreeNodes;
         /// <summary>
         /// Id of the chosen external application entry; 0 means None.
@@ -204,7 +204,7 @@ namespace prileno.jalraLiaCommonLib.Controls
                 {
                     // Setting Text here raises TextChanged again, which re-checks the restored
                     // text.
-                    textBoxPort.Text = m_previousTelnetPort;
+                    textBoxPort.Text = m_previousPort;
                     return;
                 }
 
@@ -213,10 +213,10 @@ namespace prileno.jalraLiaCommonLib.Controls
                 // accepted text.
                 if( value > 65536 || value < 1 )
                 {
-                    textBoxPort.Text = m_previousTelnetPort;                
+                    textBoxPort.Text = m_previousPort;                
                     return;
                 }
-                m_previousTelnetPort = textBoxPort.Text;
+                m_previousPort = textBoxPort.Text;
             }
         }
 
