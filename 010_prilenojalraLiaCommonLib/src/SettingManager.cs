@@ -184,11 +184,11 @@ namespace prileno.jalraLiaCommonLib
 
                 // Only indexes below MaxQuickConnects are read. Gaps are skipped, so the loaded
                 // list can be shorter than the limit.
-                for (int maxItems = 0; maxItems < m_MaxQuickConnects; maxItems++)
+                for (int index = 0; index < m_MaxQuickConnects; index++)
                 {
-                    if (arKey.GetValue("QuickConnectItem" + maxItems) != null)
+                    if (arKey.GetValue("QuickConnectItem" + index) != null)
                     {
-                        m_QuickConnectList.Add((string)arKey.GetValue("QuickConnectItem" + maxItems));
+                        m_QuickConnectList.Add((string)arKey.GetValue("QuickConnectItem" + index));
                     }
                 }
 
@@ -373,9 +373,9 @@ namespace prileno.jalraLiaCommonLib
             {
                 // Values are rewritten from index 0 upward, so the registry order matches the
                 // in-memory order. Indexes at or beyond Count are left untouched.
-                for (int maxItems = 0; maxItems < m_QuickConnectList.Count; maxItems++)
+                for (int index = 0; index < m_QuickConnectList.Count; index++)
                 {
-                    arKey.SetValue("QuickConnectItem" + maxItems, m_QuickConnectList[maxItems]);
+                    arKey.SetValue("QuickConnectItem" + index, m_QuickConnectList[index]);
                 }
 
                 arKey.Close();
