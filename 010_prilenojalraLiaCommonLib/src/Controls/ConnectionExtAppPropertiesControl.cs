@@ -182,7 +182,7 @@ namespace prileno.jalraLiaCommonLib.Controls
                 SelectItemInTreeView(value.ExternalAppId);
                 // The application is selected before the port text is set; setting the text runs
                 // the range check in textBoxPort_TextChanged.
-                textBoxPort.Text = ((Int32)value.Port).ToString();
+                textBoxPort.Text = value.Port.ToString();
             }
         }
         #endregion 

@@ -470,7 +470,7 @@ namespace prileno.jalraLiaCommonLib.Controls
 					comboBoxExImage,
 					ModuleAccessor.GetNodeObjectTypeCollection(TopicTypes.RemoteDesktop),
 					ObjectTypes.jalraLia_Folder);
-				m_FolderParams = (FolderParams)value;
+				m_FolderParams = value;
 				m_tbName.Text = m_FolderParams.Name;
 				m_tbDescription.Text = m_FolderParams.Description;
 
