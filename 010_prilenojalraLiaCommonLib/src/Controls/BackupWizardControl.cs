@@ -39,8 +39,7 @@ namespace prileno.jalraLiaCommonLib.Controls
         {
             get
             {
-                string s = textBoxFileName.Text;
-                return s;
+                return textBoxFileName.Text;
             }
             set
             {

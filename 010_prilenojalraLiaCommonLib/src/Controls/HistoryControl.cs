@@ -307,8 +307,7 @@ namespace prileno.jalraLiaCommonLib.Controls
             _HeaderRow.ForeColor = SystemColors.ControlText;
             _HeaderRow.Border.Color = SystemColors.ControlDark;
 
-            Font _font = new Font("Tahoma", 8.25F, FontStyle.Bold);
-            _HeaderRow.Font = _font;
+            _HeaderRow.Font = new Font("Tahoma", 8.25F, FontStyle.Bold);
 
             // Row 0 is the header row kept by FillHistoryFlexGrid, so this style survives refills.
             m_historyFlexGrid.Rows[0].Style = _HeaderRow;

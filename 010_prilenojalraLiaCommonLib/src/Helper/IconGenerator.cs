@@ -95,8 +95,7 @@ namespace prileno.jalraLiaCommonLib.Helper
                 if (regions.Length == 0)
                     return SizeF.Empty;
                 rect = regions[0].GetBounds(graphics);
-                SizeF size =  new SizeF(rect.Right, rect.Bottom);
-                return size;
+                return new SizeF(rect.Right, rect.Bottom);
             }
 
             public static Color ColorFromHex(string hex)

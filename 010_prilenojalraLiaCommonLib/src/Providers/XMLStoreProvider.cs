@@ -3489,20 +3489,17 @@ namespace prileno.jalraLiaCommonLib.Providers
 
 			if (type == "Credential")
 			{
-				XmlNodeList temp = m_XmlDoc.DocumentElement["Credentials"].SelectNodes("Credential");
-				n = temp.Count;
+				n = m_XmlDoc.DocumentElement["Credentials"].SelectNodes("Credential").Count;
 			}
 
 			if (type == "Connection")
 			{
-				XmlNodeList tmp1 = m_XmlDoc.DocumentElement["Connections"].SelectNodes("Connection");
-				n = tmp1.Count;
+				n = m_XmlDoc.DocumentElement["Connections"].SelectNodes("Connection").Count;
 			}
 
 			if (type == "Folder")
 			{
-				XmlNodeList tmp2 = m_XmlDoc.DocumentElement["Folders"].SelectNodes("Folder");
-				n = tmp2.Count;
+				n = m_XmlDoc.DocumentElement["Folders"].SelectNodes("Folder").Count;
 			}
 
 
@@ -3741,8 +3738,7 @@ namespace prileno.jalraLiaCommonLib.Providers
 			{
 				mem = new MemoryStream(Convert.FromBase64String(serializedIcons));
 				XmlSerializer x = new XmlSerializer(typeof(List<IconParams>));
-				List<IconParams> iconlist = (List<IconParams>)x.Deserialize(mem);
-				icons = iconlist;
+				icons = (List<IconParams>)x.Deserialize(mem);
 				return icons;
 			}
 			catch (Exception ex)
