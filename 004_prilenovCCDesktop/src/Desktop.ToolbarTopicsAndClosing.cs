@@ -268,7 +268,7 @@ namespace prileno.vCCDesktop
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                AdministrationMenuItem admItem = (AdministrationMenuItem)m_AdministrationMenuItems.GetItem(mItem.Text);
+                AdministrationMenuItem admItem = m_AdministrationMenuItems.GetItem(mItem.Text);
                 Assembly dll;
                 object o;
                 Type t;

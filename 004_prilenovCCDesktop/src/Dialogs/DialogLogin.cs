@@ -910,7 +910,7 @@ namespace prileno.vCCDesktop.Dialogs
 				{
 					// The thread principal is set before InitSecurityRoles and VerifyUserAccess,
 					// which work on this principal.
-					System.Threading.Thread.CurrentPrincipal = (System.Security.Principal.IPrincipal)NewPrincipal;
+					System.Threading.Thread.CurrentPrincipal = NewPrincipal;
 					((vCCPrincipal)NewPrincipal).InitSecurityRoles();
 
 					// No roles means the dialog stays open. The finally block still resets the
