@@ -184,7 +184,7 @@ namespace prileno.vCCCommonLib.Database
                             resultArray = new string[extensionValues.Count];
                             for (int i = 0; i < extensionValues.Count; i++)
                             {
-                                resultArray[i] = (string)extensionValues[i];
+                                resultArray[i] = extensionValues[i];
                             }
                             // Only the first group for an id is kept; a repeated id later in the
                             // stream is ignored.
@@ -208,7 +208,7 @@ namespace prileno.vCCCommonLib.Database
                 resultArray = new string[extensionValues.Count];
                 for (int i = 0; i < extensionValues.Count; i++)
                 {
-                    resultArray[i] = (string)extensionValues[i];
+                    resultArray[i] = extensionValues[i];
                 }
                 if (!extensionList.Contains(extensionIdLast))
                     extensionList.Add(extensionIdLast, resultArray);

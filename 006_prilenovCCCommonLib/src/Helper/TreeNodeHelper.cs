@@ -452,7 +452,7 @@ namespace prileno.vCCCommonLib.Helper
 				if (objectTypes[0] == ObjectTypes.None ||
 					objectTypes[0] == ObjectTypes.None)
 				{
-					return GetTreeNodeChilds(prevChilds, (TreeNodeItem)startItem);
+					return GetTreeNodeChilds(prevChilds, startItem);
 				}
 			}
 
@@ -526,7 +526,7 @@ namespace prileno.vCCCommonLib.Helper
 
 		public List<ITreeNodeItem> GetTreeNodeChildsById(int dataItemId, ObjectTypes objectType)
 		{
-			TreeNodeItem item = (TreeNodeItem)DataItemsDb.GetDataItemById(dataItemId);
+			TreeNodeItem item = DataItemsDb.GetDataItemById(dataItemId);
 			item = CreateTreeNodeItemDataItem(m_NodeObjectTypes.GetItem(item.ObjectType), item, false, false);
 
 			return GetTreeNodeChildsByType(null, objectType, item);
@@ -534,7 +534,7 @@ namespace prileno.vCCCommonLib.Helper
 
 		public List<ITreeNodeItem> GetTreeNodeChildsById(int dataItemId, List<ObjectTypes> objectTypes)
 		{
-			TreeNodeItem item = (TreeNodeItem)DataItemsDb.GetDataItemById(dataItemId);
+			TreeNodeItem item = DataItemsDb.GetDataItemById(dataItemId);
 			item = CreateTreeNodeItemDataItem(m_NodeObjectTypes.GetItem(item.ObjectType), item, false, false);
 
 			return GetTreeNodeChildsByType(null, objectTypes, item);

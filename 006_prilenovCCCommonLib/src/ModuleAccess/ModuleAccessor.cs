@@ -810,7 +810,7 @@ namespace prileno.vCCCommonLib.ModuleAccess
             }
             // Non-icon images are loaded through the registered list, so they also work for a
             // deactivated module. Icons still require the module to be active.
-            return (Image)Image.FromStream(Assembly.LoadFrom(GetModuleFromRegistered(module).ModuleData.LicenseModule.DllName).GetManifestResourceStream(imagePath));
+            return Image.FromStream(Assembly.LoadFrom(GetModuleFromRegistered(module).ModuleData.LicenseModule.DllName).GetManifestResourceStream(imagePath));
 
 
         }
@@ -1529,7 +1529,7 @@ namespace prileno.vCCCommonLib.ModuleAccess
                                 // otherwise the name is parsed case-insensitively.
                                 objectTypes.Add(
                                         new SecurityObjectType(Convert.ToInt32(objectTypeNode.Attributes["TypeId"].Value),
-                                        objectTypeNode.Attributes["TabpageRestriction"] == null ? (TabPageSecurityTypes)TabPageSecurityTypes.FULL : (TabPageSecurityTypes)Enum.Parse(typeof(TabPageSecurityTypes), objectTypeNode.Attributes["TabpageRestriction"].Value, true)));
+                                        objectTypeNode.Attributes["TabpageRestriction"] == null ? TabPageSecurityTypes.FULL : (TabPageSecurityTypes)Enum.Parse(typeof(TabPageSecurityTypes), objectTypeNode.Attributes["TabpageRestriction"].Value, true)));
                             }
 
                             ArrayList functions =

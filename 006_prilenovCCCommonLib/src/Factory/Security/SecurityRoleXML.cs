@@ -77,7 +77,7 @@ namespace prileno.vCCCommonLib.Factory.Security
 				{
 					// Each data item becomes "{Id,ExternalIdentifier}", for example "{12,abc}"; an
 					// external identifier containing ',' is cut at the comma when read back.
-					allowedInstanceIDs += "{" + ((SecurityDataItem)secObject.SecurityForDataItemsAll[i]).Id + "," + ((SecurityDataItem)secObject.SecurityForDataItemsAll[i]).ExternalIdentifier + "}";
+					allowedInstanceIDs += "{" + secObject.SecurityForDataItemsAll[i].Id + "," + secObject.SecurityForDataItemsAll[i].ExternalIdentifier + "}";
 					if(i+1 < secObject.SecurityForDataItemsAll.Count)
 						allowedInstanceIDs += ";";
 				}
