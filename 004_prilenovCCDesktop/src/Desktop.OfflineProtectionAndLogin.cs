@@ -195,7 +195,7 @@ namespace prileno.vCCDesktop
 			dialog.AddDetailUserControl(new prileno.vCCDesktopFrontend.Controls.USB.UsbTransfer(), 1);
 			dialog.Image = prileno.vCCCommonLib.ModuleAccess.ModuleAccessor.GetImage32FromModule(ModuleTypes.vCC, "prileno.vCCResources.Icons.plug_usb.ico");
 			dialog.Text = prileno.vCCCommonLib.Configuration.GetResources.Res("General.Wizard.USB.Title");
-			dialog.HelpTopicId = 8916;
+			dialog.HelpTopicId = (int)prileno.vCCCommonLib.Helper.HelpTopics.JALRALIA_DIALOG_PORTABLE_VERSION;
 			dialog.AskWhenCancelPressed = true;
 			dialog.ShowWizard();		
 		}

@@ -1106,7 +1106,7 @@ namespace prileno.vCCDesktop.Dialogs
 		{
 			// Setting Cancel stops the form from switching to context-help mode. F1 reaches this
 			// method with a null argument.
-			HelpFileCaller.OpenHelpTopic(1003);
+			HelpFileCaller.OpenHelpTopic((int)HelpTopics.VCC_DIALOG_LOGIN);
 			if (e != null)
 				e.Cancel = true;
 		}
