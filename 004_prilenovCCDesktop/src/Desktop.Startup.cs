@@ -686,7 +686,7 @@ namespace prileno.vCCDesktop
         // In file mode the environment's protection mode chooses the Windows account's key, and
         // otherwise the standard password is used. With the database, full initialization is
         // always used.
-        if (GetPreferences.GetValueAsInt32(PreferencesTypes.EnvironmentProtection, 1) == (int)EnvironmentProtection.WINDOWS_SID)
+        if (GetPreferences.GetValueAsInt32(PreferencesTypes.EnvironmentProtection, (int)EnvironmentProtection.WINDOWS_SID) == (int)EnvironmentProtection.WINDOWS_SID)
         {
           vSIT2.vSecureIT2.Initialize();
         }
