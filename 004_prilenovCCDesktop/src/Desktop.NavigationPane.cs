@@ -309,11 +309,11 @@ namespace prileno.vCCDesktop
         object QueryObj = QueryLoadAssembly.CreateInstance(_ButtonItem.ClassFullName, true);
 
         // Get the type of the add-on class
-        Type safeCmp = QueryLoadAssembly.GetType(_ButtonItem.ClassFullName, true);
+        Type addOnType = QueryLoadAssembly.GetType(_ButtonItem.ClassFullName, true);
 
         //call the method to create a popup menu
-        MethodInfo miPrintHello = safeCmp.GetMethod(_ButtonItem.StartFunction + "Popup");
-        miPrintHello.Invoke(QueryObj, new object[] { sender });
+        MethodInfo miPopup = addOnType.GetMethod(_ButtonItem.StartFunction + "Popup");
+        miPopup.Invoke(QueryObj, new object[] { sender });
         #endregion
       }
       catch (Exception ex)
