@@ -837,10 +837,10 @@ namespace prileno.vCCDesktop.Dialogs
 						}
 						else
 						{
-							bool isLocal;
-							domainName = HelperUser.GetDomainWithoutUser(textBoxUser.Text, out isLocal);
+							bool dnsStyle;
+							domainName = HelperUser.GetDomainWithoutUser(textBoxUser.Text, out dnsStyle);
 							userName = textBoxUser.Text;
-							if (!isLocal)
+							if (!dnsStyle)
 							{
 								foreach (prileno.Win32APICommonLib.DsDomainTrust dom in comboBoxDomain.Items)
 								{
