@@ -460,7 +460,7 @@ namespace prileno.vCCDesktop.Dialogs
 
 			buttonCancel.DialogResult = DialogResult.Cancel;
 
-		  fillEnvironmentComboBox();
+		  fillEnvironmentTextBox();
 		  // Domains are loaded before the last settings, because SetIntegratedState selects and
 		  // searches comboBoxDomain items.
 		  if (!GetXmlConfiguration.FileMode)
@@ -1329,7 +1329,7 @@ namespace prileno.vCCDesktop.Dialogs
 		/// <summary>
 		/// Shows the name of the configured connection
 		/// </summary>
-		private void fillEnvironmentComboBox()
+		private void fillEnvironmentTextBox()
 		{
 			string defaultName = GetXmlConfiguration.GetValueAsString("vCCConnection");
 			textBoxEnvironment.Text = defaultName;
