@@ -28,11 +28,11 @@ namespace prileno.vCCDesktop
             #region Initializing resourcefiles
 
             string appname = GetXmlConfiguration.ApplicationName;
-            string m_vCCConnection = GetXmlConfiguration.GetValueAsString("vCCConnection");
+            string connectionName = GetXmlConfiguration.GetValueAsString("vCCConnection");
 
             // The title is the configured connection name followed by the application name. A
             // connection "Prod" and application name "Console" give "Prod - Console".
-            Text = m_vCCConnection + " - " + appname;
+            Text = connectionName + " - " + appname;
 
             buttonItemView.Text = GetResources.Res("Menu.View.Text");
             buttonItemFile.Text = GetResources.Res("Menu.File.Text");
