@@ -730,11 +730,11 @@ namespace prileno.vCCCommonLib.ModuleAccess
                 // returned.
                 imageList.ColorDepth = SystemColorHelper.GetColorDepth();
                 Assembly assembly = Assembly.LoadFrom(GetModule(module).ModuleData.LicenseModule.DllName);
-                Stream icoPath = assembly.GetManifestResourceStream(imagePath);
-                if (icoPath != null)
+                Stream icoStream = assembly.GetManifestResourceStream(imagePath);
+                if (icoStream != null)
                 {
-                    Icon icon = new Icon(icoPath, size, size);
-                    icoPath.Close();
+                    Icon icon = new Icon(icoStream, size, size);
+                    icoStream.Close();
                     imageList.Images.Add(icon.ToBitmap());
                     return imageList.Images[0];
                     
@@ -797,11 +797,11 @@ namespace prileno.vCCCommonLib.ModuleAccess
                 imageList.ImageSize = new Size(32, 32);
                 imageList.ColorDepth = SystemColorHelper.GetColorDepth();
                 Assembly assembly = Assembly.LoadFrom(GetModule(module).ModuleData.LicenseModule.DllName);
-                Stream icoPath = assembly.GetManifestResourceStream(imagePath);
-                if (icoPath != null)
+                Stream icoStream = assembly.GetManifestResourceStream(imagePath);
+                if (icoStream != null)
                 {
 
-                    Icon icon = new Icon(icoPath, 32, 32);
+                    Icon icon = new Icon(icoStream, 32, 32);
                     imageList.Images.Add(icon.ToBitmap());
                     return imageList.Images[0];
                     
@@ -1222,15 +1222,15 @@ namespace prileno.vCCCommonLib.ModuleAccess
                         assembly =
                             Assembly.LoadFrom(nodeType.ImageDll);
                     }
-                    Stream icoPath =
+                    Stream icoStream =
                         assembly.GetManifestResourceStream(imagePath);
-                    if (icoPath != null)
+                    if (icoStream != null)
                     {
                         // One icon resource is resized to 24x24 and 16x16, so both image lists
                         // stay in step.
                         Icon icon =
-                            new Icon(icoPath);
-                        icoPath.Close();
+                            new Icon(icoStream);
+                        icoStream.Close();
                         Icon icon24 =
                             new Icon(icon, 24, 24);
                         Icon icon16 =
@@ -1976,15 +1976,15 @@ namespace prileno.vCCCommonLib.ModuleAccess
             }
             if (tabPage.ImagePath.EndsWith(".ico"))
             {
-                Stream icoPath =
+                Stream icoStream =
                     assembly.GetManifestResourceStream(tabPage.ImagePath);
                 // A missing .ico resource leaves the image null. A missing non-icon resource makes
                 // Image.FromStream throw.
-                if (icoPath != null)
+                if (icoStream != null)
                 {
                     Icon icon =
-                        new Icon(icoPath, 16, 16);
-                    icoPath.Close();
+                        new Icon(icoStream, 16, 16);
+                    icoStream.Close();
                     img = icon.ToBitmap();
                 }
             }
