@@ -288,8 +288,7 @@ namespace prileno.vCCDesktop
             try
             {
                 int newUpdateId;
-                bool isUpdateAvailable = IsUpdateAvailable(newsUpdateInfo.OldNewsId, out newUpdateId);
-                newsUpdateInfo.UpdateAvailable = isUpdateAvailable;
+                newsUpdateInfo.UpdateAvailable = IsUpdateAvailable(newsUpdateInfo.OldNewsId, out newUpdateId);
                 newsUpdateInfo.NewNewsId = newUpdateId;
                 e.Result = newsUpdateInfo;
             }

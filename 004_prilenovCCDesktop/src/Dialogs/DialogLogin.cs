@@ -1331,8 +1331,7 @@ namespace prileno.vCCDesktop.Dialogs
 		/// </summary>
 		private void fillEnvironmentTextBox()
 		{
-			string defaultName = GetXmlConfiguration.GetValueAsString("vCCConnection");
-			textBoxEnvironment.Text = defaultName;
+			textBoxEnvironment.Text = GetXmlConfiguration.GetValueAsString("vCCConnection");
 		}
 
 		/// <summary>
