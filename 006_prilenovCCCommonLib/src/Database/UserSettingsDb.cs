@@ -237,8 +237,7 @@ namespace prileno.vCCCommonLib.Database
                 // pull in external content.
                 readerSettings.DtdProcessing = DtdProcessing.Prohibit;
                 readerSettings.XmlResolver = null;
-                List<TreeStateItem> returnValue = (List<TreeStateItem>)xmlSerializer.Deserialize(XmlReader.Create(memoryStream, readerSettings));
-                return returnValue;
+                return (List<TreeStateItem>)xmlSerializer.Deserialize(XmlReader.Create(memoryStream, readerSettings));
             }
             catch (Exception)
             {

@@ -35,8 +35,7 @@ namespace prileno.vCCCommonLib.Helper
 			if(!(ruleObject is RuleInfo))
 				return false;
 			RuleInfo ruleInfo = (RuleInfo) ruleObject;
-			bool retVal = (ruleInfo.RuleId == m_ruleId);
-			return retVal;
+			return (ruleInfo.RuleId == m_ruleId);
 		}
 
 		public override int GetHashCode()

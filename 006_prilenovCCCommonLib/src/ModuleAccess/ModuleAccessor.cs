@@ -1427,10 +1427,7 @@ namespace prileno.vCCCommonLib.ModuleAccess
                 return (NodeObjectTypeCollection)items[1];
             }
 
-            NodeObjectTypeCollection tmp =
-                new NodeObjectTypeCollection(topicType);
-
-            return tmp;
+            return new NodeObjectTypeCollection(topicType);
 
         }
 
