@@ -213,10 +213,10 @@ namespace prileno.vCCCommonLib.User
                     // already contained is not added again.
                     if (!m_securityRole.SecurityForToolsMenu.Contains(sort))
                     {
-                        SecurityToolsMenu test = m_securityRole.GetSecurityForTopic(sort.ForTopic);
+                        SecurityToolsMenu mergedMenu = m_securityRole.GetSecurityForTopic(sort.ForTopic);
                         foreach (string s in sort.MenuEntry)
                         {
-                            test.MenuEntry.Add(s);
+                            mergedMenu.MenuEntry.Add(s);
                         }
                     }
                 }
