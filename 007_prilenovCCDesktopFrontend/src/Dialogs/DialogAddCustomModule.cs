@@ -121,7 +121,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
           return;
         }
 
-        bool m_validm_Modules = false;
+        bool validModule = false;
         
         try
         {
@@ -145,7 +145,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
           {
             if (ClassType.GetInterface(typeof(IModule).ToString(), false) != null)
             {
-              m_validm_Modules = true;
+              validModule = true;
               // A module that implements IModuleInstall or IModuleDynamicDataItems needs the
               // application restarted before it takes effect.
               if (ClassType.GetInterface(typeof(IModuleInstall).ToString(), false) != null)
@@ -167,7 +167,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
           return;
         }
 
-        if (!m_validm_Modules)
+        if (!validModule)
         {
           MessageBox.Show(this, vCCCommonLib.Configuration.GetResources.ResError("DialogCustomModules.Message.NovCCDll.Text"), ResourcesAccessor.StandardStrings.GetString(prileno.vCCAPI.Resources.StandardStringTypes.MessageBoxInformationTitle), MessageBoxButtons.OK, MessageBoxIcon.Warning);
           return;
