@@ -1847,14 +1847,14 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
                 if (wizard.ShowWizard() == DialogResult.OK && progress.Successfull)
                 {
-                    bool endLooking = true;
+                    bool keepLooking = true;
                     int newNumber = 1;
 
                     // Entry names carry the "vCC:" prefix. Uniqueness is checked only in the
                     // target section, user or all.
                     string newname = "vCC:" + databaseManagerData.AccessConnectionProperties.EnvironmentName;
 
-                    while (endLooking)
+                    while (keepLooking)
                     {
                             // The counter is incremented before the first test, so the first
                             // suffix is 2. Example: with "Prod" taken, the name becomes "Prod(2)",
@@ -1865,11 +1865,11 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                                 if (m_csSectionAll.ConnectionStrings[newname] != null)
                                 {
                                     newname = "vCC:" + databaseManagerData.AccessConnectionProperties.EnvironmentName + "(" + newNumber + ")";
-                                    endLooking = true;
+                                    keepLooking = true;
                                 }
                                 else
                                 {
-                                    endLooking = false;
+                                    keepLooking = false;
                                     m_csSectionAll.ConnectionStrings.Add(new ConnectionStringSettings(newname, databaseManagerData.AccessConnectionProperties.ConnectionString, databaseManagerData.AccessConnectionProperties.Type.ToString()));
                                 }
                             }
@@ -1878,11 +1878,11 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                                 if (m_csSectionUser.ConnectionStrings[newname] != null)
                                 {
                                     newname = "vCC:" + databaseManagerData.AccessConnectionProperties.EnvironmentName + "(" + newNumber + ")";
-                                    endLooking = true;
+                                    keepLooking = true;
                                 }
                                 else
                                 {
-                                    endLooking = false;
+                                    keepLooking = false;
                                     m_csSectionUser.ConnectionStrings.Add(new ConnectionStringSettings(newname, databaseManagerData.AccessConnectionProperties.ConnectionString, databaseManagerData.AccessConnectionProperties.Type.ToString()));
                                 }
                             }
