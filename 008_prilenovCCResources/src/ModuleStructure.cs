@@ -368,19 +368,19 @@ namespace prileno.vCCResources
         {
             if (objectType == API.ObjectTypes.vCCModuleExample)
             {
-                List<TabPageType> type = new List<TabPageType>();
+                List<TabPageType> types = new List<TabPageType>();
 
-                TabPageType types = new TabPageType(objectType);
-                types.Id = API.TabPage.TabPageTypes.vCCModuleExample;
+                TabPageType type = new TabPageType(objectType);
+                type.Id = API.TabPage.TabPageTypes.vCCModuleExample;
                 // The control is loaded from this assembly by its full type name, so both strings
                 // must match the deployed assembly exactly.
-                types.AssemblyName = "vDeployCommonLib.dll"; // The name of the assembly where the control below is located
-                types.ControlFullName = "prileno.vDeployCommonLib.UIClasses.clsFolder"; // The full name of the control
-                types.Title = "TEST";
-                types.ImagePath = "prileno.vICMResources.gears.ico";
-                type.Add(types);
+                type.AssemblyName = "vDeployCommonLib.dll"; // The name of the assembly where the control below is located
+                type.ControlFullName = "prileno.vDeployCommonLib.UIClasses.clsFolder"; // The full name of the control
+                type.Title = "TEST";
+                type.ImagePath = "prileno.vICMResources.gears.ico";
+                types.Add(type);
 
-                return type;
+                return types;
             }
 
             // Object types other than vCCModuleExample get null, not an empty list.
