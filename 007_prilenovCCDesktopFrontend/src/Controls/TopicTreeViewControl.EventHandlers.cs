@@ -610,29 +610,29 @@ namespace prileno.vCCDesktopFrontend.Controls
 
         public void SelectTreeNodeItem(int treeNodeItemId)
         {
-            TreeNode schnewentchen = FindTreeNodeItem(treeNodeItemId);
-            if (schnewentchen != null)
-                this.FirstSelectedNode = schnewentchen;
+            TreeNode foundNode = FindTreeNodeItem(treeNodeItemId);
+            if (foundNode != null)
+                this.FirstSelectedNode = foundNode;
         }
 
         public void SelectTreeNodeItem(int treeNodeItemId, TabPageTypes tab)
         {
-            TreeNode schnewentchen = FindTreeNodeItem(treeNodeItemId);
-            if (schnewentchen != null)
+            TreeNode foundNode = FindTreeNodeItem(treeNodeItemId);
+            if (foundNode != null)
             {
                 // The tab is set only when the Id was found; an unknown Id changes nothing.
                 m_PreSelectTabPage = tab;
-                this.FirstSelectedNode = schnewentchen;
+                this.FirstSelectedNode = foundNode;
                 m_PreSelectTabPage = TabPageTypes.MasterData;
             }
         }
 
         public ITreeNodeItem GetTreeNodeItem(int treeNodeItemId)
         {
-            TreeNode schnewentchen = FindTreeNodeItem(treeNodeItemId);
+            TreeNode foundNode = FindTreeNodeItem(treeNodeItemId);
             // Returns null when no node in the tree has this Id.
-            if (schnewentchen == null) return null;
-            return (ITreeNodeItem)schnewentchen.Tag;
+            if (foundNode == null) return null;
+            return (ITreeNodeItem)foundNode.Tag;
         }
 
         private void toolStripMenuItemHistory_Click(object sender, EventArgs e)
