@@ -507,7 +507,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 					{
 						// The old form is disposed only after the new one is built and its tab is
 						// preselected.
-						DetailFormObject retsav = m_DetailFormTemplate;
+						DetailFormObject oldDetailForm = m_DetailFormTemplate;
 						// create newControl
 						m_DetailFormTemplate = new DetailFormObject(nodeObject, item, this, m_TreeNodeHelper, m_NodeObjectTypes, newTabPages, true);
 						m_DetailFormTemplate.DetailUserControl.Dock = DockStyle.Fill;
@@ -518,7 +518,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 
 						m_PreSelectTabPageType.Id = m_PreSelectTabPage;
 						m_DetailFormTemplate.SelectTabPage(m_PreSelectTabPageType);
-						if (retsav != null) { retsav.Dispose(); retsav = null; }
+						if (oldDetailForm != null) { oldDetailForm.Dispose(); oldDetailForm = null; }
 					}
 
 					m_LastSelectedTreeNode = item;
