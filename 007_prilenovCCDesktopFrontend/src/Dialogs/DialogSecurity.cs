@@ -450,16 +450,16 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 		{
 			foreach (TreeNode node in nodes)
 			{
-				bool flag = false;
+				bool contained = false;
 				foreach (SecurityObjectType securityForObjectType in m_CurrentRole.SecurityForObjectTypes)
 				{
 					if (((TreeNodeItem)((object[])node.Tag)[0]).Id == securityForObjectType.TypeId)
 					{
-						flag = true;
+						contained = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!contained)
 				{
 					((TriStateTreeView)node.TreeView).SetChecked(node, TriCheckState.Unchecked);
 				}
