@@ -203,21 +203,21 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			// fill filter
 			FillFilterComboBox();
 
-			buttonItemRefresh.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Refresh);
-			buttonItemRefresh2.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Refresh);
-			buttonItemDeleteAll.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.DeleteAll);
-			buttonItemDelete.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Delete);
-			buttonItemDeleteAll2.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.DeleteAll);
-			buttonItemPrint.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Print);
-			buttonItemPrint2.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Print);
-			buttonItemExport.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Export);
-			buttonItemExport2.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Export);
-			buttonItemClose.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Close);
-			buttonItemClose2.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Close);
-			buttonItemHelpHelp.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Help);
-			buttonItemHelpHelp2.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Help);
-			buttonItemFilter.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
-			buttonItemFilter2.Image = (Image)ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
+			buttonItemRefresh.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Refresh);
+			buttonItemRefresh2.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Refresh);
+			buttonItemDeleteAll.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.DeleteAll);
+			buttonItemDelete.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Delete);
+			buttonItemDeleteAll2.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.DeleteAll);
+			buttonItemPrint.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Print);
+			buttonItemPrint2.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Print);
+			buttonItemExport.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Export);
+			buttonItemExport2.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Export);
+			buttonItemClose.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Close);
+			buttonItemClose2.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Close);
+			buttonItemHelpHelp.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Help);
+			buttonItemHelpHelp2.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Help);
+			buttonItemFilter.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
+			buttonItemFilter2.Image = ResourcesAccessor.StandardImages.GetStandardImage16(StandardImageTypes.Find);
 
 			// Delete-all is only available to roles allowed LogAdmin. The cast requires the
 			// thread principal to be a vCCPrincipal, and throws otherwise.

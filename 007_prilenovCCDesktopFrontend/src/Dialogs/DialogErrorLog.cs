@@ -280,15 +280,15 @@ namespace prileno.vCCDesktopFrontend.Dialogs
                 {
                     if (item.ErrorTypeId == (int)ErrorLogTypes.Error)
                     {
-                        item.ErrorTypeImage = (Image)imageListErrorType.Images[0];
+                        item.ErrorTypeImage = imageListErrorType.Images[0];
                     }
                     if (item.ErrorTypeId == (int)ErrorLogTypes.Warning)
                     {
-                        item.ErrorTypeImage = (Image)imageListErrorType.Images[1];
+                        item.ErrorTypeImage = imageListErrorType.Images[1];
                     }
                     if (item.ErrorTypeId == (int)ErrorLogTypes.Info)
                     {
-                        item.ErrorTypeImage = (Image)imageListErrorType.Images[2];
+                        item.ErrorTypeImage = imageListErrorType.Images[2];
                     }
                 }
 
