@@ -673,7 +673,7 @@ namespace prileno.vCCDesktopFrontend.Controls
               // object is passed.
               if (!param.CopyTreeNodeItem)
               {
-                  m_DetailFormTemplate.TreeNodeItemCreateStructureComplete((object)param.NewItems[0].NewExtensionObject);
+                  m_DetailFormTemplate.TreeNodeItemCreateStructureComplete(param.NewItems[0].NewExtensionObject);
               }
 
 

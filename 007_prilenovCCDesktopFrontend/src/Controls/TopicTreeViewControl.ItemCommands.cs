@@ -193,7 +193,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                     TreeNodeItem newCurrentFrom = null;
                     if (directEdit)
                     {
-                        newCurrentFrom = (TreeNodeItem)startItem.ParentTreeNodeItem;
+                        newCurrentFrom = startItem.ParentTreeNodeItem;
                     }
                     else
                     {
@@ -228,7 +228,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                         {
                             if (directEdit)
                             {
-                                newCurrentSearchTreeNode = (TreeNodeItem)startItem.ParentTreeNodeItem;
+                                newCurrentSearchTreeNode = startItem.ParentTreeNodeItem;
                             }
                             else
                             {

@@ -109,7 +109,7 @@ namespace prileno.vCCDesktopFrontend.Controls.Print
 				// leaves the bare title.
 				if (tabPageToPrint.TabPageData.TabPageType.TemplateId > 0)
 				{
-					string sVersion = VersionsInCache.GetVersion((int)tabPageToPrint.TabPageData.TabPageType.TemplateId);
+					string sVersion = VersionsInCache.GetVersion(tabPageToPrint.TabPageData.TabPageType.TemplateId);
 					if (!string.IsNullOrEmpty(sVersion))
 					{
 						sTabPageType = sTabPageType + " (" + sVersion + ")";
