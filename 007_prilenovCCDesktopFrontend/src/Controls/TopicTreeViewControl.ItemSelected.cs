@@ -427,7 +427,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 							MessageBoxIcon.Warning);
 						// The type is reset so the next selection builds a new form. Nodes[0]
 						// requires the refreshed tree to have at least one root node.
-						m_LastSelectedObjectType = (vCCAPI.ObjectTypes)0;
+						m_LastSelectedObjectType = vCCAPI.ObjectTypes.None;
 						FirstSelectedNode = null;
 						this.RefreshTree();
 						FirstSelectedNode = m_treeViewDataItems.Nodes[0];
@@ -436,7 +436,7 @@ namespace prileno.vCCDesktopFrontend.Controls
 				}
 
 				// check if nodeObject has defined other nodeObject to use detail form (also for the first form, so the next item of that form keeps it)
-				if (nodeObject.UseDetailFormFromObject != (vCCAPI.ObjectTypes)0)
+				if (nodeObject.UseDetailFormFromObject != vCCAPI.ObjectTypes.None)
 				{
 					nodeObject = m_NodeObjectTypes.GetItem(nodeObject.UseDetailFormFromObject);
 					if (m_DetailFormTemplate != null && m_LastSelectedObjectType == nodeObject.ObjectType && m_LastSelectedTreeNode != null)
