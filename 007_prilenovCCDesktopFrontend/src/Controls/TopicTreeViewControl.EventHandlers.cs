@@ -221,8 +221,7 @@ namespace prileno.vCCDesktopFrontend.Controls
                 {
                     // Strip the not-initialized marker so that the user edits the bare name only;
                     // AfterLabelEdit appends it again.
-                    String Temp = FirstSelectedNode.Text.Replace(GetResources.Res("TreeNodeHelper.TreeNode.NotInitialized.Text"), String.Empty);
-                    e.Node.Text = Temp;             
+                    e.Node.Text = FirstSelectedNode.Text.Replace(GetResources.Res("TreeNodeHelper.TreeNode.NotInitialized.Text"), String.Empty);
                 }
             }
             catch(Exception ex)

@@ -484,8 +484,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 			}
 			textBoxRoleName.ReadOnly = true;
 			textBoxRoleDescription.ReadOnly = true;
-			TriStateTreeView[] array = m_treeViewsAuth;
-			foreach (TriStateTreeView triStateTreeView in array)
+			foreach (TriStateTreeView triStateTreeView in m_treeViewsAuth)
 			{
 				triStateTreeView.Locked = true;
 				CheckedListBox checkedListBox = (CheckedListBox)((object[])triStateTreeView.Tag)[1];
