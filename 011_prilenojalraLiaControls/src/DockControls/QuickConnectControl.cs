@@ -148,7 +148,7 @@ namespace prileno.jalraLiaControls.DockControls
     private void comboTree1_SelectionChanging(object sender, AdvTreeNodeCancelEventArgs e)
     {
       // List item nodes cannot be chosen. Only credential nodes or None can become the selection.
-      if (e.Node != null && e.Node.Tag is ITreeNodeItem && (ObjectTypes)((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.LIST_ITEM)
+      if (e.Node != null && e.Node.Tag is ITreeNodeItem && ((ITreeNodeItem)e.Node.Tag).ObjectType == ObjectTypes.LIST_ITEM)
       {
         e.Cancel = true;
       }
@@ -837,7 +837,7 @@ namespace prileno.jalraLiaControls.DockControls
       int selectedCredId = 0;
       // Index 0 is always the None node, so only an index above 0 that is not a LIST_ITEM yields a
       // credential id.
-      if (this.comboBoxCredentials.SelectedIndex > 0 && (ObjectTypes)((ITreeNodeItem)this.comboBoxCredentials.SelectedNode.Tag).ObjectType != ObjectTypes.LIST_ITEM)
+      if (this.comboBoxCredentials.SelectedIndex > 0 && ((ITreeNodeItem)this.comboBoxCredentials.SelectedNode.Tag).ObjectType != ObjectTypes.LIST_ITEM)
       {
         selectedCredId = ((ITreeNodeItem)this.comboBoxCredentials.SelectedNode.Tag).Id;
       }

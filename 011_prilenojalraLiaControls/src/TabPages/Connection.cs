@@ -497,13 +497,13 @@ namespace prileno.jalraLiaControls.TabPages
 			// step, or the tree and the store disagree after a reload.
 			try
 			{
-				if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
+				if (TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
 				)
 				{
 					// Set while nodes are removed and reinserted. The finally block always clears
@@ -588,13 +588,13 @@ namespace prileno.jalraLiaControls.TabPages
 		{
 			try
 			{
-				if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
-					(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
+				if (TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
+					TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
 				)
 				{
 					TabPageData.DetailFormObject.TreeViewControl.MoveNodesActive = true;
@@ -689,7 +689,7 @@ namespace prileno.jalraLiaControls.TabPages
 					// Collects every row of the same type, not only the selected ones. This unlike
 					// the menu actions and presumably lets the properties view step through
 					// siblings. The cast to FindItem assumes every row is bound to one.
-					if ((prileno.vCCAPI.ObjectTypes)((FindItem)dataGridViewRow.DataBoundItem).ObjectType == currTreeNodeItem.ObjectType)
+					if (((FindItem)dataGridViewRow.DataBoundItem).ObjectType == currTreeNodeItem.ObjectType)
 						treeNodeItems.Add(((FindItem)dataGridViewRow.DataBoundItem).TreeNodeItem);
 				}
 			}
@@ -702,7 +702,7 @@ namespace prileno.jalraLiaControls.TabPages
 					TreeNodeItem parentTreeNodeItem = ((TreeNodeItem)currTreeNodeItem).ParentTreeNodeItem;
 					foreach (ITreeNodeItem childTreeNodeItem in parentTreeNodeItem.ChildTreeNodeItems)
 					{
-						if ((prileno.vCCAPI.ObjectTypes)childTreeNodeItem.ObjectType == currTreeNodeItem.ObjectType)
+						if (childTreeNodeItem.ObjectType == currTreeNodeItem.ObjectType)
 							treeNodeItems.Add(childTreeNodeItem);
 					}
 				}
@@ -926,7 +926,7 @@ namespace prileno.jalraLiaControls.TabPages
         {
             // Only credential folders are checked. Every other type is always reported deletable
             // here.
-            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_CredentialsFolder)
+            if (m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_CredentialsFolder)
             {
 				// check folder for private cred of another user
 				bool isDeletable = CheckFolderForOtherPrivateCreds(m_TabPageData.TreeNodeItem.Id);
@@ -988,7 +988,7 @@ namespace prileno.jalraLiaControls.TabPages
 					res = true;
 				}
 			}
-			else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection)
+			else if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection)
 			{
 				StoreProvider.OpenConnection();
 				ConnectionParams connectionParams = StoreProvider.GetConnection(m_TabPageData.TreeNodeItem.Id);
@@ -1005,7 +1005,7 @@ namespace prileno.jalraLiaControls.TabPages
 					res = true;
 				}
 			}
-			else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
+			else if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
 			{
 				StoreProvider.OpenConnection();
 				ExternalAppParams extAppParams = StoreProvider.GetExternalApplication(m_TabPageData.TreeNodeItem.Id);
@@ -1115,14 +1115,14 @@ namespace prileno.jalraLiaControls.TabPages
 		public void TabPageShow()
 		{
             // Session leaves do not switch the connection view. Their Id is not a connection Id.
-            if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Session &&
+            if (TabPageData.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Session &&
                 ProfileData.GetValueAsBoolean(ProfileKeys.ConnectShowsCorrespondingViews))
             {
                 m_ConnectionManager.Select(TabPageData.TreeNodeItem.Id);
             }
 
             // refresh serverlog here
-            if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connection)
+            if (TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connection)
             {
                 m_ConnectionUserControl.RefreshServerLogDocument(TabPageData.TreeNodeItem.Id, TabPageData.TreeNodeItem.Text);
             }
@@ -1223,7 +1223,7 @@ namespace prileno.jalraLiaControls.TabPages
             ((TreeNodeItem)TabPageData.TreeNodeItem).ExtendedImageId = ((TreeNodeItem)oldTreeNodeItem).ExtendedImageId;
             ((TreeNodeItem)TabPageData.TreeNodeItem).ExtendedImageString = ((TreeNodeItem)oldTreeNodeItem).ExtendedImageString;
 
-            if ((prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection)
+            if (oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection)
             {
                 StoreProvider.OpenConnection();
                 ConnectionParams connectionParams = StoreProvider.GetConnection(oldTreeNodeItem.Id);
@@ -1261,8 +1261,8 @@ namespace prileno.jalraLiaControls.TabPages
                 }
             }
             else
-                if ((prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
-                    (prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate)
+                if (oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+                    oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate)
                 {
                     StoreProvider.OpenConnection();
                     CredentialsParams credentialsParams = StoreProvider.GetCredentials(oldTreeNodeItem.Id);
@@ -1283,7 +1283,7 @@ namespace prileno.jalraLiaControls.TabPages
 					MenuHandler.RefreshQuickConnect();
                 }
                 else
-                    if ((prileno.vCCAPI.ObjectTypes)oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
+                    if (oldTreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
                     {
                         StoreProvider.OpenConnection();
                         ExternalAppParams extAppParams = StoreProvider.GetExternalApplication(oldTreeNodeItem.Id);
@@ -1314,13 +1314,13 @@ namespace prileno.jalraLiaControls.TabPages
 		public Boolean AllowMove(ITreeNodeItem newParentTreeNodeItem)
 		{
 			// this is no cut & paste but drag and drop a node in a topictreeview to another folder
-            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate
+            if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection ||
+                m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
+                m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder ||
+                m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications ||
+                m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
+                m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+                m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate
             )
 			{
                 StoreProvider.OpenConnection();
@@ -1328,15 +1328,15 @@ namespace prileno.jalraLiaControls.TabPages
 				StoreProvider.CloseConnection();
 			}
 
-            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate)
+            if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+                m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate)
 			{
 				MenuHandler.RefreshQuickConnect(); // refresh the credentials list
             }
 
             // After a move, inherited credentials can change with the new parent folder, so the
             // session watcher account is recomputed.
-            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connection)
+            if (m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connection)
             {
                 // set username for getting session data
                 StoreProvider.OpenConnection();
@@ -1838,7 +1838,7 @@ namespace prileno.jalraLiaControls.TabPages
 				ToolStripMenuItem item = null;
 				FolderParams parentFolderParams = null;
 				// Ids at or below 0 and sessions have no parent folder record to load.
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Session &&
+				if (m_TabPageData.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Session &&
 					m_TabPageData.TreeNodeItem.Id > 0)
 				{
 					// determine some folder params that are needed for context menu
@@ -1847,12 +1847,12 @@ namespace prileno.jalraLiaControls.TabPages
 					StoreProvider.CloseConnection();
 				}
                 FolderParams curFolderParams = null;
-                if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connections_Root ||
-                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
-                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root ||
-                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
-                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root ||
-                    (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
+                if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connections_Root ||
+                    m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder ||
+                    m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root ||
+                    m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
+                    m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root ||
+                    m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
                 )
 				{
 					StoreProvider.OpenConnection();
@@ -1861,15 +1861,15 @@ namespace prileno.jalraLiaControls.TabPages
 				}
 
                 // context menu for connections
-                if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection)
+                if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connection)
                 {
                     // nearly everything in this menu is from GetToolStripItemsForConnection
                     GetToolStripForConnection(m_TabPageData.TreeNodeItem);
                 }
 
 				// connection folder
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connections_Root ||
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder)
+				if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Connections_Root ||
+					m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Folder)
 				{
                     if (!ProfileData.GetValueAsBoolean(ProfileKeys.HideConnectAll) &&
                         ((vCCPrincipal)Thread.CurrentPrincipal).CurrentRole.IsAllowedForFunction(prileno.vCCCommonLib.Factory.Security.SecurityFunctionTypes.jalraLiaConnectAll.ToString()))
@@ -1929,10 +1929,10 @@ namespace prileno.jalraLiaControls.TabPages
 				}
 
 				// credential and extension folder
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root ||
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root ||
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
+				if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root ||
+					m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsFolder ||
+					m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root ||
+					m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplicationsFolder
 				)
 				{
 					// Sort Alpha
@@ -1946,16 +1946,16 @@ namespace prileno.jalraLiaControls.TabPages
 				}
 
 				// Eigenschaften
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Session &&
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root &&
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root
+				if (m_TabPageData.TreeNodeItem.ObjectType != ObjectTypes.jalraLia_Session &&
+					m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root &&
+					m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root
 				)
 				{
 					m_MenuItems.Add(GetToolStripItemForProperties());
 				}
 	
 				// session
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Session)
+				if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Session)
 				{
 					// abmelden
 					item = new ToolStripMenuItem();
@@ -1976,16 +1976,16 @@ namespace prileno.jalraLiaControls.TabPages
 				}
 
 				// external application
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
+				if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
 				{
 					GetToolStripForExtApp(m_TabPageData.TreeNodeItem);
                 }
 
 				// is this a leaf or folder
-				if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Connections_Root &&
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root &&
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root &&
-					(prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Session)
+				if (m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Connections_Root &&
+					m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Credentials_Root &&
+					m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications_Root &&
+					m_TabPageData.TreeNodeItem.ObjectType != prileno.vCCAPI.ObjectTypes.jalraLia_Session)
 				{
 					TreeNodeItem _treeNodeItem = ((TreeNodeItem)m_TabPageData.TreeNodeItem);
 					// Move Up
@@ -2065,8 +2065,8 @@ namespace prileno.jalraLiaControls.TabPages
 
 				// Only credential leaves are clickable. Folders become submenus filled by the
 				// recursive call below.
-				if ((prileno.vCCAPI.ObjectTypes)treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate ||
-                    (prileno.vCCAPI.ObjectTypes)treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic)
+				if (treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate ||
+                    treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic)
 				{
 					if (extApp == false)
 					{
@@ -2125,7 +2125,7 @@ namespace prileno.jalraLiaControls.TabPages
 
                 // Only application leaves get a click handler. Their int Tag is the app Id used by
                 // ExtAppStartOnConn.
-                if ((prileno.vCCAPI.ObjectTypes)treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
+                if (treeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_ExternalApplications)
                 {
                     _item.Click += new EventHandler(ExtAppStartOnConn);
                 }
@@ -2176,14 +2176,14 @@ namespace prileno.jalraLiaControls.TabPages
 			featureList[2].Enabled = false;
 			// Connection export only applies from a connection root or folder, and app export only
 			// from an app root or folder.
-			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connections_Root ||
-				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Folder)
+			if (TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connections_Root ||
+				TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Folder)
 			{
 				featureList[0].Enabled = true;
 				featureList[1].Enabled = true;
 			}
-			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications_Root ||
-				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplicationsFolder)
+			if (TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications_Root ||
+				TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplicationsFolder)
 			{
 				featureList[2].Enabled = true;
 			}
@@ -2302,14 +2302,14 @@ namespace prileno.jalraLiaControls.TabPages
 			featureList[0].Enabled = false;
 			featureList[1].Enabled = false;
 			featureList[2].Enabled = false;
-			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connections_Root ||
-				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Folder)
+			if (TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connections_Root ||
+				TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Folder)
 			{
 				featureList[0].Enabled = true;
 				featureList[1].Enabled = true;
 			}
-			if ((prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications_Root ||
-				(prileno.vCCAPI.ObjectTypes)TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplicationsFolder)
+			if (TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications_Root ||
+				TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplicationsFolder)
 			{
 				featureList[2].Enabled = true;
 			}
@@ -2387,7 +2387,7 @@ namespace prileno.jalraLiaControls.TabPages
 
         public void DoubleClick()
         {
-            if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connection)
+            if (m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_Connection)
             {
                 // The double-click on a connection follows the same NoAccordingOptions rule as the
                 // context menu connect entry.
@@ -2399,12 +2399,12 @@ namespace prileno.jalraLiaControls.TabPages
                     MenuHandler.OnConnectToServer(new List<prileno.vCCAPI.ITreeNodeItem>() { m_TabPageData.TreeNodeItem }, m_ConnectionOptions);
                 }
             }
-            else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications)
+            else if (m_TabPageData.TreeNodeItem.ObjectType == ObjectTypes.jalraLia_ExternalApplications)
             {
                 MenuHandler.OnStartExtApp(new List<prileno.vCCAPI.ITreeNodeItem>() { m_TabPageData.TreeNodeItem }, false, -1);
             }
-            else if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
-                (prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate)
+            else if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPublic ||
+                m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_CredentialsPrivate)
             {
                 MenuHandler.OnShowProperties(m_TabPageData.TreeNodeItem, GetRelatedTreeNodeItemsForProperties(m_TabPageData.TreeNodeItem), -1);
             }
@@ -2475,7 +2475,7 @@ namespace prileno.jalraLiaControls.TabPages
         /// </summary>
 		public Boolean ExportButtonEnabled()
 		{
-			if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Session)
+			if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Session)
 				return false;
 			return true;
 		}
@@ -2485,7 +2485,7 @@ namespace prileno.jalraLiaControls.TabPages
         /// </summary>
 		public Boolean ImportButtonEnabled()
 		{
-			if ((prileno.vCCAPI.ObjectTypes)m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Session)
+			if (m_TabPageData.TreeNodeItem.ObjectType == prileno.vCCAPI.ObjectTypes.jalraLia_Session)
 				return false;
 			return true;
 		}

@@ -819,7 +819,7 @@ namespace prileno.jalraLiaControls.TabPages
                 // message, even if the export stopped early at the Lite limit.
                 using (TextWriter csvwriter = new StreamWriter(filename, false, Encoding.Default))
                 {
-                    if (((ObjectTypes)node.ObjectType) == ObjectTypes.jalraLia_Connection)
+                    if (node.ObjectType == ObjectTypes.jalraLia_Connection)
                     {
                         DoCSVExport(node.Id, csvwriter, delimiter);
                     }
