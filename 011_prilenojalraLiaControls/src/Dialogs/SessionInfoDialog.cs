@@ -91,16 +91,16 @@ namespace prileno.jalraLiaControls.Dialogs
                 }
                 // The time fields are Windows file times converted to local time. A negative or
                 // out-of-range value throws, so the text stops at the label of that line.
-                ret += Environment.NewLine + prileno.jalraLiaControls.Properties.Resources.SessionInfoDialog_ConnectTime_Text + System.DateTime.FromFileTime((long)session.SessionInfo.wtsinfo.ConnectTime).ToShortDateString() + " " + System.DateTime.FromFileTime((long)session.SessionInfo.wtsinfo.ConnectTime).ToShortTimeString();
+                ret += Environment.NewLine + prileno.jalraLiaControls.Properties.Resources.SessionInfoDialog_ConnectTime_Text + System.DateTime.FromFileTime(session.SessionInfo.wtsinfo.ConnectTime).ToShortDateString() + " " + System.DateTime.FromFileTime(session.SessionInfo.wtsinfo.ConnectTime).ToShortTimeString();
                 if (session.SessionInfo.wtsinfo.State == WtsApiWrapper.WTS_CONNECTSTATE_CLASS.WTSDisconnected)
                 {
-                    ret += Environment.NewLine + prileno.jalraLiaControls.Properties.Resources.SessionInfoDialog_DisconnectTime_Text + System.DateTime.FromFileTime((long)session.SessionInfo.wtsinfo.DisconnectTime).ToShortDateString() + " " + System.DateTime.FromFileTime((long)session.SessionInfo.wtsinfo.DisconnectTime).ToShortTimeString();
+                    ret += Environment.NewLine + prileno.jalraLiaControls.Properties.Resources.SessionInfoDialog_DisconnectTime_Text + System.DateTime.FromFileTime(session.SessionInfo.wtsinfo.DisconnectTime).ToShortDateString() + " " + System.DateTime.FromFileTime(session.SessionInfo.wtsinfo.DisconnectTime).ToShortTimeString();
                 }
                 if (session.SessionInfo.wtsinfo.State == WtsApiWrapper.WTS_CONNECTSTATE_CLASS.WTSActive)
                 {
-                    ret += Environment.NewLine + prileno.jalraLiaControls.Properties.Resources.SessionInfoDialog_LastInputTime_Text + System.DateTime.FromFileTime((long)session.SessionInfo.wtsinfo.LastInputTime).ToShortDateString() + " " + System.DateTime.FromFileTime((long)session.SessionInfo.wtsinfo.LastInputTime).ToShortTimeString();
+                    ret += Environment.NewLine + prileno.jalraLiaControls.Properties.Resources.SessionInfoDialog_LastInputTime_Text + System.DateTime.FromFileTime(session.SessionInfo.wtsinfo.LastInputTime).ToShortDateString() + " " + System.DateTime.FromFileTime(session.SessionInfo.wtsinfo.LastInputTime).ToShortTimeString();
                 }
-                ret += Environment.NewLine + prileno.jalraLiaControls.Properties.Resources.SessionInfoDialog_LogonTime_Text + System.DateTime.FromFileTime((long)session.SessionInfo.wtsinfo.LogonTime).ToShortDateString() + " " + System.DateTime.FromFileTime((long)session.SessionInfo.wtsinfo.LogonTime).ToShortTimeString();
+                ret += Environment.NewLine + prileno.jalraLiaControls.Properties.Resources.SessionInfoDialog_LogonTime_Text + System.DateTime.FromFileTime(session.SessionInfo.wtsinfo.LogonTime).ToShortDateString() + " " + System.DateTime.FromFileTime(session.SessionInfo.wtsinfo.LogonTime).ToShortTimeString();
                 if (session.SessionInfo.wtsinfo.State == WtsApiWrapper.WTS_CONNECTSTATE_CLASS.WTSActive)
                 {
                     ret += Environment.NewLine + prileno.jalraLiaControls.Properties.Resources.SessionInfoDialog_IncomingBytes_Text + session.SessionInfo.wtsinfo.IncomingBytes;
