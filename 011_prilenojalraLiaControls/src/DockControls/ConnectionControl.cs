@@ -923,8 +923,7 @@ namespace prileno.jalraLiaControls.DockControls
 			// The protocol check guards each cast. The client control type follows the protocol in
 			// InitializeClientCtrl, so the cast matches as long as the two stay in step.
 			if (ConnectionParams.ConnProtocol == ConnectionProtocol.RDP && ClientControl != null) {
-                RdpClientControl ctrl = (RdpClientControl)ClientControl;
-                return ctrl;
+                return (RdpClientControl)ClientControl;
             }
 
 			return null;
@@ -933,8 +932,7 @@ namespace prileno.jalraLiaControls.DockControls
 		public ICAClientControl getICAClientControl()
 		{
             if (ConnectionParams.ConnProtocol == ConnectionProtocol.ICA && ClientControl != null) {
-                ICAClientControl ctrl = (ICAClientControl)ClientControl;
-                return ctrl;
+                return (ICAClientControl)ClientControl;
             }
 
 			return null;
@@ -943,8 +941,7 @@ namespace prileno.jalraLiaControls.DockControls
 		public VNCClientControl getVNCClientControl()
 		{
 			if (ConnectionParams.ConnProtocol == ConnectionProtocol.VNC && ClientControl != null) {
-                VNCClientControl ctrl = (VNCClientControl)ClientControl;
-                return ctrl;
+                return (VNCClientControl)ClientControl;
             }
 
 			return null;
@@ -953,8 +950,7 @@ namespace prileno.jalraLiaControls.DockControls
 		public HttpClientControl getHTTPClientControl()
 		{
             if (ConnectionParams.ConnProtocol == ConnectionProtocol.HTTP && ClientControl != null) {
-                HttpClientControl ctrl = (HttpClientControl)ClientControl;
-                return ctrl;
+                return (HttpClientControl)ClientControl;
             }
             
             return null;
@@ -964,8 +960,7 @@ namespace prileno.jalraLiaControls.DockControls
 		{
             if ((ConnectionParams.ConnProtocol == ConnectionProtocol.SSH || ConnectionParams.ConnProtocol == ConnectionProtocol.Telnet) && ClientControl != null) {
                 try {
-                    SSHTelnetClientControl ctrl = (SSHTelnetClientControl)ClientControl;
-                    return ctrl;
+                    return (SSHTelnetClientControl)ClientControl;
                 } catch (InvalidCastException) {
 
                 }
@@ -978,8 +973,7 @@ namespace prileno.jalraLiaControls.DockControls
         {
             if ((ConnectionParams.ConnProtocol == ConnectionProtocol.SSH || ConnectionParams.ConnProtocol == ConnectionProtocol.Telnet) && ClientControl != null) {
                 try {
-                    SSHTelnetClientControlPutty ctrl = (SSHTelnetClientControlPutty)ClientControl;
-                    return ctrl;
+                    return (SSHTelnetClientControlPutty)ClientControl;
                 } catch (InvalidCastException) {
 
                 }
@@ -991,8 +985,7 @@ namespace prileno.jalraLiaControls.DockControls
         public ExtAppClientControl getExtAppClientControl()
         {
             if (ConnectionParams.ConnProtocol == ConnectionProtocol.ExtApp && ClientControl != null) {
-                ExtAppClientControl ctrl = (ExtAppClientControl)ClientControl;
-                return ctrl;
+                return (ExtAppClientControl)ClientControl;
             }
 
             return null;
@@ -1126,8 +1119,7 @@ namespace prileno.jalraLiaControls.DockControls
         }
 
         private Screen GetCurrentScreen() {
-            Screen screen = Screen.FromControl(this);
-            return screen;
+            return Screen.FromControl(this);
         }
 
         private void InitializeClientCtrl() {

@@ -786,8 +786,7 @@ namespace prileno.jalraLiaControls.TabPages
                 IClientControl ext = this.ClientControl;
                 if (ext != null)
                 {
-                    RdpClientControl connection = (RdpClientControl)ext;
-                    return connection;
+                    return (RdpClientControl)ext;
                 }
             }
             return null;
@@ -800,8 +799,7 @@ namespace prileno.jalraLiaControls.TabPages
                 IClientControl ext = this.ClientControl;
                 if (ext != null)
                 {
-                    VNCClientControl connection = (VNCClientControl)ext;
-                    return connection;
+                    return (VNCClientControl)ext;
                 }
             }
             return null;
@@ -814,8 +812,7 @@ namespace prileno.jalraLiaControls.TabPages
                 IClientControl ext = this.ClientControl;
                 if (ext != null)
                 {
-                    HttpClientControl connection = (HttpClientControl)ext;
-                    return connection;
+                    return (HttpClientControl)ext;
                 }
             }
             return null;
@@ -828,8 +825,7 @@ namespace prileno.jalraLiaControls.TabPages
                 IClientControl ext = this.ClientControl;
                 if (ext != null)
                 {
-                    SSHTelnetClientControl connection = (SSHTelnetClientControl)ext;
-                    return connection;
+                    return (SSHTelnetClientControl)ext;
                 }
             }
             return null;
@@ -906,8 +902,7 @@ namespace prileno.jalraLiaControls.TabPages
 
         private Screen GetCurrentScreen()
         {
-            Screen myScreen = Screen.FromControl(this);
-            return myScreen;
+            return Screen.FromControl(this);
         }
 
         /// <summary>
