@@ -100,7 +100,7 @@ namespace prileno.jalraLiaControls.TabPages
                 // OnReconnect(IConnectionDocument) and OnLogOffOrSendMessageAll(bool, ...) only
                 // treat ids > 0 as stored connections, so this tab takes the non-stored path in
                 // both.
-                conParam.Id = -999;
+                conParam.Id = SettingManager.ID_FOR_INTERNAL_WEBLINKS;
                 conParam.GeneralParams.IconId = "3";
                 conParam.GeneralParams.ConnectionName = displayName;
                 conParam.GeneralParams.MgmtBoardUrl = url;
