@@ -259,7 +259,7 @@ namespace prileno.jalraLiaControls.Dialogs
 
         private void ConnectionDialog_HelpButtonClicked(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            HelpFileCaller.OpenHelpTopic(8911);
+            HelpFileCaller.OpenHelpTopic((int)HelpTopics.JALRALIA_DIALOG_CONNECTION_PROPERTIES);
             // Cancelling stops the form from entering its help cursor mode after the topic is
             // opened; e is null when reached through F1.
             if (e != null) e.Cancel = true;

@@ -133,7 +133,7 @@ namespace prileno.jalraLiaControls.Dialogs
             m_Page4 = new ConnectionWizardPage2(this);
             wizard.AddDetailUserControl(m_Page4, 3);
             wizard.Text = Resources.ConnectionWizard_Title_Text;
-            wizard.HelpTopicId = 8902;
+            wizard.HelpTopicId = (int)vCCCommonLib.Helper.HelpTopics.JALRALIA_DIALOG_CONNECTION_OVERVIEW;
             wizard.Size = new Size(720, 550);
             return wizard.ShowWizard();
         }

@@ -140,7 +140,7 @@ namespace prileno.jalraLiaControls.Dialogs
         public void UserControlActivateFinished()
         {
             ((DialogWizardTemplate)m_WizardTemplate).buttonNext.Enabled = true;
-            ((DialogWizardTemplate)m_WizardTemplate).HelpTopicId = 8902;
+            ((DialogWizardTemplate)m_WizardTemplate).HelpTopicId = (int)vCCCommonLib.Helper.HelpTopics.JALRALIA_DIALOG_CONNECTION_OVERVIEW;
         }
 
         #endregion

@@ -131,7 +131,7 @@ namespace prileno.jalraLiaControls.Dialogs
 				// throws.
 				m_connectionPropertiesControl.AdMode = true;
 			}
-			((DialogWizardTemplate)m_WizardTemplate).HelpTopicId = 8903;
+			((DialogWizardTemplate)m_WizardTemplate).HelpTopicId = (int)vCCCommonLib.Helper.HelpTopics.JALRALIA_DIALOG_CONNECTION_NAME;
 		
 		}
 

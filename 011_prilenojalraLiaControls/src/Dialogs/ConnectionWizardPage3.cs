@@ -739,7 +739,7 @@ namespace prileno.jalraLiaControls.Dialogs
 
         public void UserControlActivateFinished()
         {
-            ((DialogWizardTemplate)m_WizardTemplate).HelpTopicId = 8904;
+            ((DialogWizardTemplate)m_WizardTemplate).HelpTopicId = (int)vCCCommonLib.Helper.HelpTopics.JALRALIA_DIALOG_CONNECTION_CSV;
             // Each activation reloads the file, replacing the current list.
             LoadCSVFile();
         }

@@ -205,7 +205,7 @@ namespace prileno.jalraLiaControls.Dialogs
             //Update the Context Buttons
             cmdDelete.Enabled = (m_SecListView.SelectedItems.Count > 0);
 
-            ((DialogWizardTemplate)m_WizardTemplate).HelpTopicId = 8905;
+            ((DialogWizardTemplate)m_WizardTemplate).HelpTopicId = (int)vCCCommonLib.Helper.HelpTopics.JALRALIA_DIALOG_CONNECTION_AD;
         }
 
         #endregion

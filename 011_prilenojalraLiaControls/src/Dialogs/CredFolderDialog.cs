@@ -238,7 +238,7 @@ namespace prileno.jalraLiaControls.Dialogs
 
         private void CredFolderDialog_HelpButtonClicked(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            HelpFileCaller.OpenHelpTopic(8908);
+            HelpFileCaller.OpenHelpTopic((int)HelpTopics.JALRALIA_DIALOG_FOLDER);
             if (e != null)
             { e.Cancel = true; }
         }

@@ -355,7 +355,7 @@ namespace prileno.jalraLiaControls.Dialogs
         /// <param name="e">event</param>
         private void CredentialsDialog_HelpButtonClicked(object sender, CancelEventArgs e)
         {
-            HelpFileCaller.OpenHelpTopic(8901);
+            HelpFileCaller.OpenHelpTopic((int)HelpTopics.JALRALIA_DIALOG_CREDENTIALS);
             if (e != null)
             {
                 // Cancelling stops the form from entering its built-in help mode after the topic

@@ -132,7 +132,7 @@ namespace prileno.jalraLiaControls.Dialogs
 
     private void DefaultConnectionDialog_HelpButtonClicked( object sender, CancelEventArgs e )
     {
-      HelpFileCaller.OpenHelpTopic( 8909 );
+      HelpFileCaller.OpenHelpTopic( (int)HelpTopics.JALRALIA_DIALOG_DEFAULTCONNECTION );
       
       if (e != null)
       {

@@ -129,7 +129,7 @@ namespace prileno.jalraLiaControls.Dialogs
 
         private void QuickConnectDialog_HelpButtonClicked(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            HelpFileCaller.OpenHelpTopic(8906);
+            HelpFileCaller.OpenHelpTopic((int)HelpTopics.JALRALIA_DIALOG_QUICKCONNECT);
         }
 
         private void LoadResources()

@@ -422,7 +422,7 @@ namespace prileno.jalraLiaControls.DockControls
 
     private void FindInTreeViewControl_HelpRequested(object sender, HelpEventArgs hlpevent)
     {
-      HelpFileCaller.OpenHelpTopic(8923);
+      HelpFileCaller.OpenHelpTopic((int)HelpTopics.JALRALIA_FIND);
     }
 
     #region - Eventhandlers for the Combo- Text- and Buttonitems -

@@ -122,7 +122,7 @@ namespace prileno.jalraLiaControls.DockControls
 
     private void HistoryControl_HelpRequested(object sender, HelpEventArgs hlpevent)
     {
-      HelpFileCaller.OpenHelpTopic(8907);
+      HelpFileCaller.OpenHelpTopic((int)HelpTopics.JALRALIA_DIALOG_HISTORY);
     }
 
     #endregion

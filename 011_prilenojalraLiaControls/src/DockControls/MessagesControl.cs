@@ -102,7 +102,7 @@ namespace prileno.jalraLiaControls.DockControls
 
 		private void MessagesControl_HelpRequested(object sender, HelpEventArgs hlpevent)
 		{
-			prileno.vCCCommonLib.Helper.HelpFileCaller.OpenHelpTopic(8915);
+			prileno.vCCCommonLib.Helper.HelpFileCaller.OpenHelpTopic((int)prileno.vCCCommonLib.Helper.HelpTopics.JALRALIA_DIALOG_MESSAGES);
 		}
 		#endregion
 

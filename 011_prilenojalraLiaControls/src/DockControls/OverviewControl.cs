@@ -46,7 +46,7 @@ namespace prileno.jalraLiaControls.DockControls
 
         void OverviewControl_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
-            vCCCommonLib.Helper.HelpFileCaller.OpenHelpTopic(8922);
+            vCCCommonLib.Helper.HelpFileCaller.OpenHelpTopic((int)HelpTopics.JALRALIA_CONNECTION_OVERVIEW);
         }
 
         private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)

@@ -161,7 +161,7 @@ namespace prileno.jalraLiaControls.DockControls
     /// <param name="hlpevent">The <see cref="System.Windows.Forms.HelpEventArgs"/> instance containing the event data.</param>
     void QuickConnectControl_HelpRequested(object sender, HelpEventArgs hlpevent)
     {
-      HelpFileCaller.OpenHelpTopic(8906);
+      HelpFileCaller.OpenHelpTopic((int)HelpTopics.JALRALIA_DIALOG_QUICKCONNECT);
     }
     
     /// <summary>

@@ -216,7 +216,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
 
         public int HelpTopicId
         {
-            get { return 8951; }
+            get { return (int)vCCCommonLib.Helper.HelpTopics.JALRALIA_PREFERENCES_USER_APPLICATION; }
         }
         #endregion interface IPreferencesTabPageHelpTopic
 

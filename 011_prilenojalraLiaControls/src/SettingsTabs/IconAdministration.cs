@@ -107,7 +107,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
     {
       get
       {
-        return 8962;
+        return (int)vCCCommonLib.Helper.HelpTopics.JALRALIA_PREFERENCES_ENV_ICONS;
       }
     }
     #endregion

@@ -208,7 +208,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
         }
         #endregion
         #region Implementation of IPreferencesTabPageHelpTopic
-        public int HelpTopicId => 8952;
+        public int HelpTopicId => (int)vCCCommonLib.Helper.HelpTopics.JALRALIA_PREFERENCES_USER_LAYOUT;
         #endregion
 
 

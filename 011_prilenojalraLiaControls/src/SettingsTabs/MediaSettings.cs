@@ -248,7 +248,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
         /// </summary>
         public int HelpTopicId
         {
-            get { return 8955; }
+            get { return (int)HelpTopics.JALRALIA_PREFERENCES_USER_MEDIA; }
         }
 
         /// <summary>

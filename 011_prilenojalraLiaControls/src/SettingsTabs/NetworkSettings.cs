@@ -128,7 +128,7 @@ namespace prileno.jalraLiaControls.SettingsTabs
 
         public int HelpTopicId
         {
-            get { return 8954; }
+            get { return (int)vCCCommonLib.Helper.HelpTopics.JALRALIA_PREFERENCES_ENV_NETWORK; }
         }
 
         #endregion

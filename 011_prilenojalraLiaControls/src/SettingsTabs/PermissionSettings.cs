@@ -51,7 +51,7 @@ namespace prileno.jalraLiaControls.SettingsTabs {
         }
 
         public Int32 HelpTopicId {
-            get { return 8961; }
+            get { return (int)vCCCommonLib.Helper.HelpTopics.JALRALIA_PREFERENCES_ENV_SECURITY; }
         }
 
         #endregion Public Properties

@@ -2427,42 +2427,42 @@ namespace prileno.jalraLiaControls.TabPages
                 {
                     if (m_ConnectionUserControl.MyActiveDockControlContent is ConnectionControl)
                     {
-                        return 8922;
+                        return (int)HelpTopics.JALRALIA_CONNECTION_OVERVIEW;
                     }
                     else if (m_ConnectionUserControl.MyActiveDockControlContent is ExternalAppControl)
                     {
-                        return 8922;
+                        return (int)HelpTopics.JALRALIA_CONNECTION_OVERVIEW;
                     }
                     else if (m_ConnectionUserControl.MyActiveDockControlContent is OverviewControl)
                     {
-                        return 8922;
+                        return (int)HelpTopics.JALRALIA_CONNECTION_OVERVIEW;
                     }
                     else if (m_ConnectionUserControl.MyActiveDockControlContent is ServerLogControl)
                     {
-                        return 8914;
+                        return (int)HelpTopics.JALRALIA_DIALOG_LOGBOOK;
                     }
                     else if (m_ConnectionUserControl.MyActiveDockControlContent is ComponentCheckControl)
                     {
-                        return 8910;
+                        return (int)HelpTopics.JALRALIA_DIALOG_COMPONENTS_CHECK;
                     }
                     else if (m_ConnectionUserControl.MyActiveDockControlContent is FindInTreeViewControl)
                     {
-                        return 8923;
+                        return (int)HelpTopics.JALRALIA_FIND;
                     }
                     else if (m_ConnectionUserControl.MyActiveDockControlContent is MessagesControl)
                     {
-                        return 8915;
+                        return (int)HelpTopics.JALRALIA_DIALOG_MESSAGES;
                     }
                     else if (m_ConnectionUserControl.MyActiveDockControlContent is HistoryControl)
                     {
-                        return 8907;
+                        return (int)HelpTopics.JALRALIA_DIALOG_HISTORY;
                     }
                     else if (m_ConnectionUserControl.MyActiveDockControlContent is QuickConnectControl)
                     {
-                        return 8906;
+                        return (int)HelpTopics.JALRALIA_DIALOG_QUICKCONNECT;
                     }
                 }
-                return 8910;
+                return (int)HelpTopics.JALRALIA_DIALOG_COMPONENTS_CHECK;
             }
         }
 

@@ -325,7 +325,7 @@ namespace prileno.jalraLiaControls.TabPages
         /// <param name="hlpevent">helpevent</param>
         private void ServerLog_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
-            HelpFileCaller.OpenHelpTopic(8914);
+            HelpFileCaller.OpenHelpTopic((int)HelpTopics.JALRALIA_DIALOG_LOGBOOK);
         }
 
         /// <summary>
