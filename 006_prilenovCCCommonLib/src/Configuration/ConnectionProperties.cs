@@ -173,9 +173,8 @@ namespace prileno.vCCCommonLib.Configuration
                             break;
                         case "INTEGRATED SECURITY":
                         case "TRUSTED_CONNECTION":
-                            // Any value except "false" or "no" turns integrated sign-in on.
-                            string integratedValue = index[1].Trim().ToUpper();
-                            this.Integrated = !(integratedValue == "FALSE" || integratedValue == "NO");
+                            // The value is read as GetDbProvider.IsIntegratedSecurityEnabled reads it.
+                            this.Integrated = GetDbProvider.IsIntegratedSecurityEnabled(pair);
                             break;
                     }
                 }

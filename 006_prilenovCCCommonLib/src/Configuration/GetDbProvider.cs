@@ -475,9 +475,8 @@ namespace prileno.vCCCommonLib.Configuration
 								break;
 							case "INTEGRATED SECURITY":
 							case "TRUSTED_CONNECTION":
-								// Any value except "false" or "no" turns integrated sign-in on.
-								string integratedValue = nameValue[1].Trim().ToUpper();
-								ep.Integrated = !(integratedValue == "FALSE" || integratedValue == "NO");
+								// The value is read as IsIntegratedSecurityEnabled reads it.
+								ep.Integrated = IsIntegratedSecurityEnabled(connectionSegment);
 								break;
 						}
 					}
