@@ -409,7 +409,7 @@ namespace prileno.vCCCommonLib.Dialogs
                 richTextBox.Text = string.Empty;
                 // An empty RichTextBox's RTF ends with this paragraph-close suffix. The text is
                 // spliced in before it with underline switched on, and the suffix is re-appended.
-                richTextBox.Rtf = richTextBox.Rtf.Substring(0, richTextBox.Rtf.Length - "\\par\r\n}\r\n".Length) + "\\ul " + itemText.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}") + "\\par\r\n}\r\n";
+                richTextBox.Rtf = richTextBox.Rtf.Substring(0, richTextBox.Rtf.Length - "\\par\r\n}\r\n".Length) + "\\ul " + DialogUserAndGroup.EscapeRtf(itemText) + "\\par\r\n}\r\n";
                 richTextBox.TextChanged += m_TextChangedEventHandler; 
                 m_itemVerified = true;
                 this.buttonCheckName.Enabled = false;
@@ -465,7 +465,7 @@ namespace prileno.vCCCommonLib.Dialogs
             }
             richTextBox.TextChanged -= m_TextChangedEventHandler;
             richTextBox.Text = string.Empty;
-            richTextBox.Rtf = richTextBox.Rtf.Substring(0, richTextBox.Rtf.Length - "\\par\r\n}\r\n".Length) + existingText.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}") + "\\par\r\n}\r\n";
+            richTextBox.Rtf = richTextBox.Rtf.Substring(0, richTextBox.Rtf.Length - "\\par\r\n}\r\n".Length) + DialogUserAndGroup.EscapeRtf(existingText) + "\\par\r\n}\r\n";
             richTextBox.TextChanged += m_TextChangedEventHandler; 
 
             // The old caret can lie past the shortened text, so it is clamped to the end.

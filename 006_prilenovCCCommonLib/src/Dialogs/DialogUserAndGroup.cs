@@ -414,7 +414,11 @@ namespace prileno.vCCCommonLib.Dialogs
 				m_ListViewSelectedItem	= null;
 			}
 		}
-		private static string EscapeRtf(string text)
+
+		/// <summary>
+		/// Escapes backslashes and braces, so that the text stands as plain text in RTF markup.
+		/// </summary>
+		internal static string EscapeRtf(string text)
 		{
 			return text.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}");
 		}
