@@ -1924,12 +1924,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
                             if (result == DialogResult.Retry)
                             {
-                                this.LoadConnectionList();
-                                ConnectionStringsSection retrySection = progress.DatabaseManagerData.AccessConnectionProperties.UseForAll ? m_csSectionAll : m_csSectionUser;
-                                if (retrySection.ConnectionStrings[newname] == null)
-                                {
-                                    retrySection.ConnectionStrings.Add(new ConnectionStringSettings(newname, databaseManagerData.AccessConnectionProperties.ConnectionString, databaseManagerData.AccessConnectionProperties.Type.ToString()));
-                                }
+                                // The pending entry is kept: reloading the file here would drop it.
                                 tryAgain = true;
                             }
                         }
@@ -2047,12 +2042,7 @@ namespace prileno.vCCDesktopFrontend.Dialogs
 
                         if (result == DialogResult.Retry)
                         {
-                            this.LoadConnectionList();
-                            ConnectionStringsSection retrySection = databaseManagerData.AccessConnectionProperties.UseForAll ? m_csSectionAll : m_csSectionUser;
-                            if (retrySection.ConnectionStrings["vCC:" + newTempEnv] == null)
-                            {
-                                retrySection.ConnectionStrings.Add(new ConnectionStringSettings("vCC:" + newTempEnv, databaseManagerData.AccessConnectionProperties.ConnectionString, databaseManagerData.AccessConnectionProperties.Type.ToString()));
-                            }
+                            // The pending entry is kept: reloading the file here would drop it.
                             tryAgain = true;
                         }
                     }
