@@ -141,10 +141,7 @@ namespace prileno.jalraLiaControls
             // An empty box becomes 0 and is rejected by the range check below. MaxLength 3 and the
             // KeyPress filter keep typed input to at most three digits.
             Int32 newLimitInt;
-            if (!Int32.TryParse(textBoxConnLimit.Text, out newLimitInt))
-            {
-                newLimitInt = 0;
-            }
+            Int32.TryParse(textBoxConnLimit.Text, out newLimitInt);
 
             if (newLimitInt < 1 || newLimitInt > 999)
             {
