@@ -134,11 +134,28 @@ namespace vCCTests
             conn.GeneralParams.DefaultProtocol = ConnectionProtocol.RDP;
             conn.GeneralParams.ConnectionPlace = ConnectionPlace.TabView;
             conn.RDPParams.Port = port;
+            return AddConnection(conn);
+        }
 
+        private static int AddConnection(ConnectionParams conn)
+        {
             StoreManager.StoreProvider.OpenConnection();
             int connId = StoreManager.StoreProvider.AddNewConnection(0, conn);
             StoreManager.StoreProvider.CloseConnection();
             return connId;
+        }
+
+        /// <summary>
+        /// The tree item of a stored connection, as the connection tree hands it to the dialog.
+        /// </summary>
+        private static TreeNodeItem ConnectionItem(int connId, string text)
+        {
+            TreeNodeItem item = new TreeNodeItem();
+            item.Id = connId;
+            item.ObjectType = ObjectTypes.jalraLia_Connection;
+            item.Text = text;
+            item.TreeNode = new TreeNode(item.Text) { Tag = item };
+            return item;
         }
 
         /// <summary>
@@ -190,11 +207,7 @@ namespace vCCTests
         public void ConnectionDialog_ChangedServerName_IsSavedIntoTheSettingsFile()
         {
             int connId = AddConnection("Web server", "web01.corp.local", "3389");
-            TreeNodeItem item = new TreeNodeItem();
-            item.Id = connId;
-            item.ObjectType = ObjectTypes.jalraLia_Connection;
-            item.Text = "Web server";
-            item.TreeNode = new TreeNode(item.Text) { Tag = item };
+            TreeNodeItem item = ConnectionItem(connId, "Web server");
 
             NewDialogData validated;
             using (ConnectionDialog dialog = new ConnectionDialog(0, item, null))
@@ -220,14 +233,8 @@ namespace vCCTests
             conn.GeneralParams.DefaultProtocol = ConnectionProtocol.VNC;
             conn.VNCParams.ProxyType = VNCProxyType.Socks5;
             conn.VNCParams.ProxyPort = 1080;
-            StoreManager.StoreProvider.OpenConnection();
-            int connId = StoreManager.StoreProvider.AddNewConnection(0, conn);
-            StoreManager.StoreProvider.CloseConnection();
-            TreeNodeItem item = new TreeNodeItem();
-            item.Id = connId;
-            item.ObjectType = ObjectTypes.jalraLia_Connection;
-            item.Text = "Vnc server";
-            item.TreeNode = new TreeNode(item.Text) { Tag = item };
+            int connId = AddConnection(conn);
+            TreeNodeItem item = ConnectionItem(connId, "Vnc server");
 
             // Exceptions of the dialog's event handlers fail the test.
             List<Exception> uiErrors = new List<Exception>();
