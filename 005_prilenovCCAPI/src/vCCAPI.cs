@@ -197,12 +197,7 @@ namespace prileno.vCCAPI
             Dialog_AnalyseFarmTemplates = 9007,
             Dialog_SecurityLog = 9011,
             Dialog_CustomSettingListItems = 9012,
-            /// <summary>
-            /// Dialog_CustomSettingListItems above has the same value, 9012, so the two names
-            /// compare equal, a switch cannot list both as separate cases, and Enum.ToString or
-            /// Enum.GetName for 9012 returns only one of the two names.
-            /// </summary>
-            Dialog_IPAddressSelect = 9012,
+            Dialog_IPAddressSelect = 9013,
             Dialog_JobsAdministration = 9014,
             Dialog_CustomModules = 9015,
             Dialog_JobsAdministrationGridDetails = 9016,
