@@ -285,8 +285,9 @@ namespace prileno.vCCCommonLib.Database
             string sql2 = "";
             string tmpSql;
             // Batches are split on lines that contain only GO, in any case and with surrounding
-            // whitespace. Text after the last GO line is never executed.
-            while ((tmpSql = sr.ReadLine()) != null)
+            // whitespace. Text after the last GO line runs as a last batch, as if a GO line
+            // followed it.
+            while ((tmpSql = sr.ReadLine() ?? (sql2.Trim().Length > 0 ? "GO" : null)) != null)
             {
                 if (tmpSql.ToUpper().Trim() == "GO")
                 {
