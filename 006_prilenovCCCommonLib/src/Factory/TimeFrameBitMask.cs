@@ -330,9 +330,8 @@ namespace prileno.vCCCommonLib.Factory
         }
 
         /// <summary>
-        /// Rewrites all seven days for DataItemID. The sharing check looks at TimeFrameDataItemID,
-        /// not DataItemID. Returns true even when a user without OverwriteTimeFrame is shown the
-        /// sharing dialog and nothing is written.
+        /// Rewrites all seven days for DataItemID. Returns true even when a user without
+        /// OverwriteTimeFrame is shown the sharing dialog and nothing is written.
         /// </summary>
         public bool SaveTimeFrame(int DataItemID, TimeFrameBitMask.Services stype)
         {
@@ -341,7 +340,7 @@ namespace prileno.vCCCommonLib.Factory
                 int iType = Convert.ToInt32(stype);
                 string datastring = Environment.NewLine;
                 string datastringE = string.Empty;
-                DataSet ds = TimeFrameDB.GetDataItemsOfTimeFrame(GetDbProvider.GetProvider(), m_TimeFrameDataItemID);
+                DataSet ds = TimeFrameDB.GetDataItemsOfTimeFrame(GetDbProvider.GetProvider(), DataItemID);
                 
                 if (ds.Tables[0].Rows.Count > 1)
                 {
