@@ -386,6 +386,23 @@ namespace vCCTests
             Assert.True(history[1].Disconnect);
         }
 
+        [Fact]
+        public void HelpLink_WithoutAConnectionTabAndWithoutAQuery_DoesNotThrow()
+        {
+            // Before the connection tab exists there is no manager: the url goes to the browser
+            // (none opens here; StartUrlProcess swallows that).
+            ConnectionManager previous = MenuHandler.ConnectionManager;
+            MenuHandler.ConnectionManager = null;
+            try
+            {
+                Assert.Null(Record.Exception(() => new PublicCaller().CallHelplinkFromConsole("http://localhost/jalraLia/help.htm")));
+            }
+            finally
+            {
+                MenuHandler.ConnectionManager = previous;
+            }
+        }
+
         /// <summary>
         /// The connection tab in a shown window with the WinForms synchronization context, on which
         /// the RDP client raises its events; the manager is published as Connection does it.

@@ -148,9 +148,9 @@ namespace prileno.jalraLiaControls.TabPages
             }
             else
             {
-                // Only the part before the first '?' is passed to the browser. For example,
-                // "host/help.htm?topic=7" becomes "host/help.htm".
-                StartProcess.StartUrlProcess(param.GeneralParams.MgmtBoardUrl.Substring(0, param.GeneralParams.MgmtBoardUrl.IndexOf("?")));
+                // Only the part before the first '?' is passed to the browser, the whole url when it
+                // has none. For example, "host/help.htm?topic=7" becomes "host/help.htm".
+                StartProcess.StartUrlProcess(param.GeneralParams.MgmtBoardUrl.Split('?')[0]);
             }
         }
         #endregion
