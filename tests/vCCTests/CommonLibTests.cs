@@ -163,6 +163,29 @@ namespace vCCTests
         }
 
         [Fact]
+        public void DialogDBConnReset_ReplaceConfigWithAnEmptyOldConnectionKeepsTheConfigFile()
+        {
+            // ReplaceConfig rewrites the test host's own configuration file: back it up (or create one).
+            string configFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            byte[] saved = File.Exists(configFile) ? File.ReadAllBytes(configFile) : null;
+            string content = "<configuration>" + Environment.NewLine +
+                "<add name=\"vCC\" connectionString=\"Server=db1;Database=vCC\" />" + Environment.NewLine +
+                "</configuration>" + Environment.NewLine;
+            try
+            {
+                File.WriteAllText(configFile, content);
+
+                prileno.vCCCommonLib.Dialogs.DialogDBConnReset.ReplaceConfig(string.Empty, "Server=db2;Database=vCC");
+
+                Assert.Equal(content, File.ReadAllText(configFile));
+            }
+            finally
+            {
+                if (saved == null) File.Delete(configFile); else File.WriteAllBytes(configFile, saved);
+            }
+        }
+
+        [Fact]
         public void TransformPwdInConnection_EncryptsAndDecryptsOnlyThePassword()
         {
             string connection = "Server=db1;Database=vCC;UID=sa;PWD=Secret#1";

@@ -101,12 +101,13 @@ namespace prileno.vCCCommonLib.Dialogs {
 			StreamWriter tw = null;
 			try {
 				// FileMode.Create empties the file first. The full content is written back even
-				// when oldConn does not occur, and the StreamWriter adds a UTF-8 byte order mark.
+				// when oldConn is empty or does not occur, and the StreamWriter adds a UTF-8 byte
+				// order mark.
 				fs2 = new FileStream( filename, FileMode.Create, FileAccess.Write );
 				tw = new StreamWriter( fs2, Encoding.UTF8 );
 
 				// String.Replace is ordinal and case-sensitive, and it replaces every occurrence.
-				if( content.IndexOf( oldConn ) >= 0 ) {
+				if( !String.IsNullOrEmpty( oldConn ) && content.IndexOf( oldConn ) >= 0 ) {
 					content = content.Replace( oldConn, newConn );
 				}
 				tw.Write( content );
