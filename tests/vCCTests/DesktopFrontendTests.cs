@@ -195,6 +195,53 @@ namespace vCCTests
             Assert.Equal(EnvironmentType.File, GetXmlConfiguration.LoadConnectionsToList().Single(e => e.EnvironmentName == "Team").Type);
         }
 
+        [Fact]
+        public void DialogDatabaseManager_PutsTheSettingsPathBackAfterReadingTheProtectionOfAnExistingFile()
+        {
+            string settingsFile = Path.Combine(m_Folder, "Team", "settings.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(settingsFile));
+            File.WriteAllText(settingsFile, "<jalraLiaConfig><Preferences EnvironmentProtection=\"3\" /></jalraLiaConfig>");
+            // No custom settings path is set, as on a database environment; the profile holds the licence.
+            ProfileData.UserProfileData[ProfileKeys.License.ToString()] = TestProgram.UNSIGNED_LICENSE;
+            typeof(GetXmlConfiguration).GetField("m_CustomizedSettingsFilePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
+            DialogDatabaseManager manager = new DialogDatabaseManager(false);
+            ToolStripItem addFile = TestProgram.Find<Control>(manager, "splitButtonAdd").ContextMenuStrip.Items["fileConnectionToolStripMenuItem"];
+            int pagesDone = 0;
+
+            // The user picks the existing file, keeps it (Yes), then cancels on the protection page
+            // (Yes). The clicks that open a message box run after this tick.
+            List<string> unexpected = TestProgram.RunWithModalWindows(form =>
+            {
+                if (form.GetType().Name == "MessageBoxForm")
+                {
+                    form.BeginInvoke(new MethodInvoker(form.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick));
+                    return true;
+                }
+                DialogWizardTemplate wizard = form as DialogWizardTemplate;
+                if (wizard == null)
+                    return false;
+                FileConnection fileConnection = wizard.Controls.Find("FileConnection", true).OfType<FileConnection>().Single();
+                if (pagesDone == 0 && fileConnection.Visible)
+                {
+                    TestProgram.Find<TextBox>(fileConnection, "textBoxConnectionName").Text = "Team";
+                    TestProgram.Find<TextBox>(fileConnection, "textBoxFileLocation").Text = settingsFile;
+                    pagesDone = 1;
+                    wizard.BeginInvoke(new MethodInvoker(wizard.buttonNext.PerformClick));
+                }
+                else if (pagesDone == 1 && !fileConnection.Visible)
+                {
+                    pagesDone = 2;
+                    wizard.BeginInvoke(new MethodInvoker(wizard.buttonCancel.PerformClick));
+                }
+                return true;
+            }, manager, () => addFile.PerformClick());
+            manager.Dispose();
+
+            Assert.Empty(unexpected);
+            Assert.Equal(2, pagesDone);
+            Assert.Equal(string.Empty, GetXmlConfiguration.CustomizedSettingsFilePath);
+        }
+
         private static ErrorLogItem NewErrorLogItem(int id, string title)
         {
             ErrorLogItem item = new ErrorLogItem();

@@ -97,6 +97,9 @@ namespace prileno.vCCCommonLib.Configuration
             set
             {
                 m_CustomizedSettingsFilePath = value;
+                // An empty path stands for the default settings file, whose folder is not made here.
+                if (string.IsNullOrEmpty(value))
+                    return;
                 // The parent of the expanded path is the folder that must exist, so the setter
                 // creates it right away.
                 DirectoryInfo fileInfo = new DirectoryInfo(CustomizedSettingsFilePath);

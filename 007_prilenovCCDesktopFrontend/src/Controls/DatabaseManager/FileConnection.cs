@@ -324,12 +324,9 @@ namespace prileno.vCCDesktopFrontend.Controls.DatabaseManager
 						{
 							GetXmlConfiguration.SettingsFile = myXmlDocument;
 						}
-						// The saved path and connection name are restored only when they held a
-						// value.
-						if(string.IsNullOrEmpty(SettingsFilePath) == false)
-						{
-							GetXmlConfiguration.CustomizedSettingsFilePath = SettingsFilePath;
-						}
+						// The saved path is always restored; the connection name only when it held
+						// a value.
+						GetXmlConfiguration.CustomizedSettingsFilePath = SettingsFilePath;
 						if(String.IsNullOrEmpty(ActiveConnectionName) == false)
 						{
 							GetXmlConfiguration.ActiveConnectionName = ActiveConnectionName;
