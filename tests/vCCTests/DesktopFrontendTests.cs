@@ -203,7 +203,7 @@ namespace vCCTests
             File.WriteAllText(settingsFile, "<jalraLiaConfig><Preferences EnvironmentProtection=\"3\" /></jalraLiaConfig>");
             // No custom settings path is set, as on a database environment; the profile holds the licence.
             ProfileData.UserProfileData[ProfileKeys.License.ToString()] = TestProgram.UNSIGNED_LICENSE;
-            typeof(GetXmlConfiguration).GetField("m_CustomizedSettingsFilePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
+            GetXmlConfiguration.CustomizedSettingsFilePath = string.Empty;
             DialogDatabaseManager manager = new DialogDatabaseManager(false);
             ToolStripItem addFile = TestProgram.Find<Control>(manager, "splitButtonAdd").ContextMenuStrip.Items["fileConnectionToolStripMenuItem"];
             int pagesDone = 0;
